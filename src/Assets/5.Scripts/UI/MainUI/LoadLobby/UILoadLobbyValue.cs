@@ -1,0 +1,4 @@
+public class UILoadLobbyValue : UISystem.UIValueBase
+{
+	public bool isTutorial_ = false;
+}

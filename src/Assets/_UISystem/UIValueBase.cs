@@ -1,0 +1,9 @@
+namespace UISystem
+{
+	public abstract class UIValueBase
+	{
+		protected UIValueBase()
+		{
+		}
+	}
+}

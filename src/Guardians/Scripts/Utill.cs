@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CoroutinePlayer : MonoBehaviour
+{
+	public string objectName;
+}
