@@ -147,7 +147,7 @@ namespace Revolt3
             if( CurrentGameMode == eGameMode.MULTIPLAY )
                 if( Singleton<MultiMgr>.Instance.IsMyObserver == true ) return false;
                 else
-                    if (_Onwer.ControlType == Revolt3.Car.CarController.eControlType.PLAYER || _Onwer.IsMyAI )
+                    if (_Onwer.ControlType == Revolt3.Car.CarController.Control.LocalPlayer || _Onwer.IsMyAI )
                     return true;
 
             return false;

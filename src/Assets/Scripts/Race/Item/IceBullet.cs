@@ -136,7 +136,7 @@ namespace Revolt3.Race.Item
 
             CarController targetCarCtrl = GetTarget().GetComponent<CarController>();
 
-            if (targetCarCtrl.ControlType == eControlType.AI) return true;
+            if (targetCarCtrl.ControlType == CarInfo.Control.AI) return true;
 
             return false;
 

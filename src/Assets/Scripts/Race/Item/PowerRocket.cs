@@ -91,7 +91,7 @@ namespace Revolt3.Race.Item
 
             Revolt3.Car.CarController p = Singleton<PlayerManager>.Instance.GetPlayer(1);
 
-            if (p.ControlType == eControlType.AI) return true;
+            if (p.ControlType == Car.CarInfo.Control.AI) return true;
 
             if( Singleton<PlayerManager>.Instance.ExplosionRangeCheck( p.Position, data_.explosionRange ) ) return true;
 

@@ -41,7 +41,7 @@ namespace UISystem
             }
             for ( int i = 0; i < Library.Singleton<MultiMgr>.Instance.UserList.Count; i++ ) {
                 if ( i < goPlayer.Length ) {
-                    if ( Library.Singleton<MultiMgr>.Instance.UserList[i].IsAccept == UserInfo.eAcceptState.Accept ||
+                    if ( Library.Singleton<MultiMgr>.Instance.UserList[i].IsAccept == Multi.UserInfo.eAcceptState.Accept ||
                             Library.Singleton<MultiMgr>.Instance.UserList[i].Desc.uuid == GameManager.Instance.UserData.UUID ) {
                         goPlayer[i].On();
                     } else {
