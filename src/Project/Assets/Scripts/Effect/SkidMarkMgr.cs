@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Revolt3.Car;
+using MyData.Data;
 
 namespace Revolt3.Effect
 {
