@@ -114,8 +114,8 @@ public class MapManager
         MegaShapeArc camPath = ResourceManager.Instance.LoadMapCamPath( name, direction );
         if( camPath != null )
         {
-            Attach( camPath.transform.root.gameObject );
             camPaths_.AddRange( camPath.transform.root.GetComponentsInChildren<MegaShapeArc>( true ) );
+            Attach( camPath.transform.root.gameObject );
         }
 
         if( baseTerrain_ != null )
