@@ -1,6 +1,6 @@
 namespace PacketS2C
 {
-	public class Common
+	public partial class Common
 	{		
 		public const Nettention.Proud.RmiID Login = (Nettention.Proud.RmiID)20001;
 		public const Nettention.Proud.RmiID WelcomeRaceInfo = (Nettention.Proud.RmiID)20002;

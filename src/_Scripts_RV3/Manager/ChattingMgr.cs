@@ -6,7 +6,7 @@ using UISystem;
 using System.Collections.Generic;
 using MyData.Data;
 using Multi;
-using Data;
+//using Data;
 
 namespace Revolt3
 {
@@ -180,7 +180,7 @@ public class ChattingMgr : Revolt3.Library.Singleton<ChattingMgr>
 				Debug.Log("!!!Logging on... GetLocalHostID = " + netClient.GetLocalHostID());
 
                 C2SProxy.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend,
-										GameManager.Instance.UserData.UUID,
+										(long)GameManager.Instance.UserData.UUID,
 										Protocol.shard_num);
 				if (DEBUG_CHAT) {
                     AddChat("System", "Chatting Server Connected..", eMSG_LEVEL.SYSTEM);
@@ -386,7 +386,7 @@ public class ChattingMgr : Revolt3.Library.Singleton<ChattingMgr>
 		//다른 클라이언트로 브로드 캐스팅.
 		Debug.Log("!!! SendChat (" + GameManager.Instance.UserData.UUID + "): " + msg);
 		C2SProxy.Chat(HostID.HostID_Server, RmiContext.SecureReliableSend,
-							GameManager.Instance.UserData.UUID, msg, (int)msgLevel);
+							(long)GameManager.Instance.UserData.UUID, msg, (int)msgLevel);
 	}
 
 	public void AddChat(string name, string msg, eMSG_LEVEL eMsgLevel)

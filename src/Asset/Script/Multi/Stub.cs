@@ -1,6 +1,6 @@
 namespace PacketC2S
 {
-	public class Common
+	public partial class Common
 	{
 		public static Nettention.Proud.RmiID[] RmiIDList = new Nettention.Proud.RmiID[]
 		{

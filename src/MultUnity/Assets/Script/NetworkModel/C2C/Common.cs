@@ -3,7 +3,7 @@ using Nettention.Proud;
 namespace MultiC2C
 {
 
-    public class Common
+    public partial class Common
     {
         // 멀티 친구 대전 상대방 선택 사항 보냄
         public const RmiID SendFriendBattleChoiceObservers = (RmiID)3401;

@@ -1,0 +1,9 @@
+namespace Multi
+{
+    public class FriendRoomInfo
+    {
+        public long uuid;
+        public string nickname;
+        public long endtime;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Multi
+{
+    public class ResultRank
+    {
+        public byte Slot;
+        public int pos;
+        public float laptime;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Multi
+{
+    public class ResultReward
+    {
+        public short LPoint;
+        public int ContainerID;
+    }
+}

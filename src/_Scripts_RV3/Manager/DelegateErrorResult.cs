@@ -1,0 +1,1 @@
+public delegate void DelegateErrorResult(ErrorResult _result);

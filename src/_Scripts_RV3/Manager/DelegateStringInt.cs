@@ -1,0 +1,1 @@
+public delegate void DelegateStringInt(string _str, int _value);
