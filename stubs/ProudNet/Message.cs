@@ -12,7 +12,7 @@ namespace Nettention.Proud
 
         public Message() { m_data = new byte[64]; }
 
-        public Message(byte[] data, int offset, int count)
+        internal Message(byte[] data, int offset, int count)
         {
             m_data = new byte[Math.Max(count, 1)];
             Buffer.BlockCopy(data, offset, m_data, 0, count);
@@ -21,9 +21,9 @@ namespace Nettention.Proud
 
         public bool SimplePacketMode { get; set; }
         public int ReadOffset { get; set; }
-        public int Length => m_length;
+        internal int Length => m_length;
 
-        public byte[] ToArray()
+        internal byte[] ToArray()
         {
             var a = new byte[m_length];
             Buffer.BlockCopy(m_data, 0, a, 0, m_length);
@@ -63,7 +63,7 @@ namespace Nettention.Proud
             b.CopyTo(Grow(b.Length));
         }
         public void WriteScalar(int v) => Write(v);
-        public void Write(byte[] data, int offset, int count) => new ReadOnlySpan<byte>(data, offset, count).CopyTo(Grow(count));
+        internal void Write(byte[] data, int offset, int count) => new ReadOnlySpan<byte>(data, offset, count).CopyTo(Grow(count));
 
         public bool Read(out bool v) { bool ok = Take(1, out var s); v = ok && s[0] != 0; return ok; }
         public bool Read(out byte v) { bool ok = Take(1, out var s); v = ok ? s[0] : (byte)0; return ok; }

@@ -48,7 +48,7 @@ namespace Nettention.Proud
 
     public class NetClient : IDisposable
     {
-        public const string HostSetting = "REVOLT3_SERVER_HOST";
+        internal const string HostSetting = "REVOLT3_SERVER_HOST";
 
         const byte KindRmi = 1, KindJoin = 2, KindMemberJoin = 3, KindMemberLeave = 4;
 
@@ -62,14 +62,13 @@ namespace Nettention.Proud
         public RemoteOfflineDelegate P2PMemberOfflineHandler;
         public RemoteOnlineDelegate P2PMemberOnlineHandler;
 
-        readonly List<RmiProxy> m_proxies = new List<RmiProxy>();
         readonly List<RmiStub> m_stubs = new List<RmiStub>();
         readonly ConcurrentQueue<Action> m_events = new ConcurrentQueue<Action>();
         readonly object m_sendLock = new object();
         TcpClient m_tcp;
         HostID m_localHostID;
 
-        public void AttachProxy(RmiProxy proxy) { proxy.core = this; m_proxies.Add(proxy); }
+        public void AttachProxy(RmiProxy proxy) { proxy.core = this; }
 
         public void AttachStub(RmiStub stub) { stub.core = this; m_stubs.Add(stub); }
 
@@ -120,10 +119,10 @@ namespace Nettention.Proud
 
         async Task Receive(TcpClient tcp)
         {
-            var stream = tcp.GetStream();
             var head = new byte[4];
             try
             {
+                var stream = tcp.GetStream();
                 while (true)
                 {
                     await stream.ReadExactlyAsync(head, 0, 4);
@@ -134,7 +133,7 @@ namespace Nettention.Proud
                     m_events.Enqueue(() => { if (m_tcp == tcp) Dispatch(frame); });
                 }
             }
-            catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is EndOfStreamException || e is SocketException)
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidOperationException || e is SocketException)
             {
                 m_events.Enqueue(() =>
                 {
