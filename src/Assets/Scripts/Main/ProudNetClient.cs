@@ -1,4 +1,0 @@
-// Imported by NetworkManager, PatchManager and FBPayments; nothing in it is used.
-namespace ProudNetClient
-{
-}
