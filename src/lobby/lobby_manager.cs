@@ -158,7 +158,7 @@ public class LobbyManager : MonoBehaviour
 
     public void OutGameUISetting()
     {
-        if (!GameManager.Instance.CurrentRaceMode.Equals(Data.ePlayType.None))
+        if (!GameManager.Instance.CurrentRaceMode.Equals(MyData.Data.ePlayType.None))
             return;
 
         topBar_    = FindObjectOfType<uTopBar>();
@@ -254,7 +254,7 @@ public class LobbyManager : MonoBehaviour
             topBar_.ticketSet_.SetSmallType();
     }
 
-    public void SetTicket_BigType(Data.eTicketType _type)
+    public void SetTicket_BigType(MyData.Data.eTicketType _type)
     {
         if (topBar_ != null)
             topBar_.ticketSet_.SetBigType(_type);

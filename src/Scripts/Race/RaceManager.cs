@@ -18,7 +18,7 @@ namespace Revolt3.Race
 
 		//////////////////////////////////////////////////////////////////////////
 		// 변수 
-		private Data.ePlayType		mode;			// 경기 타입 
+		private MyData.Data.ePlayType		mode;			// 경기 타입 
 		private IRule				currentRule;	// 현재 룰 
 
 
@@ -31,7 +31,7 @@ namespace Revolt3.Race
 		public EffectManager EffectManager { get { return this.effectManager; } }
 
 		// 경기 타입 
-		public Data.ePlayType Mode
+		public MyData.Data.ePlayType Mode
 		{
 			get { return this.mode; }
 			set
@@ -46,14 +46,14 @@ namespace Revolt3.Race
 
 				switch( this.mode )
 				{
-					case Data.ePlayType.None:
+					case MyData.Data.ePlayType.None:
 						this.currentRule = null;
 
 						ReleaseManagerAndFactory();
 
 						break;
 
-					case Data.ePlayType.Speed:
+					case MyData.Data.ePlayType.Speed:
 						if( this.GameMode == eGameMode.CAMPAIGN || this.GameMode == eGameMode.LIMIT || this.GameMode == eGameMode.TRIAL )
 
 							this.currentRule = new SpeedRule();
@@ -67,7 +67,7 @@ namespace Revolt3.Race
 
 						break;
 
-					case Data.ePlayType.Item:
+					case MyData.Data.ePlayType.Item:
 						if( this.GameMode == eGameMode.CAMPAIGN || this.GameMode == eGameMode.LIMIT || this.GameMode == eGameMode.TRIAL )
 						
 							this.currentRule = new SpeedRule();
@@ -211,9 +211,9 @@ namespace Revolt3.Race
 		}
 
 		// 매니저 / 팩토리 인스턴스 
-		private void InitializeManagerAndFactory( Data.ePlayType _PlayType )
+		private void InitializeManagerAndFactory( MyData.Data.ePlayType _PlayType )
 		{
-			if( _PlayType == Data.ePlayType.Item )
+			if( _PlayType == MyData.Data.ePlayType.Item )
 			{
 				if( this.itemFactory == null )
 				{
@@ -354,13 +354,13 @@ namespace Revolt3.Race
 
 							AnalyticsManager.Instance.SendEvent( eANAL_CATEGORY.RACE_MULTI.ToString(), _ModeAct.ToString(), eANAL_LABEL.TOTAL.ToString(), 1f );			
 
-							eANAL_LABEL _ItemType = ( UISystem.Mode.Campaign.uRaceType.PlayType.Equals(Data.ePlayType.Item) ? eANAL_LABEL.ITEM : eANAL_LABEL.NORMAL );
+							eANAL_LABEL _ItemType = ( UISystem.Mode.Campaign.uRaceType.PlayType.Equals(MyData.Data.ePlayType.Item) ? eANAL_LABEL.ITEM : eANAL_LABEL.NORMAL );
 							AnalyticsManager.Instance.SendEvent( eANAL_CATEGORY.RACE_MULTI.ToString(), _ModeAct.ToString(), _ItemType.ToString(), 1f );
 
 							string _UserStr = Values.MakeString( eANAL_LABEL.USER.ToString(),"_", MultiMgr.Instance.UserList.Count.ToString() );
 							AnalyticsManager.Instance.SendEvent( eANAL_CATEGORY.RACE_MULTI.ToString(), _ModeAct.ToString(), _UserStr, 1f );
 
-							Data.RV3_TrackTable TrackInfo = Data.DataManager.GetRV3_TrackTable( MultiMgr.Instance.TrackId );
+							MyData.Data.RV3_TrackTable TrackInfo = MyData.Data.DataManager.GetRV3_TrackTable( MultiMgr.Instance.TrackId );
 							
 							string _Mapstr = Values.MakeString( eANAL_LABEL.MAP.ToString(), "_", TrackInfo.MapName.ToString() );
 							AnalyticsManager.Instance.SendEvent( eANAL_CATEGORY.RACE_MULTI.ToString(), _ModeAct.ToString(), _Mapstr, 1f );

@@ -257,7 +257,7 @@ namespace Revolt3.Race.Skill
         public void UpdateNearMissEvent(float v_speed)
         {
             int nearMissSpeedIndex = ( int )( v_speed / Constants.GlobalWeight_REAL.NitroChargeNearMissSpeed_ );
-            Data.RV3_NitroChargeSpeedTable table = GameManager.GetNitroChargeSpeedTable( nearMissSpeedIndex );
+            MyData.Data.RV3_NitroChargeSpeedTable table = GameManager.GetNitroChargeSpeedTable( nearMissSpeedIndex );
 
             float capacityBefore = CurrentCapacity;
 
@@ -322,10 +322,10 @@ namespace Revolt3.Race.Skill
             while (jumpIndex > JumpTimeIndex)
             {
                 JumpTimeIndex++;
-                Data.RV3_NitroChargeTimeTable timeTable = GameManager.GetNitroChargeTimeTables(JumpTimeIndex);
+                MyData.Data.RV3_NitroChargeTimeTable timeTable = GameManager.GetNitroChargeTimeTables(JumpTimeIndex);
 
                 int speedIndex = (int)(v_speed / Constants.GlobalWeight_REAL.NitroChargeJumpSpeed_);
-                Data.RV3_NitroChargeSpeedTable speedTable = GameManager.GetNitroChargeSpeedTable(speedIndex);
+                MyData.Data.RV3_NitroChargeSpeedTable speedTable = GameManager.GetNitroChargeSpeedTable(speedIndex);
                 float capacityBefore = CurrentCapacity;
                 if (speedTable != null && timeTable != null)
                 {
@@ -383,10 +383,10 @@ namespace Revolt3.Race.Skill
                 if (DriftTimeIndex > GameManager.GetNitroChargeTimeTablesCount())
                     DriftTimeIndex = GameManager.GetNitroChargeTimeTablesCount();
 
-                Data.RV3_NitroChargeTimeTable timeTable = GameManager.GetNitroChargeTimeTables(DriftTimeIndex);
+                MyData.Data.RV3_NitroChargeTimeTable timeTable = GameManager.GetNitroChargeTimeTables(DriftTimeIndex);
 
                 int speedIndex = (int)(v_speed / Constants.GlobalWeight_REAL.NitroChargeDirftSpeed_);
-                Data.RV3_NitroChargeSpeedTable speedTable = GameManager.GetNitroChargeSpeedTable(speedIndex);
+                MyData.Data.RV3_NitroChargeSpeedTable speedTable = GameManager.GetNitroChargeSpeedTable(speedIndex);
                 float capacityBefore = CurrentCapacity;
                 if (speedTable != null)
                     CurrentCapacity += MaxCapacity * speedTable.NitroChargeDriftSpeedRatio * 0.0001f * timeTable.NitroChargeDriftTimeRatio * 0.0001f;

@@ -17,22 +17,22 @@ namespace UISystem.MyInfo
         [SerializeField]
         private UILabel labMaxRank_;
 
-        public void Set(Data.eCarRankType _rankType, int _winCount,int _2ndCount, int _maxCount)
+        public void Set(MyData.Data.eCarRankType _rankType, int _winCount,int _2ndCount, int _maxCount)
         {
-            if(Data.eCarRankType.None != _rankType)
+            if(MyData.Data.eCarRankType.None != _rankType)
             {
                 labRankIcon_.text = _rankType.ToString();
             }
 
-            if(Data.eCarRankType.D == _rankType)
+            if(MyData.Data.eCarRankType.D == _rankType)
             {
                 labTitle_.text = Values.MakeString(STR.WGPRank_D, " ", STR.GrandPrix);
             }
-            else if(Data.eCarRankType.C == _rankType)
+            else if(MyData.Data.eCarRankType.C == _rankType)
             {
                 labTitle_.text = Values.MakeString(STR.WGPRank_C, " ", STR.GrandPrix);
             }
-            else if (Data.eCarRankType.B == _rankType)
+            else if (MyData.Data.eCarRankType.B == _rankType)
             {
                 labTitle_.text = Values.MakeString(STR.WGPRank_B, " ", STR.GrandPrix);
             }

@@ -47,14 +47,14 @@ namespace UISystem {
 			}
 
 			// 가격, 리프레시 현황 갖고오기
-			Data.eCostType priceType_		= Data.eCostType.None;
+			MyData.Data.eCostType priceType_		= MyData.Data.eCostType.None;
 			int price_						= 0;
 			int refreshCount_				= 0;
-			if (myValue_.type_ == Data.eShopType.BPShop) {
+			if (myValue_.type_ == MyData.Data.eShopType.BPShop) {
 				priceType_					= GameManager.Instance.UserData.Shop.BpSet_.priceType_;
 				price_						= GameManager.Instance.UserData.Shop.BpSet_.price_;
 				refreshCount_				= GameManager.Instance.UserData.Shop.BpSet_.refreshCount_;
-			} else if (myValue_.type_ == Data.eShopType.AfterMarket) {
+			} else if (myValue_.type_ == MyData.Data.eShopType.AfterMarket) {
 				priceType_					= GameManager.Instance.UserData.Shop.AfterSet_.priceType_;
 				price_						= GameManager.Instance.UserData.Shop.AfterSet_.price_;
 				refreshCount_				= GameManager.Instance.UserData.Shop.AfterSet_.refreshCount_;
@@ -63,9 +63,9 @@ namespace UISystem {
 			labMsg_.text			= string.Format(GameManager.GetString(Constants.STR.RefreshMsg), refreshCount_, max_Count_);
 
 			// 비용타입 아이콘
-			if (priceType_ == Data.eCostType.Coin) {
+			if (priceType_ == MyData.Data.eCostType.Coin) {
 				icon_.spriteName = "icon-coin";
-			} else if (priceType_ == Data.eCostType.Gem) {
+			} else if (priceType_ == MyData.Data.eCostType.Gem) {
 				icon_.spriteName = "icon-jem";
 			}
 			else {

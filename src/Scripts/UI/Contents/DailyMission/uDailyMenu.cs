@@ -39,7 +39,7 @@ namespace UISystem.DailyMission
 				if (index < Revolt3.GameManager.Instance.UserData.dailyMissionList_.Count)
 				{
 					MyData.Data.RV3_DailyChallangeTable uiMissionTable = MyData.Data.DataManager.GetRV3_DailyChallangeTable(Revolt3.GameManager.Instance.UserData.dailyMissionList_[index].id_);
-					if (uiMissionTable.DCType == MyData.Data.eDailyCategory.EVENT)
+					if (uiMissionTable.DCType == MyData.Data.eChallangeType.EVENT)
 					{
 						++index;
 						--i;

@@ -17,14 +17,14 @@ namespace UISystem
         private UILabel labMsg_;
         [SerializeField]
         private uTimer timer_;
-        private Data.eGetConditionType type_;
+        private MyData.Data.eGetConditionType type_;
         private int detailCondition_;
 
-        public void Set(Data.eGetConditionType _type, string _msg, bool _select)
+        public void Set(MyData.Data.eGetConditionType _type, string _msg, bool _select)
         {
             this.type_ = _type;
             this.labMsg_.text = _msg;
-            if (this.type_ == Data.eGetConditionType.None)
+            if (this.type_ == MyData.Data.eGetConditionType.None)
             {
                 this.labMsg_.cachedGameObject.SetActive(false);
                 this.objSelect_.SetActive(false);
@@ -42,7 +42,7 @@ namespace UISystem
             }
         }
 
-        public void Set(Data.eGetConditionType _type, int _detailCondition)
+        public void Set(MyData.Data.eGetConditionType _type, int _detailCondition)
         {
             this.type_ = _type;
             this.detailCondition_ = _detailCondition;
@@ -53,7 +53,7 @@ namespace UISystem
         private void SetLockItem()
         {
             bool _select = true;
-            if (this.type_ == Data.eGetConditionType.None)
+            if (this.type_ == MyData.Data.eGetConditionType.None)
             {
                 this.labMsg_.cachedGameObject.SetActive(false);
                 this.objSelect_.SetActive(false);
@@ -61,9 +61,9 @@ namespace UISystem
             }
             else
             {
-                if (this.type_ == Data.eGetConditionType.CampaignMode)
+                if (this.type_ == MyData.Data.eGetConditionType.CampaignMode)
                 {
-                    Data.RV3_CampaignModeTable campaignModeTable = Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_);
+                    MyData.Data.RV3_CampaignModeTable campaignModeTable = MyData.Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_);
                     int chapterNum = (campaignModeTable == null) ? 0 : campaignModeTable.ChapterNum;
                     int stageNum = (campaignModeTable == null) ? 0 : campaignModeTable.StageNum;
                     if (GameManager.Instance.UserData.ProgressChapterNum > chapterNum)
@@ -93,7 +93,7 @@ namespace UISystem
                         }
                     }
                 }
-                else if (this.type_ == Data.eGetConditionType.LimitMode)
+                else if (this.type_ == MyData.Data.eGetConditionType.LimitMode)
                 {
                     _select = this.GetLimitOpenState();
                 }
@@ -104,42 +104,42 @@ namespace UISystem
 
         private string GetConditionMsg()
         {
-            if (this.type_ == Data.eGetConditionType.PartsPackageShop)
+            if (this.type_ == MyData.Data.eGetConditionType.PartsPackageShop)
             {
                 return STR.Condition_PartsPackage;
             }
-            if (this.type_ == Data.eGetConditionType.AfterMarket)
+            if (this.type_ == MyData.Data.eGetConditionType.AfterMarket)
             {
                 return STR.Condition_AfterMarket;
             }
-            if (this.type_ == Data.eGetConditionType.BPShop)
+            if (this.type_ == MyData.Data.eGetConditionType.BPShop)
             {
                 return STR.Condition_BpShop;
             }
-            if (this.type_ == Data.eGetConditionType.Drawing)
+            if (this.type_ == MyData.Data.eGetConditionType.Drawing)
             {
                 return STR.Condition_Drawing;
             }
-            if (this.type_ == Data.eGetConditionType.Event)
+            if (this.type_ == MyData.Data.eGetConditionType.Event)
             {
                 return STR.Condition_OnlyEvent;
             }
-            if (this.type_ == Data.eGetConditionType.CampaignMode)
+            if (this.type_ == MyData.Data.eGetConditionType.CampaignMode)
             {
-                Data.RV3_CampaignModeTable campaignModeTable = Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_);
+                MyData.Data.RV3_CampaignModeTable campaignModeTable = MyData.Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_);
                 return string.Format(STR.Condition_Campaign, (campaignModeTable == null) ? 0 : campaignModeTable.ChapterNum,
                     (campaignModeTable == null) ? 0 : campaignModeTable.StageNum);
             }
-            if (this.type_ != Data.eGetConditionType.LimitMode)
+            if (this.type_ != MyData.Data.eGetConditionType.LimitMode)
             {
                 return string.Empty;
             }
             string groupName = string.Empty;
             int stage = 0;
-            Data.RV3_CampaignModeTable VTable = Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_);
+            MyData.Data.RV3_CampaignModeTable VTable = MyData.Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_);
             if (VTable != null)
             {
-                Data.RV3_LimitGroupTable LVTable = Data.DataManager.GetRV3_LimitGroupTable(VTable.GroupNum);
+                MyData.Data.RV3_LimitGroupTable LVTable = MyData.Data.DataManager.GetRV3_LimitGroupTable(VTable.GroupNum);
                 groupName = (LVTable == null) ? string.Empty : GameManager.GetString(LVTable.GroupString);
                 stage = VTable.StageNum;
             }
@@ -148,13 +148,13 @@ namespace UISystem
 
         private bool GetLimitOpenState()
         {
-            Data.RV3_CampaignModeTable VTable = Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_);
+            MyData.Data.RV3_CampaignModeTable VTable = MyData.Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_);
             if (VTable == null)
             {
                 return false;
             }
             int groupID = VTable.GroupNum;
-            Data.RV3_LimitGroupTable LVTable = Data.DataManager.GetRV3_LimitGroupTable(groupID);
+            MyData.Data.RV3_LimitGroupTable LVTable = MyData.Data.DataManager.GetRV3_LimitGroupTable(groupID);
             return Constants.GetLimitModeOpenState(LVTable, this.detailCondition_);
         }
 
@@ -162,29 +162,29 @@ namespace UISystem
         {
             if (!objLock_.activeSelf)
             {
-                if (this.type_ == Data.eGetConditionType.AfterMarket)
+                if (this.type_ == MyData.Data.eGetConditionType.AfterMarket)
                 {
                     uPopupShop_BPAM.Value value = new uPopupShop_BPAM.Value(eShopBPAMType.AfterMarket);
                     UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_SHOP_BPAM, value);
                 }
-                else if (this.type_ == Data.eGetConditionType.BPShop)
+                else if (this.type_ == MyData.Data.eGetConditionType.BPShop)
                 {
                     uPopupShop_BPAM.Value value2 = new uPopupShop_BPAM.Value(eShopBPAMType.BPMarket);
                     UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_SHOP_BPAM, value2);
                 }
-                else if (this.type_ == Data.eGetConditionType.CampaignMode)
+                else if (this.type_ == MyData.Data.eGetConditionType.CampaignMode)
                 {
                     uPopupMode_Campaign.CampaignModeValue value3 =
-                        new uPopupMode_Campaign.CampaignModeValue(Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_), false);
+                        new uPopupMode_Campaign.CampaignModeValue(MyData.Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_), false);
                     UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_MODE_CAMPAIGN, value3);
                 }
-                else if (this.type_ == Data.eGetConditionType.Drawing)
+                else if (this.type_ == MyData.Data.eGetConditionType.Drawing)
                 {
                     UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_EXCLUSIVE_ITEMS, null);
                 }
-                else if (this.type_ == Data.eGetConditionType.LimitMode)
+                else if (this.type_ == MyData.Data.eGetConditionType.LimitMode)
                 {
-                    Data.RV3_CampaignModeTable VTable = Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_);
+                    MyData.Data.RV3_CampaignModeTable VTable = MyData.Data.DataManager.GetRV3_CampaignModeTable(this.detailCondition_);
                     if (VTable == null)
                     {
                         return;
@@ -199,7 +199,7 @@ namespace UISystem
                     }
                     UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_LIMIT_MAIN, value);
                 }
-                else if (this.type_ == Data.eGetConditionType.PartsPackageShop)
+                else if (this.type_ == MyData.Data.eGetConditionType.PartsPackageShop)
                 {
                     UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_SHOP_MAIN, new uPopupShop_Main.Value(eShopMainType.PartsPackage));
                 }
@@ -208,12 +208,12 @@ namespace UISystem
 
         public void OnClick_LockItem()
         {
-            if (this.type_ == Data.eGetConditionType.CampaignMode)
+            if (this.type_ == MyData.Data.eGetConditionType.CampaignMode)
             {
                 uMsgBox_Ok.Value messageBoxValue = new uMsgBox_Ok.Value(STR.ConditionItem_Lock_Campaign_Title, STR.ConditionItem_Lock_Campaign_Msg, null);
                 UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_OK, messageBoxValue);
             }
-            else if (this.type_ == Data.eGetConditionType.LimitMode)
+            else if (this.type_ == MyData.Data.eGetConditionType.LimitMode)
             {
                 uMsgBox_Ok.Value value2 = new uMsgBox_Ok.Value(STR.ConditionItem_Lock_Limit_Title, STR.ConditionItem_Lock_Limit_Msg, null);
                 UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_OK, value2);

@@ -11,7 +11,7 @@ namespace MyData
 	{
 		// File path to write by sqlite.
 		public static readonly string WriteDbFilePath = System.Environment.CurrentDirectory.Replace('\\', '/') + "/AssetBundles/SqliteData.db";
-		public static readonly string DbFilePath = Application.persistentDataPath + "/SqliteData.db";
+		public static string DbFilePath = Application.persistentDataPath + "/SqliteData.db";
 		public static readonly string UpdateDBFilePath = "SqliteData.db";
 
 		// Query resources directory path.

@@ -17,15 +17,15 @@ namespace Revolt3.UI.Card
             base.gameObject.SetActive(false);
         }
 
-        public void Set(Data.eRewardType _Type, int _Value)
+        public void Set(MyData.Data.eRewardType _Type, int _Value)
         {
             base.gameObject.SetActive(true);
-            if (_Type == Data.eRewardType.Coin)
+            if (_Type == MyData.Data.eRewardType.Coin)
             {
                 this.icon_.spriteName = "icon_big-coins";
                 this.labTitle_.text = Constants.STR.Coin;
             }
-            else if (_Type == Data.eRewardType.Gem)
+            else if (_Type == MyData.Data.eRewardType.Gem)
             {
                 this.icon_.spriteName = "icon_big-gems";
                 this.labTitle_.text = Constants.STR.Gem;
