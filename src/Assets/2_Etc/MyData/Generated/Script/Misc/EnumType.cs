@@ -35,4 +35,6 @@ namespace MyData.Data
 	public enum eGroundEffectType { ASPHALT }
 	public enum eDirectionType { Normal, MirrorReverse }
 	public enum eMarketType { Adroid, Ios }
+	public enum eNationGroup { All, Group1, RemainderGroup1 }
+	public enum eSaleEventType { }
 }
