@@ -694,7 +694,7 @@ namespace Revolt3
             {
                 eSubUI sub_ui = UIManager.Instance.GetCurSubUIType();
 
-                if( sub_ui != eSubUI.NONE )
+                if( sub_ui != eSubUI.SU_NONE )
                 {
                     UIManager.Instance.GetCurSubUI().OnKeyEscape();
                 }

@@ -267,7 +267,7 @@ namespace Revolt3.UI.RaceResult
 			{
 				AnalyticsManager.Instance.SendEvent(eANAL_CATEGORY.LOBBY.ToString(), eANAL_ACTION.SHARE.ToString(), eANAL_LABEL.RACE_RESULT.ToString());
 				uMsgBox_Ok.Value okData = new uMsgBox_Ok.Value(Constants.STR.FBShare_Success, null);
-				UISystem.UIManager.Instance.OpenSubUI(UISystem.eSubUI.SU_MSGBOX_OK, okData);
+				UISystem.UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_OK, okData);
 			}
 			else
 			{

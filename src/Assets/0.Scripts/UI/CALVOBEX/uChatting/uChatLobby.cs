@@ -103,7 +103,7 @@ namespace UISystem {
 
 		//	채팅창을 켠다.
 		public void OnClickChatPopup() {
-            UIManager.Instance.OpenSubUI(UISystem.eSubUI.SU_POPUP_CHATTING, null);
+            UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_CHATTING, null);
 		}
 
 		IEnumerator DisplayChat() {

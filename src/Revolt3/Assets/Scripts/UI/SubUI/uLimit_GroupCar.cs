@@ -101,7 +101,7 @@ namespace UISystem
 				UIManager.Instance.CloseSubUI(() =>
 				{
 					uLimit_StageSelect.Value _Value = new uLimit_StageSelect.Value(Value_.Table_);
-					UIManager.Instance.OpenSubUI(UISystem.eSubUI.SU_POPUP_LIMIT_STAGE_SELECT, _Value);
+					UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_LIMIT_STAGE_SELECT, _Value);
 				}, 1);
 			}
 			else

@@ -44,7 +44,7 @@ namespace UISystem.Showroom
 
 			_showroom.NoticeCarChange = false;
 
-			UIManager.Instance.OpenMainUI(_showroom.PrevMainUI, null, true, new OpenSubUIValue(UISystem.eSubUI.SU_POPUP_CARGO, null));
+			UIManager.Instance.OpenMainUI(_showroom.PrevMainUI, null, true, new OpenSubUIValue(eSubUI.SU_POPUP_CARGO, null));
 		}
     }
 }
