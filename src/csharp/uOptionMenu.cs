@@ -55,7 +55,7 @@ namespace UISystem
 		public override IEnumerator OnClose () {
 			// 게임 시작 후 기본 Controller가 마지막으로 활용된 Controller가 되므로 Race일 경우는 복원,
 			// 게임도중에 기본 Controller로 변경하고 게임 진행.
-			if( GameManager.Instance.CurrentRaceMode != eGameMode.NONE ) {
+			if( GameManager.Instance.CurrentRaceMode != MyData.Data.ePlayType.None ) {
 				uStage.UI.ResetControl();
 				PlayerManager.Instance.LocalPlayer.ResetControl();
 			}

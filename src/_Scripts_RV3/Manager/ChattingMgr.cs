@@ -871,7 +871,7 @@ public class ChattingMgr : Revolt3.Library.Singleton<ChattingMgr>
 			return true;
 		}
 
-		if (GameManager.Instance.CurrentRaceMode == eRACE_MODE.SOLO)
+		if (GameManager.Instance.CurrentRaceMode == ePlayType.None)
 		{
 			if (GameManager.Instance.CurrentGameMode == eGameMode.MULTIPLAY && !Mode.MultiMgr.Instance.IsCheckInvitedMultiFriendRace)
 			{

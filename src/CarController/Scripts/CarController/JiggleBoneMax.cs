@@ -54,7 +54,7 @@ namespace Revolt3.Car
 
         void LateUpdate()
         {
-            if (GameManager.Instance.CurrentRaceMode == eRaceType.Qualifying)
+            if (GameManager.Instance.CurrentRaceMode == MyData.Data.ePlayType.Speed)
             {
                 return;
             }

@@ -120,7 +120,7 @@ namespace UISystem
         {
             uWaiting.Show(false);
             
-            if (GameManager.Instance.CurrentRaceMode == eRaceMode.Lobby)
+            if (GameManager.Instance.CurrentRaceMode == ePlayType.None)
             {
                 // Lobby的場合只刷新目前畫面
                 MainUIBase ui = UIManager.Instance.GetCurMainUI();

@@ -1,0 +1,9 @@
+// Tabs of the main shop, in button order.
+public enum eShopMainType
+{
+	Special,
+	Package,
+	PartsPackage,
+	CoinShop,
+	GemShop,
+}

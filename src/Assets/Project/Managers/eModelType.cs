@@ -1,0 +1,7 @@
+// Where a car model is shown.
+public enum eModelType
+{
+	UI,
+	InGame,
+	MultiTarget,
+}

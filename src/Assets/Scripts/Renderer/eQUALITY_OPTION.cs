@@ -1,0 +1,10 @@
+// Quality reductions, bit flags of QualityManager.
+public enum eQUALITY_OPTION
+{
+	NOT_DRAW_OUT_OF_DIST = 1,
+	NOT_DRAW_OUT_OF_CAMERA = 2,
+	NOT_USE_ACCELSHADER = 4,
+	NOT_USE_CAR_HIGHSHADER = 8,
+	NOT_DRAW_CAR_INFRAME = 16,
+	NOT_DRAW_CAR_SHADOW = 32,
+}

@@ -1,0 +1,10 @@
+// Car upgrade part; sent to the server by name.
+public enum ePartsType
+{
+	Engine,
+	Control,
+	Operation,
+	Tire,
+	BodyWork,
+	ClassUp,
+}

@@ -1,0 +1,6 @@
+// Tabs of the BP / aftermarket shop.
+public enum eShopBPAMType
+{
+	BPMarket,
+	AfterMarket,
+}

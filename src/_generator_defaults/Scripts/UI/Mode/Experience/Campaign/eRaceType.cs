@@ -1,0 +1,7 @@
+// Race type of a campaign stage (RV3_CampaignModeTable.DefaultRaceSelect).
+public enum eRaceType
+{
+	None,
+	Qualifying,
+	ItemRace,
+}
