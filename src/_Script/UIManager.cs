@@ -2,7 +2,7 @@ using DecalSystem;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
+using static Protocol;
 using Revolt3;
 using Revolt3.UISystem;
 

@@ -215,7 +215,7 @@ namespace Revolt3
             }
 
             httpController.ShowLoading = uWaiting.Show_Network;
-            httpController.Initialize(url[(int)serverType], urlKey, timeout);
+            httpController.Initialize(Environment.GetEnvironmentVariable("REVOLT3_HTTP_URL") ?? "http://127.0.0.1:20080/", urlKey, timeout);
             scriptLoader.AssemblyScript = assembly;
             scriptLoader.GainedKey = gainedKey;
             scriptLoader.GainedIv = gainedIv;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Nettention.Proud;
 using Multi;
-using Protocol;
+using static Protocol;
 using UnityEngine;
 using System;
 using MyData;

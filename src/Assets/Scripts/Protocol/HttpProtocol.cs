@@ -723,7 +723,7 @@ public class HttpProtocol: HttpBase {
 	
 	public override Protocol Userinfo(long ver, string pic_url)
 	{
-		return new UserInfo(ver , pic_url);
+		return new Userinfo(ver , pic_url);
 	}
 	
 	public override Protocol CarUpgrade(int id, int parts, int slot ,string partsType)

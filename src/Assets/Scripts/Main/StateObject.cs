@@ -1,0 +1,6 @@
+namespace ProudNetClient
+{
+    public class StateObject
+    {
+    }
+}

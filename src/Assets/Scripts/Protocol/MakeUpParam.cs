@@ -1,0 +1,6 @@
+public struct MakeUpParam
+{
+	public int id;
+	public int decal;
+	public int[] rgb;
+}

@@ -1,0 +1,5 @@
+public struct SingleParam
+{
+	public string type;
+	public int value;
+}
