@@ -5,7 +5,7 @@ using MyData.Data;
 using UnityEngine;
 using AssetBundles;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.UI.Ranking;
 using UISystem;
 

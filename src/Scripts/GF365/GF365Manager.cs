@@ -1,5 +1,5 @@
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using System.Security.Cryptography;
 using UnityEngine;
 using UISystem;

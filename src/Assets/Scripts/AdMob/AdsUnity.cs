@@ -1,7 +1,7 @@
 #define DEBUG_MESSAGE
 
 using System.Collections;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using UnityEngine;
 using UnityEngine.Advertisements;
 

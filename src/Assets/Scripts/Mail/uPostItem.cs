@@ -7,7 +7,7 @@ using Revolt3;
 using Revolt3.Network;
 using Revolt3.User.Data;
 using MyData.Data;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 
 
 namespace UISystem.Mail

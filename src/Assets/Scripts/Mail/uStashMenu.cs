@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.User.Data;
 using MyData.Data;
 using Boomlagoon.JSON;

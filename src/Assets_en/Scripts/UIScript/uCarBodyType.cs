@@ -4,7 +4,7 @@ namespace UISystem
 
     using MyData.Data;
 
-    using Revolt3.Constants;
+    using static Revolt3.Constants;
 
     public class uCarBodyType : MonoBehaviour
     {

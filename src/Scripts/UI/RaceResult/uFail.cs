@@ -1,7 +1,7 @@
 #define NO_DEBUG
 using UnityEngine;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 
 namespace UISystem.RaceResult
 {

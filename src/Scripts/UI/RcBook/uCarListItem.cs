@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Revolt3;
 using Revolt3.User;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Car;
 
 namespace UISystem.RcBook

@@ -4,7 +4,7 @@ using UnityEngine;
 using Revolt3;
 using Revolt3.User;
 using MyData.Data;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 
 namespace UISystem.SelectMode
 {

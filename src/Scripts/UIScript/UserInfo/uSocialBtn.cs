@@ -2,7 +2,7 @@ namespace UISystem.UserInfo
 {
     using UnityEngine;
 
-    using Revolt3.Constants;
+    using static Revolt3.Constants;
 
     using Btn_Active = Btn_Active_NGUIEvent;
 

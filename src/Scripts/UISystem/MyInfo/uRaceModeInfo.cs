@@ -1,4 +1,4 @@
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.MyData;
 using UnityEngine;
 

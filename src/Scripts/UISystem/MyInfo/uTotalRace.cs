@@ -1,4 +1,4 @@
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using UnityEngine;
 
 namespace UISystem.MyInfo

@@ -1,4 +1,4 @@
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.UI;
 using UISystem.UserInfo;
 using UnityEngine;
@@ -50,7 +50,7 @@ namespace UISystem.MyInfo
 
         public void OnClick_Logout()
         {
-            PlayerPrefs.SetInt("Logout", 1);
+            UnityEngine.PlayerPrefs.SetInt("Logout", 1);
             Revolt3.GameManager.Instance.UserLogout();
         }
     }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UISystem.Login;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using static Revolt3.User.MarketingCoupon;
 using UISystem.Title;
 

@@ -2,7 +2,7 @@ namespace UISystem
 {
     using Revolt3;
     using Revolt3.Car;
-    using Revolt3.Constants;
+    using static Revolt3.Constants;
     using System;
     using UnityEngine;
     using MyData;

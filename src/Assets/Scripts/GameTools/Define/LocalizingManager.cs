@@ -5,7 +5,7 @@ using System.Globalization;
 
 using UnityEngine;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 /// <summary>
 /// 언어 및 폰트 클래스
 /// </summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Revolt3;
 using Revolt3.Mode;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using MyData.Data;
 
 namespace UISystem

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Library;
 
 namespace UISystem

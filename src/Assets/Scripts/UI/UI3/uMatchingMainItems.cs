@@ -1,5 +1,5 @@
 using UISystem.Mode;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Mode;
 using Revolt3.UI;
 using UnityEngine;

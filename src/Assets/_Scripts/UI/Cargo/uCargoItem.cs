@@ -7,7 +7,7 @@ namespace UISystem.Cargo
     using System;
     using Revolt3;
     using Revolt3.Car;
-    using Revolt3.Constants;
+    using static Revolt3.Constants;
     using Revolt3.UI;
     using UISystem.Upgrade;
     using UISystem.Mode.Campaign;

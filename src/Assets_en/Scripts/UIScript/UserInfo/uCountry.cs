@@ -4,7 +4,7 @@ namespace UISystem.UserInfo
 
     using MyData.Data;
     using Revolt3;
-    using Revolt3.Constants;
+    using static Revolt3.Constants;
 
     public class uCountry : MonoBehaviour 
     {

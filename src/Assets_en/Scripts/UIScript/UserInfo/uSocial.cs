@@ -3,7 +3,7 @@ namespace UISystem.UserInfo
     using UnityEngine;
 
     using Revolt3;
-    using Revolt3.Constants;
+    using static Revolt3.Constants;
 
     using HttpResult = Revolt3.NetworkManager.HttpResult;
 

@@ -3,7 +3,7 @@ namespace UISystem
     using UnityEngine;
 
     using Revolt3;
-    using Revolt3.Constants;
+    using static Revolt3.Constants;
 
     using Btn = Btn_NGUIEvent;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Revolt3.Mode;
 using Revolt3;
 using UISystem.Mode.Campaign;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 
 namespace Multi
 {

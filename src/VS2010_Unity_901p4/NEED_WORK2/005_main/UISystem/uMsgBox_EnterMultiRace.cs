@@ -1,6 +1,6 @@
 using System.Collections;
 using Multi;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Mode;
 using Revolt3;
 using UnityEngine;

@@ -4,7 +4,7 @@ using System;
 using Multi;
 using Revolt3.NetworkManager;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Mode;
 
 namespace UISystem

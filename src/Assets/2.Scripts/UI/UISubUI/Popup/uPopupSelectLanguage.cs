@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using MyData.Data;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3;
 using UISystem.Option;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UISystem.Shop.Package;
 using MyData.Data;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 
 namespace UISystem
 {

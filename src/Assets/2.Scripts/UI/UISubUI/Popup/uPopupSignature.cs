@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 
 namespace UISystem
 {

@@ -2,7 +2,7 @@ namespace UISystem
 {
     using MyData;
     using Revolt3;
-    using Revolt3.Constants;
+    using static Revolt3.Constants;
     using UnityEngine;
 
     public class uConditionItem : MonoBehaviour

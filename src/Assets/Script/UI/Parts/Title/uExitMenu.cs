@@ -1,6 +1,6 @@
 using Revolt3;
 using UnityEngine;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Library; // Singleton
 
 namespace UISystem

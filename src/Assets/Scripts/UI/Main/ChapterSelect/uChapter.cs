@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using MyData.Data;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 
 namespace UISystem
 {

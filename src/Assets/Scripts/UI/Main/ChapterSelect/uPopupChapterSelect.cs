@@ -3,7 +3,7 @@ using System.Collections;
 using Revolt3;
 using MyData.Data;
 using Revolt3.Library;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 
 namespace UISystem
 {

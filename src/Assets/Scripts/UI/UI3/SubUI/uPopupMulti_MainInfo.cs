@@ -7,7 +7,7 @@ using Revolt3;
 using Revolt3.Mode;
 using UnityEngine;
 using System.Collections;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 namespace UISystem {
 	public class uPopupMulti_MainInfo : SubUIBase {
 		[SerializeField] private uTrackInfo trackInfo;

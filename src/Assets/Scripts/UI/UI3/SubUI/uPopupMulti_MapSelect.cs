@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using MyData.Data;
 using Multi;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Mode;
 using UnityEngine;
 

@@ -1,7 +1,7 @@
 using MyData.Data;
 using Multi;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Mode;
 using UnityEngine;
 

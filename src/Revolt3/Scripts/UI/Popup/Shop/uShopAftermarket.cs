@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using MyData.Data;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.User.Data;
 
 namespace UISystem.Shop

@@ -1,6 +1,6 @@
 using UnityEngine;
 using MyData.Data;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 
 namespace UISystem.Mode.Campaign
 {

@@ -3,7 +3,7 @@ using Revolt3;
 using Revolt3.Car;
 using MyData.Data;
 using UISystem.Lobby;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using UISystem;
 
 

@@ -3,7 +3,7 @@ using System.Collections;
 using MyData.Data;
 using Revolt3;
 using Boomlagoon.JSON;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Mode;
 
 namespace UISystem
