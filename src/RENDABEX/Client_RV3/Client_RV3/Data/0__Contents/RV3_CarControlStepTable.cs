@@ -22,12 +22,22 @@ namespace MyData.Data
         public ePartsPostion PartsPosition { get; private set; }
         public int MaterialType { get; private set; }
         public int MaterialCost { get; private set; }
+        public int Step { get; private set; }
+        public int NextID { get; private set; }
+        public int CoinCost { get; private set; }
+        public int StepUpCost { get; private set; }
+        public float StatValue { get; private set; }
         protected override void OnSetData(SQLiteQuery _query)
         {
             ID = _query.GetInteger("ID");
             PartsPosition = (ePartsPostion)_query.GetInteger("PartsPosition");
             MaterialType = _query.GetInteger("MaterialType");
             MaterialCost = _query.GetInteger("MaterialCost");
+            Step = _query.GetInteger("Step");
+            NextID = _query.GetInteger("NextID");
+            CoinCost = _query.GetInteger("CoinCost");
+            StepUpCost = _query.GetInteger("StepUpCost");
+            StatValue = (float)_query.GetDouble("StatValue");
         }
 
         public static AData GetInstance()
