@@ -102,7 +102,7 @@ public class LobbyManager : MonoBehaviour
             _callback();
     }
 
-    public IEnumerator LoadShowroomCar(Car.CarTableData _table)
+    public IEnumerator LoadShowroomCar(Revolt3.Car.CarTableData _table)
     {
         GameObject go = ResourceManager.Instance.LoadRes(Constants.ResourcePath.UI3DShowroomCar) as GameObject;
         yield return new WaitForEndOfFrame();

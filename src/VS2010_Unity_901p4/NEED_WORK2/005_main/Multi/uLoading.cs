@@ -61,7 +61,7 @@ namespace Multi
                         if ( idx < Library.Singleton<MultiMgr>.Instance.AIList.Count ) {
                             int carid = Library.Singleton<MultiMgr>.Instance.AIList[idx].carPartsJointID;
                             MyData.Data.RV3_CarJointTable table2 = MyData.Data.DataManager.GetRV3_CarJointTable( carid );
-                            Car.CarTableData carTableData = new Car.CarTableData( table2 );
+                            Revolt3.Car.CarTableData carTableData = new Revolt3.Car.CarTableData( table2 );
                             List[i].Set( Library.Singleton<MultiMgr>.Instance.PlayerList[i], (int)carTableData.MajorStatWithReinforce.TotalScore );
                         }
                     }

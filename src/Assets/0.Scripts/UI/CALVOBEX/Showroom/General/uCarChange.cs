@@ -16,7 +16,7 @@ namespace UISystem.Showroom
 
 		public void Set( NewCarValue _value)
         {
-			Car.CarTableData _cartable = GameManager.Instance.UserData.GetHaveCarTable(_value.jointID_);
+			Revolt3.Car.CarTableData _cartable = GameManager.Instance.UserData.GetHaveCarTable(_value.jointID_);
 
 			mCurrentStat.SetCurrentCar();
 			mNewStat.SetNewCar(_cartable);

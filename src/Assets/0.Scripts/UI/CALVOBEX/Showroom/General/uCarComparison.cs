@@ -19,11 +19,11 @@ namespace UISystem.Showroom
 
         public void SetCurrentCar()
         {
-            Car.CarTableData carTable_ = GameManager.Instance.UserData.SelectedCarTableData;
+            Revolt3.Car.CarTableData carTable_ = GameManager.Instance.UserData.SelectedCarTableData;
             SetCommonValue(carTable_);
             
-            Car.UIState _major_stat = carTable_.MajorStatWithReinforce;
-            Car.UIState _max_stat = carTable_.GetMaxStat();
+            Revolt3.Car.UIState _major_stat = carTable_.MajorStatWithReinforce;
+            Revolt3.Car.UIState _max_stat = carTable_.GetMaxStat();
 
 			for (int i = 0; i < stateItem_.Length; i++)
 			{
@@ -31,16 +31,16 @@ namespace UISystem.Showroom
             }
         }
         
-        public void SetNewCar(Car.CarTableData carTableNew)
+        public void SetNewCar(Revolt3.Car.CarTableData carTableNew)
         {
             SetCommonValue(carTableNew);
 
-            Car.CarTableData carTableCur = GameManager.Instance.UserData.SelectedCarTableData;
+            Revolt3.Car.CarTableData carTableCur = GameManager.Instance.UserData.SelectedCarTableData;
 
-            Car.UIState _curr_major_stat = carTableCur.MajorStatWithReinforce;
-            Car.UIState _new_major_stat = carTableNew.MajorStatWithReinforce;
+            Revolt3.Car.UIState _curr_major_stat = carTableCur.MajorStatWithReinforce;
+            Revolt3.Car.UIState _new_major_stat = carTableNew.MajorStatWithReinforce;
 
-            Car.UIState _maxstat = carTableNew.GetMaxStat();
+            Revolt3.Car.UIState _maxstat = carTableNew.GetMaxStat();
             for (int i = 0; i < stateItem_.Length; i++)
             {
                 stateItem_[i].Set(_curr_major_stat, _new_major_stat, _maxstat, false);
@@ -52,7 +52,7 @@ namespace UISystem.Showroom
                 labRc_.color = Values.statLowColor_;
         }
 
-        private void SetCommonValue(Car.CarTableData carTable_)
+        private void SetCommonValue(Revolt3.Car.CarTableData carTable_)
         {
             labName_.text = GameManager.GetString(carTable_.BodyTable.CarBodyName);
             iconClass_.spriteName = Constants.GetCarClassIcon(carTable_, false);

@@ -17,7 +17,7 @@ namespace UISystem.Showroom
 
         [SerializeField] UILabel labKitState_;
 
-        private Car.CarTableData carTable_;
+        private Revolt3.Car.CarTableData carTable_;
 
         public void Set(NewCarValue _value)
         {
@@ -28,8 +28,8 @@ namespace UISystem.Showroom
 
             carBodyType_.Init(carTable_.BodyTable.BodyType);
 
-            Car.UIState _major_stat = carTable_.MajorStatWithReinforce;
-            Car.UIState _max_stat = carTable_.GetMaxStat();
+            Revolt3.Car.UIState _major_stat = carTable_.MajorStatWithReinforce;
+            Revolt3.Car.UIState _max_stat = carTable_.GetMaxStat();
 
 			for( int i=0; i<stateItem_.Length; i++)
 			{

@@ -3,7 +3,6 @@ using UnityEngine;
 using MyData.Data;
 using Revolt3.Race.Item;
 using Revolt3.Race.Skill;
-using Revolt3.User.Data;
 
 namespace Revolt3.Car
 {
@@ -89,7 +88,7 @@ namespace Revolt3.Car
         #region control
         public Control ControlType { get; protected set; }
         public byte StartLineID { get; protected set; }
-        public DescInfo DescInfo_;
+        public Revolt3.User.Data.DescInfo DescInfo_;
         public byte[] RaceItemLevel = new byte[Base.ItemCount];
         public NitroSkill Nitro = new NitroSkill();
         #endregion

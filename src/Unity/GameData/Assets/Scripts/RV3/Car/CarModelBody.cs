@@ -40,7 +40,7 @@ namespace Revolt3.Car
             {
                 if( paint[i] != 0 )
                 {
-                    bodySubstance_.SetProceduralColor( "Body_Color_0" + ( i + 1 ), Revolt3.Library.Convert.ToColorARGB( paint[i] ) );
+                    bodySubstance_.SetProceduralColor( "Body_Color_0" + ( i + 1 ), Revolt3.Library.Convert.ToColorARGB( paint[i].ToString( "X8" ) ) );
                 }
             }
             bodySubstance_.RebuildTextures();
