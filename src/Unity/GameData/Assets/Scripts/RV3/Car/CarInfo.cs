@@ -122,6 +122,7 @@ namespace Revolt3.Car
         public DriftInfo driftInfo = new DriftInfo();
 
         public float MaximumSteerAngle { get { return maximumSteerAngle; } }
+        public float FullTorqueOverAllWheels { get { return fullTorqueOverAllWheels; } }
 
         protected WheelFrictionCurve originalForwardCurveF;
         protected WheelFrictionCurve originalForwardCurveB;
