@@ -1,6 +1,6 @@
 namespace UISystem.Lobby {
 
-	using Revolt3.ChallengeMode;
+	//using Revolt3.ChallengeMode;
 
 	using UnityEngine;
 

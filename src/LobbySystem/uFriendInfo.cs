@@ -1,6 +1,6 @@
 namespace UISystem.Lobby {
 
-	using Revolt3.User.Data;
+	using static Revolt3.User.Data;
 
 	using UnityEngine;
 

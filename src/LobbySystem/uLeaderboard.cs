@@ -6,7 +6,7 @@ namespace UISystem.Lobby {
 	using UnityEngine;
 
 	using Revolt3;
-	using Revolt3.User.Data;
+	using static Revolt3.User.Data;
 	using static Revolt3.NetworkManager;
 
 	using UISystem.UserInfo;

@@ -2,9 +2,9 @@ using DecalSystem;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
+using static Protocol;
 using Revolt3;
-using Revolt3.UISystem;
+//using Revolt3.UISystem;
 
 
 namespace UISystem

@@ -1,5 +1,5 @@
 using MyData.Data;
-using Revolt3.MActor;
+//using Revolt3.MActor;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -12,11 +12,11 @@ using MyData.Data;
 using UISystem;
 using UISystem.Mode.Campaign;
 
-using AndroidUserManager = Revolt3.User.AndroidUserManager;
+//using AndroidUserManager = Revolt3.User.AndroidUserManager;
 
-using GoogleAd;
+//using GoogleAd;
 using Revolt3.Mode;
-using Revolt3.FaceBook;
+//using Revolt3.FaceBook;
 
 namespace Revolt3
 {
@@ -445,7 +445,7 @@ namespace Revolt3
         }
         void OnApplicationPause(bool pauseStatus)
         {
-            if (GoogleAd.AnalyticsManager.Instance.IsActiveCampain)
+            if (AnalyticsManager.Instance.IsActiveCampain)
             {
                 Debug.Log("############# GameManager::OnApplicationPause!! RETURN !!!!");
                 return;

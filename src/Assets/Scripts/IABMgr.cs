@@ -268,15 +268,15 @@ namespace Revolt3 {
 
 		private void BuyPaymentErrorPopup()
 		{
-			string _msg = GameManager.GetString(Constants.STR.UnableToPurchase_Msg_Gem);
+			string _msg = Constants.STR.UnableToPurchase_Msg_Gem;
 
 			UIManager.OpenErrorPopup(_msg);
 		}
 
 		private void BuyErrorPopup()
 		{
-			string _title = GameManager.GetString(Constants.STR.UnableToPurchase);
-			string _msg = GameManager.GetString(Constants.STR.UnableToPurchase_Msg_Gem);
+			string _title = Constants.STR.UnableToPurchase;
+			string _msg = Constants.STR.UnableToPurchase_Msg_Gem;
 
 			uMsgBox_Ok.Value _value = new uMsgBox_Ok.Value(_title, _msg);
 			UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_OK, _value);

@@ -1,5 +1,5 @@
 using Boomlagoon.JSON;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using UnityEngine;
 using Revolt3;
 using Revolt3.UI;

@@ -6,7 +6,7 @@ using UISystem;
 using System.Collections.Generic;
 using MyData.Data;
 using Multi;
-using Data;
+//using Data;
 
 namespace Revolt3
 {

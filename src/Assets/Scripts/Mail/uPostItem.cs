@@ -4,8 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using Revolt3;
-using Revolt3.Network;
-using Revolt3.User.Data;
+//using Revolt3.Network;
+using static Revolt3.User.Data;
 using MyData.Data;
 using static Revolt3.Constants;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Revolt3;
 using static Revolt3.Constants;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using MyData.Data;
 using Boomlagoon.JSON;
 

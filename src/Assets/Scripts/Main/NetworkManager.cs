@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Revolt3.User;
 using Revolt3.Race;
-using Revolt3.Map;
+//using Revolt3.Map;
 using Revolt3.Mode;
 using MyData;
 using Random = UnityEngine.Random;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Nettention.Proud;
 using Multi;
-using Protocol;
+using static Protocol;
 using UnityEngine;
 using System;
 using MyData;
@@ -10,7 +10,7 @@ using DG.DeAudio;
 using MyData.Data;
 using Revolt3.Car;
 using Revolt3.Race.Item;
-using Revolt3.Race.Item.Base;
+using static Revolt3.Race.Item.Base;
 using System.Text;
 using Revolt3.Library;
 

@@ -1,7 +1,7 @@
 using Revolt3.Car;
 using Revolt3.Library;
 using Revolt3.Mode;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using System.Collections.Generic;
 using UnityEngine;
 using Revolt3.Race.Skill;

@@ -8,7 +8,7 @@ using Revolt3.Car;
 using Revolt3;
 using UISystem.Showroom;
 using Revolt3.UI;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 
 namespace UISystem
 {

@@ -5,10 +5,10 @@ using UnityEngine;
 
 using Revolt3.Library;
 using MyData.Data;
-using IngameData;
+//using IngameData;
 using UISystem;
 using Revolt3.Race.Item;
-using Revolt3.Race.AI;
+//using Revolt3.Race.AI;
 using Revolt3.Mode;
 
 namespace Revolt3.Race {

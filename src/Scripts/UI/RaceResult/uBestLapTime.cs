@@ -31,7 +31,7 @@ namespace Revolt3.UI.RaceResult
 		{
 			if (Label_Title_YourBestTime)
 			{
-				Label_Title_YourBestTime.text = GameManager.GetString(Constants.STR.YOUR_BEST_TIME);
+				Label_Title_YourBestTime.text = Constants.STR.YOUR_BEST_TIME;
 			}
 		}
 

@@ -25,7 +25,7 @@ namespace UISystem.SelectMode
 			userData_ = GameManager.Instance.UserData;
 
 			labChapterStage_.text = 
-				string.Format(GameManager.GetString(STR.CampaignModeDesc), userData_.ProgressChapterNum.ToString(), userData_.ProgressStageNum.ToString());
+				string.Format(STR.CampaignModeDesc, userData_.ProgressChapterNum.ToString(), userData_.ProgressStageNum.ToString());
 		}
 
 		public void OnClick_Mode()

@@ -42,7 +42,7 @@ public class uAutoRaceBtn : MonoBehaviour
             // VIP Level
             if( eAutoRaceType.VipLevel == eChkCanAuto )
             {
-                labAutoRaceDesc.text = string.Format( GameManager.GetString(Constants.STR.AutoRace_VIP), 2 );
+                labAutoRaceDesc.text = string.Format( Constants.STR.AutoRace_VIP, 2 );
                 labAutoRaceDesc.cachedGameObject.SetActive(true);
 
                 twnAutoRaceDesc_.ResetToBeginning();
@@ -55,7 +55,7 @@ public class uAutoRaceBtn : MonoBehaviour
             // Clear
             if( eAutoRaceType.Clear == eChkCanAuto )
             {
-                labAutoRaceDesc.text = GameManager.GetString(Constants.STR.AutoRace_Clear);
+                labAutoRaceDesc.text = Constants.STR.AutoRace_Clear;
                 labAutoRaceDesc.cachedGameObject.SetActive(true);
 
                 twnAutoRaceDesc_.ResetToBeginning();

@@ -1,5 +1,5 @@
 using static Revolt3.Constants;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using UnityEngine;
 
 namespace UISystem.MyInfo

@@ -1,5 +1,5 @@
 using static Revolt3.Constants;
-using Revolt3.MyData;
+//using Revolt3.MyData;
 using UnityEngine;
 
 namespace UISystem.MyInfo

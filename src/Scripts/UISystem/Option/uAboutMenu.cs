@@ -1,8 +1,8 @@
 using UnityEngine;
 using UISystem.Login;
 using static Revolt3.Constants;
-using static Revolt3.User.MarketingCoupon;
-using UISystem.Title;
+//using static Revolt3.User.MarketingCoupon;
+//using UISystem.Title;
 
 namespace UISystem.Option
 {

@@ -79,7 +79,7 @@ namespace UISystem.Option
             if( User.ControlInfo.TYPE.ButtonA == type_ )
             {
                 blabType_.Set(uBoldLabel.eBoldPos.End, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.ButtonA, 0);
-                labOption_.text = Revolt3.GameManager.GetString(STR.Option_Default);
+                labOption_.text = STR.Option_Default;
                 labOption_.cachedGameObject.SetActive(true);
 
                 labAccValue_.text = STR.AccAuto;
@@ -99,7 +99,7 @@ namespace UISystem.Option
             else if (User.ControlInfo.TYPE.ButtonB_Flip == type_)
             {
                 blabType_.Set(uBoldLabel.eBoldPos.End, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.ButtonB, 0);
-                labOption_.text = Revolt3.GameManager.GetString(STR.Option_Flipped);
+                labOption_.text = STR.Option_Flipped;
                 labOption_.cachedGameObject.SetActive(true);
 
                 labAccValue_.text = STR.AccLeft;
@@ -137,7 +137,7 @@ namespace UISystem.Option
             else if (User.ControlInfo.TYPE.TiltA_Flip == type_)
             {
                 blabType_.Set(uBoldLabel.eBoldPos.End, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.TiltA, 0);
-                labOption_.text = Revolt3.GameManager.GetString(STR.Option_Flipped);
+                labOption_.text = STR.Option_Flipped;
                 labOption_.cachedGameObject.SetActive(true);
 
                 labAccValue_.text = STR.AccLeft;
@@ -166,7 +166,7 @@ namespace UISystem.Option
             else if (User.ControlInfo.TYPE.Wheel_Flip == type_)
             {
                 blabType_.Set(uBoldLabel.eBoldPos.Front, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.Wheel, 0);
-                labOption_.text = Revolt3.GameManager.GetString(STR.Option_Flipped);
+                labOption_.text = STR.Option_Flipped;
                 labOption_.cachedGameObject.SetActive(true);
 
                 labAccValue_.text = STR.AccLeft;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Revolt3;
-using Proud;
+//using Proud;
 using MyData.Data;
 
 namespace UISystem.ChapterSelect

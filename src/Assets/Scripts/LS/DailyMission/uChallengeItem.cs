@@ -1,6 +1,6 @@
 using UnityEngine;
 using MyData.Data;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using Revolt3;
 
 namespace UISystem.DailyMission

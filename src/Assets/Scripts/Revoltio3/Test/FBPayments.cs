@@ -1,6 +1,6 @@
 using UnityEngine;
 using MyData;
-using Message;
+//using Message;
 using Revolt3;
 using ProudNetClient;
 

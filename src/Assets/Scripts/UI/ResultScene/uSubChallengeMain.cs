@@ -46,7 +46,7 @@ namespace Revolt3.UI.RaceResult
 		{
 			if(Label_Title_TotalEarning)
 			{
-				Label_Title_TotalEarning.text = GameManager.GetString(Constants.STR.FINISHED);
+				Label_Title_TotalEarning.text = Constants.STR.FINISHED;
 			}
 			var _ResultInfo = Mode.CampaignMgr.Instance.Result;
 			var t = GameManager.Instance.CurrentStageTable;

@@ -1,4 +1,4 @@
-using GameDB;
+//using GameDB;
 using MyData.Data;
 using UnityEngine;
 

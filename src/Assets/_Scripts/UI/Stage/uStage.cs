@@ -5,12 +5,12 @@ using static Revolt3.Constants;
 using System;
 using System.Collections;
 using MyData.Data;
-using Revolt3.Par;
-using Revolt3.Sound;
-using Revolt3.UI.Stage.Result;
+//using Revolt3.Par;
+//using Revolt3.Sound;
+//using Revolt3.UI.Stage.Result;
 using Revolt3.UI.Stage;
 using Revolt3.UI;
-using Revolt3.Lobby;
+//using Revolt3.Lobby;
 using Revolt3.Mode;
 using Revolt3.Library;
 

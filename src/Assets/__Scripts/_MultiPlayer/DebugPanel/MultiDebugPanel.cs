@@ -1,8 +1,8 @@
 using UnityEngine;
 
-using Revolt3.Category;
+//using Revolt3.Category;
 using Revolt3.Mode;
-using Revolt3.Data.External;
+//using Revolt3.Data.External;
 using Revolt3.Library;
 
 public class MultiDebugPanel : MonoBehaviour

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Revolt3.Effect;
-using Revolt3.Track;
+//using Revolt3.Track;
 using MyData;
 using MyData.Data;
 

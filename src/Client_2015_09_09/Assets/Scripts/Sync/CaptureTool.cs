@@ -6,7 +6,7 @@ using MyData;
 using Revolt3;
 using Revolt3.UI;
 
-using Constants;
+//using Constants;
 using System.Collections.Generic;
 
 public class CarCaptureTool : MonoBehaviour

@@ -6,10 +6,10 @@ using Boomlagoon.JSON;
 
 using Revolt3.Library;
 using MyData.Data;
-using Revolt3.Stage;
+//using Revolt3.Stage;
 using Revolt3.Race;
 using Revolt3.Car;
-using Revolt3.EventMgr;
+//using Revolt3.EventMgr;
 
 namespace Revolt3.Mode
 {

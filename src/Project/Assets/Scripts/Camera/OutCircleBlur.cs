@@ -1,7 +1,7 @@
 using MyData.Data;
 using Revolt3;
 using Revolt3.Car;
-using Revolt3.Game;
+//using Revolt3.Game;
 using Revolt3.Library;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,7 @@ using Boomlagoon.JSON;
 using MyData.Data;
 using Revolt3.Library;
 using Revolt3.Race;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,19 +1,19 @@
-using Revolt3.Game;
+//using Revolt3.Game;
 using Revolt3.Library;
 using System.Collections.Generic;
 using MyData.Data;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using Revolt3.Car;
 using Boomlagoon.JSON;
 using UISystem.Mode.Campaign;
-using UISystem.Mode.Character;
+//using UISystem.Mode.Character;
 using UISystem;
 using System;
 using Revolt3.Race;
-using UISystem.Data;
-using UISystem.Mode.Garage;
-using Revolt3.Audio;
-using UISystem.Mode.UITIP;
+//using UISystem.Data;
+//using UISystem.Mode.Garage;
+//using Revolt3.Audio;
+//using UISystem.Mode.UITIP;
 
 namespace Revolt3.Mode
 {

@@ -60,7 +60,7 @@ namespace UISystem {
 				refreshCount_				= GameManager.Instance.UserData.Shop.AfterSet_.refreshCount_;
 			}
 			// 메시지 셋팅 --> 남은 갯수를 보여주는 것으로 결정!
-			labMsg_.text			= string.Format(GameManager.GetString(Constants.STR.RefreshMsg), refreshCount_, max_Count_);
+			labMsg_.text			= string.Format(Constants.STR.RefreshMsg, refreshCount_, max_Count_);
 
 			// 비용타입 아이콘
 			if (priceType_ == Data.eCostType.Coin) {

@@ -2,7 +2,7 @@ using System.Collections;
 using MyData.Data;
 using Revolt3;
 using Revolt3.Car;
-using Revolt3.Item;
+//using Revolt3.Item;
 using UISystem.Cargo;
 using UnityEngine;
 
@@ -78,7 +78,7 @@ namespace UISystem {
 			labValue_Total_.text = GameManager.Instance.UserData.CarTableDataList.Count.ToString("#,0");
 			
 			string _totalInven = Values.MakeString("[FCCC25FF]", GameManager.Instance.UserData.GetTotalInvenCount().ToString("#,0"));
-			labBtn_Total_.text = string.Format(GameManager.GetString(Constants.STR.Total), _totalInven);
+			labBtn_Total_.text = string.Format(Constants.STR.Total, _totalInven);
 			
 			// 차량리스트 갱신
 			cargoList_.SetLoading(true);

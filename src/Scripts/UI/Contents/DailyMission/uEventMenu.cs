@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Boomlagoon.JSON;
 using Revolt3.UI;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 
 namespace UISystem.DailyMission
 {

@@ -1,7 +1,7 @@
 using System.Collections;
 using AssetBundles;
 using Revolt3;
-using Revolt3.Engine;
+//using Revolt3.Engine;
 using Revolt3.UI.Stage;
 using UISystem.Customize;
 using UnityEngine;

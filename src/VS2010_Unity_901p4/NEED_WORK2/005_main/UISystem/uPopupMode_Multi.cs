@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System;
 using Multi;
-using Revolt3.NetworkManager;
+using static Revolt3.NetworkManager;
 using Revolt3;
 using static Revolt3.Constants;
 using Revolt3.Mode;

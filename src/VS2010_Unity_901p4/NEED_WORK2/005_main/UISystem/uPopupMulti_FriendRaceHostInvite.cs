@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System;
 using Multi;
-using Revolt3.NetworkManager;
+using static Revolt3.NetworkManager;
 using Revolt3;
 using System.Collections.Generic;
 
@@ -104,7 +104,7 @@ namespace UISystem
                     Transform _itemObj = (Instantiate( DorsarenList[0] ) as uFriendInviteItem).transform;
                     _itemObj.parent = ParentDorsarenItem;
                     _itemObj.localPosition = new Vector3( 0, -60 * j, 0 );
-                    _itemObj.localScale = Revolt3.Values.vector3One_;
+                    _itemObj.localScale = Values.vector3One_;
 
                     uFriendInviteItem _item = _itemObj.GetComponent<uFriendInviteItem>();
                     _item.Set( GameManager.Instance.UserData.FriendList[i] );
@@ -166,7 +166,7 @@ namespace UISystem
                     Transform _itemObj = (Instantiate( FacebookList[0] ) as uFriendInviteItem).transform;
                     _itemObj.parent = ParentFacebookItem;
                     _itemObj.localPosition = new Vector3( 0, -60 * j, 0 );
-                    _itemObj.localScale = Revolt3.Values.vector3One_;
+                    _itemObj.localScale = Values.vector3One_;
 
                     uFriendInviteItem _item = _itemObj.GetComponent<uFriendInviteItem>();
                     _item.Set( GameManager.Instance.UserData.FriendList[i] );

@@ -6,7 +6,7 @@ using AssetBundles;
 
 using Revolt3;
 
-using Revolt3.Engine;
+//using Revolt3.Engine;
 
 namespace UISystem
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using MyData.Data;
 using Revolt3;
 using static Revolt3.Constants;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 
 namespace UISystem.Shop
 {

@@ -1,4 +1,4 @@
-using RV3ClientFSM;
+//using RV3ClientFSM;
 using UnityEngine;
 using System;
 using System.Collections;

@@ -5,15 +5,15 @@ using Revolt3.AI;
 using Revolt3.Race;
 using Revolt3.Race.Item;
 using Revolt3.Race.Skill;
-using Values = Constants.Values;
+//using Values = Constants.Values;
 using Revolt3.Effect;
 using Revolt3.Library;
 using MyData.Data;
-using Revolt3.Track;
+//using Revolt3.Track;
 using AssetBundles;
-using LorretiaUtils;
+//using LorretiaUtils;
 using Revolt3.Mode;
-using Revolt3.UI.RaceButton;
+//using Revolt3.UI.RaceButton;
 using Revolt3.Replay;
 
 namespace Revolt3.Car

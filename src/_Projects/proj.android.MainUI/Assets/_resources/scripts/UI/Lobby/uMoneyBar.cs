@@ -4,7 +4,7 @@ using System.Collections;
 using Revolt3;					// Constants
 using Revolt3.Effect;
 using Revolt3.Car;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 
 using UISystem.UserInfo;
 

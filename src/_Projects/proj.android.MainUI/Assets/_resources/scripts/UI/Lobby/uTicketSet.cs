@@ -2,7 +2,7 @@ using UnityEngine;
 
 using MyData;
 using Revolt3;				// GameManager ...
-using Revolt3.User.Data;	// User.Data
+using static Revolt3.User.Data;	// User.Data
 
 namespace UISystem.Lobby
 {

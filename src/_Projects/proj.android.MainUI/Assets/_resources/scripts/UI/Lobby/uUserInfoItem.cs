@@ -3,7 +3,7 @@ using UnityEngine;
 using Revolt3;						// GameManager ...
 using Revolt3.UI;					// uLevel
 
-using Revolt3.User.Data;			// User.Data
+using static Revolt3.User.Data;			// User.Data
 using UISystem.MyInfo;
 using UISystem.UserInfo;
 

@@ -59,7 +59,7 @@ namespace Revolt3.UI.Limit
                 }
 
                 ClearStageCount = ClearCount_ * 100 / Constants.Limit.MaxStageCount;
-                Label_BattingAverage.text = string.Format(GameManager.GetString(Constants.STR.BattingAverage), ClearStageCount.ToString("0"));
+                Label_BattingAverage.text = string.Format(Constants.STR.BattingAverage, ClearStageCount.ToString("0"));
             }
             else
             {

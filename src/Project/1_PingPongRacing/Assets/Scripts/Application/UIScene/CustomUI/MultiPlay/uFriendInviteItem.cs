@@ -1,7 +1,7 @@
 using Revolt3;
 using UnityEngine;
 using UISystem.UserInfo;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using Revolt3.Mode;
 
 namespace Multi
