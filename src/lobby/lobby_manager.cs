@@ -102,7 +102,7 @@ public class LobbyManager : MonoBehaviour
             _callback();
     }
 
-    public IEnumerator LoadShowroomCar(Car.CarTableData _table)
+    public IEnumerator LoadShowroomCar(Revolt3.Car.CarTableData _table)
     {
         GameObject go = ResourceManager.Instance.LoadRes(Constants.ResourcePath.UI3DShowroomCar) as GameObject;
         yield return new WaitForEndOfFrame();
@@ -254,7 +254,7 @@ public class LobbyManager : MonoBehaviour
             topBar_.ticketSet_.SetSmallType();
     }
 
-    public void SetTicket_BigType(Data.eTicketType _type)
+    public void SetTicket_BigType(MyData.Data.eTicketType _type)
     {
         if (topBar_ != null)
             topBar_.ticketSet_.SetBigType(_type);

@@ -18,7 +18,7 @@ namespace Revolt3.Race
 
 		//////////////////////////////////////////////////////////////////////////
 		// 변수 
-		private Data.ePlayType		mode;			// 경기 타입 
+		private MyData.Data.ePlayType		mode;			// 경기 타입 
 		private IRule				currentRule;	// 현재 룰 
 
 
@@ -31,7 +31,7 @@ namespace Revolt3.Race
 		public EffectManager EffectManager { get { return this.effectManager; } }
 
 		// 경기 타입 
-		public Data.ePlayType Mode
+		public MyData.Data.ePlayType Mode
 		{
 			get { return this.mode; }
 			set
@@ -211,7 +211,7 @@ namespace Revolt3.Race
 		}
 
 		// 매니저 / 팩토리 인스턴스 
-		private void InitializeManagerAndFactory( Data.ePlayType _PlayType )
+		private void InitializeManagerAndFactory( MyData.Data.ePlayType _PlayType )
 		{
 			if( _PlayType == Data.ePlayType.Item )
 			{

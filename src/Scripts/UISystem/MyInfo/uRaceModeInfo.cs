@@ -17,7 +17,7 @@ namespace UISystem.MyInfo
         [SerializeField]
         private UILabel labMaxRank_;
 
-        public void Set(Data.eCarRankType _rankType, int _winCount,int _2ndCount, int _maxCount)
+        public void Set(MyData.Data.eCarRankType _rankType, int _winCount,int _2ndCount, int _maxCount)
         {
             if(Data.eCarRankType.None != _rankType)
             {

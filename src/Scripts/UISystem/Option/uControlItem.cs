@@ -9,7 +9,7 @@ namespace UISystem.Option
         public bool autoAccHold_ { get; private set; } = false;
 
         [SerializeField]
-        private User.ControlInfo.TYPE type_;
+        private Revolt3.User.ControlInfo.TYPE type_;
         [SerializeField]
         private Btn_NGUIEvent_ScrollView btn_;
 
@@ -57,7 +57,7 @@ namespace UISystem.Option
             }
         }
 
-        public void Set(User.ControlInfo.TYPE _type, UIScrollView _scrollView, uControlMenu _parent)
+        public void Set(Revolt3.User.ControlInfo.TYPE _type, UIScrollView _scrollView, uControlMenu _parent)
         {
             type_ = _type;
             btn_.ScrollView = _scrollView;

@@ -115,7 +115,7 @@ namespace UISystem.Option
             scrollView_.UpdateScrollbars();
         }
 
-        public void SelectType(User.ControlInfo.TYPE _type)
+        public void SelectType(Revolt3.User.ControlInfo.TYPE _type)
         {
             item_[(int)GameManager.Instance.OptionInfo.Control.Type].Select(false);
             GameManager.Instance.OptionInfo.Control.Type = _type;

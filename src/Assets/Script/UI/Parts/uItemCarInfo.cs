@@ -35,7 +35,7 @@ namespace UISystem
             }
         }
 
-        public void SetCar(Data.RV3_ItemTable _itemTable)
+        public void SetCar(MyData.Data.RV3_ItemTable _itemTable)
         {
             CarTableData cartable = GameManager.Instance.UserData.GetCarTable(_itemTable.CarConnect, false);
             this.SetCar(cartable);

@@ -17,7 +17,7 @@ public static class FBPayments
 	/// <summary>
 	/// IAP 구매
 	/// </summary>
-	public static void BuyGems(Data.eShopType _ShopType, int _ID, string _payload, DelegateString _callback = null)
+	public static void BuyGems(MyData.Data.eShopType _ShopType, int _ID, string _payload, DelegateString _callback = null)
 	{
 		string strObjectUrl = string.Empty;	
 		if (_ShopType == Data.eShopType.SpecialPackage) {

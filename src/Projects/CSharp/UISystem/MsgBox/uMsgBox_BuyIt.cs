@@ -21,15 +21,15 @@ namespace UISystem {
 			public string		name_		= string.Empty;
 			public string		price_;
 			public eType		type_;
-			public Data.eCostType	costType_;
+			public MyData.Data.eCostType	costType_;
 			public DelegateDefault	onYesButton_;
-			public Value(string _price, Data.eCostType _costType, eType _type, DelegateDefault _onYesButton) {
+			public Value(string _price, MyData.Data.eCostType _costType, eType _type, DelegateDefault _onYesButton) {
 				price_			= _price;
 				costType_		= _costType;
 				type_			= _type;
 				onYesButton_	= _onYesButton;
 			}
-			public Value(string _name, string _price, Data.eCostType _costType, eType _type, DelegateDefault _onYesButton) {
+			public Value(string _name, string _price, MyData.Data.eCostType _costType, eType _type, DelegateDefault _onYesButton) {
 				name_			= _name;
 				price_			= _price;
 				costType_		= _costType;

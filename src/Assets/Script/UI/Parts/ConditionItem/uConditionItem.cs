@@ -17,10 +17,10 @@ namespace UISystem
         private UILabel labMsg_;
         [SerializeField]
         private uTimer timer_;
-        private Data.eGetConditionType type_;
+        private MyData.Data.eGetConditionType type_;
         private int detailCondition_;
 
-        public void Set(Data.eGetConditionType _type, string _msg, bool _select)
+        public void Set(MyData.Data.eGetConditionType _type, string _msg, bool _select)
         {
             this.type_ = _type;
             this.labMsg_.text = _msg;
@@ -42,7 +42,7 @@ namespace UISystem
             }
         }
 
-        public void Set(Data.eGetConditionType _type, int _detailCondition)
+        public void Set(MyData.Data.eGetConditionType _type, int _detailCondition)
         {
             this.type_ = _type;
             this.detailCondition_ = _detailCondition;

@@ -31,7 +31,7 @@ namespace UISystem.Showroom
             }
         }
         
-        public void SetNewCar(Car.CarTableData carTableNew)
+        public void SetNewCar(Revolt3.Car.CarTableData carTableNew)
         {
             SetCommonValue(carTableNew);
 
@@ -52,7 +52,7 @@ namespace UISystem.Showroom
                 labRc_.color = Values.statLowColor_;
         }
 
-        private void SetCommonValue(Car.CarTableData carTable_)
+        private void SetCommonValue(Revolt3.Car.CarTableData carTable_)
         {
             labName_.text = GameManager.GetString(carTable_.BodyTable.CarBodyName);
             iconClass_.spriteName = Constants.GetCarClassIcon(carTable_, false);

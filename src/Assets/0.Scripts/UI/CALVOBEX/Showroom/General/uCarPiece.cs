@@ -17,7 +17,7 @@ namespace UISystem.Showroom
 
         [SerializeField] UILabel labKitState_;
 
-        private Car.CarTableData carTable_;
+        private Revolt3.Car.CarTableData carTable_;
 
         public void Set(NewCarValue _value)
         {

@@ -17,7 +17,7 @@ namespace Revolt3.UI.Card
             base.gameObject.SetActive(false);
         }
 
-        public void Set(Data.eRewardType _Type, int _Value)
+        public void Set(MyData.Data.eRewardType _Type, int _Value)
         {
             base.gameObject.SetActive(true);
             if (_Type == Data.eRewardType.Coin)

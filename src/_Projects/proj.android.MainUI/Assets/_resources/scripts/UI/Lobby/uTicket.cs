@@ -17,7 +17,7 @@ namespace UISystem.Lobby
 			Reset(true);
 		}
 
-		public void SetBigType(Data.eTicketType _type)
+		public void SetBigType(MyData.Data.eTicketType _type)
 		{
 			for (int i=0; i < ticketSet_.Length; i++)
 			{

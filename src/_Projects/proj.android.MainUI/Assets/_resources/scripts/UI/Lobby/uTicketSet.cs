@@ -8,7 +8,7 @@ namespace UISystem.Lobby
 {
 	public class uTicketSet : MonoBehaviour
 	{
-		public Data.eTicketType	type_;
+		public MyData.Data.eTicketType	type_;
 
 		[SerializeField] private GameObject		objBig_;
 		[SerializeField] private GameObject		objSmall_;
