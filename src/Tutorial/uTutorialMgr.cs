@@ -43,7 +43,9 @@ public class uTutorialMgr : Singleton<uTutorialMgr>
         CLICK_STAGE1_3,           // 29
         CLICK_CAR_SELECT3rd,      // 30
         START_RACE3rd,            // 31 
-        FINISHED                  // 32
+        FINISHED,                 // 32
+        SCENARIO,
+        LOBBY,
     } 
 
     [SerializeField]

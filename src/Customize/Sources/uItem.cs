@@ -16,7 +16,7 @@ namespace UISystem.Friend
         public int Slot;
         int GameFriendCount;
 
-        private Friend Data;
+        private Revolt3.User.Data.Friend Data;
 
         [SerializeField] private GameObject[] goBG = new GameObject[2];
         [SerializeField] private GameObject[] goBtn = new GameObject[3];

@@ -11,6 +11,7 @@ namespace Revolt3
 			Idle,
 			Recording,
 			Replay,
+			None = Idle,
 		}
 
 		public static ReplayMgr	Ins;

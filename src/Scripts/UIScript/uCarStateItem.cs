@@ -12,7 +12,8 @@ namespace UISystem
             TOP_SPEED,
             ACCELERATION,
             HANDLING,
-            NITRO
+            NITRO,
+            HEAD_PUBLIC_RELATIONS
         }
 
         /// <summary>

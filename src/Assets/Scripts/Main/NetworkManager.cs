@@ -41,6 +41,16 @@ namespace Revolt3
 		public enum HttpResult
 		{
 			OK							= 0,
+			// other spellings of OK used by callers
+			SUCCESS = OK,
+			Success = OK,
+			Ok = OK,
+			Succeed = OK,
+			eSuccess = OK,
+			ERR_HTTP_OK = OK,
+			BP_RESULT_OK = OK,
+			None = OK,
+			NONE = OK,
 			HTTP_CONNECT_FAIL			= 1,
 			ERR_HTTP_ERROR				= 3,
 			HTTP_TIME_OUT				= 4,

@@ -20,6 +20,7 @@ namespace UISystem
 			CLASS_UP,		// 차 등급 상승
 			CHANGE_CAR,		// 차량 교체
 			NOT_ENOUGH_PIECE,	// 조각 부족 모드. 여기서는 획득이 아니라 진행 개념이므로 획득 신차 모드와 구분 됩니다.
+			NEW = NEW_CAR,
 		};
 
         [SerializeField] uNewCarStat carStat_;

@@ -84,6 +84,10 @@ namespace Revolt3.Race.Skill
             PerfectRace = 3,
 
             Max,
+            STATE_JUMP = Jump,
+            STATE_DRIFT = Drift,
+            STATE_NEARMISS = NearMiss,
+            STATE_PERFECTRACE = PerfectRace,
         };
 
         public float MaxCapacity = 20000f;

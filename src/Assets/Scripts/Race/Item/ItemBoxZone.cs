@@ -13,6 +13,7 @@ public class ItemBoxZone : MonoBehaviour
         RaceItem,
         RewardBox,
         BoosterOnly,
+        ItemBox = RaceItem,
     }
 
     public enum State

@@ -2429,6 +2429,7 @@ namespace Revolt3.User
             {
                 DAILYMISSION = 0,   // 일일 미션
                 CHALLENGE = 1,   // 이벤트
+                DAILY = DAILYMISSION,
             }
 
             public enum eCompleteType

@@ -49,7 +49,7 @@ namespace Revolt3.Car
 		// Use this for initialization
 		void Start ()
 		{
-            if(GameManager.Instance.CurrentRaceMode == GameManager.RaceMode.Replay)
+            if(ReplayMgr.Ins != null && ReplayMgr.Ins.State == ReplayMgr.STATE.Replay)
             {
                 enabled = false;
                 return;

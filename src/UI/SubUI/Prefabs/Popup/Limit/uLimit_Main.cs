@@ -21,7 +21,7 @@ namespace UISystem
         [SerializeField]
         private MainInfo info_;
         [SerializeField]
-        private uModeInfo modeInfo_;
+        private Mode.Campaign.uModeInfo modeInfo_;
         [SerializeField]
         private uTrackInfo trackInfo_;
         [SerializeField]
