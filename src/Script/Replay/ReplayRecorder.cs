@@ -59,7 +59,7 @@ namespace Revolt3.Replay
 	{
 		public Revolt3.Race.Item.Base.TYPE itemType_;
 
-		public ItemGetRecorder( Item.Base.TYPE _itemType )
+		public ItemGetRecorder( Race.Item.Base.TYPE _itemType )
 		{
 			itemType_ = _itemType;
 		}

@@ -136,7 +136,7 @@ namespace Revolt3.UI.RaceResult
 				}
 				else // ETC... :: 실패 시에는 체험 차량에 대한 정보를 표시해 준다.
 				{
-					int jointCarID = Revolt3.CarManager.Instance.iTrialCarJointID;
+					int jointCarID = CarManager.Instance.iTrialCarJointID;
 
 					//체험차량 구매에 필요한 가격 정보 등을 우선 가져온다.
 					MyData.Data.RV3_ShopGoodsTable goodsTable	= RV3Tools.GetShopGoodsTable_TrialCar(jointCarID);

@@ -109,7 +109,7 @@ namespace Revolt3.Race.Item
 		/// <returns>true = dt. flase = ok</returns>
 		public bool GetAIDelay()
 		{
-			CarController car = this.Owner.GetComponent<CarController>();
+			Car.CarController car = this.Owner.GetComponent<Car.CarController>();
 
 			if (car.RaceInfo.Ranking > Singleton<PlayerManager>.Instance.LocalPlayer.RaceInfo.Ranking)
 			{

@@ -1953,12 +1953,12 @@ namespace Revolt3.User
                 if(CheckRcBookItem(rcTableArray[i]))
                 {
                     NewCompleteRcBook = true;
-                    UISystem.Lobby.uRcBookBtn.CheckBtn();
+                    uRcBookBtn.CheckBtn();
                     return;
                 }
             }
             NewCompleteRcBook = false;
-            UISystem.Lobby.uRcBookBtn.CheckBtn();
+            uRcBookBtn.CheckBtn();
         }
 
         private bool CheckRcBookItem(MyData.Data.RV3_RCCollectTable _table)

@@ -78,7 +78,7 @@ namespace UISystem.Upgrade
 
         public void OnClick_Upgrade()
         {
-            Upgrade.uPopupCargo_Info.Value value = new Upgrade.uPopupCargo_Info.Value(Revolt3.GameManager.Instance.UserData.SelectedCarTableData);
+            uPopupCargo_Info.Value value = new uPopupCargo_Info.Value(Revolt3.GameManager.Instance.UserData.SelectedCarTableData);
             UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_CARGO_INFO, value);
         }
     }

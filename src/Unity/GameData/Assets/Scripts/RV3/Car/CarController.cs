@@ -951,7 +951,7 @@ namespace Revolt3.Car
                         ReplayMgr.Ins.CheckReplay(replaySet_.moveStateRec_[replayCount_.moveState_].fixedCount_))
                     {
                         var ev = replaySet_.moveStateRec_[replayCount_.moveState_];
-                        SetMoveState((Race.Item.TorqueController.FactorType)ev.factorType_,ev.stopTime_, ev.slowTime_, ev.slowRate_, true);
+                        SetMoveState((TorqueController.FactorType)ev.factorType_,ev.stopTime_, ev.slowTime_, ev.slowRate_, true);
                         replayCount_.moveState_ += replayDirection;
                     }
 
@@ -3495,7 +3495,7 @@ namespace Revolt3.Car
                 }
                 else
                 {
-                    SetMoveState(Race.Item.TorqueController.FactorType.IceBullet,
+                    SetMoveState(TorqueController.FactorType.IceBullet,
                                 _data.stopTime, _data.SlowTime, _data.SlowRate);
                 }
             }
@@ -3505,7 +3505,7 @@ namespace Revolt3.Car
         public void SendRaceHitItemIceZoneInMulti(byte _Lv)
         {
             Race.Item.IceBullet.TableData _data = Race.Item.IceBullet.SetData(_Lv);
-            SetMoveState(Race.Item.TorqueController.FactorType.IceZone,
+            SetMoveState(TorqueController.FactorType.IceZone,
                     _data.stopTime, _data.SlowTime, _data.SlowRate);
         }
 
@@ -3554,7 +3554,7 @@ namespace Revolt3.Car
                 pos += Position;
                 Race.Item.ShockWave.TableData _data = Race.Item.ShockWave.SetData(_Lv);
                 Explosion(_data.explosionPower, pos, _data.explosionRange, _data.explosionUpward, false);
-                SetMoveState(Race.Item.TorqueController.FactorType.ShockWave,
+                SetMoveState(TorqueController.FactorType.ShockWave,
                         _data.stopTime, _data.SlowTime, _data.SlowRate);
 
                 SoundMgr.Instance.PlayOnce(gameObject, SoundMgr.eItemSound.Shoke_Boom, AudioRolloffMode.Linear);
@@ -3576,7 +3576,7 @@ namespace Revolt3.Car
             if (mEffect != null)
                 mEffect.SetDuration(0.5f);
 
-            SetMoveState(Race.Item.TorqueController.FactorType.ElectricPulse,
+            SetMoveState(TorqueController.FactorType.ElectricPulse,
                             0f, _data.DecreaseTime, _data.DecreaseRate);
         }
 

@@ -59,6 +59,6 @@ public class uRcBookBtn : MonoBehaviour {
     //======================================================================================================================================
     public void OnClick_RcBook()
     {
-        UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_RCBOOK, null);
+        UISystem.UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_RCBOOK, null);
     }
 }
