@@ -158,7 +158,7 @@ public class LobbyManager : MonoBehaviour
 
     public void OutGameUISetting()
     {
-        if (!GameManager.Instance.CurrentRaceMode.Equals(Data.ePlayType.None))
+        if (!GameManager.Instance.CurrentRaceMode.Equals(MyData.Data.ePlayType.None))
             return;
 
         topBar_    = FindObjectOfType<uTopBar>();

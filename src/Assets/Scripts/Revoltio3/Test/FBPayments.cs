@@ -20,7 +20,7 @@ public static class FBPayments
 	public static void BuyGems(MyData.Data.eShopType _ShopType, int _ID, string _payload, DelegateString _callback = null)
 	{
 		string strObjectUrl = string.Empty;	
-		if (_ShopType == Data.eShopType.SpecialPackage) {
+		if (_ShopType == MyData.Data.eShopType.SpecialPackage) {
 			strObjectUrl = string.Format(PaymentObjectURL, "p" + _ID.ToString());
 		} else {
 			strObjectUrl = string.Format(PaymentObjectURL, _ID.ToString());

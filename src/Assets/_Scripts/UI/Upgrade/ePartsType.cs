@@ -1,10 +1,10 @@
-// Car upgrade part; sent to the server by name.
+// The parts a car upgrade names (callers use it without a namespace).
 public enum ePartsType
 {
-	Engine,
 	Control,
 	Operation,
 	Tire,
+	Engine,
 	BodyWork,
-	ClassUp,
+	ClassUp
 }

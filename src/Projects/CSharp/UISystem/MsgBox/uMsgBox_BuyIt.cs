@@ -98,11 +98,11 @@ namespace UISystem {
 			}
 
 			// 비용타입 아이콘
-			if (myValue_.costType_ == Data.eCostType.Coin) {
+			if (myValue_.costType_ == MyData.Data.eCostType.Coin) {
 				icon_.spriteName = "icon-coin";
-			} else if (myValue_.costType_ == Data.eCostType.Gem) {
+			} else if (myValue_.costType_ == MyData.Data.eCostType.Gem) {
 				icon_.spriteName = "icon-jem";
-			} else if(myValue_.costType_ == Data.eCostType.BP) {
+			} else if(myValue_.costType_ == MyData.Data.eCostType.BP) {
 				icon_.spriteName = "icon-bp";
 			}
 			else {
