@@ -10,7 +10,7 @@ using DG.DeAudio;
 using MyData.Data;
 using Revolt3.Car;
 using Revolt3.Race.Item;
-using Revolt3.Race.Item.Base;
+using static Revolt3.Race.Item.Base;
 using System.Text;
 using Revolt3.Library;
 

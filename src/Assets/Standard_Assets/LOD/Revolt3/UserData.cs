@@ -1953,12 +1953,12 @@ namespace Revolt3.User
                 if(CheckRcBookItem(rcTableArray[i]))
                 {
                     NewCompleteRcBook = true;
-                    UISystem.Lobby.uRcBookBtn.CheckBtn();
+                    uRcBookBtn.CheckBtn();
                     return;
                 }
             }
             NewCompleteRcBook = false;
-            UISystem.Lobby.uRcBookBtn.CheckBtn();
+            uRcBookBtn.CheckBtn();
         }
 
         private bool CheckRcBookItem(MyData.Data.RV3_RCCollectTable _table)
@@ -2429,6 +2429,7 @@ namespace Revolt3.User
             {
                 DAILYMISSION = 0,   // 일일 미션
                 CHALLENGE = 1,   // 이벤트
+                DAILY = DAILYMISSION,
             }
 
             public enum eCompleteType
