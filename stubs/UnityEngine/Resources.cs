@@ -1,0 +1,307 @@
+// Stand-in for the Unity engine (UnityEngine): Resources read from the folder Player.ResourcesPath (prefab descriptors, text assets, blank art).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+        static readonly string[] s_TextExtensions = { ".txt", ".bytes", ".json", ".sql", ".xml", ".csv", ".htm", ".html", ".yaml" };
+
+        internal static void ClearCache() { s_Cache.Clear(); }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            path = (path ?? "").Replace('\\', '/').Trim('/');
+            Object asset = LoadFile(path);
+            if (asset != null)
+            {
+                if (systemTypeInstance.IsInstanceOfType(asset)) return asset;
+                GameObject go = asset as GameObject;
+                if (go != null && typeof(Component).IsAssignableFrom(systemTypeInstance)) return go.GetComponent(systemTypeInstance);
+                if (asset is Texture2D && systemTypeInstance == typeof(Sprite)) return Sprite.Create((Texture2D)asset, new Rect(0, 0, ((Texture2D)asset).width, ((Texture2D)asset).height), new Vector2(0.5f, 0.5f));
+            }
+            return Placeholder(path, systemTypeInstance);
+        }
+
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            path = (path ?? "").Replace('\\', '/').Trim('/');
+            string dir = Path.Combine(Player.ResourcesPath, path);
+            List<Object> result = new List<Object>();
+            IEnumerable<string> files = Directory.Exists(dir)
+                ? Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal)
+                : Enumerable.Empty<string>();
+            foreach (string file in files)
+            {
+                string rel = Path.GetRelativePath(Player.ResourcesPath, file).Replace('\\', '/');
+                string ext = Path.GetExtension(rel);
+                if (ext == ".meta") continue;
+                Object o = LoadFile(rel.Substring(0, rel.Length - ext.Length));
+                if (o != null && systemTypeInstance.IsInstanceOfType(o) && !result.Contains(o)) result.Add(o);
+            }
+            if (result.Count == 0)
+            {
+                Object single = LoadFile(path);
+                if (single != null && systemTypeInstance.IsInstanceOfType(single)) result.Add(single);
+            }
+            return result.ToArray();
+        }
+
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            foreach (string key in s_Cache.Where(kv => kv.Value == (object)assetToUnload).Select(kv => kv.Key).ToArray()) s_Cache.Remove(key);
+        }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return FindObjectsOfTypeAll(typeof(T)).Cast<T>().ToArray(); }
+        public static Object[] FindObjectsOfTypeAll(Type type)
+        {
+            return Player.SceneObjects(type, true).Concat(s_Cache.Values.Where(type.IsInstanceOfType)).Distinct().ToArray();
+        }
+
+        // ---- files ----
+        static Object LoadFile(string path)
+        {
+            Object cached;
+            if (s_Cache.TryGetValue(path, out cached) && cached) return cached;
+            string root = Player.ResourcesPath;
+            string baseName = Path.Combine(root, path);
+            string dir = Path.GetDirectoryName(baseName);
+            if (!Directory.Exists(dir)) return null;
+            string name = Path.GetFileName(baseName);
+            string file = Directory.GetFiles(dir, name + ".*").Where(f => Path.GetFileNameWithoutExtension(f) == name && Path.GetExtension(f) != ".meta")
+                .OrderBy(f => Path.GetExtension(f) == ".prefab" ? 0 : 1).FirstOrDefault();
+            if (file == null) return null;
+            string ext = Path.GetExtension(file).ToLowerInvariant();
+            Object asset;
+            if (ext == ".prefab") asset = Prefabs.Build(path, File.ReadAllLines(file));
+            else if (s_TextExtensions.Contains(ext)) asset = new TextAsset(File.ReadAllBytes(file));
+            else if (ext == ".png" || ext == ".jpg" || ext == ".jpeg")
+            {
+                Texture2D tex = new Texture2D(2, 2);
+                tex.LoadImage(File.ReadAllBytes(file));
+                asset = tex;
+            }
+            else return null;
+            asset.name = name;
+            s_Cache[path] = asset;
+            return asset;
+        }
+
+        /// <summary>Art that isn't there comes back blank, named after the path; other missing things are null.</summary>
+        static Object Placeholder(string path, Type type)
+        {
+            if (type == typeof(Object) || typeof(GameObject) == type || typeof(Component).IsAssignableFrom(type) || typeof(TextAsset).IsAssignableFrom(type))
+                return null;
+            string key = path + "\n" + type.FullName;
+            Object cached;
+            if (s_Cache.TryGetValue(key, out cached) && cached) return cached;
+            string name = path.Substring(path.LastIndexOf('/') + 1);
+            Object o;
+            if (type.IsAssignableFrom(typeof(Texture2D))) o = new Texture2D(2, 2);
+            else if (type == typeof(Sprite)) o = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+            else if (type == typeof(Material)) o = new Material(Shader.Find("Standard"));
+            else if (!type.IsAbstract && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                o = (Object)Activator.CreateInstance(type, true);
+            else return null;
+            o.name = name;
+            s_Cache[key] = o;
+            return o;
+        }
+    }
+
+    /// <summary>
+    /// Prefab descriptors (Resources/&lt;path&gt;.prefab), one directive a line, '#' starts a comment:
+    /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field name prefab Path</c>, <c>field name count N</c>.
+    /// Serialized GameObject/Component fields left unset get a new child object named after the field.
+    /// </summary>
+    internal static class Prefabs
+    {
+        const BindingFlags Fields = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        const int MaxDepth = 3;
+        static Dictionary<string, Type> s_TypesByName;
+
+        public static GameObject Build(string path, string[] lines)
+        {
+            GameObject root = new GameObject(path.Substring(path.LastIndexOf('/') + 1), true);
+            List<string[]> fieldLines = new List<string[]>();
+            List<GameObject> declared = new List<GameObject> { root };
+            HashSet<string> set = new HashSet<string>();
+            foreach (string raw in lines)
+            {
+                int hash = raw.IndexOf('#');
+                string[] p = (hash >= 0 ? raw.Substring(0, hash) : raw).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (p.Length == 0) continue;
+                switch (p[0])
+                {
+                    case "component":
+                        foreach (string tn in p.Skip(1)) Add(root, tn, path);
+                        break;
+                    case "child":
+                        if (p.Length < 2) break;
+                        GameObject child = Child(root, p[1]);
+                        declared.Add(child);
+                        foreach (string tn in p.Skip(2)) Add(child, tn, path);
+                        break;
+                    case "field":
+                        if (p.Length >= 4) { fieldLines.Add(p); set.Add(p[1]); }
+                        else Debug.LogWarning("Prefab " + path + ": bad line '" + raw + "'");
+                        break;
+                    default:
+                        Debug.LogWarning("Prefab " + path + ": unknown directive '" + raw + "'");
+                        break;
+                }
+            }
+            foreach (string[] p in fieldLines) SetField(root, p, path, declared);
+            foreach (GameObject go in declared.Distinct().ToArray()) Fill(go, new List<Type>(), 0, go == root ? set : null);
+            return root;
+        }
+
+        static Type FindType(string name)
+        {
+            if (s_TypesByName == null)
+            {
+                s_TypesByName = new Dictionary<string, Type>();
+                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    Type[] types;
+                    try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                    foreach (Type t in types)
+                    {
+                        if (!typeof(Component).IsAssignableFrom(t)) continue;
+                        s_TypesByName[t.FullName] = t;
+                        if (!s_TypesByName.ContainsKey(t.Name)) s_TypesByName[t.Name] = t;
+                    }
+                }
+            }
+            Type found;
+            if (!s_TypesByName.TryGetValue(name, out found))
+            {
+                s_TypesByName = null;
+                found = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
+            }
+            return found;
+        }
+
+        static void Add(GameObject go, string typeName, string path)
+        {
+            Type t = FindType(typeName);
+            if (t == null || !typeof(Component).IsAssignableFrom(t) || t.IsAbstract) { Debug.LogWarning("Prefab " + path + ": no component type " + typeName); return; }
+            if (t != typeof(Transform)) go.AddComponent(t);
+        }
+
+        static GameObject Child(GameObject root, string childPath)
+        {
+            Transform t = root.transform;
+            foreach (string part in childPath.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                Transform next = t.Find(part);
+                if (next == null) next = NewChild(t, part).transform;
+                t = next;
+            }
+            return t.gameObject;
+        }
+
+        static GameObject NewChild(Transform parent, string name)
+        {
+            GameObject go = new GameObject(name, true);
+            go.transform.m_Parent = parent;
+            parent.m_Children.Add(go.transform);
+            return go;
+        }
+
+        static FieldInfo FindField(Type type, string name)
+        {
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, Fields);
+                if (f != null) return f;
+            }
+            return null;
+        }
+
+        static void SetField(GameObject root, string[] p, string path, List<GameObject> declared)
+        {
+            foreach (Component c in root.m_Components)
+            {
+                FieldInfo f = FindField(c.GetType(), p[1]);
+                if (f == null) continue;
+                if (p[2] == "prefab")
+                {
+                    GameObject prefab = Resources.Load(p[3], typeof(GameObject)) as GameObject;
+                    if (prefab == null) Debug.LogWarning("Prefab " + path + ": no prefab " + p[3]);
+                    else if (f.FieldType.IsAssignableFrom(typeof(GameObject))) f.SetValue(c, prefab);
+                    else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, prefab.GetComponent(f.FieldType));
+                }
+                else if (p[2] == "count")
+                {
+                    int n = int.Parse(p[3]);
+                    Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : null;
+                    if (et == null) { Debug.LogWarning("Prefab " + path + ": field " + p[1] + " is not an array or list"); return; }
+                    IList list = f.FieldType.IsArray ? (IList)Array.CreateInstance(et, n) : (IList)Activator.CreateInstance(f.FieldType);
+                    for (int i = 0; i < n; i++)
+                    {
+                        object e = NewValue(et, root.transform, p[1] + "_" + i);
+                        if (f.FieldType.IsArray) list[i] = e; else list.Add(e);
+                        if (e is Component) declared.Add(((Component)e).gameObject);
+                    }
+                    f.SetValue(c, list);
+                }
+                return;
+            }
+            Debug.LogWarning("Prefab " + path + ": no field " + p[1] + " on the root's components");
+        }
+
+        static object NewValue(Type t, Transform parent, string name)
+        {
+            if (t == typeof(GameObject)) return NewChild(parent, name);
+            if (t == typeof(Transform)) return NewChild(parent, name).transform;
+            if (typeof(Component).IsAssignableFrom(t)) return t.IsAbstract ? null : NewChild(parent, name).AddComponent(t);
+            if (t == typeof(string)) return "";
+            if (t.IsValueType) return Activator.CreateInstance(t);
+            if (typeof(Object).IsAssignableFrom(t) || t.IsAbstract || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
+            return Activator.CreateInstance(t, true);
+        }
+
+        // Gives unset serialized fields what Unity's deserialization would: child objects for scene references,
+        // empty arrays/lists and strings, new instances of [Serializable] classes.
+        static void Fill(GameObject go, List<Type> chain, int depth, HashSet<string> set)
+        {
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                if (!(c is MonoBehaviour)) continue;
+                chain.Add(c.GetType());
+                for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(Fields))
+                    {
+                        if (!Cloner.IsSerialized(f) || f.GetValue(c) != null || (set != null && set.Contains(f.Name))) continue;
+                        Type ft = f.FieldType;
+                        if (ft == typeof(string)) f.SetValue(c, "");
+                        else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                        else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+                        else if (Cloner.IsSerializableClass(ft) && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                            f.SetValue(c, Activator.CreateInstance(ft, true));
+                        else if (depth < MaxDepth && (ft == typeof(GameObject) || ft == typeof(Transform) ||
+                                 typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !chain.Any(a => ft.IsAssignableFrom(a))))
+                        {
+                            object v = NewValue(ft, go.transform, f.Name);
+                            f.SetValue(c, v);
+                            Component vc = v as Component;
+                            if (vc != null && vc.m_GameObject.m_Components.Count > 1) Fill(vc.m_GameObject, chain, depth + 1, null);
+                        }
+                    }
+                chain.RemoveAt(chain.Count - 1);
+            }
+        }
+    }
+}
