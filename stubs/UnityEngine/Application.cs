@@ -153,5 +153,6 @@ namespace UnityEngine.Assertions
     }
 }
 
-namespace UnityEngine.UI { }
-namespace UnityEngine.Networking { }
+// Imported by a few scripts but nothing of them is used; a namespace needs a type to exist.
+namespace UnityEngine.UI { internal static class NamespaceMarker { } }
+namespace UnityEngine.Networking { internal static class NamespaceMarker { } }
