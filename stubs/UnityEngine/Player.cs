@@ -45,9 +45,8 @@ namespace UnityEngine
             Time.BeginFrame(FrameStep);
             s_AfterEndOfFrame = false;
             RunStarts();
-            while (Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
+            while (Time.NextFixedStep())
             {
-                Time.fixedTime += Time.fixedDeltaTime;
                 s_FixedStep++;
                 s_InFixed = true;
                 Call("FixedUpdate");
@@ -202,7 +201,7 @@ namespace UnityEngine
         }
         static void RunDestroys(bool all)
         {
-            KeyValuePair<Object, float>[] due = s_Destroys.Where(kv => all || kv.Value <= Time.time).ToArray();
+            KeyValuePair<Object, float>[] due = s_Destroys.Where(kv => all || Time.Reached(kv.Value)).ToArray();
             foreach (KeyValuePair<Object, float> kv in due)
             {
                 s_Destroys.Remove(kv);

@@ -146,7 +146,7 @@ namespace UnityEngine
                 switch (c.m_Wait)
                 {
                     case Wait.NextFrame: go = phase == Wait.NextFrame && Time.frameCount >= c.m_Frame; break;
-                    case Wait.Seconds: go = phase == Wait.NextFrame && Time.frameCount >= c.m_Frame && Time.time >= c.m_Until; break;
+                    case Wait.Seconds: go = phase == Wait.NextFrame && Time.frameCount >= c.m_Frame && Time.Reached(c.m_Until); break;
                     case Wait.FixedUpdate: go = phase == Wait.FixedUpdate && Player.s_FixedStep >= c.m_Frame; break;
                     case Wait.EndOfFrame: go = phase == Wait.EndOfFrame && Time.frameCount >= c.m_Frame; break;
                     case Wait.Custom: go = phase == Wait.NextFrame && !c.m_Custom.keepWaiting; break;
@@ -179,7 +179,7 @@ namespace UnityEngine
         {
             foreach (Entry e in s_All.OrderBy(x => x.Time).ToArray())
             {
-                if (!s_All.Contains(e) || e.Time > UnityEngine.Time.time) continue;
+                if (!s_All.Contains(e) || !UnityEngine.Time.Reached(e.Time)) continue;
                 if (e.Owner.m_Destroyed) { s_All.Remove(e); continue; }
                 if (e.Rate > 0f) e.Time += e.Rate; else s_All.Remove(e);
                 MethodInfo m = Messages.Find(e.Owner.GetType(), e.Method, 0);

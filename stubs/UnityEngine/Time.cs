@@ -6,10 +6,19 @@ namespace UnityEngine
         static float s_DeltaTime, s_UnscaledDeltaTime, s_TimeScale = 1f;
         internal static float timeSinceLevelLoadStart;
 
-        public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
-        public static float fixedTime { get; internal set; }
+        static double s_Time, s_UnscaledTime;
+        public static float time { get { return (float)s_Time; } }
+        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
+        public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
+        internal static bool Reached(float until) { return s_Time + 1e-4 >= until; }
+        static double s_FixedTime;
+        public static float fixedTime { get { return (float)s_FixedTime; } }
+        internal static bool NextFixedStep()
+        {
+            if (s_Time + 1e-4 < s_FixedTime + fixedDeltaTime) return false;
+            s_FixedTime += fixedDeltaTime;
+            return true;
+        }
         public static int frameCount { get; private set; }
         public static float deltaTime { get { return Player.s_InFixed ? fixedDeltaTime : s_DeltaTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
@@ -25,14 +34,14 @@ namespace UnityEngine
             frameCount++;
             s_UnscaledDeltaTime = step;
             s_DeltaTime = Mathf.Min(step, maximumDeltaTime) * s_TimeScale;
-            time += s_DeltaTime;
-            unscaledTime += step;
-            realtimeSinceStartup += step;
+            s_Time += s_DeltaTime;
+            s_UnscaledTime += step;
         }
 
         internal static void Reset()
         {
-            time = unscaledTime = realtimeSinceStartup = fixedTime = timeSinceLevelLoadStart = 0f;
+            s_Time = s_UnscaledTime = s_FixedTime = 0;
+            timeSinceLevelLoadStart = 0f;
             s_DeltaTime = s_UnscaledDeltaTime = 0f;
             frameCount = 0;
             s_TimeScale = 1f;
