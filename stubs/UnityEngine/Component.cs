@@ -31,6 +31,7 @@ namespace UnityEngine
         public Component[] GetComponentsInChildren(Type t) { return m_GameObject.GetComponentsInChildren(t); }
         public Component[] GetComponentsInChildren(Type t, bool includeInactive) { return m_GameObject.GetComponentsInChildren(t, includeInactive); }
         public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
+        public T GetComponentInParent<T>(bool includeInactive) { return m_GameObject.GetComponentInParent<T>(includeInactive); }
         public Component GetComponentInParent(Type t) { return m_GameObject.GetComponentInParent(t); }
         public T[] GetComponentsInParent<T>() { return m_GameObject.GetComponentsInParent<T>(); }
         public T[] GetComponentsInParent<T>(bool includeInactive) { return m_GameObject.GetComponentsInParent<T>(includeInactive); }

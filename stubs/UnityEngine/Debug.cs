@@ -14,7 +14,7 @@ namespace UnityEngine
         {
             string text = message == null ? "Null" : message.ToString();
             if (type == LogType.Log) Console.WriteLine(text);
-            else Console.Error.WriteLine(type + ": " + text);
+            else Console.Error.WriteLine(type + ": " + text + (type == LogType.Exception ? "\n" + stackTrace : ""));
             Application.RaiseLog(text, stackTrace ?? "", type);
         }
 

@@ -50,6 +50,21 @@ namespace UnityEngine.SocialPlatforms
     {
         string id { get; set; }
         bool loading { get; }
+        IScore localUserScore { get; }
+        IScore[] scores { get; }
+        string title { get; }
+        void LoadScores(Action<bool> callback);
+    }
+
+    public interface IScore
+    {
+        void ReportScore(Action<bool> callback);
+        string leaderboardID { get; set; }
+        long value { get; set; }
+        DateTime date { get; }
+        string formattedValue { get; }
+        string userID { get; }
+        int rank { get; }
     }
 
     // The platform answering when no social service is set: not authenticated, every request fails.
