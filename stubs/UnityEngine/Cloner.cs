@@ -136,13 +136,13 @@ namespace UnityEngine
                 }
                 return l;
             }
-            if (!IsSerializableClass(t) || t.IsGenericType && t.Namespace != null && t.Namespace.StartsWith("System")) return Skip;
+            if (!(IsSerializableClass(t) || t.Assembly == s_StandIns && t.IsClass && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t)) || t.Namespace != null && t.Namespace.StartsWith("System")) return Skip;
             object n = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                 ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
             for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                 foreach (FieldInfo f in bt.GetFields(Fields))
                 {
-                    if (!IsSerialized(f)) continue;
+                    if (bt.Assembly == s_StandIns ? f.IsDefined(typeof(NonSerializedAttribute), false) : !IsSerialized(f)) continue;
                     object e = Copy(f.GetValue(v), map, depth + 1);
                     if (e != Skip) f.SetValue(n, e);
                 }
