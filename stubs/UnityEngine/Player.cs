@@ -71,10 +71,12 @@ namespace UnityEngine
         }
         /// <summary>Sends OnApplicationPause(paused) to every active script.</summary>
         public static void Pause(bool paused) { Broadcast("OnApplicationPause", paused); }
-        /// <summary>Sends OnApplicationQuit to every active script and saves PlayerPrefs.</summary>
+        /// <summary>Sends OnApplicationQuit to every active script, destroys every object (OnDisable/OnDestroy) and saves PlayerPrefs.</summary>
         public static void Quit()
         {
             Broadcast("OnApplicationQuit", null);
+            foreach (GameObject go in s_Objects.ToArray())
+                if (!go.m_NoLifecycle && !go.m_Destroyed && go.transform.parent == null) DestroyNow(go);
             PlayerPrefs.Save();
         }
         /// <summary>Destroys the scene (but DontDestroyOnLoad objects) and builds the named one through SceneLoader.</summary>
