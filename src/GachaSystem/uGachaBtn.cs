@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using Revolt3;
-using MyData.Info;
+using MyData;
 using Revolt3.Car;
 
 

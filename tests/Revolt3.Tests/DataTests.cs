@@ -121,8 +121,8 @@ namespace Revolt3.Tests
             MakeDb(path,
                 "CREATE TABLE RV3_NationTable (ID INT, NationName TEXT)",
                 "INSERT INTO RV3_NationTable VALUES (0, 'Korea'), (1, 'United Kingdom')",
-                "CREATE TABLE RV3_CarControlStepTable (ID INT, PartsPosition INT, MaterialType INT, MaterialCost INT)",
-                "INSERT INTO RV3_CarControlStepTable VALUES (10, 0, 5, 20), (11, 0, 6, 30)").Close();
+                "CREATE TABLE RV3_CarControlStepTable (ID INT, PartsPosition INT, Step INT, NextID INT, StepUpCost INT, MaterialType INT, MaterialCost INT, CoinCost INT, StatValue REAL)",
+                "INSERT INTO RV3_CarControlStepTable VALUES (10, 0, 1, 11, 100, 5, 20, 50, 0.5), (11, 0, 2, 0, 200, 6, 30, 80, 1.5)").Close();
             Common.DbFilePath = path;
             DataManager.CloseDB();
 
@@ -132,6 +132,7 @@ namespace Revolt3.Tests
             RV3_CarControlStepTable step = DataManager.GetRV3_CarControlStepTable(11, ePartsPostion.JumpParts);
             Assert.Equal(6, step.MaterialType);
             Assert.Equal(30, step.MaterialCost);
+            Assert.Equal(1.5f, step.StatValue);
             Assert.Single(DataManager.GetRV3_CarControlStepTable_ID(10));
             Assert.Null(DataManager.GetRV3_CarControlStepTable(12, ePartsPostion.JumpParts));
         }

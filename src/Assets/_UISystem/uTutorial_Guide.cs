@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using MyData.Data;
-using MyData.Library;
+using MyData;
 
 namespace UISystem
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using MyData.Data;
-using MyData.Info;
+using MyData;
 using LitJson;
 
 /// <summary>

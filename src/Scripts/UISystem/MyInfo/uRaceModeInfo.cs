@@ -1,5 +1,5 @@
 using Revolt3.Constants;
-using Revolt3.MyData;
+using MyData;
 using UnityEngine;
 
 namespace UISystem.MyInfo

@@ -1,6 +1,6 @@
 using UnityEngine;
 using MyData.Data;
-using MyData.Application;
+using MyData;
 using Revolt3;
 using Revolt3.UI;
 

@@ -17,6 +17,10 @@ namespace MyData.Data
             int _CarKitID,
             int _CarKitValue,
             int _DecalGroup,
+            float _TopSpeed,
+            float _Acceleration,
+            float _Handling,
+            float _Nitro,
             float _BodySize,
             float _BodyHeight,
             float _MassOffSet,
@@ -38,6 +42,10 @@ namespace MyData.Data
             CarKitID = _CarKitID;
             CarKitValue = _CarKitValue;
             DecalGroup = _DecalGroup;
+            TopSpeed = _TopSpeed;
+            Acceleration = _Acceleration;
+            Handling = _Handling;
+            Nitro = _Nitro;
             BodySize = _BodySize;
             BodyHeight = _BodyHeight;
             MassOffSet = _MassOffSet;
@@ -58,6 +66,10 @@ namespace MyData.Data
         public int CarKitID { get; private set; }
         public int CarKitValue { get; private set; }
         public int DecalGroup { get; private set; }
+        public float TopSpeed { get; private set; }
+        public float Acceleration { get; private set; }
+        public float Handling { get; private set; }
+        public float Nitro { get; private set; }
         public float BodySize { get; private set; }
         public float BodyHeight { get; private set; }
         public float MassOffSet { get; private set; }
@@ -79,6 +91,10 @@ namespace MyData.Data
             CarKitID = _query.GetInteger("CarKitID");
             CarKitValue = _query.GetInteger("CarKitValue");
             DecalGroup = _query.GetInteger("DecalGroup");
+            TopSpeed = (float)_query.GetDouble("TopSpeed");
+            Acceleration = (float)_query.GetDouble("Acceleration");
+            Handling = (float)_query.GetDouble("Handling");
+            Nitro = (float)_query.GetDouble("Nitro");
             BodySize = (float)_query.GetDouble("BodySize");
             BodyHeight = (float)_query.GetDouble("BodyHeight");
             MassOffSet = (float)_query.GetDouble("MassOffSet");

@@ -9,20 +9,32 @@ namespace MyData.Data
         public RV3_CarJointTable(
             int _ID,
             int _BodyID,
+            int _ControlStepID,
+            int _OperationStepID,
+            int _TireStepID,
             int _UpgradeLV
             )
         {
             ID = _ID;
             BodyID = _BodyID;
+            ControlStepID = _ControlStepID;
+            OperationStepID = _OperationStepID;
+            TireStepID = _TireStepID;
             UpgradeLV = _UpgradeLV;
         }
         public int ID { get; private set; }
         public int BodyID { get; private set; }
+        public int ControlStepID { get; private set; }
+        public int OperationStepID { get; private set; }
+        public int TireStepID { get; private set; }
         public int UpgradeLV { get; private set; }
         protected override void OnSetData(SQLiteQuery _query)
         {
             ID = _query.GetInteger("ID");
             BodyID = _query.GetInteger("BodyID");
+            ControlStepID = _query.GetInteger("ControlStepID");
+            OperationStepID = _query.GetInteger("OperationStepID");
+            TireStepID = _query.GetInteger("TireStepID");
             UpgradeLV = _query.GetInteger("UpgradeLV");
         }
 
