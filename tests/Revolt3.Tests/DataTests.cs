@@ -18,7 +18,6 @@ namespace Revolt3.Tests
 
         public void Dispose()
         {
-            DataManager.CloseDB();
             Directory.Delete(dir, true);
         }
 
@@ -125,16 +124,22 @@ namespace Revolt3.Tests
                 "INSERT INTO RV3_CarControlStepTable VALUES (10, 0, 1, 11, 100, 5, 20, 50, 0.5), (11, 0, 2, 0, 200, 6, 30, 80, 1.5)").Close();
             Common.DbFilePath = path;
             DataManager.CloseDB();
+            try
+            {
+                Assert.Equal(2, DataManager.GetRV3_NationTables().Length);
+                Assert.Equal("United Kingdom", DataManager.GetRV3_NationTable(eNationType.GBR).NationName);
 
-            Assert.Equal(2, DataManager.GetRV3_NationTables().Length);
-            Assert.Equal("United Kingdom", DataManager.GetRV3_NationTable(eNationType.GBR).NationName);
-
-            RV3_CarControlStepTable step = DataManager.GetRV3_CarControlStepTable(11, ePartsPostion.JumpParts);
-            Assert.Equal(6, step.MaterialType);
-            Assert.Equal(30, step.MaterialCost);
-            Assert.Equal(1.5f, step.StatValue);
-            Assert.Single(DataManager.GetRV3_CarControlStepTable_ID(10));
-            Assert.Null(DataManager.GetRV3_CarControlStepTable(12, ePartsPostion.JumpParts));
+                RV3_CarControlStepTable step = DataManager.GetRV3_CarControlStepTable(11, ePartsPostion.JumpParts);
+                Assert.Equal(6, step.MaterialType);
+                Assert.Equal(30, step.MaterialCost);
+                Assert.Equal(1.5f, step.StatValue);
+                Assert.Single(DataManager.GetRV3_CarControlStepTable_ID(10));
+                Assert.Null(DataManager.GetRV3_CarControlStepTable(12, ePartsPostion.JumpParts));
+            }
+            finally
+            {
+                DataManager.CloseDB();
+            }
         }
     }
 }
