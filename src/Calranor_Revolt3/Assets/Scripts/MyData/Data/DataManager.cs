@@ -1,7 +1,7 @@
 namespace MyData.Data
 {
    using Revolt3;
-   using Revolt3.Constants;
+   using static Revolt3.Constants;
    using System.Collections;
    using System.Collections.Generic;
    using System.IO;
