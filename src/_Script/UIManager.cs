@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using static Protocol;
 using Revolt3;
-using Revolt3.UISystem;
+//using Revolt3.UISystem;
 
 
 namespace UISystem

@@ -1,5 +1,5 @@
 using Boomlagoon.JSON;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using UnityEngine;
 using Revolt3;
 using Revolt3.UI;
@@ -16,7 +16,7 @@ namespace UISystem.Friend
         public int Slot;
         int GameFriendCount;
 
-        private Friend Data;
+        private Revolt3.User.Data.Friend Data;
 
         [SerializeField] private GameObject[] goBG = new GameObject[2];
         [SerializeField] private GameObject[] goBtn = new GameObject[3];
