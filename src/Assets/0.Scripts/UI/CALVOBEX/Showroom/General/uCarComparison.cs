@@ -19,11 +19,11 @@ namespace UISystem.Showroom
 
         public void SetCurrentCar()
         {
-            Car.CarTableData carTable_ = GameManager.Instance.UserData.SelectedCarTableData;
+            Revolt3.Car.CarTableData carTable_ = GameManager.Instance.UserData.SelectedCarTableData;
             SetCommonValue(carTable_);
             
-            Car.UIState _major_stat = carTable_.MajorStatWithReinforce;
-            Car.UIState _max_stat = carTable_.GetMaxStat();
+            Revolt3.Car.UIState _major_stat = carTable_.MajorStatWithReinforce;
+            Revolt3.Car.UIState _max_stat = carTable_.GetMaxStat();
 
 			for (int i = 0; i < stateItem_.Length; i++)
 			{
@@ -35,12 +35,12 @@ namespace UISystem.Showroom
         {
             SetCommonValue(carTableNew);
 
-            Car.CarTableData carTableCur = GameManager.Instance.UserData.SelectedCarTableData;
+            Revolt3.Car.CarTableData carTableCur = GameManager.Instance.UserData.SelectedCarTableData;
 
-            Car.UIState _curr_major_stat = carTableCur.MajorStatWithReinforce;
-            Car.UIState _new_major_stat = carTableNew.MajorStatWithReinforce;
+            Revolt3.Car.UIState _curr_major_stat = carTableCur.MajorStatWithReinforce;
+            Revolt3.Car.UIState _new_major_stat = carTableNew.MajorStatWithReinforce;
 
-            Car.UIState _maxstat = carTableNew.GetMaxStat();
+            Revolt3.Car.UIState _maxstat = carTableNew.GetMaxStat();
             for (int i = 0; i < stateItem_.Length; i++)
             {
                 stateItem_[i].Set(_curr_major_stat, _new_major_stat, _maxstat, false);

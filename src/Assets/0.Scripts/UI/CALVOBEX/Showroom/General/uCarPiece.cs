@@ -28,8 +28,8 @@ namespace UISystem.Showroom
 
             carBodyType_.Init(carTable_.BodyTable.BodyType);
 
-            Car.UIState _major_stat = carTable_.MajorStatWithReinforce;
-            Car.UIState _max_stat = carTable_.GetMaxStat();
+            Revolt3.Car.UIState _major_stat = carTable_.MajorStatWithReinforce;
+            Revolt3.Car.UIState _max_stat = carTable_.GetMaxStat();
 
 			for( int i=0; i<stateItem_.Length; i++)
 			{
