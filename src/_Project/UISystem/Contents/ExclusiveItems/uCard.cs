@@ -1,5 +1,5 @@
 using UnityEngine;
-using Revolt3.UI;
+using Card = Revolt3.UI.Card;
 using MyData.Data;
 
 namespace UISystem.ExclusiveItems
