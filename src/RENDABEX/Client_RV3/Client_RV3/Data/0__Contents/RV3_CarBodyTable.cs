@@ -79,10 +79,6 @@ namespace MyData.Data
         public float ScrRotX { get; private set; }
         public float ScrRotY { get; private set; }
         public float ScrRotZ { get; private set; }
-        public float TopSpeed { get; private set; }
-        public float Acceleration { get; private set; }
-        public float Handling { get; private set; }
-        public float Nitro { get; private set; }
         protected override void OnSetData(SQLiteQuery _query)
         {
             ID = _query.GetInteger("ID");
@@ -108,10 +104,6 @@ namespace MyData.Data
             ScrRotX = (float)_query.GetDouble("ScrRotX");
             ScrRotY = (float)_query.GetDouble("ScrRotY");
             ScrRotZ = (float)_query.GetDouble("ScrRotZ");
-            TopSpeed = (float)_query.GetDouble("TopSpeed");
-            Acceleration = (float)_query.GetDouble("Acceleration");
-            Handling = (float)_query.GetDouble("Handling");
-            Nitro = (float)_query.GetDouble("Nitro");
         }
 
         public static AData GetInstance()
