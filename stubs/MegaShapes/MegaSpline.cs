@@ -39,7 +39,7 @@ public class MegaSpline
     [NonSerialized]
     private float[] m_Dist;
 
-    public int SegmentCount => knots.Count < 2 ? 0 : (closed ? knots.Count : knots.Count - 1);
+    internal int SegmentCount => knots.Count < 2 ? 0 : (closed ? knots.Count : knots.Count - 1);
 
     public void AddKnot(Vector3 p, Vector3 invec, Vector3 outvec)
     {
