@@ -40,7 +40,8 @@ public class MyTweenAni : MonoBehaviour
 		foreach (UITweener tw in Tweens)
 		{
 			if (tw == null) continue;
-			tw.ResetToBeginning();
+			tw.tweenFactor = 0f;
+			tw.Sample(0f, false);
 			tw.PlayForward();
 		}
 	}
