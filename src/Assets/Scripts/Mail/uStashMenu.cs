@@ -1,8 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Revolt3;
-using Revolt3.Constants;
-using Revolt3.User.Data;
+using static Revolt3.Constants;
+using static Revolt3.User.Data;
 using MyData.Data;
 using Boomlagoon.JSON;
 

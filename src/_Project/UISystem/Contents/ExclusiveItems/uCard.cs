@@ -1,10 +1,10 @@
 using UnityEngine;
-using Revolt3.UI;
+using Card = Revolt3.UI.Card;
 using MyData.Data;
 
 namespace UISystem.ExclusiveItems
 {
-	public class uCard : Card.Main 
+	public class uCard : Revolt3.UI.Card.Main 
 	{
 		private EventDelegate.Callback tweenCallback_ = null;
 
