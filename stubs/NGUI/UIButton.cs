@@ -6,7 +6,9 @@ public class UIButtonColor : UIWidgetContainer
 {
     public enum State { Normal, Hover, Pressed, Disabled }
 
-    public GameObject tweenTarget;
+    // Null means this object (a private field, so prefab descriptors don't fill it with a new child).
+    GameObject mTweenTarget;
+    public GameObject tweenTarget { get { return mTweenTarget; } set { mTweenTarget = value; mInitDone = false; } }
     public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
     public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
     public Color disabledColor = Color.grey;
@@ -35,8 +37,8 @@ public class UIButtonColor : UIWidgetContainer
     protected virtual void OnInit()
     {
         mInitDone = true;
-        if (tweenTarget == null) tweenTarget = gameObject;
-        mWidget = tweenTarget.GetComponent<UIWidget>();
+        if (mTweenTarget == null) mTweenTarget = gameObject;
+        mWidget = mTweenTarget.GetComponent<UIWidget>();
         if (mWidget != null) mDefaultColor = mWidget.color;
     }
 

@@ -10,7 +10,6 @@ public class UIProgressBar : UIWidgetContainer
     public static UIProgressBar current;
 
     public OnDragFinished onDragFinished;
-    public Transform thumb;
     public int numberOfSteps = 0;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 

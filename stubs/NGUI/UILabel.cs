@@ -9,8 +9,25 @@ public class UILabel : UIWidget
     public enum Overflow { ShrinkContent, ClampContent, ResizeHeight, ResizeFreely }
     public enum Effect { None, Shadow, Outline, Outline8 }
 
-    // The project's copy localized labels from StringTableID; the host sets this to the game's string table.
-    public static Func<string, string> localize;
+    // The project's copy localized labels from StringTableID through the game's string table
+    // (Revolt3.GameManager.GetString(int) in Assembly-CSharp, found by name); a host or test may replace it.
+    public static Func<string, string> localize = GameString;
+
+    static System.Reflection.MethodInfo sGetString;
+
+    static string GameString(string id)
+    {
+        int key;
+        if (!int.TryParse(id, out key)) return null;
+        if (sGetString == null)
+        {
+            Type gm = Type.GetType("Revolt3.GameManager, Assembly-CSharp");
+            sGetString = gm != null ? gm.GetMethod("GetString", new[] { typeof(int) }) : null;
+            if (sGetString == null) return null;
+        }
+        try { return sGetString.Invoke(null, new object[] { key }) as string; }
+        catch (System.Reflection.TargetInvocationException) { return null; }
+    }
 
     public string StringTableID = "";
 

@@ -45,10 +45,10 @@ public abstract class UIRect : MonoBehaviour
     public AnchorPoint topAnchor = new AnchorPoint(1f);
     public AnchorUpdate updateAnchors = AnchorUpdate.OnUpdate;
 
-    GameObject mGo;
-    Transform mTrans;
-    UIRect mParent;
-    bool mParentFound;
+    [System.NonSerialized] GameObject mGo;
+    [System.NonSerialized] Transform mTrans;
+    [System.NonSerialized] UIRect mParent;
+    [System.NonSerialized] bool mParentFound;
 
     public GameObject cachedGameObject { get { if (mGo == null) mGo = gameObject; return mGo; } }
     public Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }

@@ -320,7 +320,9 @@ public class UIScrollView : MonoBehaviour
 
 public class UIDragScrollView : MonoBehaviour
 {
-    public UIScrollView scrollView;
+    // Null means the scroll view above (a private field, so prefab descriptors don't fill it with a new one).
+    UIScrollView mScroll;
+    public UIScrollView scrollView { get { return mScroll; } set { mScroll = value; } }
 
     protected virtual void Start()
     {

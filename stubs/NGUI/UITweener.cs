@@ -292,7 +292,9 @@ public class TweenScale : UITweener
 
 public class TweenTransform : UITweener
 {
-    public Transform from;
+    // Null means where the object was when the tween started (kept out of the prefab filler).
+    Transform mFrom;
+    public Transform from { get { return mFrom; } set { mFrom = value; } }
     public Transform to;
     public bool parentWhenFinished = false;
 
