@@ -8,7 +8,7 @@ using Revolt3.Race.Skill;
 
 namespace Revolt3.Race
 {
-	public class RaceInfo : MonoBehaviour
+	public partial class RaceInfo : MonoBehaviour
 	{		
 		#region property
 		public int Ranking
