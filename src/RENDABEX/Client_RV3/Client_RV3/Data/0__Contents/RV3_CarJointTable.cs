@@ -28,6 +28,11 @@ namespace MyData.Data
         public int OperationStepID { get; private set; }
         public int TireStepID { get; private set; }
         public int UpgradeLV { get; private set; }
+        public int OperationPaintID { get; private set; }
+        public int ControlPaintID { get; private set; }
+        public string FramePrefab { get; private set; }
+        public string TireMaterial { get; private set; }
+        public string BoosterPrefab { get; private set; }
         protected override void OnSetData(SQLiteQuery _query)
         {
             ID = _query.GetInteger("ID");
@@ -36,6 +41,11 @@ namespace MyData.Data
             OperationStepID = _query.GetInteger("OperationStepID");
             TireStepID = _query.GetInteger("TireStepID");
             UpgradeLV = _query.GetInteger("UpgradeLV");
+            OperationPaintID = _query.GetInteger("OperationPaintID");
+            ControlPaintID = _query.GetInteger("ControlPaintID");
+            FramePrefab = _query.GetString("FramePrefab");
+            TireMaterial = _query.GetString("TireMaterial");
+            BoosterPrefab = _query.GetString("BoosterPrefab");
         }
 
         public static AData GetInstance()
