@@ -111,7 +111,7 @@ namespace Revolt3
         /// <summary>
         /// Puts the car icon on the texture (named after the icon), at once or on the next frame.
         /// </summary>
-        public void LoadCarIcon( MyUITexture _texture, string _iconName, DelegateDefault _onLoaded = null, bool _async = false )
+        public void LoadCarIcon( UITexture _texture, string _iconName, DelegateDefault _onLoaded = null, bool _async = false )
         {
             if( _texture == null || string.IsNullOrEmpty( _iconName ) )
             {
@@ -128,7 +128,7 @@ namespace Revolt3
             }
         }
 
-        private static void SetCarIcon( MyUITexture _texture, string _iconName, Object _asset, DelegateDefault _onLoaded )
+        private static void SetCarIcon( UITexture _texture, string _iconName, Object _asset, DelegateDefault _onLoaded )
         {
             if( _texture == null )
             {
