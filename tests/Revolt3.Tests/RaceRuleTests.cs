@@ -46,6 +46,8 @@ namespace Revolt3.Tests
             go.tag = _tag;
             go.AddComponent<Rigidbody>();
             CarController car = go.AddComponent<CarController>();
+            go.AddComponent<UserControl>();
+            Set(car, "aIUnityVer", go.AddComponent<Revolt3.AI.AIUnityVer>());
             Set(car, "ControlType", _control);
             Set(car, "StartLineID", _line);
             Set(car, "splinePoint_", go.AddComponent<AITarget>());
@@ -60,6 +62,8 @@ namespace Revolt3.Tests
             userData.AddComponent<Revolt3.User.Data>();
             new GameObject("NetworkManager").AddComponent<NetworkManager>();
             new GameObject("ReplayMgr").AddComponent<ReplayMgr>();
+            GameObject analytics = new GameObject("AnalyticsManager");
+            Set(analytics.AddComponent<AnalyticsManager>(), "m_GA", analytics.AddComponent<GoogleAnalyticsManager>());
             new GameObject("GameManager").AddComponent<GameManager>();
 
             RV3_CampaignModeTable stage = new RV3_CampaignModeTable();
@@ -69,6 +73,7 @@ namespace Revolt3.Tests
             GameManager.Instance.SetCurrentStageTable(stage);
 
             Singleton<PlayerManager>.Instance.Clear();
+            ReplayMgr.Ins.InitCarCount(3);          // as CarManager does before it loads the cars
             Race race = new Race();
             race.Ai1 = MakeCar("Ai1", CarInfo.Control.AI, 0, Constants.Tag.AICar);
             race.Ai2 = MakeCar("Ai2", CarInfo.Control.AI, 1, Constants.Tag.AICar);

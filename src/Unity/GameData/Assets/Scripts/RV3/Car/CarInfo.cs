@@ -96,7 +96,7 @@ namespace Revolt3.Car
         #region driving values
         private Rigidbody rigidbody_;
 
-        public new Rigidbody rigidbody
+        public Rigidbody rigidbody
         {
             get
             {
