@@ -25,10 +25,12 @@ namespace Revolt3.Car
         public int StepUpCost { get; private set; }
         public int MaxStepCount { get { return parts_.Length; } }
 
+        private System.Func<int, BaseStep> load_;
+
         /// <summary>
         /// Level of the next step (0 if this is the last one).
         /// </summary>
-        public int NextStep { get; private set; }
+        public int NextStep { get { return NextID == 0 || load_ == null ? 0 : load_( NextID ).Step; } }
 
         public BaseStep( int _id, int _step, int _nextID, int _stepUpCost, Part[] _parts )
         {
@@ -52,7 +54,7 @@ namespace Revolt3.Car
                 parts[i] = new Part { PartsPosition = rows[i].PartsPosition, MaterialType = rows[i].MaterialType, MaterialCost = rows[i].MaterialCost, CoinCost = rows[i].CoinCost, StatValue = rows[i].StatValue };
             }
             BaseStep step = new BaseStep( _id, rows[0].Step, rows[0].NextID, rows[0].StepUpCost, parts );
-            step.NextStep = step.NextID == 0 ? 0 : Operation( step.NextID ).Step;
+            step.load_ = Operation;
             return step;
         }
 
@@ -69,7 +71,7 @@ namespace Revolt3.Car
                 parts[i] = new Part { PartsPosition = rows[i].PartsPosition, MaterialType = rows[i].MaterialType, MaterialCost = rows[i].MaterialCost, CoinCost = rows[i].CoinCost, StatValue = rows[i].StatValue };
             }
             BaseStep step = new BaseStep( _id, rows[0].Step, rows[0].NextID, rows[0].StepUpCost, parts );
-            step.NextStep = step.NextID == 0 ? 0 : Control( step.NextID ).Step;
+            step.load_ = Control;
             return step;
         }
 
@@ -86,7 +88,7 @@ namespace Revolt3.Car
                 parts[i] = new Part { PartsPosition = rows[i].PartsPosition, MaterialType = rows[i].MaterialType, MaterialCost = rows[i].MaterialCost, CoinCost = rows[i].CoinCost, StatValue = rows[i].StatValue };
             }
             BaseStep step = new BaseStep( _id, rows[0].Step, rows[0].NextID, rows[0].StepUpCost, parts );
-            step.NextStep = step.NextID == 0 ? 0 : Tire( step.NextID ).Step;
+            step.load_ = Tire;
             return step;
         }
 
@@ -162,13 +164,13 @@ namespace Revolt3.Car
         /// <summary>
         /// The last step reachable from this one.
         /// </summary>
-        public BaseStep GetLastStep( System.Func<int, BaseStep> _load )
+        public BaseStep GetLastStep()
         {
             BaseStep step = this;
             int guard = 0;
-            while( step.NextID != 0 && guard++ < 100 )
+            while( step.NextID != 0 && step.load_ != null && guard++ < 100 )
             {
-                step = _load( step.NextID );
+                step = step.load_( step.NextID );
             }
             return step;
         }

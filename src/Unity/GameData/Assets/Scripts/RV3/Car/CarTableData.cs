@@ -207,9 +207,9 @@ namespace Revolt3.Car
                 upgrade = table.NextLv;
                 table = DataManager.GetRV3_CarUpgradeTable( upgrade );
             }
-            return GetStat( OperationStepData.GetLastStep( BaseStep.Operation ).ID, all,
-                            ControlStepData.GetLastStep( BaseStep.Control ).ID, all,
-                            TireStepData.GetLastStep( BaseStep.Tire ).ID, all, upgrade );
+            return GetStat( OperationStepData.GetLastStep().ID, all,
+                            ControlStepData.GetLastStep().ID, all,
+                            TireStepData.GetLastStep().ID, all, upgrade );
         }
 
         /// <summary>
