@@ -76,7 +76,7 @@ namespace UISystem.Option
             traImg.localPosition = Values.vector3Zero_;
             traImg.localScale = Values.vector3One_;
 
-            if( User.ControlInfo.TYPE.ButtonA == type_ )
+            if( Revolt3.User.ControlInfo.TYPE.ButtonA == type_ )
             {
                 blabType_.Set(uBoldLabel.eBoldPos.End, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.ButtonA, 0);
                 labOption_.text = STR.Option_Default;
@@ -87,7 +87,7 @@ namespace UISystem.Option
                 labHandleValue_.text = STR.HandlingBoth;
                 autoAccHold_ = true;
             }
-            else if( User.ControlInfo.TYPE.ButtonB == type_ )
+            else if( Revolt3.User.ControlInfo.TYPE.ButtonB == type_ )
             {
                 blabType_.Set(uBoldLabel.eBoldPos.End, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.ButtonB, 0);
 
@@ -96,7 +96,7 @@ namespace UISystem.Option
                 labHandleValue_.text = STR.HandlingLeft;
                 autoAccHold_ = false;
             }
-            else if (User.ControlInfo.TYPE.ButtonB_Flip == type_)
+            else if (Revolt3.User.ControlInfo.TYPE.ButtonB_Flip == type_)
             {
                 blabType_.Set(uBoldLabel.eBoldPos.End, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.ButtonB, 0);
                 labOption_.text = STR.Option_Flipped;
@@ -107,7 +107,7 @@ namespace UISystem.Option
                 labHandleValue_.text = STR.HandlingRight;
                 autoAccHold_ = false;
             }
-            else if( User.ControlInfo.TYPE.ButtonC == type_ )
+            else if( Revolt3.User.ControlInfo.TYPE.ButtonC == type_ )
             {
                 blabType_.Set(uBoldLabel.eBoldPos.End, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.ButtonC, 0);
 
@@ -116,7 +116,7 @@ namespace UISystem.Option
                 labHandleValue_.text = STR.HandlingPanelAll;
                 autoAccHold_ = false;
             }
-            else if (User.ControlInfo.TYPE.ButtonD == type_)
+            else if (Revolt3.User.ControlInfo.TYPE.ButtonD == type_)
             {
                 blabType_.Set(uBoldLabel.eBoldPos.End, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.ButtonD, 0);
 
@@ -125,7 +125,7 @@ namespace UISystem.Option
                 labHandleValue_.text = STR.HandlingPanelAll;
                 autoAccHold_ = true;
             }
-            else if (User.ControlInfo.TYPE.TiltA == type_)
+            else if (Revolt3.User.ControlInfo.TYPE.TiltA == type_)
             {
                 blabType_.Set(uBoldLabel.eBoldPos.End, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.TiltA, 0);
 
@@ -134,7 +134,7 @@ namespace UISystem.Option
                 labHandleValue_.text = STR.HandlingTilt;
                 autoAccHold_ = false;
             }
-            else if (User.ControlInfo.TYPE.TiltA_Flip == type_)
+            else if (Revolt3.User.ControlInfo.TYPE.TiltA_Flip == type_)
             {
                 blabType_.Set(uBoldLabel.eBoldPos.End, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.TiltA, 0);
                 labOption_.text = STR.Option_Flipped;
@@ -145,7 +145,7 @@ namespace UISystem.Option
                 labHandleValue_.text = STR.HandlingTilt;
                 autoAccHold_ = false;
             }
-            else if (User.ControlInfo.TYPE.TiltB == type_)
+            else if (Revolt3.User.ControlInfo.TYPE.TiltB == type_)
             {
                 blabType_.Set(uBoldLabel.eBoldPos.End, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.TiltB, 0);
 
@@ -154,7 +154,7 @@ namespace UISystem.Option
                 labHandleValue_.text = STR.HandlingTilt;
                 autoAccHold_ = true;
             }
-            else if (User.ControlInfo.TYPE.Wheel == type_)
+            else if (Revolt3.User.ControlInfo.TYPE.Wheel == type_)
             {
                 blabType_.Set(uBoldLabel.eBoldPos.Front, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.Wheel, 0);
 
@@ -163,7 +163,7 @@ namespace UISystem.Option
                 labHandleValue_.text = STR.HandlingWheelSliding;
                 autoAccHold_ = false;
             }
-            else if (User.ControlInfo.TYPE.Wheel_Flip == type_)
+            else if (Revolt3.User.ControlInfo.TYPE.Wheel_Flip == type_)
             {
                 blabType_.Set(uBoldLabel.eBoldPos.Front, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.Wheel, 0);
                 labOption_.text = STR.Option_Flipped;
@@ -174,7 +174,7 @@ namespace UISystem.Option
                 labHandleValue_.text = STR.HandlingWheelSliding;
                 autoAccHold_ = false;
             }
-            else if (User.ControlInfo.TYPE.Sliding == type_)
+            else if (Revolt3.User.ControlInfo.TYPE.Sliding == type_)
             {
                 blabType_.Set(uBoldLabel.eBoldPos.Front, uBoldLabel.eBoldType.Big, Revolt3.Constants.STR.Sliding, 0);
 

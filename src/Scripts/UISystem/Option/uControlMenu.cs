@@ -63,7 +63,7 @@ namespace UISystem.Option
                 objItem.gameObject.SetActive(true);
 
                 item_[i] = objItem.GetComponent<uControlItem>();
-                item_[i].Set((User.ControlInfo.TYPE)i, scrollView_, this);
+                item_[i].Set((Revolt3.User.ControlInfo.TYPE)i, scrollView_, this);
                 
                 yield return new WaitForEndOfFrame();
             }

@@ -94,12 +94,12 @@ namespace UISystem.DailyRewards
 				if (GameManager.Instance.UserData.Vip_level < VIPLevel_)
 				{
 					iconVip_.spriteName = "icon_vip-x2_off";
-					labVip_.text = string.Format(GameManager.GetString(Constants.STR.DisibleDailyRewardVipValue), Values.MakeString(VIPLevel_.ToString(), " "));
+					labVip_.text = string.Format(Constants.STR.DisibleDailyRewardVipValue, Values.MakeString(VIPLevel_.ToString(), " "));
 				}
 				else
 				{
 					iconVip_.spriteName = "icon_vip-x2";
-					labVip_.text = string.Format(GameManager.GetString(Constants.STR.EnableDailyRewardVipValue), Values.MakeString(VIPLevel_.ToString(), " "));
+					labVip_.text = string.Format(Constants.STR.EnableDailyRewardVipValue, Values.MakeString(VIPLevel_.ToString(), " "));
 				}
 			}
 			

@@ -89,7 +89,7 @@ namespace UISystem.DailyMission
 			if (Revolt3.GameManager.Instance.UserData.newDailyCount_ < 1)
 				return;
 
-			Revolt3.NetworkManager.Instance.MissionSuccess_All(Revolt3.User.Data.MissionInfo.eType.DAILY, (int _count) =>
+			Revolt3.NetworkManager.Instance.MissionSuccess_All((int)Revolt3.User.Data.MissionInfo.eType.DAILY, (int _count) =>
 			{
 				// 일일 미션 '모두 받기' 갯수를 초기화한다.
 				Revolt3.GameManager.Instance.UserData.newDailyCount_ = 0;

@@ -62,12 +62,12 @@ namespace Multi
 
         public void OnClick_OK()
         {
-            Library.Singleton<MultiMgr>.Instance.FriendRoomList.Remove( Info );
+            Revolt3.Library.Singleton<MultiMgr>.Instance.FriendRoomList.Remove( Info );
             UISystem.uPopupMulti_RoomInvite.Ins.SetList();
         }
         public void OnClick_Cancel()
         {
-            Library.Singleton<MultiMgr>.Instance.FriendRoomList.Remove( Info );
+            Revolt3.Library.Singleton<MultiMgr>.Instance.FriendRoomList.Remove( Info );
             UISystem.uPopupMulti_RoomInvite.Ins.SetList();
         }
     }

@@ -20,15 +20,15 @@ namespace Multi
 
         void OnDestroy()
         {
-            if ( Library.Singleton<MultiMgr>.Instance != null ) {
-                Library.Singleton<MultiMgr>.Instance.onChangeLoadingInfo = null;
+            if ( Revolt3.Library.Singleton<MultiMgr>.Instance != null ) {
+                Revolt3.Library.Singleton<MultiMgr>.Instance.onChangeLoadingInfo = null;
             }
         }
 
         void Start()
         {
-			if ( Library.Singleton<MultiMgr>.Instance != null ) {
-				Library.Singleton<MultiMgr>.Instance.onChangeLoadingInfo	= OnChangeLoadingInfo;
+			if ( Revolt3.Library.Singleton<MultiMgr>.Instance != null ) {
+				Revolt3.Library.Singleton<MultiMgr>.Instance.onChangeLoadingInfo	= OnChangeLoadingInfo;
 			}
         }
 
@@ -42,7 +42,7 @@ namespace Multi
             {
                 labPlayMode.text = STR.SPEED_RACE;
             }
-            labLap.text = STR.Lap + " " + Library.Singleton<MultiMgr>.Instance.Lap.ToString( "0" );
+            labLap.text = STR.Lap + " " + Revolt3.Library.Singleton<MultiMgr>.Instance.Lap.ToString( "0" );
 
             MyData.Data.RV3_TrackTable table = MyData.Data.DataManager.GetRV3_TrackTable( uLobbyToRace.value_.trackID_ );
             labMapName.text = GameManager.GetEnumString( table.MapName.ToString() );
@@ -51,25 +51,25 @@ namespace Multi
                 List[i].Hide();
             }
 
-            if ( Library.Singleton<MultiMgr>.Instance.ModeType == MultiMgr.eMODETYPE.RankRace ) {
+            if ( Revolt3.Library.Singleton<MultiMgr>.Instance.ModeType == MultiMgr.eMODETYPE.RankRace ) {
 
                 for ( int i = 0; i < List.Count; ++i ) {
-                    if ( i < Library.Singleton<MultiMgr>.Instance.UserList.Count ) {
-                        List[i].Set( Library.Singleton<MultiMgr>.Instance.PlayerList[i], Library.Singleton<MultiMgr>.Instance.UserList[i].RCPoint );
+                    if ( i < Revolt3.Library.Singleton<MultiMgr>.Instance.UserList.Count ) {
+                        List[i].Set( Revolt3.Library.Singleton<MultiMgr>.Instance.PlayerList[i], Revolt3.Library.Singleton<MultiMgr>.Instance.UserList[i].RCPoint );
                     } else {
-                        int idx = i - Library.Singleton<MultiMgr>.Instance.UserList.Count;
-                        if ( idx < Library.Singleton<MultiMgr>.Instance.AIList.Count ) {
-                            int carid = Library.Singleton<MultiMgr>.Instance.AIList[idx].carPartsJointID;
+                        int idx = i - Revolt3.Library.Singleton<MultiMgr>.Instance.UserList.Count;
+                        if ( idx < Revolt3.Library.Singleton<MultiMgr>.Instance.AIList.Count ) {
+                            int carid = Revolt3.Library.Singleton<MultiMgr>.Instance.AIList[idx].carPartsJointID;
                             MyData.Data.RV3_CarJointTable table2 = MyData.Data.DataManager.GetRV3_CarJointTable( carid );
                             Revolt3.Car.CarTableData carTableData = new Revolt3.Car.CarTableData( table2 );
-                            List[i].Set( Library.Singleton<MultiMgr>.Instance.PlayerList[i], (int)carTableData.MajorStatWithReinforce.TotalScore );
+                            List[i].Set( Revolt3.Library.Singleton<MultiMgr>.Instance.PlayerList[i], (int)carTableData.MajorStatWithReinforce.TotalScore );
                         }
                     }
                 }
             } else {
                 for ( int i = 0; i < List.Count; ++i ) {
-                    if ( i < Library.Singleton<MultiMgr>.Instance.PlayerList.Count ) {
-                        List[i].Set( Library.Singleton<MultiMgr>.Instance.PlayerList[i], Library.Singleton<MultiMgr>.Instance.UserList[i].RCPoint );
+                    if ( i < Revolt3.Library.Singleton<MultiMgr>.Instance.PlayerList.Count ) {
+                        List[i].Set( Revolt3.Library.Singleton<MultiMgr>.Instance.PlayerList[i], Revolt3.Library.Singleton<MultiMgr>.Instance.UserList[i].RCPoint );
                     }
                 }
             }

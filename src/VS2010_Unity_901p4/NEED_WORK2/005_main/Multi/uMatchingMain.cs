@@ -11,8 +11,8 @@ namespace Multi
 
         void OnDestroy()
         {
-            if ( Library.Singleton<MultiMgr>.Instance ) {
-                Library.Singleton<MultiMgr>.Instance.onChangeMatchingRankInfo = null;
+            if ( Revolt3.Library.Singleton<MultiMgr>.Instance ) {
+                Revolt3.Library.Singleton<MultiMgr>.Instance.onChangeMatchingRankInfo = null;
             }
         }
 
@@ -35,13 +35,13 @@ namespace Multi
             for ( int i = 0; i < 4; i++ ) {
                 RankList[i].Hide();
             }
-            for ( int i = 0; i < Library.Singleton<MultiMgr>.Instance.MatchingRankInfo.rankList.Count; i++ ) {
+            for ( int i = 0; i < Revolt3.Library.Singleton<MultiMgr>.Instance.MatchingRankInfo.rankList.Count; i++ ) {
                 if ( i < 4 ) {
-                    RankList[i].Set( Library.Singleton<MultiMgr>.Instance.MatchingRankInfo.rankList[i] );
+                    RankList[i].Set( Revolt3.Library.Singleton<MultiMgr>.Instance.MatchingRankInfo.rankList[i] );
                 }
             }
 
-            Library.Singleton<MultiMgr>.Instance.onChangeMatchingRankInfo = Set;
+            Revolt3.Library.Singleton<MultiMgr>.Instance.onChangeMatchingRankInfo = Set;
         }
 
         public void OnClick_RewardList() {

@@ -85,17 +85,17 @@ namespace UISystem
             if ( Type == eTYPE.RankingRace ) {
                 UIManager.Instance.CloseSubUI( delegate()
                 {
-                    Library.Singleton<MultiMgr>.Instance.SendPKPlayPvpRaceYesNo( true );
+                    Revolt3.Library.Singleton<MultiMgr>.Instance.SendPKPlayPvpRaceYesNo( true );
                 } );
             } else if ( Type == eTYPE.MatchingCancel ) {
                 UIManager.Instance.CloseSubUI( delegate()
                 {
-                    Library.Singleton<MultiMgr>.Instance.MatchingCancel();
+                    Revolt3.Library.Singleton<MultiMgr>.Instance.MatchingCancel();
                 } );
             } else if(Type == eTYPE.InvitedFriendRace ) {
                 UIManager.Instance.CloseSubUI( delegate()
                 {
-                    Library.Singleton<MultiMgr>.Instance.ConnectServer( MultiMgr.eMODETYPE.FriendUser );
+                    Revolt3.Library.Singleton<MultiMgr>.Instance.ConnectServer( MultiMgr.eMODETYPE.FriendUser );
                 } );
             }
         }
@@ -105,7 +105,7 @@ namespace UISystem
             if ( Type == eTYPE.RankingRace ) {
                 UIManager.Instance.CloseSubUI( delegate()
                 {
-                    Library.Singleton<MultiMgr>.Instance.SendPKPlayPvpRaceYesNo( false );
+                    Revolt3.Library.Singleton<MultiMgr>.Instance.SendPKPlayPvpRaceYesNo( false );
                 } );
             } else if ( Type == eTYPE.InvitedFriendRace ) {
                 OnBtnClose();

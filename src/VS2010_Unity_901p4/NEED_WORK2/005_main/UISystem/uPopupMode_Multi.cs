@@ -71,7 +71,7 @@ namespace UISystem
             if ( !scenarioComplete_ ) {
                 return;
             }
-            Library.Singleton<MultiMgr>.Instance.ConnectServer( MultiMgr.eMODETYPE.FriendHost );
+            Revolt3.Library.Singleton<MultiMgr>.Instance.ConnectServer( MultiMgr.eMODETYPE.FriendHost );
         }
         public void OnClick_SelectedRankRace()
         {
@@ -80,7 +80,7 @@ namespace UISystem
                 return;
             }
 
-            Library.Singleton<MultiMgr>.Instance.ConnectServer( MultiMgr.eMODETYPE.RankRace );
+            Revolt3.Library.Singleton<MultiMgr>.Instance.ConnectServer( MultiMgr.eMODETYPE.RankRace );
         }
 	}
 }

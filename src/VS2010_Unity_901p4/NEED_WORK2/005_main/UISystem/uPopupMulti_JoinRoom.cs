@@ -29,7 +29,7 @@ namespace UISystem
 
         public override IEnumerator OnOpen(UIValueBase _value)
         {
-            Library.Singleton<MultiMgr>.Instance.onChangeJoinRoom = delegate( int _Slot, bool _IsOn ) {
+            Revolt3.Library.Singleton<MultiMgr>.Instance.onChangeJoinRoom = delegate( int _Slot, bool _IsOn ) {
                 if ( _Slot < 4 && goPlayer[_Slot] != null ) {
                     goPlayer[_Slot].Set( _IsOn );
                 }
@@ -39,10 +39,10 @@ namespace UISystem
                     goPlayer[i].On();
                 }
             }
-            for ( int i = 0; i < Library.Singleton<MultiMgr>.Instance.UserList.Count; i++ ) {
+            for ( int i = 0; i < Revolt3.Library.Singleton<MultiMgr>.Instance.UserList.Count; i++ ) {
                 if ( i < goPlayer.Length ) {
-                    if ( Library.Singleton<MultiMgr>.Instance.UserList[i].IsAccept == Multi.UserInfo.eAcceptState.Accept ||
-                            Library.Singleton<MultiMgr>.Instance.UserList[i].Desc.uuid == GameManager.Instance.UserData.UUID ) {
+                    if ( Revolt3.Library.Singleton<MultiMgr>.Instance.UserList[i].IsAccept == Multi.UserInfo.eAcceptState.Accept ||
+                            Revolt3.Library.Singleton<MultiMgr>.Instance.UserList[i].Desc.uuid == GameManager.Instance.UserData.UUID ) {
                         goPlayer[i].On();
                     } else {
                         goPlayer[i].Off();
@@ -68,8 +68,8 @@ namespace UISystem
                 labTimer.text = l_Count.ToString( "00" );
                 if ( l_Count == 0 ) {
                     IsUpdate = false;
-                    Library.Singleton<MultiMgr>.Instance.MoveModeMultiUI();
-                } else if ( l_Count % 10 == 5 && Library.Singleton<MultiMgr>.Instance.CheckCancelPvPRace() ) {
+                    Revolt3.Library.Singleton<MultiMgr>.Instance.MoveModeMultiUI();
+                } else if ( l_Count % 10 == 5 && Revolt3.Library.Singleton<MultiMgr>.Instance.CheckCancelPvPRace() ) {
                     IsUpdate = false;
                 }
             }
