@@ -39,7 +39,7 @@ public static class DateClass
         return (int)(_time % 60f);
     }
 
-    public static DateTime ToDateTime(long _unixTime)
+    public static DateTime ToDateTime(this long _unixTime)
     {
         return startUnixTime.AddSeconds(_unixTime).AddHours(-5d);
     }
