@@ -81,7 +81,7 @@ namespace Revolt3.UI.Stage
 		public void StartCountDown_Resume()
 		{
 			if (isCounting == true
-				|| GameManager.Instance.RaceManager.GetRaceStep() == RaceManager.RaceStep.Idle)
+				|| GameManager.Instance.RaceManager.GetRaceStep() == Race.eRuleStep.End)
 			{	// 이미 카운트다운 중인데 또 카운트다운시키려할 때, 경기 중이 아닌데 시키려할 때
 				Time.timeScale = 1f;
 				return;
