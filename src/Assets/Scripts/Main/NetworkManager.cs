@@ -1349,15 +1349,15 @@ namespace Revolt3
                         {
                             JSONArray array = _json.GetArray("message_read");
 
-                            int[] _index = new int[array.Length];
+                            int[] _indexes = new int[array.Length];
                             for (int i = 0; i < array.Length; ++i)
                             {
-                                _index[i] = (int)array[i].Obj.GetNumber("index");
+                                _indexes[i] = (int)array[i].Obj.GetNumber("index");
                             }
 
                             if (_callback != null)
                             {
-                                _callback(_index);
+                                _callback(_indexes);
                             }
                         }
                     }

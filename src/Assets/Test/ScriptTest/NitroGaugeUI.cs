@@ -249,8 +249,8 @@ namespace Revolt3.UI.Stage
 				for ( int i = 0; i < count; i++ ) {
 					MyTweenAni mta = this.nitroPlusHUDs[i];
 					if ( !mta.IsPlay ) {
-						UILabel uiLabel = mta.GetComponent<UILabel>();
-						uiLabel.text = nitroPlus > 0 ? string.Format( "+{0}", nitroPlus ) : string.Format( "{0}", nitroPlus );
+						UILabel uiLabel_ = mta.GetComponent<UILabel>();
+						uiLabel_.text = nitroPlus > 0 ? string.Format( "+{0}", nitroPlus ) : string.Format( "{0}", nitroPlus );
 						mta.Play();
 						return;
 					}

@@ -82,11 +82,11 @@ public class CameraPlatformPoint : MonoBehaviour {
 
             //! 카메라 높이 체크
             {
-                Vector3 vColPos = Values.ColliderTrack(curPos_, Vector3.down, 10.0f);
-                if (!vColPos.Equals(Vector3.zero))
+                Vector3 vTrackPos = Values.ColliderTrack(curPos_, Vector3.down, 10.0f);
+                if (!vTrackPos.Equals(Vector3.zero))
                 {
-                    if (curPos_.y < vColPos.y + 0.5f)
-                        curPos_.y = vColPos.y + 0.5f;
+                    if (curPos_.y < vTrackPos.y + 0.5f)
+                        curPos_.y = vTrackPos.y + 0.5f;
                 }
             }
 

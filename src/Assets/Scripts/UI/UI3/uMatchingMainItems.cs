@@ -18,7 +18,7 @@ namespace Multi {
 			if (UserName) { UserName.Set(string.Empty, _Info.contry, _Info.nickName); }
 			if (Point) { Point.text = (_Info.point > 0) ? _Info.point.ToString("N0") : "-"; }
 			if (Revolt3.GameManager.Instance != null) {
-				if (_Info.uuid == Revolt3.GameManager.Instance.UserData.UUID) {
+				if ((ulong)_Info.uuid == Revolt3.GameManager.Instance.UserData.UUID) {
 					if (Sprite_BG) { Sprite_BG.color = Col.RankMeSlotBG; }
 				}
 				else {
