@@ -14,7 +14,7 @@ namespace UISystem.Shop
 		private UILabel labRemainDay_;
 
 		[SerializeField]
-		private List<uMonthlyItem> items_ = new List<uMonthlyItem>();
+		private List<Package.uMonthlyItem> items_ = new List<Package.uMonthlyItem>();
 
 		[SerializeField]
 		private GameObject m_ViewAds; 
@@ -60,9 +60,9 @@ namespace UISystem.Shop
 				}
 				else
 				{
-					uMonthlyItem copy_ = items_[items_.Count-1];
+					Package.uMonthlyItem copy_ = items_[items_.Count-1];
 
-					Transform obj_ = (Instantiate(copy_) as uMonthlyItem).transform;
+					Transform obj_ = (Instantiate(copy_) as Package.uMonthlyItem).transform;
 					obj_.parent = itemParent_;
 
 					Vector3 pos_ = copy_.transform.localPosition;
@@ -71,7 +71,7 @@ namespace UISystem.Shop
 					obj_.localPosition = pos_;
 					obj_.localScale = Values.vector3One_;
 
-					uMonthlyItem xx_ = obj_.GetComponent<uMonthlyItem>();
+					Package.uMonthlyItem xx_ = obj_.GetComponent<Package.uMonthlyItem>();
 					xx_.Set(table_[i_]);
 
 					items_.Add(xx_);
