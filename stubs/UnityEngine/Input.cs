@@ -44,8 +44,5 @@ namespace UnityEngine
         public static bool mousePresent { get { return false; } }
         public static string compositionString { get { return ""; } }
         public static Vector2 compositionCursorPos { get; set; }
-        public static IMECompositionMode imeCompositionMode { get; set; }
     }
-
-    public enum IMECompositionMode { Auto = 0, On = 1, Off = 2 }
 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public sealed class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
@@ -16,7 +14,6 @@ namespace UnityEngine
         public int cullingMask { get; set; } = -1;
         public int eventMask { get; set; } = -1;
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public RenderTexture targetTexture { get; set; }
         public bool useOcclusionCulling { get; set; } = true;
@@ -139,12 +136,6 @@ namespace UnityEngine
         public int lightmapIndex { get; set; } = -1;
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
-    public sealed class MeshFilter : Component
-    {
-        public Mesh sharedMesh { get; set; }
-        public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } }
-    }
     public sealed class LineRenderer : Renderer
     {
         readonly List<Vector3> m_Positions = new List<Vector3>();
@@ -157,13 +148,6 @@ namespace UnityEngine
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
         public Vector3 GetPosition(int index) { return m_Positions[index]; }
         public void SetColors(Color start, Color end) { }
-    }
-    public sealed class TrailRenderer : Renderer
-    {
-        public float time { get; set; } = 5f;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; }
-        public void Clear() { }
     }
 
     public sealed class ParticleSystem : Component
@@ -212,8 +196,6 @@ namespace UnityEngine
         public bool IsName(string name) { return Animator.StringToHash(name) == m_Hash || Animator.StringToHash(name) == m_Name; }
     }
 
-    public class RuntimeAnimatorController : Object { }
-
     public sealed class Animator : Behaviour
     {
         readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
@@ -221,7 +203,6 @@ namespace UnityEngine
 
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public bool isInitialized { get { return true; } }
 
         public static int StringToHash(string name)
@@ -307,15 +288,5 @@ namespace UnityEngine
         public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
-    }
-
-    public static class QualitySettings
-    {
-        public static int antiAliasing { get; set; }
-        public static int vSyncCount { get; set; } = 1;
-        public static int GetQualityLevel() { return s_Level; }
-        public static void SetQualityLevel(int index) { s_Level = index; }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_Level = index; }
-        static int s_Level = 2;
     }
 }
