@@ -172,6 +172,7 @@ namespace UnityEngine
             if (s_TypesByName == null)
             {
                 s_TypesByName = new Dictionary<string, Type>();
+                try { Assembly.Load("Assembly-CSharp"); } catch (Exception) { }
                 foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
                 {
                     Type[] types;
@@ -284,24 +285,40 @@ namespace UnityEngine
                 for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(Fields))
                     {
-                        if (!Cloner.IsSerialized(f) || f.GetValue(c) != null || (set != null && set.Contains(f.Name))) continue;
+                        if (!Cloner.IsSerialized(f) || (set != null && set.Contains(f.Name))) continue;
                         Type ft = f.FieldType;
+                        object cur = f.GetValue(c);
+                        IList list = cur as IList;
+                        if (list != null && depth < MaxDepth)
+                        {
+                            Type et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType ? ft.GetGenericArguments()[0] : null;
+                            if (et != null && Fillable(et, chain))
+                                for (int i = 0; i < list.Count; i++)
+                                    if (list[i] == null) list[i] = NewFilled(et, go, f.Name + "_" + i, chain, depth);
+                        }
+                        if (cur != null) continue;
                         if (ft == typeof(string)) f.SetValue(c, "");
                         else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                         else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
                         else if (Cloner.IsSerializableClass(ft) && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
                             f.SetValue(c, Activator.CreateInstance(ft, true));
-                        else if (depth < MaxDepth && (ft == typeof(GameObject) || ft == typeof(Transform) ||
-                                 typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !chain.Any(a => ft.IsAssignableFrom(a))))
-                        {
-                            object v = NewValue(ft, go.transform, f.Name);
-                            f.SetValue(c, v);
-                            Component vc = v as Component;
-                            if (vc != null && vc.m_GameObject.m_Components.Count > 1) Fill(vc.m_GameObject, chain, depth + 1, null);
-                        }
+                        else if (depth < MaxDepth && Fillable(ft, chain)) f.SetValue(c, NewFilled(ft, go, f.Name, chain, depth));
                     }
                 chain.RemoveAt(chain.Count - 1);
             }
+        }
+
+        static bool Fillable(Type t, List<Type> chain)
+        {
+            return t == typeof(GameObject) || t == typeof(Transform) || typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !chain.Any(a => t.IsAssignableFrom(a));
+        }
+
+        static object NewFilled(Type t, GameObject go, string name, List<Type> chain, int depth)
+        {
+            object v = NewValue(t, go.transform, name);
+            Component vc = v as Component;
+            if (vc != null && vc.m_GameObject.m_Components.Count > 1) Fill(vc.m_GameObject, chain, depth + 1, null);
+            return v;
         }
     }
 }
