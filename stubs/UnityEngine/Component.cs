@@ -61,7 +61,7 @@ namespace UnityEngine
                 if (m_Enabled == value) return;
                 m_Enabled = value;
                 MonoBehaviour mb = this as MonoBehaviour;
-                if (mb != null && m_GameObject != null && m_GameObject.Live && mb.m_Awakened)
+                if (mb != null && m_GameObject != null && m_GameObject.Live && mb.m_Awakened && value != mb.m_OnEnabled)
                 {
                     if (value) Player.Enable(mb); else Player.Disable(mb);
                 }
