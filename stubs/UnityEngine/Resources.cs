@@ -74,13 +74,20 @@ namespace UnityEngine
         {
             Object cached;
             if (s_Cache.TryGetValue(path, out cached) && cached) return cached;
-            string root = Player.ResourcesPath;
-            string baseName = Path.Combine(root, path);
-            string dir = Path.GetDirectoryName(baseName);
-            if (!Directory.Exists(dir)) return null;
-            string name = Path.GetFileName(baseName);
-            string file = Directory.GetFiles(dir, name + ".*").Where(f => Path.GetFileNameWithoutExtension(f) == name && Path.GetExtension(f) != ".meta")
-                .OrderBy(f => Path.GetExtension(f) == ".prefab" ? 0 : 1).FirstOrDefault();
+            // Unity's resource paths ignore case: the exact file first, then any casing.
+            string dir = Player.ResourcesPath;
+            string[] parts = path.Split('/');
+            for (int i = 0; i < parts.Length - 1 && dir != null; i++)
+            {
+                string exact = Path.Combine(dir, parts[i]);
+                dir = Directory.Exists(exact) ? exact : !Directory.Exists(dir) ? null
+                    : Directory.GetDirectories(dir).FirstOrDefault(d => string.Equals(Path.GetFileName(d), parts[i], StringComparison.OrdinalIgnoreCase));
+            }
+            if (dir == null || !Directory.Exists(dir)) return null;
+            string name = parts[parts.Length - 1];
+            string file = Directory.GetFiles(dir)
+                .Where(f => string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase) && Path.GetExtension(f) != ".meta")
+                .OrderBy(f => Path.GetFileNameWithoutExtension(f) == name ? 0 : 1).ThenBy(f => Path.GetExtension(f) == ".prefab" ? 0 : 1).FirstOrDefault();
             if (file == null) return null;
             string ext = Path.GetExtension(file).ToLowerInvariant();
             Object asset;
