@@ -1,14 +1,14 @@
 using Revolt3.Car;
 using Revolt3.Library;
 using Revolt3.Mode;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using System.Collections.Generic;
 using UnityEngine;
 using Revolt3.Race.Skill;
 
 namespace Revolt3.Race
 {
-	public class RaceInfo : MonoBehaviour
+	public partial class RaceInfo : MonoBehaviour
 	{		
 		#region property
 		public int Ranking
