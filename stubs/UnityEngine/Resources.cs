@@ -11,6 +11,7 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+        static readonly HashSet<string> s_Building = new HashSet<string>();
         static readonly string[] s_TextExtensions = { ".txt", ".bytes", ".json", ".sql", ".xml", ".csv", ".htm", ".html", ".yaml" };
 
         internal static void ClearCache() { s_Cache.Clear(); }
@@ -91,7 +92,12 @@ namespace UnityEngine
             if (file == null) return null;
             string ext = Path.GetExtension(file).ToLowerInvariant();
             Object asset;
-            if (ext == ".prefab") asset = Prefabs.Build(path, File.ReadAllLines(file));
+            if (ext == ".prefab")
+            {
+                if (!s_Building.Add(path)) { Debug.LogWarning("Prefab " + path + " refers to itself"); return null; }
+                try { asset = Prefabs.Build(path, File.ReadAllLines(file)); }
+                finally { s_Building.Remove(path); }
+            }
             else if (s_TextExtensions.Contains(ext)) asset = new TextAsset(File.ReadAllBytes(file));
             else if (ext == ".png" || ext == ".jpg" || ext == ".jpeg")
             {
