@@ -70,7 +70,7 @@ namespace ProudNetClient
         IEnumerator CoSend(Protocol protocol, Listener listener, bool showLoading)
         {
             string query = HttpScriptLoader.Instance.GetHttp().GetCryptoKey(Protocol.access_token, m_urlKey);
-            string url = m_url + protocol.Url + "?" + query + "&accesstoken=" + Uri.EscapeDataString(Protocol.access_token);
+            string url = m_url + protocol.Url + "?" + query + "&accesstoken=" + Uri.EscapeDataString(Protocol.access_token ?? string.Empty);
             Dictionary<string, string> headers = new Dictionary<string, string>();
             headers["Content-Type"] = "application/json";
 
