@@ -154,7 +154,7 @@ namespace UISystem
 			if (Revolt3.Library.Singleton<uTutorialMgr>.Instance.CurStep == uTutorialMgr.eTutorialStep.START_RACE ||
 				Revolt3.Library.Singleton<uTutorialMgr>.Instance.CurStep == uTutorialMgr.eTutorialStep.START_RACE2nd ||
 				Revolt3.Library.Singleton<uTutorialMgr>.Instance.CurStep == uTutorialMgr.eTutorialStep.START_RACE3rd)
-				Revolt3.Library.Singleton<uTutorialMgr>.Instance.SetGuide(bottomMenu_.btnStartRace);
+				Revolt3.Library.Singleton<uTutorialMgr>.Instance.SetGuide(bottomMenu_.btnStartRace, uTutorialBlockTouch.eAnchor.RIGHT);
 
 			return base.OnOpen(_value);
 		}

@@ -65,7 +65,7 @@ namespace UISystem.Cargo
 
 				for(int i = 0; i < carState_.Length; i++)
 				{
-					carState_[i].Set(carState, afterState, carState_Max);
+					carState_[i].Set(carState, afterState, carState_Max, true);
 				}
 			}
 			else

@@ -89,7 +89,7 @@ namespace UISystem.Cargo
             item.CheckRC(enterRC_);
         }
 
-        public void SetSort(eBodyType _type, bool _isGarage, float _enterRC = -1)
+        public void SetSort(eBodyType _type, bool _isGarage = false, float _enterRC = -1)
         {
             enterRC_ = _enterRC;
             cargoList_ = GameManager.Instance.UserData.GetCargoList(_type, _isGarage);

@@ -69,7 +69,7 @@ namespace UISystem.Cargo
             BtnEffect.SetActive(_isEnable);
         }
 
-        public void SetStartButton(eTicketType _type, int _value)
+        public void SetStartButton(eTicketType _type, int _value = 1)
         {
             if (_type == eTicketType.Thunder)
                 iconAsset_.spriteName = "icon_thunder_white";

@@ -182,7 +182,7 @@ namespace UISystem
             else
             {
                 RV3_CarBodyTable table = _table.BodyTable;
-                int levelTemp = GameManager.Instance.UserData.GetUpgradeLevel(_table);
+                int levelTemp = GameManager.Instance.UserData.GetUpgradeLevel(_table, false);
                 if (levelTemp < 2)
                     upgrade += CheckUpgradeItem(table.CarKitID, _table.UpgradeTable.CarUpgradeValue);
             }

@@ -70,7 +70,7 @@ namespace UISystem
             CoroutineMgr.StartCoroutine( Invoke_SetDorsarenList(), false );
 
             // 최소 2초는 기다려준다
-            uWaiting.Show();
+            uWaiting.Show(true);
             clickTime = Time.realtimeSinceStartup + 2;
             if ( FaceBookMgr.Ins.GetAllFriendList( CallBack ) == false ) {
                 CoroutineMgr.StartCoroutine( Invoke_SetFacebookList(), false );

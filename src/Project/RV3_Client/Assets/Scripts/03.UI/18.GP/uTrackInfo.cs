@@ -24,7 +24,7 @@ namespace UISystem.Mode
         #endregion
 
         #region Local Functions
-        public void Set(RV3_TrackTable _trackTable, int _lap, bool _retry = false)
+        public void Set(RV3_TrackTable _trackTable, int _lap, bool _retry = false, bool isViewLength = true)
 		{
 			if (_trackTable == null) {
                 return;
@@ -51,6 +51,7 @@ namespace UISystem.Mode
 				lapLength_.text = STR.DISTANCE_MIDDLE;
 			else
 				lapLength_.text = STR.DISTANCE_LONG;
+			lapLength_.gameObject.SetActive(isViewLength);
 
 			// Map Name...
 			if(labMapName_ != null)

@@ -86,7 +86,7 @@ namespace UISystem
 			CheckEnableRaceStart();
 		}
 
-		public IEnumerator SetList(int carOrderIndex, DelegateDefault onFinish)
+		public IEnumerator SetList(int carOrderIndex, DelegateDefault onFinish = null)
 		{
 			BeMakingTrackList = true;
 			List<int> listMapID = new List<int>();
