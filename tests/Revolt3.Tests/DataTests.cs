@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Revolt3.Tests
 {
+    [Collection("Player")]
     public class DataTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "rv3data-" + Guid.NewGuid().ToString("N"));

@@ -12,6 +12,7 @@ namespace Revolt3.Tests
 {
     // A campaign race driven the way RaceManager drives it: SpeedRule for a stage of 2 laps against two
     // AI cars, progress along the track, finish order, and the result handed on to CampaignMgr.
+    [Collection("Player")]
     public class RaceRuleTests
     {
         private static void Set(object _obj, string _name, object _value)
