@@ -4,7 +4,7 @@ using MyData.Data;
 
 namespace UISystem.ExclusiveItems
 {
-	public class uCard : Revolt3.UI.Card.Main 
+	public class uCard : Card.Main 
 	{
 		private EventDelegate.Callback tweenCallback_ = null;
 
