@@ -59,8 +59,7 @@ namespace UnityEngine
             foreach (Component c in src.m_Components)
             {
                 if (c is Transform || c.m_Destroyed) continue;
-                Component n = (Component)Activator.CreateInstance(c.GetType(), true);
-                n.m_GameObject = dst;
+                Component n = Component.Create(c.GetType(), dst);
                 Behaviour b = n as Behaviour;
                 if (b != null) b.m_Enabled = ((Behaviour)c).m_Enabled;
                 dst.m_Components.Add(n);

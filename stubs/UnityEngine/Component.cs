@@ -1,12 +1,25 @@
 // Stand-in for the Unity engine (UnityEngine): Component and Behaviour (lookups and messages go through the GameObject).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
     public class Component : Object
     {
         internal GameObject m_GameObject;
+
+        // The component knows its object before its constructor runs (scripts call CompareTag and the like there);
+        // a constructor that throws is logged and the component kept, as Unity does.
+        internal static Component Create(Type type, GameObject go)
+        {
+            Component c = (Component)RuntimeHelpers.GetUninitializedObject(type);
+            c.m_GameObject = go;
+            try { type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(c, null); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            return c;
+        }
 
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject != null ? m_GameObject.transform : null; } }

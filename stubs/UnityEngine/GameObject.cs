@@ -69,8 +69,7 @@ namespace UnityEngine
             foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
                     if (req != null && !req.IsAbstract && GetComponent(req) == null) AddComponent(req);
-            Component c = (Component)Activator.CreateInstance(componentType, true);
-            c.m_GameObject = this;
+            Component c = Component.Create(componentType, this);
             m_Components.Add(c);
             Player.ComponentAdded(c);
             return c;
