@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using Boomlagoon.JSON;
 using ProudNetClient;
 using UnityEngine;
+using Revolt3;
 using Xunit;
 
 [Collection("Player")]
@@ -67,13 +68,28 @@ public class HttpTests
     }
 
     [Fact]
-    public async Task GuestIdIsPostedWithSeedKeyAndReplyIsParsed()
+    public async Task NetworkManagerGuestIdIsPostedWithSeedKeyAndReplyIsParsed()
     {
         using (OneShotServer server = new OneShotServer("{\"result\":0,\"guest_id\":\"g-42\"}"))
         {
-            (int err, JSONObject json) = Send(server.Url, 10f, h => h.GuestId());
+            Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", server.Url);
+            GameObject go = new GameObject("NetworkManager");
+            HttpScriptLoader loader = go.AddComponent<HttpScriptLoader>();
+            loader.Init();
+            go.AddComponent<HttpController>().Initialize(server.Url, "urlkey", 10f);
+            NetworkManager manager = go.AddComponent<NetworkManager>();
+            NetworkManager.HttpResult err = (NetworkManager.HttpResult)(-1);
+            JSONObject json = null;
 
-            Assert.Equal(0, err);
+            manager.CreateGuestID((e, j) => { err = e; json = j; });
+            for (int i = 0; i < 2000 && (int)err == -1; i++)
+            {
+                Player.Frame();
+                Thread.Sleep(2);
+            }
+            UnityEngine.Object.Destroy(go);
+
+            Assert.Equal(NetworkManager.HttpResult.OK, err);
             Assert.Equal("g-42", json.GetString("guest_id"));
             (string path, string query, string body) = await server.Request;
             Assert.Equal("/user/guest_id", path);
