@@ -115,10 +115,14 @@ namespace UnityEngine
     // Android Java calls answer nothing (default values / null) off an Android device.
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        readonly string m_ClassName;
+        public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
         public void Call(string methodName, params object[] args) { }
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
-        public void CallStatic(string methodName, params object[] args) { }
+        public void CallStatic(string methodName, params object[] args)
+        {
+            if (m_ClassName == PluginBilling.ClassName) PluginBilling.CallStatic(methodName, args);
+        }
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
         public FieldType Get<FieldType>(string fieldName) { return default(FieldType); }
         public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
