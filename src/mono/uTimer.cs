@@ -103,21 +103,6 @@ namespace UISystem
                         DateClass.ToMinute(_remainTime), DateClass.ToSecond(_remainTime));
         }
 
-        // Counts down to a moment _remainTime seconds from now.
-        private float endTime_ = -1f;
-
-        public void SetEndTime(float _remainTime)
-        {
-            endTime_ = Time.realtimeSinceStartup + _remainTime;
-            Set(_remainTime);
-        }
-
-        void Update()
-        {
-            if (endTime_ >= 0f)
-                Set(Mathf.Max(0f, endTime_ - Time.realtimeSinceStartup));
-        }
-
         void SetTimer(int _day, int _hour, int _min, int _sec)
         {
             if ( time_.Length >= 4)

@@ -9,7 +9,7 @@ namespace UISystem.DailyMission
 	public class uDailyMenu : MonoBehaviour
 	{
 		[SerializeField] private GameObject objBtnAll_ = null;
-		[SerializeField] private uTimer TodayEndTime_ = null;
+		[SerializeField] private Revolt3.UI.uTimer TodayEndTime_ = null;
 		
 		private List<uChallengeItem> item_ = null;
 		

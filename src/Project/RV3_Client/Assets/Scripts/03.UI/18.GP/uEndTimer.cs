@@ -8,9 +8,9 @@ namespace UISystem.Mode.GP
     {
         #region Serialized Variables
         [SerializeField]
-		uTimer			SeasonEndTime_;
+		Revolt3.UI.uTimer			SeasonEndTime_;
 		[SerializeField]
-		uTimer			TodayEndTime_;
+		Revolt3.UI.uTimer			TodayEndTime_;
         #endregion
 
         #region Local Functions
