@@ -186,8 +186,8 @@ namespace UnityEngine
         static void Call(string message)
         {
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-                if (mb.m_Started && mb.m_OnEnabled && !mb.m_Destroyed && Messages.Find(mb.GetType(), message, 0) != null)
-                    Messages.Call(mb, message);
+                if (mb.m_Started && mb.m_OnEnabled && !mb.m_Destroyed)
+                    Messages.Invoke(mb, Messages.Find(mb.GetType(), message, 0), null);
         }
         static void Broadcast(string message, object arg)
         {

@@ -10,12 +10,12 @@ namespace UnityEngine
     internal static class Messages
     {
         const BindingFlags Flags = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> s_Cache = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> s_Cache = new Dictionary<(Type, string, int), MethodInfo>();
 
         /// <summary>The most derived instance method of that name with that many parameters, private ones included.</summary>
         public static MethodInfo Find(Type type, string name, int paramCount)
         {
-            Tuple<Type, string, int> key = Tuple.Create(type, name, paramCount);
+            (Type, string, int) key = (type, name, paramCount);
             MethodInfo m;
             if (s_Cache.TryGetValue(key, out m)) return m;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
@@ -34,8 +34,9 @@ namespace UnityEngine
             if (m == null) return null;
             try
             {
-                if (m.GetParameters().Length == 0) return m.Invoke(target, null);
-                Type pt = m.GetParameters()[0].ParameterType;
+                ParameterInfo[] ps = m.GetParameters();
+                if (ps.Length == 0) return m.Invoke(target, null);
+                Type pt = ps[0].ParameterType;
                 if (arg == null && pt.IsValueType) arg = Activator.CreateInstance(pt);
                 return m.Invoke(target, new[] { arg });
             }
