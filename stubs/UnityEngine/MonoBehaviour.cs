@@ -52,7 +52,7 @@ namespace UnityEngine
         internal bool m_Done;
         internal Coroutine m_Waiter;     // the coroutine waiting for this one
         internal Wait m_Wait;
-        internal float m_Until;          // seconds / realtime target
+        internal float m_Until;          // WaitForSeconds target
         internal int m_Frame;            // frame / fixed step target
         internal Coroutine m_Child;
         internal CustomYieldInstruction m_Custom;
@@ -60,7 +60,7 @@ namespace UnityEngine
         internal Coroutine() { }
     }
 
-    internal enum Wait { NextFrame, Seconds, Realtime, FixedUpdate, EndOfFrame, Child, Custom, Async }
+    internal enum Wait { NextFrame, Seconds, FixedUpdate, EndOfFrame, Child, Custom, Async }
 
     public sealed class WaitForSeconds : YieldInstruction
     {

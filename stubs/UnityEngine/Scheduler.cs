@@ -108,25 +108,18 @@ namespace UnityEngine
             if (c.m_Done) return;
             if (!more) { Finish(c); return; }
             object y = c.m_Routine.Current;
-            if (y == null) { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
-            else if (y is WaitForSeconds) { c.m_Wait = Wait.Seconds; c.m_Until = Time.time + ((WaitForSeconds)y).m_Seconds; c.m_Frame = Time.frameCount + 1; }
+            if (y is WaitForSeconds) { c.m_Wait = Wait.Seconds; c.m_Until = Time.time + ((WaitForSeconds)y).m_Seconds; c.m_Frame = Time.frameCount + 1; }
             else if (y is WaitForFixedUpdate) { c.m_Wait = Wait.FixedUpdate; c.m_Frame = Player.s_FixedStep + 1; }
             else if (y is WaitForEndOfFrame) { c.m_Wait = Wait.EndOfFrame; c.m_Frame = Player.s_AfterEndOfFrame ? Time.frameCount + 1 : Time.frameCount; }
-            else if (y is Coroutine)
-            {
-                Coroutine child = (Coroutine)y;
-                if (child.m_Done) { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
-                else { c.m_Wait = Wait.Child; c.m_Child = child; child.m_Waiter = c; }
-            }
             else if (y is CustomYieldInstruction) { c.m_Wait = Wait.Custom; c.m_Custom = (CustomYieldInstruction)y; }
             else if (y is AsyncOperation) { c.m_Wait = Wait.Async; c.m_Async = (AsyncOperation)y; c.m_Frame = Time.frameCount + 1; }
-            else if (y is IEnumerator)
+            else
             {
-                Coroutine child = Start(c.m_Owner, (IEnumerator)y, null);
-                if (child == null || child.m_Done) { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
-                else { c.m_Wait = Wait.Child; c.m_Child = child; child.m_Waiter = c; }
+                // A yielded coroutine or nested routine is waited for; a finished one, null or anything else waits a frame.
+                Coroutine child = y as Coroutine ?? (y is IEnumerator ? Start(c.m_Owner, (IEnumerator)y, null) : null);
+                if (child != null && !child.m_Done) { c.m_Wait = Wait.Child; c.m_Child = child; child.m_Waiter = c; }
+                else { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
             }
-            else { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
         }
 
         static void Finish(Coroutine c)
