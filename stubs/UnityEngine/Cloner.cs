@@ -81,15 +81,17 @@ namespace UnityEngine
         static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
         {
             for (Type t = src.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-            {
-                bool standIn = t.Assembly == s_StandIns;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsLiteral || (!standIn && !IsSerialized(f))) continue;
+                    if (!Copied(f)) continue;
                     object v = Copy(f.GetValue(src), map, 0);
                     if (v != Skip) f.SetValue(dst, v);
                 }
-            }
+        }
+
+        static bool Copied(FieldInfo f)
+        {
+            return f.DeclaringType.Assembly == s_StandIns ? !f.IsDefined(typeof(NonSerializedAttribute), false) : IsSerialized(f);
         }
 
         internal static bool IsSerialized(FieldInfo f)
@@ -141,7 +143,7 @@ namespace UnityEngine
             for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                 foreach (FieldInfo f in bt.GetFields(Fields))
                 {
-                    if (bt.Assembly == s_StandIns ? f.IsDefined(typeof(NonSerializedAttribute), false) : !IsSerialized(f)) continue;
+                    if (!Copied(f)) continue;
                     object e = Copy(f.GetValue(v), map, depth + 1);
                     if (e != Skip) f.SetValue(n, e);
                 }
