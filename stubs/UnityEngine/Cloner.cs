@@ -105,6 +105,12 @@ namespace UnityEngine
             return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t) && t != typeof(string);
         }
 
+        /// <summary>The parameterless constructor, public or not (null when there is none).</summary>
+        internal static ConstructorInfo DefaultConstructor(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+        }
+
         static object Copy(object v, Dictionary<Object, Object> map, int depth)
         {
             if (v == null) return null;
@@ -138,7 +144,7 @@ namespace UnityEngine
                 return l;
             }
             if (!(IsSerializableClass(t) || t.Assembly == s_StandIns && t.IsClass && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t)) || t.Namespace != null && t.Namespace.StartsWith("System")) return Skip;
-            object n = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+            object n = DefaultConstructor(t) != null
                 ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
             for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                 foreach (FieldInfo f in bt.GetFields(Fields))

@@ -16,7 +16,7 @@ namespace UnityEngine
         {
             Component c = (Component)RuntimeHelpers.GetUninitializedObject(type);
             c.m_GameObject = go;
-            try { type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(c, null); }
+            try { Cloner.DefaultConstructor(type).Invoke(c, null); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             return c;
         }

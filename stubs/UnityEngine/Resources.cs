@@ -124,7 +124,7 @@ namespace UnityEngine
             if (type.IsAssignableFrom(typeof(Texture2D))) o = new Texture2D(2, 2);
             else if (type == typeof(Sprite)) o = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
             else if (type == typeof(Material)) o = new Material(Shader.Find("Standard"));
-            else if (!type.IsAbstract && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+            else if (!type.IsAbstract && Cloner.DefaultConstructor(type) != null)
                 o = (Object)Activator.CreateInstance(type, true);
             else return null;
             o.name = name;
@@ -283,7 +283,7 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(t)) return t.IsAbstract ? null : NewChild(parent, name).AddComponent(t);
             if (t == typeof(string)) return "";
             if (t.IsValueType) return Activator.CreateInstance(t);
-            if (typeof(Object).IsAssignableFrom(t) || t.IsAbstract || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
+            if (typeof(Object).IsAssignableFrom(t) || t.IsAbstract || Cloner.DefaultConstructor(t) == null) return null;
             return Activator.CreateInstance(t, true);
         }
 
@@ -313,7 +313,7 @@ namespace UnityEngine
                         if (ft == typeof(string)) f.SetValue(c, "");
                         else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                         else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-                        else if (Cloner.IsSerializableClass(ft) && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                        else if (Cloner.IsSerializableClass(ft) && Cloner.DefaultConstructor(ft) != null)
                             f.SetValue(c, Activator.CreateInstance(ft, true));
                         else if (depth < MaxDepth && Fillable(ft, chain)) f.SetValue(c, NewFilled(ft, go, f.Name, chain, depth));
                     }
