@@ -56,11 +56,10 @@ namespace UnityEngine
         internal int m_Frame;            // frame / fixed step target
         internal Coroutine m_Child;
         internal CustomYieldInstruction m_Custom;
-        internal AsyncOperation m_Async;
         internal Coroutine() { }
     }
 
-    internal enum Wait { NextFrame, Seconds, FixedUpdate, EndOfFrame, Child, Custom, Async }
+    internal enum Wait { NextFrame, Seconds, FixedUpdate, EndOfFrame, Child, Custom }
 
     public sealed class WaitForSeconds : YieldInstruction
     {

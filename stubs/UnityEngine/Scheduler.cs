@@ -112,10 +112,9 @@ namespace UnityEngine
             else if (y is WaitForFixedUpdate) { c.m_Wait = Wait.FixedUpdate; c.m_Frame = Player.s_FixedStep + 1; }
             else if (y is WaitForEndOfFrame) { c.m_Wait = Wait.EndOfFrame; c.m_Frame = Player.s_AfterEndOfFrame ? Time.frameCount + 1 : Time.frameCount; }
             else if (y is CustomYieldInstruction) { c.m_Wait = Wait.Custom; c.m_Custom = (CustomYieldInstruction)y; }
-            else if (y is AsyncOperation) { c.m_Wait = Wait.Async; c.m_Async = (AsyncOperation)y; c.m_Frame = Time.frameCount + 1; }
             else
             {
-                // A yielded coroutine or nested routine is waited for; a finished one, null or anything else waits a frame.
+                // A yielded coroutine or nested routine is waited for; a finished one, null or anything else (an AsyncOperation: always done) waits a frame.
                 Coroutine child = y as Coroutine ?? (y is IEnumerator ? Start(c.m_Owner, (IEnumerator)y, null) : null);
                 if (child != null && !child.m_Done) { c.m_Wait = Wait.Child; c.m_Child = child; child.m_Waiter = c; }
                 else { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
@@ -144,7 +143,6 @@ namespace UnityEngine
                     case Wait.FixedUpdate: go = phase == Wait.FixedUpdate && Player.s_FixedStep >= c.m_Frame; break;
                     case Wait.EndOfFrame: go = phase == Wait.EndOfFrame && Time.frameCount >= c.m_Frame; break;
                     case Wait.Custom: go = phase == Wait.NextFrame && !c.m_Custom.keepWaiting; break;
-                    case Wait.Async: go = phase == Wait.NextFrame && Time.frameCount >= c.m_Frame && c.m_Async.isDone; break;
                     default: go = false; break;
                 }
                 if (go) Step(c);
