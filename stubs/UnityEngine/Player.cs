@@ -61,7 +61,7 @@ namespace UnityEngine
             Call("LateUpdate");
             s_AfterEndOfFrame = true;
             Coroutines.Resume(Wait.EndOfFrame);
-            RunDestroys(false);
+            RunDestroys();
             if (s_PendingScene != null)
             {
                 string scene = s_PendingScene;
@@ -201,9 +201,9 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, float> kv in s_Destroys) if (ReferenceEquals(kv.Key, obj) && delay <= 0) return;
             s_Destroys.Add(new KeyValuePair<Object, float>(obj, delay > 0 ? Time.time + delay : float.NegativeInfinity));
         }
-        static void RunDestroys(bool all)
+        static void RunDestroys()
         {
-            KeyValuePair<Object, float>[] due = s_Destroys.Where(kv => all || Time.Reached(kv.Value)).ToArray();
+            KeyValuePair<Object, float>[] due = s_Destroys.Where(kv => Time.Reached(kv.Value)).ToArray();
             foreach (KeyValuePair<Object, float> kv in due)
             {
                 s_Destroys.Remove(kv);
