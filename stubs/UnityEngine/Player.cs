@@ -54,7 +54,6 @@ namespace UnityEngine
                 s_InFixed = false;
                 RunStarts();
             }
-            RunStarts();
             Call("Update");
             Invokes.Run();
             Coroutines.Resume(Wait.NextFrame);
