@@ -81,15 +81,17 @@ namespace UnityEngine
         static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
         {
             for (Type t = src.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-            {
-                bool standIn = t.Assembly == s_StandIns;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsLiteral || (!standIn && !IsSerialized(f))) continue;
+                    if (!Copied(f)) continue;
                     object v = Copy(f.GetValue(src), map, 0);
                     if (v != Skip) f.SetValue(dst, v);
                 }
-            }
+        }
+
+        static bool Copied(FieldInfo f)
+        {
+            return f.DeclaringType.Assembly == s_StandIns ? !f.IsDefined(typeof(NonSerializedAttribute), false) : IsSerialized(f);
         }
 
         internal static bool IsSerialized(FieldInfo f)
@@ -101,6 +103,12 @@ namespace UnityEngine
         internal static bool IsSerializableClass(Type t)
         {
             return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t) && t != typeof(string);
+        }
+
+        /// <summary>The parameterless constructor, public or not (null when there is none).</summary>
+        internal static ConstructorInfo DefaultConstructor(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
         }
 
         static object Copy(object v, Dictionary<Object, Object> map, int depth)
@@ -136,12 +144,12 @@ namespace UnityEngine
                 return l;
             }
             if (!(IsSerializableClass(t) || t.Assembly == s_StandIns && t.IsClass && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t)) || t.Namespace != null && t.Namespace.StartsWith("System")) return Skip;
-            object n = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+            object n = DefaultConstructor(t) != null
                 ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
             for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                 foreach (FieldInfo f in bt.GetFields(Fields))
                 {
-                    if (bt.Assembly == s_StandIns ? f.IsDefined(typeof(NonSerializedAttribute), false) : !IsSerialized(f)) continue;
+                    if (!Copied(f)) continue;
                     object e = Copy(f.GetValue(v), map, depth + 1);
                     if (e != Skip) f.SetValue(n, e);
                 }

@@ -54,14 +54,13 @@ namespace UnityEngine
                 s_InFixed = false;
                 RunStarts();
             }
-            RunStarts();
             Call("Update");
             Invokes.Run();
             Coroutines.Resume(Wait.NextFrame);
             Call("LateUpdate");
             s_AfterEndOfFrame = true;
             Coroutines.Resume(Wait.EndOfFrame);
-            RunDestroys(false);
+            RunDestroys();
             if (s_PendingScene != null)
             {
                 string scene = s_PendingScene;
@@ -186,8 +185,8 @@ namespace UnityEngine
         static void Call(string message)
         {
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-                if (mb.m_Started && mb.m_OnEnabled && !mb.m_Destroyed && Messages.Find(mb.GetType(), message, 0) != null)
-                    Messages.Call(mb, message);
+                if (mb.m_Started && mb.m_OnEnabled && !mb.m_Destroyed)
+                    Messages.Invoke(mb, Messages.Find(mb.GetType(), message, 0), null);
         }
         static void Broadcast(string message, object arg)
         {
@@ -201,9 +200,9 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, float> kv in s_Destroys) if (ReferenceEquals(kv.Key, obj) && delay <= 0) return;
             s_Destroys.Add(new KeyValuePair<Object, float>(obj, delay > 0 ? Time.time + delay : float.NegativeInfinity));
         }
-        static void RunDestroys(bool all)
+        static void RunDestroys()
         {
-            KeyValuePair<Object, float>[] due = s_Destroys.Where(kv => all || Time.Reached(kv.Value)).ToArray();
+            KeyValuePair<Object, float>[] due = s_Destroys.Where(kv => Time.Reached(kv.Value)).ToArray();
             foreach (KeyValuePair<Object, float> kv in due)
             {
                 s_Destroys.Remove(kv);

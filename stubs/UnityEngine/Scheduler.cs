@@ -10,12 +10,12 @@ namespace UnityEngine
     internal static class Messages
     {
         const BindingFlags Flags = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> s_Cache = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> s_Cache = new Dictionary<(Type, string, int), MethodInfo>();
 
         /// <summary>The most derived instance method of that name with that many parameters, private ones included.</summary>
         public static MethodInfo Find(Type type, string name, int paramCount)
         {
-            Tuple<Type, string, int> key = Tuple.Create(type, name, paramCount);
+            (Type, string, int) key = (type, name, paramCount);
             MethodInfo m;
             if (s_Cache.TryGetValue(key, out m)) return m;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
@@ -34,8 +34,9 @@ namespace UnityEngine
             if (m == null) return null;
             try
             {
-                if (m.GetParameters().Length == 0) return m.Invoke(target, null);
-                Type pt = m.GetParameters()[0].ParameterType;
+                ParameterInfo[] ps = m.GetParameters();
+                if (ps.Length == 0) return m.Invoke(target, null);
+                Type pt = ps[0].ParameterType;
                 if (arg == null && pt.IsValueType) arg = Activator.CreateInstance(pt);
                 return m.Invoke(target, new[] { arg });
             }
@@ -107,25 +108,17 @@ namespace UnityEngine
             if (c.m_Done) return;
             if (!more) { Finish(c); return; }
             object y = c.m_Routine.Current;
-            if (y == null) { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
-            else if (y is WaitForSeconds) { c.m_Wait = Wait.Seconds; c.m_Until = Time.time + ((WaitForSeconds)y).m_Seconds; c.m_Frame = Time.frameCount + 1; }
+            if (y is WaitForSeconds) { c.m_Wait = Wait.Seconds; c.m_Until = Time.time + ((WaitForSeconds)y).m_Seconds; c.m_Frame = Time.frameCount + 1; }
             else if (y is WaitForFixedUpdate) { c.m_Wait = Wait.FixedUpdate; c.m_Frame = Player.s_FixedStep + 1; }
             else if (y is WaitForEndOfFrame) { c.m_Wait = Wait.EndOfFrame; c.m_Frame = Player.s_AfterEndOfFrame ? Time.frameCount + 1 : Time.frameCount; }
-            else if (y is Coroutine)
-            {
-                Coroutine child = (Coroutine)y;
-                if (child.m_Done) { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
-                else { c.m_Wait = Wait.Child; c.m_Child = child; child.m_Waiter = c; }
-            }
             else if (y is CustomYieldInstruction) { c.m_Wait = Wait.Custom; c.m_Custom = (CustomYieldInstruction)y; }
-            else if (y is AsyncOperation) { c.m_Wait = Wait.Async; c.m_Async = (AsyncOperation)y; c.m_Frame = Time.frameCount + 1; }
-            else if (y is IEnumerator)
+            else
             {
-                Coroutine child = Start(c.m_Owner, (IEnumerator)y, null);
-                if (child == null || child.m_Done) { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
-                else { c.m_Wait = Wait.Child; c.m_Child = child; child.m_Waiter = c; }
+                // A yielded coroutine or nested routine is waited for; a finished one, null or anything else (an AsyncOperation: always done) waits a frame.
+                Coroutine child = y as Coroutine ?? (y is IEnumerator ? Start(c.m_Owner, (IEnumerator)y, null) : null);
+                if (child != null && !child.m_Done) { c.m_Wait = Wait.Child; c.m_Child = child; child.m_Waiter = c; }
+                else { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
             }
-            else { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
         }
 
         static void Finish(Coroutine c)
@@ -150,7 +143,6 @@ namespace UnityEngine
                     case Wait.FixedUpdate: go = phase == Wait.FixedUpdate && Player.s_FixedStep >= c.m_Frame; break;
                     case Wait.EndOfFrame: go = phase == Wait.EndOfFrame && Time.frameCount >= c.m_Frame; break;
                     case Wait.Custom: go = phase == Wait.NextFrame && !c.m_Custom.keepWaiting; break;
-                    case Wait.Async: go = phase == Wait.NextFrame && Time.frameCount >= c.m_Frame && c.m_Async.isDone; break;
                     default: go = false; break;
                 }
                 if (go) Step(c);
