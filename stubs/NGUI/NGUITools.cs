@@ -1,5 +1,4 @@
 // Stand-in for NGUI (Tasharen): NGUITools and NGUIMath helpers (hierarchy lookups, message dispatch, bounds).
-using System;
 using System.Reflection;
 using UnityEngine;
 
@@ -28,33 +27,20 @@ public static class NGUITools
 
     public static Vector2 screenSize { get { return new Vector2(Screen.width, Screen.height); } }
 
-    // Unity's SendMessage semantics, but a method whose parameters don't fit the argument is skipped.
+    // Unity's SendMessage semantics (the engine stand-in's lookup), but a method whose parameter doesn't fit the argument is skipped.
     public static void Notify(GameObject go, string funcName, object arg)
     {
         if (!GetActive(go)) return;
         foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
         {
             if (mb == null) continue;
-            MethodInfo mi = FindMessage(mb.GetType(), funcName, arg);
+            MethodInfo mi = arg != null ? Messages.Find(mb.GetType(), funcName, 1) : null;
+            if (mi != null && !mi.GetParameters()[0].ParameterType.IsInstanceOfType(arg)) mi = null;
+            mi = mi ?? Messages.Find(mb.GetType(), funcName, 0);
             if (mi == null) continue;
-            try { mi.Invoke(mb, mi.GetParameters().Length == 0 ? null : new object[] { arg }); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            Messages.Invoke(mb, mi, arg);
             if (!go) return;
         }
-    }
-
-    static MethodInfo FindMessage(Type type, string name, object arg)
-    {
-        for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-        {
-            foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            {
-                if (mi.Name != name || mi.IsGenericMethodDefinition) continue;
-                ParameterInfo[] ps = mi.GetParameters();
-                if (ps.Length == 0 || (ps.Length == 1 && arg != null && ps[0].ParameterType.IsInstanceOfType(arg))) return mi;
-            }
-        }
-        return null;
     }
 }
 
