@@ -124,15 +124,12 @@ public class UILabel : UIWidget
         string final;
         if (mOverflow == Overflow.ShrinkContent)
         {
-            int size = mFontSize;
-            for (; size > 1; --size)
-            {
-                NGUIText.finalSize = size;
-                if (NGUIText.WrapText(mText, out final)) break;
-            }
-            NGUIText.finalSize = Mathf.Max(size, 1);
+            // The largest size down to 1 at which the text fits; the last wrap is the one kept.
+            int size = Mathf.Max(mFontSize, 1);
+            NGUIText.finalSize = size;
+            while (!NGUIText.WrapText(mText, out final) && size > 1) NGUIText.finalSize = --size;
         }
-        NGUIText.WrapText(mText, out final);
+        else NGUIText.WrapText(mText, out final);
         mProcessedText = final;
         mPrintedSize = NGUIText.finalSize;
 
