@@ -81,12 +81,14 @@ public class UIProgressBar : UIWidgetContainer
         if (sprite != null && sprite.type == UIBasicSprite.Type.Filled) sprite.fillAmount = value;
     }
 
-    // A drag over the bar moves the value by the dragged share of the background's length.
+    // The length along which a drag moves the value from 0 to 1: the background's.
+    protected virtual float dragLength { get { return mBG != null ? (isHorizontal ? mBG.width : mBG.height) : 100f; } }
+
+    // A drag over the bar moves the value by the dragged share of dragLength.
     protected virtual void OnDrag(Vector2 delta)
     {
         if (!enabled) return;
-        float length = mBG != null ? (isHorizontal ? mBG.width : mBG.height) : 100f;
-        float d = (isHorizontal ? delta.x : delta.y) / Mathf.Max(1f, length);
+        float d = (isHorizontal ? delta.x : delta.y) / Mathf.Max(1f, dragLength);
         value = mValue + (isInverted ? -d : d);
         if (UICamera.currentTouch != null) UICamera.currentTouch.clickNotification = UICamera.ClickNotification.None;
     }
@@ -109,14 +111,8 @@ public class UIScrollBar : UISlider
         set { mSize = Mathf.Clamp01(value); }
     }
 
-    protected override void OnDrag(Vector2 delta)
-    {
-        if (!enabled) return;
-        float length = mBG != null ? (isHorizontal ? mBG.width : mBG.height) : 100f;
-        float d = (isHorizontal ? delta.x : delta.y) / Mathf.Max(1f, length * (1f - mSize));
-        value = mValue + (isInverted ? -d : d);
-        if (UICamera.currentTouch != null) UICamera.currentTouch.clickNotification = UICamera.ClickNotification.None;
-    }
+    // The thumb travels the background less its own size.
+    protected override float dragLength { get { return base.dragLength * (1f - mSize); } }
 }
 
 public class UIInput : MonoBehaviour
