@@ -1,4 +1,5 @@
 // Stand-in for NGUI (Tasharen): NGUITools and NGUIMath helpers (hierarchy lookups, message dispatch, bounds).
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -23,6 +24,18 @@ public static class NGUITools
     {
         T comp = go.GetComponent<T>();
         return comp != null ? comp : go.AddComponent<T>();
+    }
+
+    // The children of parent in order; with activeOnly, those whose own active flag is set.
+    internal static List<Transform> GetChildren(Transform parent, bool activeOnly)
+    {
+        List<Transform> list = new List<Transform>();
+        for (int i = 0; i < parent.childCount; ++i)
+        {
+            Transform t = parent.GetChild(i);
+            if (!activeOnly || (t && t.gameObject.activeSelf)) list.Add(t);
+        }
+        return list;
     }
 
     public static Vector2 screenSize { get { return new Vector2(Screen.width, Screen.height); } }
