@@ -273,8 +273,6 @@ public class UIEventListener : MonoBehaviour
 
     public static UIEventListener Get(GameObject go)
     {
-        UIEventListener listener = go.GetComponent<UIEventListener>();
-        if (listener == null) listener = go.AddComponent<UIEventListener>();
-        return listener;
+        return go.AddMissingComponent<UIEventListener>();
     }
 }

@@ -236,8 +236,7 @@ public class SpringPanel : MonoBehaviour
 
     public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
     {
-        SpringPanel sp = go.GetComponent<SpringPanel>();
-        if (sp == null) sp = go.AddComponent<SpringPanel>();
+        SpringPanel sp = go.AddMissingComponent<SpringPanel>();
         sp.target = pos;
         sp.strength = strength;
         sp.onFinished = null;
