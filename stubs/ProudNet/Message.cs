@@ -12,11 +12,11 @@ namespace Nettention.Proud
 
         public Message() { m_data = new byte[64]; }
 
-        internal Message(byte[] data, int offset, int count)
+        // A received frame: the message reads the array it is given, without a copy.
+        internal Message(byte[] data)
         {
-            m_data = new byte[Math.Max(count, 1)];
-            Buffer.BlockCopy(data, offset, m_data, 0, count);
-            m_length = count;
+            m_data = data;
+            m_length = data.Length;
         }
 
         public bool SimplePacketMode { get; set; }

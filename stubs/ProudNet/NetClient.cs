@@ -129,7 +129,7 @@ namespace Nettention.Proud
                     int n = BinaryPrimitives.ReadInt32LittleEndian(head);
                     var body = new byte[n];
                     await stream.ReadExactlyAsync(body, 0, n);
-                    var frame = new Message(body, 0, n);
+                    var frame = new Message(body);
                     m_events.Enqueue(() => { if (m_tcp == tcp) Dispatch(frame); });
                 }
             }
@@ -154,12 +154,11 @@ namespace Nettention.Proud
                 var from = HostID.HostID_None;
                 for (int i = 0; i < (int)a; i++)
                     frame.Read(out from);
-                var body = frame.ToArray();
                 int start = frame.ReadOffset;
-                var rm = new ReceivedMessage { RemoteHostID = from, IsRelayed = from != HostID.HostID_Server };
+                var rm = new ReceivedMessage { RemoteHostID = from, IsRelayed = from != HostID.HostID_Server, ReadOnlyMessage = frame };
                 foreach (var stub in m_stubs)
                 {
-                    rm.ReadOnlyMessage = new Message(body, start, body.Length - start);
+                    frame.ReadOffset = start;
                     if (stub.ProcessReceivedMessage(rm, null))
                         return;
                 }
