@@ -1,5 +1,6 @@
 // Stand-in for the ValuePotion Unity SDK core (ValuePotionManager): no campaign service; tracking calls are accepted, nothing is ever cached, and OpenInterstitial answers OnFailToOpenInterstitial on the next frame.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -22,7 +23,6 @@ public class ValuePotionManager : MonoBehaviour
     private const string NoFillError = "No interstitial available";
 
     private static ValuePotionManager sInstance;
-    private static readonly Queue<string> sFailedPlacements = new Queue<string>();
 
     public static void Initialize() { }
 
@@ -32,13 +32,13 @@ public class ValuePotionManager : MonoBehaviour
 
     public static void OpenInterstitial(string placement = "default")
     {
-        sFailedPlacements.Enqueue(placement);
         if (sInstance == null)
         {
             GameObject go = new GameObject("ValuePotionManager");
             DontDestroyOnLoad(go);
             sInstance = go.AddComponent<ValuePotionManager>();
         }
+        sInstance.StartCoroutine(FailToOpen(placement));
     }
 
     public static void TrackEvent(string eventName) { }
@@ -57,11 +57,9 @@ public class ValuePotionManager : MonoBehaviour
 
     public static void CheckFacebookDeepLink() { }
 
-    private void Update()
+    private static IEnumerator FailToOpen(string placement)
     {
-        while (sFailedPlacements.Count > 0)
-        {
-            OnFailToOpenInterstitial?.Invoke(sFailedPlacements.Dequeue(), NoFillError);
-        }
+        yield return null;
+        OnFailToOpenInterstitial?.Invoke(placement, NoFillError);
     }
 }
