@@ -67,13 +67,11 @@ public class MegaShape : MonoBehaviour
         alpha = best;
         Vector3 pos = spline.InterpCurve3D(best, true, ref kn);
         float delta = spline.length > 0.0f ? 0.01f / spline.length : 0.001f;
-        Vector3 ahead = spline.InterpCurve3D(Wrap(spline, best + delta), true, ref k);
-        Vector3 behind = spline.InterpCurve3D(Wrap(spline, best - delta), true, ref k);
+        Vector3 ahead = spline.InterpCurve3D(best + delta, true, ref k);
+        Vector3 behind = spline.InterpCurve3D(best - delta, true, ref k);
         tangent = transform.TransformDirection((ahead - behind).normalized);
         return transform.TransformPoint(pos);
     }
-
-    private static float Wrap(MegaSpline spline, float a) => spline.closed ? Mathf.Repeat(a, 1.0f) : Mathf.Clamp01(a);
 
     private static float Norm(float a) => a > 1.0f ? a - 1.0f : (a < 0.0f ? a + 1.0f : a);
 
