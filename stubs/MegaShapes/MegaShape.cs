@@ -34,9 +34,8 @@ public class MegaShape : MonoBehaviour
         float best = min;
         float bestDist = float.MaxValue;
         int k = 0;
-        for (int i = 0; i <= samples; i++)
+        void Consider(float a)
         {
-            float a = Norm(min + step * i);
             float d = (spline.InterpCurve3D(a, true, ref k) - local).sqrMagnitude;
             if (d < bestDist)
             {
@@ -45,20 +44,19 @@ public class MegaShape : MonoBehaviour
             }
         }
 
+        for (int i = 0; i <= samples; i++)
+        {
+            Consider(Norm(min + step * i));
+        }
+
         for (int it = 0; it < Mathf.Max(iterations, 1) * 4; it++)
         {
             for (int side = -1; side <= 1; side += 2)
             {
                 float a = Norm(best + side * step);
-                if (!InRange(a, min, max))
+                if (InRange(a, min, max))
                 {
-                    continue;
-                }
-                float d = (spline.InterpCurve3D(a, true, ref k) - local).sqrMagnitude;
-                if (d < bestDist)
-                {
-                    bestDist = d;
-                    best = a;
+                    Consider(a);
                 }
             }
             step *= 0.5f;
