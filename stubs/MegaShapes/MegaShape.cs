@@ -34,9 +34,8 @@ public class MegaShape : MonoBehaviour
         float best = min;
         float bestDist = float.MaxValue;
         int k = 0;
-        for (int i = 0; i <= samples; i++)
+        void Consider(float a)
         {
-            float a = Norm(min + step * i);
             float d = (spline.InterpCurve3D(a, true, ref k) - local).sqrMagnitude;
             if (d < bestDist)
             {
@@ -45,20 +44,19 @@ public class MegaShape : MonoBehaviour
             }
         }
 
+        for (int i = 0; i <= samples; i++)
+        {
+            Consider(Norm(min + step * i));
+        }
+
         for (int it = 0; it < Mathf.Max(iterations, 1) * 4; it++)
         {
             for (int side = -1; side <= 1; side += 2)
             {
                 float a = Norm(best + side * step);
-                if (!InRange(a, min, max))
+                if (InRange(a, min, max))
                 {
-                    continue;
-                }
-                float d = (spline.InterpCurve3D(a, true, ref k) - local).sqrMagnitude;
-                if (d < bestDist)
-                {
-                    bestDist = d;
-                    best = a;
+                    Consider(a);
                 }
             }
             step *= 0.5f;
@@ -67,13 +65,11 @@ public class MegaShape : MonoBehaviour
         alpha = best;
         Vector3 pos = spline.InterpCurve3D(best, true, ref kn);
         float delta = spline.length > 0.0f ? 0.01f / spline.length : 0.001f;
-        Vector3 ahead = spline.InterpCurve3D(Wrap(spline, best + delta), true, ref k);
-        Vector3 behind = spline.InterpCurve3D(Wrap(spline, best - delta), true, ref k);
+        Vector3 ahead = spline.InterpCurve3D(best + delta, true, ref k);
+        Vector3 behind = spline.InterpCurve3D(best - delta, true, ref k);
         tangent = transform.TransformDirection((ahead - behind).normalized);
         return transform.TransformPoint(pos);
     }
-
-    private static float Wrap(MegaSpline spline, float a) => spline.closed ? Mathf.Repeat(a, 1.0f) : Mathf.Clamp01(a);
 
     private static float Norm(float a) => a > 1.0f ? a - 1.0f : (a < 0.0f ? a + 1.0f : a);
 
