@@ -4,7 +4,7 @@ namespace MyData
 	using System.Collections.Generic;
 
 	/**
-	 * @brief Reads the rows a query with key parameters (?) returns; the keys are bound in order.
+	 * @brief Reads the rows a query returns, its key parameters (?) bound in order (none for SQESelect).
 	 */
 	public abstract class SQESelectKey : ASqliteQueryExecuter
 	{
