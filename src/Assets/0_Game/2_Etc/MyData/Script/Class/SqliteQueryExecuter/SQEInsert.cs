@@ -47,8 +47,9 @@ namespace MyData
 
 		private static void Insert(SQLiteDB _db, string _strQuery, string[] _lines, int _start, int _end)
 		{
-			Run(_db, "BEGIN");
+			// Prepared before BEGIN: a query that doesn't prepare must not leave the transaction open.
 			var query = new SQLiteQuery(_db, _strQuery);
+			Run(_db, "BEGIN");
 			try
 			{
 				for (int i = _start; i < _end; ++i)
