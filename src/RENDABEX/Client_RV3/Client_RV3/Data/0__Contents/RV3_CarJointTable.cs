@@ -12,7 +12,12 @@ namespace MyData.Data
             int _ControlStepID,
             int _OperationStepID,
             int _TireStepID,
-            int _UpgradeLV
+            int _UpgradeLV,
+            int _OperationPaintID,
+            int _ControlPaintID,
+            string _FramePrefab,
+            string _TireMaterial,
+            string _BoosterPrefab
             )
         {
             ID = _ID;
@@ -21,6 +26,11 @@ namespace MyData.Data
             OperationStepID = _OperationStepID;
             TireStepID = _TireStepID;
             UpgradeLV = _UpgradeLV;
+            OperationPaintID = _OperationPaintID;
+            ControlPaintID = _ControlPaintID;
+            FramePrefab = _FramePrefab;
+            TireMaterial = _TireMaterial;
+            BoosterPrefab = _BoosterPrefab;
         }
         public int ID { get; private set; }
         public int BodyID { get; private set; }
