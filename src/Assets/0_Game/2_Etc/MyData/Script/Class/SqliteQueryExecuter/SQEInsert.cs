@@ -12,7 +12,10 @@ namespace MyData
 	{
 		private const int RowsPerFrame = 200;
 
-		private string data_;
+		// The rows the next Execute(_db, _strQuery) inserts: lines_[start_, end_).
+		private string[] lines_;
+		private int start_;
+		private int end_;
 
 		public SQEInsert()
 		{
@@ -20,17 +23,16 @@ namespace MyData
 
 		public void Execute(string _strQuery, string _strData)
 		{
-			data_ = _strData;
-			Execute(_strQuery);
+			string[] lines = _strData.Split('\n');
+			Execute(_strQuery, lines, 0, lines.Length);
 		}
 
 		public IEnumerator Execute_Async(string _strQuery, string _strData, Action _onFinished)
 		{
-			SQLiteDB db = DataManager.IsUpdateDB ? DataManager.OpenUpdateDB() : DataManager.OpenDB();
 			string[] lines = _strData.Split('\n');
 			for (int start = 0; start < lines.Length; start += RowsPerFrame)
 			{
-				Insert(db, _strQuery, lines, start, Math.Min(lines.Length, start + RowsPerFrame));
+				Execute(_strQuery, lines, start, Math.Min(lines.Length, start + RowsPerFrame));
 				yield return null;
 			}
 			if (_onFinished != null)
@@ -39,22 +41,26 @@ namespace MyData
 			}
 		}
 
-		protected override void Execute(SQLiteDB _db, string _strQuery)
+		// One transaction through ASqliteQueryExecuter.Execute (the DB it opens, the error it logs).
+		private void Execute(string _strQuery, string[] _lines, int _start, int _end)
 		{
-			string[] lines = data_.Split('\n');
-			Insert(_db, _strQuery, lines, 0, lines.Length);
+			lines_ = _lines;
+			start_ = _start;
+			end_ = _end;
+			Execute(_strQuery);
+			lines_ = null;
 		}
 
-		private static void Insert(SQLiteDB _db, string _strQuery, string[] _lines, int _start, int _end)
+		protected override void Execute(SQLiteDB _db, string _strQuery)
 		{
 			// Prepared before BEGIN: a query that doesn't prepare must not leave the transaction open.
 			var query = new SQLiteQuery(_db, _strQuery);
 			Run(_db, "BEGIN");
 			try
 			{
-				for (int i = _start; i < _end; ++i)
+				for (int i = start_; i < end_; ++i)
 				{
-					string line = _lines[i].TrimEnd('\r');
+					string line = lines_[i].TrimEnd('\r');
 					if (line.Length == 0)
 					{
 						continue;
