@@ -12,8 +12,8 @@ namespace ProudNetClient
     public class HttpController : MonoBehaviour
     {
         // NetworkManager.HttpResult values for failures found here.
-        private const int ERR_HTTP_ERROR = 3;
-        private const int HTTP_TIME_OUT = 4;
+        private const int ERR_HTTP_ERROR = (int)Revolt3.NetworkManager.HttpResult.ERR_HTTP_ERROR;
+        private const int HTTP_TIME_OUT = (int)Revolt3.NetworkManager.HttpResult.HTTP_TIME_OUT;
 
         public static HttpController Instance = null;
 
