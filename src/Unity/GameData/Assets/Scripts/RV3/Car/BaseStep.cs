@@ -8,13 +8,31 @@ namespace Revolt3.Car
     /// </summary>
     public class BaseStep
     {
+        /// <summary>
+        /// One row of a step table: a part of the step (the step's own columns repeat on every row).
+        /// </summary>
         public struct Part
         {
+            public int Step;
+            public int NextID;
+            public int StepUpCost;
             public ePartsPostion PartsPosition;
             public int MaterialType;
             public int MaterialCost;
             public int CoinCost;
             public float StatValue;
+
+            public Part( int _step, int _nextID, int _stepUpCost, ePartsPostion _position, int _materialType, int _materialCost, int _coinCost, float _statValue )
+            {
+                Step = _step;
+                NextID = _nextID;
+                StepUpCost = _stepUpCost;
+                PartsPosition = _position;
+                MaterialType = _materialType;
+                MaterialCost = _materialCost;
+                CoinCost = _coinCost;
+                StatValue = _statValue;
+            }
         }
 
         private Part[] parts_;
@@ -43,52 +61,33 @@ namespace Revolt3.Car
 
         public static BaseStep Operation( int _id )
         {
-            RV3_CarOperationStepTable[] rows = DataManager.GetRV3_CarOperationStepTable_ID( _id );
-            if( rows == null || rows.Length == 0 )
-            {
-                return Empty( _id );
-            }
-            Part[] parts = new Part[rows.Length];
-            for( int i = 0; i < rows.Length; ++i )
-            {
-                parts[i] = new Part { PartsPosition = rows[i].PartsPosition, MaterialType = rows[i].MaterialType, MaterialCost = rows[i].MaterialCost, CoinCost = rows[i].CoinCost, StatValue = rows[i].StatValue };
-            }
-            BaseStep step = new BaseStep( _id, rows[0].Step, rows[0].NextID, rows[0].StepUpCost, parts );
-            step.load_ = Operation;
-            return step;
+            return Build( _id, DataManager.GetRV3_CarOperationStepTable_ID( _id ), Operation,
+                          r => new Part( r.Step, r.NextID, r.StepUpCost, r.PartsPosition, r.MaterialType, r.MaterialCost, r.CoinCost, r.StatValue ) );
         }
 
         public static BaseStep Control( int _id )
         {
-            RV3_CarControlStepTable[] rows = DataManager.GetRV3_CarControlStepTable_ID( _id );
-            if( rows == null || rows.Length == 0 )
-            {
-                return Empty( _id );
-            }
-            Part[] parts = new Part[rows.Length];
-            for( int i = 0; i < rows.Length; ++i )
-            {
-                parts[i] = new Part { PartsPosition = rows[i].PartsPosition, MaterialType = rows[i].MaterialType, MaterialCost = rows[i].MaterialCost, CoinCost = rows[i].CoinCost, StatValue = rows[i].StatValue };
-            }
-            BaseStep step = new BaseStep( _id, rows[0].Step, rows[0].NextID, rows[0].StepUpCost, parts );
-            step.load_ = Control;
-            return step;
+            return Build( _id, DataManager.GetRV3_CarControlStepTable_ID( _id ), Control,
+                          r => new Part( r.Step, r.NextID, r.StepUpCost, r.PartsPosition, r.MaterialType, r.MaterialCost, r.CoinCost, r.StatValue ) );
         }
 
         public static BaseStep Tire( int _id )
         {
-            RV3_CarTireStepTable[] rows = DataManager.GetRV3_CarTireStepTable_ID( _id );
-            if( rows == null || rows.Length == 0 )
+            return Build( _id, DataManager.GetRV3_CarTireStepTable_ID( _id ), Tire,
+                          r => new Part( r.Step, r.NextID, r.StepUpCost, r.PartsPosition, r.MaterialType, r.MaterialCost, r.CoinCost, r.StatValue ) );
+        }
+
+        // The step _id of one kind from its table rows (the three tables have the same columns but no
+        // common type); _load reads the kind's next steps.
+        private static BaseStep Build<T>( int _id, T[] _rows, System.Func<int, BaseStep> _load, System.Converter<T, Part> _toPart )
+        {
+            if( _rows == null || _rows.Length == 0 )
             {
                 return Empty( _id );
             }
-            Part[] parts = new Part[rows.Length];
-            for( int i = 0; i < rows.Length; ++i )
-            {
-                parts[i] = new Part { PartsPosition = rows[i].PartsPosition, MaterialType = rows[i].MaterialType, MaterialCost = rows[i].MaterialCost, CoinCost = rows[i].CoinCost, StatValue = rows[i].StatValue };
-            }
-            BaseStep step = new BaseStep( _id, rows[0].Step, rows[0].NextID, rows[0].StepUpCost, parts );
-            step.load_ = Tire;
+            Part[] parts = System.Array.ConvertAll( _rows, _toPart );
+            BaseStep step = new BaseStep( _id, parts[0].Step, parts[0].NextID, parts[0].StepUpCost, parts );
+            step.load_ = _load;
             return step;
         }
 
