@@ -190,7 +190,7 @@ namespace Revolt3.Car
         /// </summary>
         public UIState MajorStatWithReinforce
         {
-            get { return GetStat( OperationLV, operationStep, ControlLV, controlStep, TireLV, tireStep, UpgradeLV ); }
+            get { return GetStat( OperationStepData, operationStep, ControlStepData, controlStep, TireStepData, tireStep, UpgradeLV ); }
         }
 
         /// <summary>
@@ -207,9 +207,9 @@ namespace Revolt3.Car
                 upgrade = table.NextLv;
                 table = DataManager.GetRV3_CarUpgradeTable( upgrade );
             }
-            return GetStat( OperationStepData.GetLastStep().ID, all,
-                            ControlStepData.GetLastStep().ID, all,
-                            TireStepData.GetLastStep().ID, all, upgrade );
+            return GetStat( OperationStepData.GetLastStep(), all,
+                            ControlStepData.GetLastStep(), all,
+                            TireStepData.GetLastStep(), all, upgrade );
         }
 
         /// <summary>
@@ -218,15 +218,22 @@ namespace Revolt3.Car
         /// </summary>
         public UIState GetStat( int _operationLV, int[] _operationStep, int _controlLV, int[] _controlStep, int _tireLV, int[] _tireStep, int _upgradeLV )
         {
+            return GetStat( BaseStep.Operation( _operationLV ), _operationStep, BaseStep.Control( _controlLV ), _controlStep,
+                            BaseStep.Tire( _tireLV ), _tireStep, _upgradeLV );
+        }
+
+        // The same with the steps already read (the car's own, or the last ones).
+        private UIState GetStat( BaseStep _operation, int[] _operationStep, BaseStep _control, int[] _controlStep, BaseStep _tire, int[] _tireStep, int _upgradeLV )
+        {
             UIState stat = new UIState();
             if( BodyTable == null )
             {
                 return stat;
             }
 
-            stat.UITopSpeed = BodyTable.TopSpeed + BaseStep.Operation( _operationLV ).GetStatValue( _operationStep );
-            stat.UIAccelerator = BodyTable.Acceleration + BaseStep.Tire( _tireLV ).GetStatValue( _tireStep );
-            stat.UIHandling = BodyTable.Handling + BaseStep.Control( _controlLV ).GetStatValue( _controlStep );
+            stat.UITopSpeed = BodyTable.TopSpeed + _operation.GetStatValue( _operationStep );
+            stat.UIAccelerator = BodyTable.Acceleration + _tire.GetStatValue( _tireStep );
+            stat.UIHandling = BodyTable.Handling + _control.GetStatValue( _controlStep );
             stat.UINitro = BodyTable.Nitro;
 
             RV3_CarUpgradeTable upgrade = DataManager.GetRV3_CarUpgradeTable( _upgradeLV );
