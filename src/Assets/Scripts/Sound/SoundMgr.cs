@@ -72,9 +72,7 @@ namespace Revolt3
         private float soundVolume_ = 1f;
         private float bgmVolume_ = 1f;
         private float carVolume_ = 1f;
-        private Dictionary<eUISound, AudioClip> uiClips_ = new Dictionary<eUISound, AudioClip>();
-        private Dictionary<eCarSound, AudioClip> carClips_ = new Dictionary<eCarSound, AudioClip>();
-        private Dictionary<eItemSound, AudioClip> itemClips_ = new Dictionary<eItemSound, AudioClip>();
+        private Dictionary<string, AudioClip> clips_ = new Dictionary<string, AudioClip>();
 
         public static void Init()
         {
@@ -196,12 +194,31 @@ namespace Revolt3
         #endregion
 
         #region clips
+        // The clip _name of the bundle, loaded once.
+        private AudioClip GetClip( string _bundle, string _name )
+        {
+            string key = _bundle + "/" + _name;
+            AudioClip clip;
+            if( clips_.TryGetValue( key, out clip ) == false )
+            {
+                clip = clips_[key] = BundleMgr.Ins.LoadAsset( _bundle, _name, typeof( AudioClip ) ) as AudioClip;
+            }
+            return clip;
+        }
+
+        private AudioClip GetClip( eCarSound _sound )
+        {
+            return GetClip( CarSoundBundle, _sound.ToString() );
+        }
+
+        private AudioClip GetClip( eItemSound _sound )
+        {
+            return GetClip( ItemSoundBundle, _sound.ToString() );
+        }
+
         public IEnumerator LoadBundleUISound( eUISound _sound )
         {
-            if( uiClips_.ContainsKey( _sound ) == false )
-            {
-                uiClips_[_sound] = BundleMgr.Ins.LoadAsset( UISoundBundle, _sound.ToString(), typeof( AudioClip ) ) as AudioClip;
-            }
+            GetClip( UISoundBundle, _sound.ToString() );
             yield break;
         }
 
@@ -209,7 +226,7 @@ namespace Revolt3
         {
             foreach( eCarSound sound in System.Enum.GetValues( typeof( eCarSound ) ) )
             {
-                carClips_[sound] = BundleMgr.Ins.LoadAsset( CarSoundBundle, sound.ToString(), typeof( AudioClip ) ) as AudioClip;
+                GetClip( sound );
             }
         }
 
@@ -217,28 +234,8 @@ namespace Revolt3
         {
             foreach( eItemSound sound in System.Enum.GetValues( typeof( eItemSound ) ) )
             {
-                itemClips_[sound] = BundleMgr.Ins.LoadAsset( ItemSoundBundle, sound.ToString(), typeof( AudioClip ) ) as AudioClip;
+                GetClip( sound );
             }
-        }
-
-        private AudioClip GetClip( eCarSound _sound )
-        {
-            AudioClip clip;
-            if( carClips_.TryGetValue( _sound, out clip ) == false )
-            {
-                clip = carClips_[_sound] = BundleMgr.Ins.LoadAsset( CarSoundBundle, _sound.ToString(), typeof( AudioClip ) ) as AudioClip;
-            }
-            return clip;
-        }
-
-        private AudioClip GetClip( eItemSound _sound )
-        {
-            AudioClip clip;
-            if( itemClips_.TryGetValue( _sound, out clip ) == false )
-            {
-                clip = itemClips_[_sound] = BundleMgr.Ins.LoadAsset( ItemSoundBundle, _sound.ToString(), typeof( AudioClip ) ) as AudioClip;
-            }
-            return clip;
         }
         #endregion
 
@@ -249,17 +246,12 @@ namespace Revolt3
             {
                 return;
             }
-            AudioClip clip;
-            if( Instance.uiClips_.TryGetValue( _sound, out clip ) == false )
-            {
-                clip = Instance.uiClips_[_sound] = BundleMgr.Ins.LoadAsset( UISoundBundle, _sound.ToString(), typeof( AudioClip ) ) as AudioClip;
-            }
-            Instance.PlayOnce( clip, 1f, 1f, Type.UI );
+            Instance.PlayOnce( Instance.GetClip( UISoundBundle, _sound.ToString() ), 1f, 1f, Type.UI );
         }
 
         public void OnClickSound()
         {
-            PlayAt( null, BundleMgr.Ins.LoadAsset( UISoundBundle, "Click", typeof( AudioClip ) ) as AudioClip, soundVolume_, 1f, AudioRolloffMode.Logarithmic );
+            PlayAt( null, GetClip( UISoundBundle, "Click" ), soundVolume_, 1f, AudioRolloffMode.Logarithmic );
         }
 
         public void PlayOnce( AudioClip _clip, float _volume, float _pitch, Type _type, AudioRolloffMode _rolloff = AudioRolloffMode.Logarithmic )
