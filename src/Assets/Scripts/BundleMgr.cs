@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using AssetBundles;
 using Object = UnityEngine.Object;
@@ -16,7 +15,6 @@ namespace Revolt3
         private const string CarIconPath = "Car/CarIcon";
 
         private static BundleMgr ins_;
-        private static HashSet<string> loadedBundles_ = new HashSet<string>();
 
         public static BundleMgr Ins
         {
@@ -32,7 +30,6 @@ namespace Revolt3
 
         public IEnumerator Initialize()
         {
-            loadedBundles_.Clear();
             yield break;
         }
 
@@ -54,12 +51,7 @@ namespace Revolt3
         public Object LoadAsset( string _bundleName, string _assetName = null, Type _type = null )
         {
             string path = ToResourcePath( _bundleName, _assetName );
-            Object asset = _type == null ? Resources.Load( path ) : Resources.Load( path, _type );
-            if( asset != null )
-            {
-                loadedBundles_.Add( _bundleName );
-            }
-            return asset;
+            return _type == null ? Resources.Load( path ) : Resources.Load( path, _type );
         }
 
         public Object LoadAsset( string _path, Type _type )
@@ -146,14 +138,13 @@ namespace Revolt3
             }
         }
 
+        // No bundle is ever opened, so there is none to unload.
         public static void UnloadAssetBundle( string _bundleName, bool _unloadAllLoadedObjects = false )
         {
-            loadedBundles_.Remove( _bundleName );
         }
 
         public static void UnloadAssetBundleAll()
         {
-            loadedBundles_.Clear();
             Resources.UnloadUnusedAssets();
         }
     }
