@@ -115,17 +115,7 @@ namespace Revolt3.Race
         {
             InitValues();
             Singleton<PlayerManager>.Instance.Restart();
-
-            Item.ItemBoxZone[] itemZones = MapManager.Instance.GetItemBox();
-            for( int i = 0; i < itemZones.Length; i++ )
-            {
-                itemZones[i].Reset();
-            }
-            Item.ItemBoxZone[] rewardZones = MapManager.Instance.GetRewardItemBox();
-            for( int i = 0; i < rewardZones.Length; i++ )
-            {
-                rewardZones[i].Reset();
-            }
+            MapManager.Instance.InitMapObject();
 
             for( int i = 0; i < raceInfoList.Count; i++ )
             {
@@ -133,7 +123,6 @@ namespace Revolt3.Race
             }
 
             CalculateRank();
-            MapManager.Instance.ShowGoalLineObject( false );
         }
 
         public void Retire()
