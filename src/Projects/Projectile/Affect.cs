@@ -43,11 +43,7 @@ namespace Revolt3.Projectile
         // The cars (but the owner) within _range of the projectile.
         protected System.Collections.Generic.List<CarController> CarsInRange( float _range )
         {
-            System.Collections.Generic.List<CarController> cars = Revolt3.Library.Singleton<PlayerManager>.Instance.AddComponentToPlayers_List<CarController>();
-            CarController owner = OwnerCar;
-            Vector3 center = projectile_.transform.position;
-            cars.RemoveAll( c => c == null || c == owner || ( c.Position - center ).sqrMagnitude > _range * _range );
-            return cars;
+            return Revolt3.Library.Singleton<PlayerManager>.Instance.GetCarsInRange( projectile_.transform.position, _range, OwnerCar );
         }
     }
 }

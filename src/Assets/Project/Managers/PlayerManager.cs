@@ -150,6 +150,23 @@ namespace Revolt3
             return list;
         }
 
+        /// <summary>
+        /// The cars (but _except) within _range of _pos, in player order.
+        /// </summary>
+        public List<CarController> GetCarsInRange( Vector3 _pos, float _range, CarController _except )
+        {
+            List<CarController> cars = new List<CarController>();
+            for( int i = 0; i < m_Players.Count; ++i )
+            {
+                CarController car = m_Players[i];
+                if( car != null && car != _except && ( car.Position - _pos ).sqrMagnitude <= _range * _range )
+                {
+                    cars.Add( car );
+                }
+            }
+            return cars;
+        }
+
         public void GetPlayersPosition( ref HudIconHandler.INFO[] _list )
         {
             for( int i = 0; i < _list.Length; ++i )
@@ -190,14 +207,8 @@ namespace Revolt3
         /// </summary>
         public void ExplosionPowerRocket( CarController _owner, Vector3 _pos, Revolt3.Race.Item.PowerRocket.TableData _data, byte _Lv, bool _multi )
         {
-            for( int i = 0; i < m_Players.Count; ++i )
+            foreach( CarController car in GetCarsInRange( _pos, _data.explosionRange, _owner ) )
             {
-                CarController car = m_Players[i];
-                if( car == _owner || ( car.Position - _pos ).sqrMagnitude > _data.explosionRange * _data.explosionRange )
-                {
-                    continue;
-                }
-
                 if( _multi )
                 {
                     MultiMgr.Instance.SendRaceHitItemPowerRocket( car.StartLineID, _pos - car.Position, _Lv );

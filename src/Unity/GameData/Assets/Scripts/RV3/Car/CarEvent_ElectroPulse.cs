@@ -20,15 +20,9 @@ namespace Revolt3.Car
         public void Use( ElectroPulse.TableData _data, byte _Lv )
         {
             CarController owner = GetComponentInParent<CarController>();
-            System.Collections.Generic.List<CarController> cars = Singleton<PlayerManager>.Instance.AddComponentToPlayers_List<CarController>();
             bool multi = GameManager.Instance != null && owner != null && GameManager.Instance.IsMultiRaceItemHit( owner );
-            for( int i = 0; i < cars.Count; ++i )
+            foreach( CarController car in Singleton<PlayerManager>.Instance.GetCarsInRange( Trans.position, _data.Radius, owner ) )
             {
-                CarController car = cars[i];
-                if( car == null || car == owner || ( car.Position - Trans.position ).sqrMagnitude > _data.Radius * _data.Radius )
-                {
-                    continue;
-                }
                 if( multi )
                 {
                     MultiMgr.Instance.SendRaceHitItemElectroPulse( car.StartLineID, owner.StartLineID, _Lv );
