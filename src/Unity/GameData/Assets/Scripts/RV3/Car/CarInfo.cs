@@ -78,11 +78,13 @@ namespace Revolt3.Car
         public RV3_CarBodyTable BodyTable { get { return carDataTable_ != null ? carDataTable_.BodyTable : null; } }
         public eBodyType BodyType { get { return BodyTable != null ? BodyTable.BodyType : default( eBodyType ); } }
 
-        public int OperationPrefabID { get { return carDataTable_ != null && carDataTable_.JointTable != null ? carDataTable_.JointTable.OperationPaintID : 0; } }
-        public int ControlPrefabID { get { return carDataTable_ != null && carDataTable_.JointTable != null ? carDataTable_.JointTable.ControlPaintID : 0; } }
-        public string FramePrefabName { get { return carDataTable_ != null && carDataTable_.JointTable != null ? carDataTable_.JointTable.FramePrefab : string.Empty; } }
-        public string TireMaterialName { get { return carDataTable_ != null && carDataTable_.JointTable != null ? carDataTable_.JointTable.TireMaterial : string.Empty; } }
-        public string BoosterPrefabName { get { return carDataTable_ != null && carDataTable_.JointTable != null ? carDataTable_.JointTable.BoosterPrefab : string.Empty; } }
+        private RV3_CarJointTable JointTable { get { return carDataTable_ != null ? carDataTable_.JointTable : null; } }
+
+        public int OperationPrefabID { get { return JointTable != null ? JointTable.OperationPaintID : 0; } }
+        public int ControlPrefabID { get { return JointTable != null ? JointTable.ControlPaintID : 0; } }
+        public string FramePrefabName { get { return JointTable != null ? JointTable.FramePrefab : string.Empty; } }
+        public string TireMaterialName { get { return JointTable != null ? JointTable.TireMaterial : string.Empty; } }
+        public string BoosterPrefabName { get { return JointTable != null ? JointTable.BoosterPrefab : string.Empty; } }
         #endregion
 
         #region control
