@@ -753,9 +753,7 @@ namespace Revolt3
 
 		public static string Combine(string _path1, string _path2)
 		{
-			if (string.IsNullOrEmpty(_path1))
-				return _path2;
-			return _path1.TrimEnd('/', '\\') + "/" + _path2.TrimStart('/', '\\');
+			return AssetBundles.Utility.Combine(_path1, _path2);
 		}
 
 		public static bool CheckEmail(string _email)
