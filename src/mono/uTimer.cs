@@ -105,17 +105,26 @@ namespace UISystem
 
         // Counts down to a moment _remainTime seconds from now.
         private float endTime_ = -1f;
+        // The whole seconds the labels show, so a frame within the same second redraws nothing.
+        private int shownTime_ = -1;
 
         public void SetEndTime(float _remainTime)
         {
             endTime_ = Time.realtimeSinceStartup + _remainTime;
+            shownTime_ = -1;
             Set(_remainTime);
         }
 
         void Update()
         {
-            if (endTime_ >= 0f)
-                Set(Mathf.Max(0f, endTime_ - Time.realtimeSinceStartup));
+            if (endTime_ < 0f)
+                return;
+            int remain = (int)Mathf.Max(0f, endTime_ - Time.realtimeSinceStartup);
+            if (remain != shownTime_)
+            {
+                shownTime_ = remain;
+                Set(remain);
+            }
         }
 
         void SetTimer(int _day, int _hour, int _min, int _sec)
