@@ -116,7 +116,7 @@ namespace UISystem
 
             void OnSelectColor(int _index)
             {
-                colors_[part_] = ToRGB(palette_[_index]);
+                colors_[part_] = ToARGB(palette_[_index]);
                 Changed();
             }
 
@@ -136,12 +136,12 @@ namespace UISystem
 
                 for (int i = 0; i < partItems_.Length; ++i)
                 {
-                    partItems_[i].Set(i, FromRGB(colors_[i]), OnSelectPart);
+                    partItems_[i].Set(i, FromARGB(colors_[i]), OnSelectPart);
                     partItems_[i].SetSelect(i == part_);
                 }
 
                 for (int i = 0; i < colorItems_.Length; ++i)
-                    colorItems_[i].SetSelect(ToRGB(palette_[i]) == colors_[part_]);
+                    colorItems_[i].SetSelect(ToARGB(palette_[i]) == colors_[part_]);
 
                 objLock_.SetActive(!IsBought(slot_));
             }
@@ -152,15 +152,16 @@ namespace UISystem
                 return _slot == 0 || System.Array.IndexOf(car_.decalBuyInfo, _slot) >= 0;
             }
 
-            static int ToRGB(Color _color)
+            // Paint is kept as AARRGGBB, the form CarModelBody reads back (0 = not painted).
+            static int ToARGB(Color _color)
             {
                 Color32 c = _color;
-                return (c.r << 16) | (c.g << 8) | c.b;
+                return (c.a << 24) | (c.r << 16) | (c.g << 8) | c.b;
             }
 
-            static Color FromRGB(int _rgb)
+            static Color FromARGB(int _argb)
             {
-                return new Color32((byte)(_rgb >> 16), (byte)(_rgb >> 8), (byte)_rgb, 255);
+                return new Color32((byte)(_argb >> 16), (byte)(_argb >> 8), (byte)_argb, 255);
             }
         }
     }
