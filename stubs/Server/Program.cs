@@ -1,14 +1,22 @@
-// Stand-in for the game's servers: starts them all on 127.0.0.1 and runs until killed.
+// Stand-in for the game's servers: builds the patch files, then serves HTTP (patch + game API) and the ProudNet chat and game servers on 127.0.0.1 until killed.
 using System;
+using System.IO;
 using System.Threading;
 
 namespace Revolt3.Server
 {
     public static class Program
     {
+        public const int HttpPort = 20080, ChatPort = 20360, GamePort = 20160;
+
         public static int Main(string[] args)
         {
-            Console.WriteLine("Revolt3 stand-in servers: nothing to serve yet");
+            string resources = Path.GetFullPath(Environment.GetEnvironmentVariable("REVOLT3_RESOURCES") ?? "Resources");
+            string work = Path.GetFullPath(Environment.GetEnvironmentVariable("REVOLT3_SERVER_DATA") ?? "ServerData");
+            PatchFiles.Prepare(resources, work);
+            HttpServer.Start(HttpPort);
+            ProudServers.Start(ChatPort, GamePort);
+            Console.WriteLine("Revolt3 stand-in servers ready: http 127.0.0.1:" + HttpPort + ", chat " + ChatPort + ", game " + GamePort);
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }
