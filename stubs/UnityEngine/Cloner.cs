@@ -27,7 +27,11 @@ namespace UnityEngine
             List<Component> sources = new List<Component>();
             GameObject root = Build(srcRoot, null, map, sources);
             root.name = srcRoot.name + "(Clone)";
-            foreach (Component src in sources) CopyFields(src, (Component)map[src], map);
+            foreach (Component src in sources)
+            {
+                CopyFields(src, (Component)map[src], map);
+                Prefabs.Reapply(src, (Component)map[src]);
+            }
 
             Transform t = root.transform;
             if (parent != null) t.SetParent(parent, worldSpace);
@@ -89,7 +93,7 @@ namespace UnityEngine
                 }
         }
 
-        static bool Copied(FieldInfo f)
+        internal static bool Copied(FieldInfo f)
         {
             return f.DeclaringType.Assembly == s_StandIns ? !f.IsDefined(typeof(NonSerializedAttribute), false) : IsSerialized(f);
         }

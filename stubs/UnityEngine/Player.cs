@@ -38,11 +38,17 @@ namespace UnityEngine
         internal static int s_FixedStep;
         internal static bool s_InFixed, s_AfterEndOfFrame;
 
+        /// <summary>Input.acceleration (the device's tilt; default zero).</summary>
+        public static Vector3 Acceleration;
+
         // ---- host entry points ----
+        /// <summary>The key is down (GetKeyDown, GetKey) during the next frame and up (GetKeyUp) during the one after.</summary>
+        public static void PressKey(KeyCode key) { Input.Press(key); }
         /// <summary>Runs one frame: fixed updates, Start, Update, Invoke, coroutines, LateUpdate, end of frame, destroys, scene load.</summary>
         public static void Frame()
         {
             Time.BeginFrame(FrameStep);
+            Input.BeginFrame();
             s_AfterEndOfFrame = false;
             RunStarts();
             while (Time.NextFixedStep())
@@ -95,6 +101,8 @@ namespace UnityEngine
             Coroutines.s_All.Clear(); Invokes.s_All.Clear();
             s_PendingScene = null; QuitRequested = false; s_FixedStep = 0;
             Time.Reset();
+            Input.Reset();
+            Acceleration = Vector3.zero;
             Resources.ClearCache();
         }
 

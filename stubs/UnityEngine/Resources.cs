@@ -135,8 +135,10 @@ namespace UnityEngine
 
     /// <summary>
     /// Prefab descriptors (Resources/&lt;path&gt;.prefab), one directive a line, '#' starts a comment:
-    /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field name prefab Path</c>, <c>field name count N</c>.
-    /// Serialized GameObject/Component fields left unset get a new child object named after the field.
+    /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field name prefab Path</c>, <c>field name count N</c>,
+    /// <c>button A/B Method [targetPath]</c> (a UIButton whose onClick calls Method on the first component of the root, or of
+    /// the target, that has it), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name).
+    /// Serialized GameObject/Component fields left unset get the object named after the field (a new child if there is none).
     /// </summary>
     internal static class Prefabs
     {
@@ -150,10 +152,10 @@ namespace UnityEngine
             List<string[]> fieldLines = new List<string[]>();
             List<GameObject> declared = new List<GameObject> { root };
             HashSet<string> set = new HashSet<string>();
+            List<string[]> buttonLines = new List<string[]>(), setLines = new List<string[]>();
             foreach (string raw in lines)
             {
-                int hash = raw.IndexOf('#');
-                string[] p = (hash >= 0 ? raw.Substring(0, hash) : raw).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] p = Tokens(raw);
                 if (p.Length == 0) continue;
                 switch (p[0])
                 {
@@ -170,6 +172,17 @@ namespace UnityEngine
                         if (p.Length >= 4) { fieldLines.Add(p); set.Add(p[1]); }
                         else Debug.LogWarning("Prefab " + path + ": bad line '" + raw + "'");
                         break;
+                    case "button":
+                        if (p.Length < 3) { Debug.LogWarning("Prefab " + path + ": bad line '" + raw + "'"); break; }
+                        GameObject button = Child(root, p[1]);
+                        declared.Add(button);
+                        if (button.GetComponent<UIButton>() == null) button.AddComponent<UIButton>();
+                        buttonLines.Add(p);
+                        break;
+                    case "set":
+                        if (p.Length == 3) setLines.Add(p);
+                        else Debug.LogWarning("Prefab " + path + ": bad line '" + raw + "'");
+                        break;
                     default:
                         Debug.LogWarning("Prefab " + path + ": unknown directive '" + raw + "'");
                         break;
@@ -177,7 +190,103 @@ namespace UnityEngine
             }
             foreach (string[] p in fieldLines) SetField(root, p, path, declared);
             foreach (GameObject go in declared.Distinct().ToArray()) Fill(go, new List<Type>(), 0, go == root ? set : null);
+            foreach (string[] p in buttonLines) Wire(root, p, path);
+            foreach (string[] p in setLines) SetValue(root, p, path);
             return root;
+        }
+
+        // Splits a line on blanks; "..." keeps its blanks (\" \\ \n inside), '#' outside quotes starts a comment.
+        static string[] Tokens(string raw)
+        {
+            List<string> tokens = new List<string>();
+            System.Text.StringBuilder sb = null;
+            for (int i = 0; i < raw.Length; i++)
+            {
+                char ch = raw[i];
+                if (ch == '#') break;
+                if (ch == ' ' || ch == '\t')
+                {
+                    if (sb != null) { tokens.Add(sb.ToString()); sb = null; }
+                    continue;
+                }
+                if (sb == null) sb = new System.Text.StringBuilder();
+                if (ch != '"') { sb.Append(ch); continue; }
+                for (i++; i < raw.Length && raw[i] != '"'; i++)
+                {
+                    if (raw[i] == '\\' && i + 1 < raw.Length) { i++; sb.Append(raw[i] == 'n' ? '\n' : raw[i]); }
+                    else sb.Append(raw[i]);
+                }
+            }
+            if (sb != null) tokens.Add(sb.ToString());
+            return tokens.ToArray();
+        }
+
+        // button <childPath> <Method> [<targetPath>]: the clone's delegate points at the clone's component (Cloner remaps mTarget).
+        static void Wire(GameObject root, string[] p, string path)
+        {
+            Transform target = p.Length > 3 ? root.transform.Find(p[3]) : root.transform;
+            MonoBehaviour handler = target == null ? null : target.m_GameObject.m_Components.OfType<MonoBehaviour>().FirstOrDefault(c => HasHandler(c.GetType(), p[2]));
+            if (handler == null) { Debug.LogWarning("Prefab " + path + ": no component with " + p[2] + "() at " + (p.Length > 3 ? p[3] : "the root")); return; }
+            EventDelegate.Add(root.transform.Find(p[1]).GetComponent<UIButton>().onClick, new EventDelegate(handler, p[2]));
+        }
+
+        static bool HasHandler(Type type, string method)
+        {
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                MethodInfo mi = t.GetMethod(method, Fields, null, Type.EmptyTypes, null);
+                if (mi != null && mi.ReturnType == typeof(void)) return true;
+            }
+            return false;
+        }
+
+        // Values given to properties, or to fields Instantiate doesn't copy: set again on each clone.
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, List<Action<Component>>> s_Reapply =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Component, List<Action<Component>>>();
+
+        internal static void Reapply(Component src, Component clone)
+        {
+            List<Action<Component>> sets;
+            if (s_Reapply.TryGetValue(src, out sets)) foreach (Action<Component> a in sets) a(clone);
+        }
+
+        // set [<childPath>:]<name> <value>: the first component (of the root or that child) with such a field or settable property.
+        static void SetValue(GameObject root, string[] p, string path)
+        {
+            int colon = p[1].LastIndexOf(':');
+            string name = colon < 0 ? p[1] : p[1].Substring(colon + 1);
+            Transform at = colon < 0 ? root.transform : root.transform.Find(p[1].Substring(0, colon));
+            if (at == null) { Debug.LogWarning("Prefab " + path + ": no child " + p[1].Substring(0, colon)); return; }
+            foreach (Component c in at.m_GameObject.m_Components)
+            {
+                FieldInfo f = FindField(c.GetType(), name);
+                PropertyInfo prop = f != null ? null : FindProperty(c.GetType(), name);
+                if (f == null && prop == null) continue;
+                Type type = f != null ? f.FieldType : prop.PropertyType;
+                object v;
+                try
+                {
+                    v = type.IsEnum ? Enum.Parse(type, p[2], true)
+                        : type == typeof(string) ? p[2]
+                        : Convert.ChangeType(p[2], type, System.Globalization.CultureInfo.InvariantCulture);
+                }
+                catch (Exception) { Debug.LogWarning("Prefab " + path + ": " + p[2] + " is no " + type.Name + " for " + p[1]); return; }
+                Action<Component> apply = f != null ? (Action<Component>)(o => f.SetValue(o, v)) : o => prop.SetValue(o, v);
+                apply(c);
+                if (f == null || !Cloner.Copied(f)) s_Reapply.GetOrCreateValue(c).Add(apply);
+                return;
+            }
+            Debug.LogWarning("Prefab " + path + ": no field or property " + name + " on " + at.name + "'s components");
+        }
+
+        static PropertyInfo FindProperty(Type type, string name)
+        {
+            for (Type t = type; t != null && t != typeof(Object); t = t.BaseType)
+            {
+                PropertyInfo prop = t.GetProperty(name, Fields);
+                if (prop != null && prop.GetIndexParameters().Length == 0 && prop.GetSetMethod(true) != null) return prop;
+            }
+            return null;
         }
 
         static Type FindType(string name)
@@ -321,6 +430,17 @@ namespace UnityEngine
             }
         }
 
+        static Transform Named(Transform t, string name)
+        {
+            foreach (Transform c in t.m_Children) if (c.name == name) return c;
+            foreach (Transform c in t.m_Children)
+            {
+                Transform found = Named(c, name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
         static bool Fillable(Type t, List<Type> chain)
         {
             return t == typeof(GameObject) || t == typeof(Transform) || typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !chain.Any(a => t.IsAssignableFrom(a));
@@ -328,6 +448,13 @@ namespace UnityEngine
 
         static object NewFilled(Type t, GameObject go, string name, List<Type> chain, int depth)
         {
+            // An object the descriptor declared under that name (child, button) is the one the field points at.
+            Transform named = Named(go.transform, name);
+            if (named != null)
+            {
+                if (t == typeof(GameObject)) return named.m_GameObject;
+                return named.GetComponent(t) ?? (t.IsAbstract ? null : named.m_GameObject.AddComponent(t));
+            }
             object v = NewValue(t, go.transform, name);
             Component vc = v as Component;
             if (vc != null && vc.m_GameObject.m_Components.Count > 1) Fill(vc.m_GameObject, chain, depth + 1, null);
