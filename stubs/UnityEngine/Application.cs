@@ -112,18 +112,43 @@ namespace UnityEngine
         public static void Vibrate() { }
     }
 
-    // Android Java calls answer nothing (default values / null) off an Android device.
+    // Android Java calls answer nothing (default values / null) off an Android device, but for java.util.Locale
+    // (the device's locale from setting REVOLT3_LOCALE, default en_GB) and the billing plugin.
     public class AndroidJavaObject : IDisposable
     {
+        const string Locale = "java.util.Locale";
         readonly string m_ClassName;
+        System.Globalization.CultureInfo m_Locale;
         public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
         public void Call(string methodName, params object[] args) { }
-        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+        public ReturnType Call<ReturnType>(string methodName, params object[] args)
+        {
+            object r = m_Locale != null ? LocaleCall(methodName) : null;
+            return r is ReturnType ? (ReturnType)r : default(ReturnType);
+        }
         public void CallStatic(string methodName, params object[] args)
         {
             if (m_ClassName == PluginBilling.ClassName) PluginBilling.CallStatic(methodName, args);
         }
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+        {
+            object r = null;
+            if (m_ClassName == Locale && methodName == "getDefault")
+                r = new AndroidJavaObject(Locale) { m_Locale = new System.Globalization.CultureInfo((Environment.GetEnvironmentVariable("REVOLT3_LOCALE") ?? "en_GB").Replace('_', '-')) };
+            return r is ReturnType ? (ReturnType)r : default(ReturnType);
+        }
+        string LocaleCall(string methodName)
+        {
+            System.Globalization.RegionInfo region = new System.Globalization.RegionInfo(m_Locale.Name);
+            switch (methodName)
+            {
+                case "getISO3Country": return region.ThreeLetterISORegionName;
+                case "getDisplayCountry": return region.DisplayName;
+                case "getCountry": return region.TwoLetterISORegionName;
+                case "getLanguage": return m_Locale.TwoLetterISOLanguageName;
+                default: return null;
+            }
+        }
         public FieldType Get<FieldType>(string fieldName) { return default(FieldType); }
         public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
         public void Dispose() { }
