@@ -27,6 +27,7 @@ namespace Revolt3.Player
             {
                 GameObject go = Spawn(name, null);
                 if (name == "UserData") go.tag = Constants.Tag.UserData;
+                if (name == "AdsManager") Set(go.GetComponent<AdsManager>(), "m_AdsList", new List<AdsBase>(go.GetComponentsInChildren<AdsBase>()));
             }
         }
 
