@@ -46,7 +46,7 @@ namespace Nettention.Proud
     public delegate void P2PMemberJoinDelegate(HostID memberHostID, HostID groupHostID, int memberCount, ByteArray customField);
     public delegate void P2PMemberLeaveDelegate(HostID memberHostID, HostID groupHostID, int memberCount);
 
-    public class NetClient : IDisposable
+    public class NetClient : IDisposable, IRmiHost
     {
         internal const string HostSetting = "REVOLT3_SERVER_HOST";
 
@@ -181,6 +181,8 @@ namespace Nettention.Proud
             else
                 ErrorHandler?.Invoke(new ErrorInfo(ErrorType.InvalidPacketFormat, "frame kind " + kind));
         }
+
+        bool IRmiHost.Send(HostID[] remotes, RmiContext rmiContext, Message msg) => Send(remotes, rmiContext, msg);
 
         internal bool Send(HostID[] remotes, RmiContext rmiContext, Message msg)
         {

@@ -56,7 +56,7 @@ namespace Nettention.Proud
 
     public abstract class RmiProxy
     {
-        protected internal NetClient core;
+        protected internal IRmiHost core;
 
         public abstract RmiID[] GetRmiIDList();
 
@@ -74,7 +74,7 @@ namespace Nettention.Proud
         public static bool enableNotifyCallFromStub;
         public static bool enableStubProfiling;
 
-        protected internal NetClient core;
+        protected internal IRmiHost core;
 
         public abstract RmiID[] GetRmiIDList { get; }
 

@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using Nettention.Proud;
+using Revolt3.Server;
+using Xunit;
+
+namespace Revolt3.Tests
+{
+    // The ProudNet chat and game servers in-process on free ports, reached through the client's NetClient and the generated proxies/stubs.
+    public class ServerProudTests : IDisposable
+    {
+        readonly List<NetClient> m_clients = new List<NetClient>();
+
+        public ServerProudTests()
+        {
+            ProudServers.Start(0, 0, new GameTables());
+        }
+
+        public void Dispose()
+        {
+            foreach (var c in m_clients)
+                c.Dispose();
+            ProudServers.Stop();
+        }
+
+        NetClient Connect(int port, params object[] attach)
+        {
+            var client = new NetClient();
+            foreach (var a in attach)
+            {
+                if (a is RmiProxy proxy)
+                    client.AttachProxy(proxy);
+                else
+                    client.AttachStub((RmiStub)a);
+            }
+            bool joined = false;
+            client.JoinServerCompleteHandler = (info, reply) => joined = info.errorType == ErrorType.Ok;
+            client.Connect(new NetConnectionParam { serverIP = "203.0.113.10", serverPort = (ushort)port });
+            m_clients.Add(client);
+            Pump(() => joined);
+            return client;
+        }
+
+        void Pump(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < 5000)
+            {
+                foreach (var c in m_clients)
+                    c.FrameMove();
+                System.Threading.Thread.Sleep(5);
+            }
+            Assert.True(done());
+        }
+
+        static long NewAccount(string nick)
+        {
+            var a = Accounts.Create();
+            lock (Accounts.Sync)
+                a.Nick = nick;
+            return a.Uid;
+        }
+
+        [Fact]
+        public void ChatMessageComesBackToAnotherLoggedInClient()
+        {
+            long uid1 = NewAccount("Alice"), uid2 = NewAccount("Bob");
+            var proxy1 = new ChatC2S.Proxy();
+            var stub1 = new ChatS2C.Stub();
+            var proxy2 = new ChatC2S.Proxy();
+            var stub2 = new ChatS2C.Stub();
+            var logins = new List<ErrorResult>();
+            stub1.Login = (remote, ctx, result) => { logins.Add(result); return true; };
+            stub2.Login = (remote, ctx, result) => { logins.Add(result); return true; };
+            var heard = new List<string>();
+            stub2.Chat = (remote, ctx, nick, msg, level) => { heard.Add(nick + "|" + msg + "|" + level); return true; };
+
+            var c1 = Connect(ProudServers.Chat.Port, proxy1, stub1);
+            var c2 = Connect(ProudServers.Chat.Port, proxy2, stub2);
+            proxy1.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, uid1, 1);
+            proxy2.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, uid2, 1);
+            Pump(() => logins.Count == 2);
+            Assert.All(logins, r => Assert.Equal(ErrorResult.Result_Ok, r));
+
+            proxy1.Chat(HostID.HostID_Server, RmiContext.SecureReliableSend, uid1, "hello", 0);
+            Pump(() => heard.Any(h => h.StartsWith("Alice|")));
+            Assert.Contains("Alice|hello|0", heard);
+        }
+
+        [Fact]
+        public void TwoClientsReservingARankedRaceBothGetTheRaceStart()
+        {
+            var players = new List<(PacketC2S.Proxy proxy, MultiC2C.Proxy c2c, NetClient client)>();
+            var rooms = new List<(List<Multi.RoomPlayer> players, List<Multi.AiPlayer> ais)>();
+            int welcomes = 0, loadings = 0, starts = 0;
+            var relayed = new List<(HostID from, ulong uuid)>();
+            var groups = new HostID[2];
+            for (int i = 0; i < 2; i++)
+            {
+                var proxy = new PacketC2S.Proxy();
+                var stub = new PacketS2C.Stub();
+                var c2c = new MultiC2C.Proxy();
+                var c2cStub = new MultiC2C.Stub();
+                stub.WelcomeRaceInfo = (remote, ctx, info) => { welcomes++; return true; };
+                stub.EnterRaceRoom = (remote, ctx, list, ais) => { rooms.Add((list, ais)); return false; };
+                stub.StartLoading = (remote, ctx) => { loadings++; return true; };
+                stub.StartRace = (remote, ctx, serverTime) => { starts++; return true; };
+                c2cStub.SendLoadingRaceScene = (remote, ctx, uuid, pct) => { relayed.Add((remote, uuid)); return true; };
+                var client = Connect(ProudServers.Game.Port, proxy, stub, c2c, c2cStub);
+                int n = i;
+                client.P2PMemberJoinHandler = (member, g, count, custom) => groups[n] = g;
+                players.Add((proxy, c2c, client));
+                proxy.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, 7001 + i, 1);
+            }
+            Pump(() => welcomes == 2);
+
+            foreach (var p in players)
+                p.proxy.ReservedPvpRace(HostID.HostID_Server, RmiContext.SecureReliableSend, Multi.RaceType.Pvp, 100, 0);
+            Pump(() => rooms.Count == 2 && groups.All(g => g != HostID.HostID_None));
+            foreach (var room in rooms)
+            {
+                Assert.Equal(new long[] { 7001, 7002 }, room.players.Select(p => p.uuid).OrderBy(u => u));
+                // The fill-ins make up the four racers, each driven by one of the two players.
+                Assert.Equal(2, room.ais.Count);
+                Assert.All(room.ais, ai => Assert.Contains(ai.uuid, new long[] { 7001, 7002 }));
+            }
+
+            foreach (var p in players)
+                p.proxy.ReadyPvpRace(HostID.HostID_Server, RmiContext.SecureReliableSend);
+            Pump(() => loadings == 2);
+
+            // A MultiC2C message to the race's P2P group reaches both members (the sender too).
+            var sender = players[0];
+            sender.c2c.SendLoadingRaceScene(groups[0], RmiContext.ReliableSend, 7001, 1f);
+            Pump(() => relayed.Count == 2);
+            Assert.All(relayed, r => Assert.Equal((sender.client.GetLocalHostID(), 7001UL), r));
+
+            foreach (var p in players)
+                p.proxy.EndLoading(HostID.HostID_Server, RmiContext.SecureReliableSend);
+            Pump(() => starts == 2);
+        }
+    }
+}
