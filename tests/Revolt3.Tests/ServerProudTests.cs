@@ -141,5 +141,77 @@ namespace Revolt3.Tests
                 p.proxy.EndLoading(HostID.HostID_Server, RmiContext.SecureReliableSend);
             Pump(() => starts == 2);
         }
+
+        [Fact]
+        public void ALoneReservationRacesTheFillInsAfterTheWait()
+        {
+            double wait = GameServer.MatchWaitSeconds;
+            GameServer.MatchWaitSeconds = 0.2;
+            try
+            {
+                var proxy = new PacketC2S.Proxy();
+                var stub = new PacketS2C.Stub();
+                List<Multi.RoomPlayer> players = null;
+                List<Multi.AiPlayer> ais = null;
+                stub.EnterRaceRoom = (remote, ctx, list, aiList) => { players = list; ais = aiList; return false; };
+                Connect(ProudServers.Game.Port, proxy, stub);
+                proxy.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, 7101, 1);
+                proxy.ReservedPvpRace(HostID.HostID_Server, RmiContext.SecureReliableSend, Multi.RaceType.Pvp_Item, 100, 0);
+                Pump(() => ais != null);
+                Assert.Equal(7101, Assert.Single(players).uuid);
+                Assert.Equal(3, ais.Count);
+                Assert.All(ais, ai => Assert.Equal(7101, ai.uuid));
+                Assert.Equal(3, ais.Select(ai => ai.aiuuid).Distinct().Count());
+            }
+            finally
+            {
+                GameServer.MatchWaitSeconds = wait;
+            }
+        }
+
+        [Fact]
+        public void AFriendInvitedToARoomGetsTheInvitationFromChatAndEntersTheRoom()
+        {
+            long host = NewAccount("Host"), friend = NewAccount("Friend");
+            var hostProxy = new PacketC2S.Proxy();
+            var hostStub = new PacketS2C.Stub();
+            ErrorResult? reserved = null, invited = null;
+            Multi.RoomPlayer entered = null;
+            hostStub.ReservedFriendRace = (remote, ctx, result, tokens) => { reserved = result; return true; };
+            hostStub.InviteFriendRace = (remote, ctx, result, token) => { invited = result; return true; };
+            hostStub.EnterRoomPlayer = (remote, ctx, uuid, player) => { entered = player; return true; };
+            Connect(ProudServers.Game.Port, hostProxy, hostStub);
+            hostProxy.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, host, 1);
+            hostProxy.ReservedFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, Multi.RaceType.FriendRace, 100, 5, 3);
+            Pump(() => reserved != null);
+            hostProxy.InviteFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, friend.ToString());
+            Pump(() => invited != null);
+            Assert.Equal(ErrorResult.Result_Success, invited);
+
+            var chatProxy = new ChatC2S.Proxy();
+            var chatStub = new ChatS2C.Stub();
+            int port = 0;
+            long from = 0;
+            string hostName = null;
+            chatStub.GetFriendRaceInvitation = (remote, ctx, ip, p, hostuuid, name, remain) => { port = p; from = hostuuid; hostName = name; return true; };
+            Connect(ProudServers.Chat.Port, chatProxy, chatStub);
+            chatProxy.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, friend, 1);
+            chatProxy.GetFriendRaceInvitation(HostID.HostID_Server, RmiContext.SecureReliableSend);
+            Pump(() => hostName != null);
+            Assert.Equal((ProudServers.Game.Port, host, "Host"), (port, from, hostName));
+
+            var proxy = new PacketC2S.Proxy();
+            var stub = new PacketS2C.Stub();
+            List<Multi.RoomPlayer> room = null;
+            int map = 0, lap = 0;
+            stub.EnterFriendRaceRoom = (remote, ctx, result, m, l, type, list) => { room = list; map = m; lap = l; return true; };
+            Connect(port, proxy, stub);
+            proxy.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, friend, 1);
+            proxy.EnterFriendRaceRoom(HostID.HostID_Server, RmiContext.SecureReliableSend, from);
+            Pump(() => room != null && entered != null);
+            Assert.Equal((5, 3), (map, lap));
+            Assert.Equal(new[] { host, friend }, room.Select(p => p.uuid));
+            Assert.Equal(("Friend", false), (entered.nickName, entered.observer));
+        }
     }
 }
