@@ -90,6 +90,43 @@ namespace Revolt3.Tests
         }
 
         [Fact]
+        public void FriendRequestAcceptedThroughChatMakesBothAccountsFriends()
+        {
+            long uid1 = NewAccount("Carol"), uid2 = NewAccount("Dave");
+            var proxy1 = new ChatC2S.Proxy();
+            var stub1 = new ChatS2C.Stub();
+            var proxy2 = new ChatC2S.Proxy();
+            var stub2 = new ChatS2C.Stub();
+            var results = new List<string>();
+            int notified = 0;
+            stub1.InviteFriend = (remote, ctx, result) => { results.Add("invite " + result); return true; };
+            stub2.AcceptFriend = (remote, ctx, result) => { results.Add("accept " + result); return true; };
+            stub2.NotifyInviteFriend = (remote, ctx) => { notified++; return true; };
+            int logins = 0;
+            stub1.Login = stub2.Login = (remote, ctx, result) => { logins++; return true; };
+            Connect(ProudServers.Chat.Port, proxy1, stub1);
+            Connect(ProudServers.Chat.Port, proxy2, stub2);
+            proxy1.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, uid1, 1);
+            proxy2.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, uid2, 1);
+            Pump(() => logins == 2);
+
+            proxy1.InviteFriend(HostID.HostID_Server, RmiContext.SecureReliableSend, "token1", uid2.ToString());
+            Pump(() => results.Count == 1 && notified == 1);
+            lock (Accounts.Sync)
+                Assert.Equal(new[] { uid1 }, Accounts.Find(uid2).FriendRequests);
+
+            proxy2.AcceptFriend(HostID.HostID_Server, RmiContext.SecureReliableSend, "token2", new List<string> { uid1.ToString() });
+            Pump(() => results.Count == 2);
+            Assert.Equal(new[] { "invite Result_Ok", "accept Result_Ok" }, results);
+            lock (Accounts.Sync)
+            {
+                Assert.Empty(Accounts.Find(uid2).FriendRequests);
+                Assert.Equal(new[] { uid1 }, Accounts.Find(uid2).Friends);
+                Assert.Equal(new[] { uid2 }, Accounts.Find(uid1).Friends);
+            }
+        }
+
+        [Fact]
         public void TwoClientsReservingARankedRaceBothGetTheRaceStart()
         {
             var players = new List<(PacketC2S.Proxy proxy, MultiC2C.Proxy c2c, NetClient client)>();
