@@ -34,7 +34,7 @@ namespace UnityEngine
             if (cb != null) cb(condition, stackTrace, type);
         }
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static bool isPlaying { get { return true; } }
         public static bool isEditor { get { return false; } }
@@ -46,8 +46,10 @@ namespace UnityEngine
         {
             get
             {
-                Directory.CreateDirectory(Player.PersistentDataPath);
-                return Player.PersistentDataPath.Replace('\\', '/');
+                // As on an Android device: the app's folder holds files/, the game's own saves sit beside it.
+                string path = Path.Combine(Player.PersistentDataPath, "files");
+                Directory.CreateDirectory(path);
+                return path.Replace('\\', '/');
             }
         }
         public static string temporaryCachePath { get { return persistentDataPath + "/Cache"; } }

@@ -12,5 +12,7 @@ public class AssetBundleManager
     {
         BaseDownloadingURL = AssetBundles.Utility.Combine( Application.persistentDataPath, _relativePath );
         Directory.CreateDirectory( BaseDownloadingURL );
+        // DataManager opens the SqliteData.db that PatchManager downloads here.
+        MyData.Common.DbFilePath = AssetBundles.Utility.Combine( BaseDownloadingURL, "SqliteData.db" );
     }
 }
