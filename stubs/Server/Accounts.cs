@@ -46,7 +46,7 @@ namespace Revolt3.Server
         public string RaceKey = "";
         public int Attendance;
         public int AdsCoin, AdsGem, GachaFreeNormal, GachaFreePremium, BpRefresh, AfterRefresh;
-        public DateTime MonthlyUntil;
+        public DateTime MonthlyUntil, MonthlyMailDay;
         public int TotalRange, WgpPoints;
         // Best WGP lap time and plays by WGP row id.
         public readonly Dictionary<int, int> WgpBest = new Dictionary<int, int>(), WgpPlays = new Dictionary<int, int>();

@@ -4,15 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Boomlagoon.JSON;
 using MyData.Data;
-using Revolt3.Car;
 using static Revolt3.NetworkManager;
 
 namespace Revolt3.Server
 {
     public static class ApiGarage
     {
-        static readonly Random s_Random = new Random();
-
         public static void Register()
         {
             HttpServer.Route("/car/upgrade", Upgrade);
@@ -83,28 +80,33 @@ namespace Revolt3.Server
 
             int[] installed = type == ePartsType.Operation ? car.OperationStep : type == ePartsType.Control ? car.ControlStep : car.TireStep;
             int level = type == ePartsType.Operation ? car.Operation : type == ePartsType.Control ? car.Control : car.Tire;
-            BaseStep step = type == ePartsType.Operation ? BaseStep.Operation(level) : type == ePartsType.Control ? BaseStep.Control(level) : BaseStep.Tire(level);
+            int[][] parts = StepParts(type, level);
             int slot = ApiState.Int(q, "slot");
+            if (parts.Length == 0)
+            {
+                return HttpResult.ERR_RESOURCE_CarStepTable;
+            }
             if (slot < 0)
             {
                 // Step up: every part of the step installed, the step's StepUpCost in coins.
-                if (step.NextID == 0 || installed.Take(step.MaxStepCount).Any(i => i == 0))
+                int next = parts[0][0];
+                if (next == 0 || installed.Take(parts.Length).Any(i => i == 0))
                 {
                     return HttpResult.ERR_NOT_STEP_UP;
                 }
-                if ((result = ApiState.Pay(a, eCostType.Coin, step.StepUpCost)) != HttpResult.OK)
+                if ((result = ApiState.Pay(a, eCostType.Coin, parts[0][1])) != HttpResult.OK)
                 {
                     return result;
                 }
                 Array.Clear(installed, 0, installed.Length);
-                if (type == ePartsType.Operation) car.Operation = step.NextID;
-                else if (type == ePartsType.Control) car.Control = step.NextID;
-                else car.Tire = step.NextID;
+                if (type == ePartsType.Operation) car.Operation = next;
+                else if (type == ePartsType.Control) car.Control = next;
+                else car.Tire = next;
                 return CarReply(a, car, r);
             }
 
-            // Install one part: its material (MaterialType x MaterialCost) and CoinCost coins.
-            if (slot >= step.MaxStepCount || slot >= installed.Length)
+            // Install the step's slot-th part: its material (MaterialType x MaterialCost) and CoinCost coins.
+            if (slot >= parts.Length || slot >= installed.Length)
             {
                 return HttpResult.ERR_URL_PARAM;
             }
@@ -112,27 +114,33 @@ namespace Revolt3.Server
             {
                 return HttpResult.ERR_SAME_CAR_PART;
             }
-            ePartsPostion position = (ePartsPostion)(slot + 1);
-            RV3_ItemTable material = step.GetMaterialType(position);
-            int cost = step.GetMaterialCost(position), have = 0;
-            if (material != null)
-            {
-                a.Materials.TryGetValue(material.ID, out have);
-            }
-            if (cost > 0 && (material == null || have < cost))
+            int material = parts[slot][2], cost = parts[slot][3], have;
+            a.Materials.TryGetValue(material, out have);
+            if (have < cost)
             {
                 return HttpResult.ERR_NOT_ENOUGH_MATERIAL;
             }
-            if ((result = ApiState.Pay(a, eCostType.Coin, step.GetCoinCost(position))) != HttpResult.OK)
+            if ((result = ApiState.Pay(a, eCostType.Coin, parts[slot][4])) != HttpResult.OK)
             {
                 return result;
             }
-            if (cost > 0)
-            {
-                ApiState.TakeMaterial(a, material.ID, cost);
-            }
+            ApiState.TakeMaterial(a, material, cost);
             installed[slot] = 1;
             return CarReply(a, car, r);
+        }
+
+        // The parts of a step (the step table's rows of the id, in order, as the client's BaseStep holds them): NextID, StepUpCost, MaterialType, MaterialCost, CoinCost.
+        static int[][] StepParts(ePartsType type, int id)
+        {
+            if (type == ePartsType.Operation)
+            {
+                return (DataManager.GetRV3_CarOperationStepTable_ID(id) ?? new RV3_CarOperationStepTable[0]).Select(p => new[] { p.NextID, p.StepUpCost, p.MaterialType, p.MaterialCost, p.CoinCost }).ToArray();
+            }
+            if (type == ePartsType.Control)
+            {
+                return (DataManager.GetRV3_CarControlStepTable_ID(id) ?? new RV3_CarControlStepTable[0]).Select(p => new[] { p.NextID, p.StepUpCost, p.MaterialType, p.MaterialCost, p.CoinCost }).ToArray();
+            }
+            return (DataManager.GetRV3_CarTireStepTable_ID(id) ?? new RV3_CarTireStepTable[0]).Select(p => new[] { p.NextID, p.StepUpCost, p.MaterialType, p.MaterialCost, p.CoinCost }).ToArray();
         }
 
         // {index: body id}: a new car of the body for CarKitValue of its kit.
@@ -239,14 +247,7 @@ namespace Revolt3.Server
 
         static JSONArray GoodsIds(eShopType type)
         {
-            JSONArray arr = new JSONArray();
-            foreach (RV3_ShopGoodsTable g in DataManager.GetRV3_ShopGoodsTables().Where(g => g.ShopType == type))
-            {
-                JSONObject o = new JSONObject();
-                o.Add("id", g.ID);
-                arr.Add(o);
-            }
-            return arr;
+            return ApiState.IdList("id", DataManager.GetRV3_ShopGoodsTables().Where(g => g.ShopType == type).Select(g => g.ID));
         }
 
         // The shop's goods by kind (RV3_ShopGoodsTable).
@@ -272,7 +273,7 @@ namespace Revolt3.Server
                 RV3_ItemTable[] items = DataManager.GetRV3_ItemTables().Where(i => i.GetCondition1 == from || i.GetCondition2 == from || i.GetCondition3 == from || i.GetCondition4 == from).ToArray();
                 for (int i = 0; i < Math.Min(6, items.Length); ++i)
                 {
-                    RV3_ItemTable item = items[s_Random.Next(items.Length)];
+                    RV3_ItemTable item = items[ApiState.Random.Next(items.Length)];
                     list.Add(new ShopSlot { Id = i + 1, ItemId = item.ID, Qty = 1, Price = item.SellPrice, PriceType = bp ? eCostType.BP : eCostType.Coin });
                 }
             }
@@ -464,11 +465,7 @@ namespace Revolt3.Server
                 }
                 a.Mails.Remove(mail);
                 draws = Math.Max(1, mail.Qty);
-                JSONArray read = new JSONArray();
-                JSONObject o = new JSONObject();
-                o.Add("index", id);
-                read.Add(o);
-                r.Add("message_read", read);
+                r.Add("message_read", ApiState.IdList("index", new[] { id }));
             }
             else
             {
@@ -502,7 +499,7 @@ namespace Revolt3.Server
             JSONArray reward = new JSONArray();
             for (int i = 0; i < draws && pool.Length > 0; ++i)
             {
-                RV3_ItemTable item = pool[s_Random.Next(pool.Length)];
+                RV3_ItemTable item = pool[ApiState.Random.Next(pool.Length)];
                 ApiState.GiveMaterial(a, item.ID, 1);
                 JSONObject o = new JSONObject();
                 o.Add("type", eRewardType.Item.ToString());

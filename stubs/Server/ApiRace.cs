@@ -10,8 +10,6 @@ namespace Revolt3.Server
 {
     public static class ApiRace
     {
-        static readonly Random s_Random = new Random();
-
         public static void Register()
         {
             HttpServer.Route("/race/race_start", RaceStart);
@@ -69,10 +67,21 @@ namespace Revolt3.Server
             return arr;
         }
 
-        // A limit stage (RV3_LimitGroupTable) runs on tickets and a number of tries a day; the campaign on batteries.
-        static bool IsLimit(int stageId)
+        // A limit stage (of a RV3_LimitGroupTable group) has a number of tries a day; each mode runs on its RV3_ModeTable energy.
+        static bool IsLimit(RV3_CampaignModeTable stage)
         {
-            return DataManager.GetRV3_LimitGroupTable(stageId) != null;
+            return stage != null && stage.GroupNum > 0 && DataManager.GetRV3_LimitGroupTable(stage.GroupNum) != null;
+        }
+
+        static eTicketType ModeEnergy(eModeType mode)
+        {
+            RV3_ModeTable table = DataManager.GetRV3_ModeTable((int)mode);
+            return table == null ? eTicketType.Battery : table.ERType;
+        }
+
+        static HttpResult TooLittle(eTicketType type)
+        {
+            return type == eTicketType.Battery ? HttpResult.ERR_NOT_ENOUGH_BATTERY : type == eTicketType.Token ? HttpResult.ERR_NOT_ENOUGH_TOKEN : HttpResult.ERR_NOT_ENOUGH_TICKET;
         }
 
         static RV3_VIPTable Vip(Account a)
@@ -93,17 +102,18 @@ namespace Revolt3.Server
             {
                 return HttpResult.ERR_NOT_ENTER_CAMPAING_LEVEL;
             }
-            bool limit = IsLimit(stageId);
+            bool limit = IsLimit(stage);
             Dictionary<string, int> record = Stage(a, stageId);
             RV3_VIPTable vip = Vip(a);
             if (limit && vip != null && record["play_count"] >= vip.VIPLimitRetryCount)
             {
                 return HttpResult.ERR_NOT_ENOUGH_LIMIT_RETRY_COUNT;
             }
-            Energy energy = ApiState.Charge(a, limit ? eTicketType.Ticket : eTicketType.Battery);
+            eTicketType type = ModeEnergy(limit ? eModeType.LimitRace : (eModeType)0);
+            Energy energy = ApiState.Charge(a, type);
             if (energy.Count < stage.EnterBattery)
             {
-                return limit ? HttpResult.ERR_NOT_ENOUGH_TICKET : HttpResult.ERR_NOT_ENOUGH_BATTERY;
+                return TooLittle(type);
             }
             energy.Count -= stage.EnterBattery;
             record["play_count"]++;
@@ -197,7 +207,7 @@ namespace Revolt3.Server
         static HttpResult BuyLimitTicket(Account a, JSONObject q, JSONObject r)
         {
             int stageId = ApiState.Int(q, "stageId");
-            if (!IsLimit(stageId))
+            if (!IsLimit(DataManager.GetRV3_CampaignModeTable(stageId)))
             {
                 return HttpResult.ERR_RESOURCE_MODE_TYPE_NOT_LIMIT;
             }
@@ -274,17 +284,18 @@ namespace Revolt3.Server
             return HttpResult.OK;
         }
 
-        // {id, ticketCount, key}: a WGP race takes one ticket.
+        // {id, ticketCount, key}: a WGP race takes one of the WGP mode's energy.
         static HttpResult WgpStart(Account a, JSONObject q, JSONObject r)
         {
             if (DataManager.GetRV3_WGPTable(ApiState.Int(q, "id")) == null || q.GetString("key") != a.RaceKey)
             {
                 return HttpResult.ERR_URL_PARAM;
             }
-            Energy ticket = ApiState.Charge(a, eTicketType.Ticket);
+            eTicketType type = ModeEnergy(eModeType.WGP);
+            Energy ticket = ApiState.Charge(a, type);
             if (ticket.Count < 1)
             {
-                return HttpResult.ERR_NOT_ENOUGH_TICKET;
+                return TooLittle(type);
             }
             ticket.Count--;
             r.Add("userdata", ApiState.UserData(a));
@@ -432,7 +443,7 @@ namespace Revolt3.Server
             JSONArray reward = new JSONArray();
             for (int i = 0; i < drops.GetLength(0); ++i)
             {
-                if (drops[i, 0] != 0 && s_Random.Next(100) < drops[i, 1])
+                if (drops[i, 0] != 0 && ApiState.Random.Next(100) < drops[i, 1])
                 {
                     ApiState.GiveMaterial(a, drops[i, 0], 1);
                     JSONObject o = new JSONObject();
@@ -565,14 +576,7 @@ namespace Revolt3.Server
 
         static HttpResult CollectionGet(Account a, JSONObject q, JSONObject r)
         {
-            JSONArray list = new JSONArray();
-            foreach (int id in a.Collections)
-            {
-                JSONObject o = new JSONObject();
-                o.Add("CollectionIdx", id);
-                list.Add(o);
-            }
-            r.Add("collection", list);
+            r.Add("collection", ApiState.IdList("CollectionIdx", a.Collections));
             return HttpResult.OK;
         }
 

@@ -182,10 +182,11 @@ namespace Revolt3.Server
         // The monthly goods send their gems by mail once a day while they run.
         static void Deliver(Account a)
         {
-            if (a.MonthlyUntil <= DateTime.Now || a.Mails.Any(m => m.ItemType == eRewardType.Gem && m.Date.Date == DateTime.Today.AddDays(1)))
+            if (a.MonthlyUntil <= DateTime.Now || a.MonthlyMailDay == DateTime.Today)
             {
                 return;
             }
+            a.MonthlyMailDay = DateTime.Today;
             RV3_ShopGoodsTable monthly = DataManager.GetRV3_ShopGoodsTables().FirstOrDefault(g => g.ShopType == eShopType.Monthly);
             if (monthly != null)
             {
@@ -230,17 +231,13 @@ namespace Revolt3.Server
             {
                 return HttpResult.ERR_LOGIC_ERROR;
             }
-            JSONArray read = new JSONArray();
             foreach (Mail m in mails)
             {
                 a.Mails.Remove(m);
                 ApiState.Give(a, m.ItemType, m.ItemId, m.Qty);
-                JSONObject o = new JSONObject();
-                o.Add("index", m.Index);
-                read.Add(o);
             }
             ApiState.Money(a, r);
-            r.Add("message_read", read);
+            r.Add("message_read", ApiState.IdList("index", mails.Select(m => m.Index)));
             return HttpResult.OK;
         }
     }

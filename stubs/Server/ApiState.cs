@@ -11,6 +11,7 @@ namespace Revolt3.Server
     public static class ApiState
     {
         public const string DateFormat = "yyyy-MM-dd HH:mm:ss";
+        public static readonly Random Random = new Random();
 
         /// <summary>A new account as the tables start it: the first car joint (the client's FirstCarSetting), every energy at its max, the level-1 reward.</summary>
         public static void Start(Account a)
@@ -143,6 +144,19 @@ namespace Revolt3.Server
                     o.Add("paint" + i, Ints(c.Paint[i]));
                 }
                 o.Add("decal_buy", Ints(c.DecalBuy));
+                arr.Add(o);
+            }
+            return arr;
+        }
+
+        /// <summary>[{key: id}, ...], the form the replies list ids in.</summary>
+        public static JSONArray IdList(string key, IEnumerable<int> ids)
+        {
+            JSONArray arr = new JSONArray();
+            foreach (int id in ids)
+            {
+                JSONObject o = new JSONObject();
+                o.Add(key, id);
                 arr.Add(o);
             }
             return arr;

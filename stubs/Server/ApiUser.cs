@@ -269,14 +269,7 @@ namespace Revolt3.Server
         // More games: each game's reward once (RV3_ADTable.RewardGem).
         static HttpResult MoreGameInfo(Account a, JSONObject q, JSONObject r)
         {
-            JSONArray list = new JSONArray();
-            foreach (int id in a.MoreGames)
-            {
-                JSONObject o = new JSONObject();
-                o.Add("more_id", id);
-                list.Add(o);
-            }
-            r.Add("more_list", list);
+            r.Add("more_list", ApiState.IdList("more_id", a.MoreGames));
             return HttpResult.OK;
         }
 

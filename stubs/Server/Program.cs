@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: builds the patch files, then serves HTTP (patch + game API) and the ProudNet chat and game servers on 127.0.0.1 until killed.
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 
@@ -17,6 +18,13 @@ namespace Revolt3.Server
             HttpServer.Start(HttpPort);
             ProudServers.Start(ChatPort, GamePort);
             Console.WriteLine("Revolt3 stand-in servers ready: http 127.0.0.1:" + HttpPort + ", chat " + ChatPort + ", game " + GamePort);
+            string parent = Environment.GetEnvironmentVariable("REVOLT3_SERVER_PARENT");
+            if (parent != null)
+            {
+                // Started by the tests (ServerFixture): ends with the test process.
+                Process.GetProcessById(int.Parse(parent)).WaitForExit();
+                return 0;
+            }
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }

@@ -1,0 +1,121 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using MyData;
+
+// The stand-in servers (stubs/Server) for the tests that talk to them: ServerFixture.Ensure() starts the built
+// Revolt3.Server.dll once per test run unless 127.0.0.1:20080 already answers; it ends with the test process
+// (REVOLT3_SERVER_PARENT).
+public static class ServerFixture
+{
+    public const int HttpPort = 20080;
+    public static readonly string Url = "http://127.0.0.1:" + HttpPort + "/";
+
+    static readonly object s_Lock = new object();
+    static Process s_Server;
+    static readonly StringBuilder s_Output = new StringBuilder();
+    static bool s_Ready;
+    static string s_DbFile;
+
+    /// <summary>The repository root: the folder up from the test assembly holding Revolt3.slnx.</summary>
+    public static string RepoRoot
+    {
+        get
+        {
+            string dir = AppContext.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "Revolt3.slnx")))
+            {
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            return dir;
+        }
+    }
+
+    static bool Listening()
+    {
+        using (TcpClient client = new TcpClient())
+        {
+            try
+            {
+                return client.ConnectAsync("127.0.0.1", HttpPort).Wait(500) && client.Connected;
+            }
+            catch (AggregateException)
+            {
+                return false;
+            }
+        }
+    }
+
+    /// <summary>Makes sure the servers run: the HTTP port answers, or the started program said it is ready (it builds the DB first).</summary>
+    public static void Ensure()
+    {
+        lock (s_Lock)
+        {
+            if (s_Ready || (s_Server == null && Listening()))
+            {
+                s_Ready = true;
+                return;
+            }
+            if (s_Server == null)
+            {
+                // The server's scratch folder (the built DB) beside the test assembly, rebuilt by each start.
+                string data = Path.Combine(AppContext.BaseDirectory, "ServerData");
+                ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Revolt3.Server.dll") + "\"")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
+                    WorkingDirectory = AppContext.BaseDirectory,
+                };
+                start.Environment["REVOLT3_RESOURCES"] = Path.Combine(RepoRoot, "Resources");
+                start.Environment["REVOLT3_SERVER_DATA"] = data;
+                start.Environment["REVOLT3_SERVER_PARENT"] = Environment.ProcessId.ToString();
+                s_Server = Process.Start(start);
+                s_Server.OutputDataReceived += (s, e) => { lock (s_Output) { s_Output.AppendLine(e.Data); } };
+                s_Server.ErrorDataReceived += (s, e) => { lock (s_Output) { s_Output.AppendLine(e.Data); } };
+                s_Server.BeginOutputReadLine();
+                s_Server.BeginErrorReadLine();
+            }
+            for (int i = 0; i < 900 && !s_Ready; i++)
+            {
+                lock (s_Output)
+                {
+                    s_Ready = s_Output.ToString().Contains("servers ready");
+                }
+                if (s_Server.HasExited)
+                {
+                    break;
+                }
+                Thread.Sleep(100);
+            }
+            if (!s_Ready)
+            {
+                throw new InvalidOperationException("the stand-in servers did not start:\n" + s_Output);
+            }
+        }
+    }
+
+    /// <summary>Points this process's DataManager at the tables the server serves (SqliteData.db downloaded as the client does) and the repo's Resources.</summary>
+    public static void UseServerTables()
+    {
+        Ensure();
+        lock (s_Lock)
+        {
+            if (s_DbFile == null)
+            {
+                s_DbFile = Path.Combine(AppContext.BaseDirectory, "ServerTables.db");
+                using (HttpClient http = new HttpClient())
+                {
+                    File.WriteAllBytes(s_DbFile, http.GetByteArrayAsync(Url + "patch/Android/1/SqliteData.db").Result);
+                }
+            }
+        }
+        UnityEngine.Player.ResourcesPath = Path.Combine(RepoRoot, "Resources");
+        MyData.Data.DataManager.CloseDB();
+        Common.DbFilePath = s_DbFile;
+    }
+}
