@@ -10,6 +10,9 @@ namespace Revolt3.Server
 {
     public static class ApiRace
     {
+        // The race rooms handed out (uLimit_Main keeps the number).
+        static int s_Rooms = 0;
+
         public static void Register()
         {
             HttpServer.Route("/race/race_start", RaceStart);
@@ -117,10 +120,9 @@ namespace Revolt3.Server
             }
             energy.Count -= stage.EnterBattery;
             record["play_count"]++;
-            a.RaceKey = Guid.NewGuid().ToString("N");
             r.Add("userdata", ApiState.UserData(a));
             r.Add("battery", ApiState.Batteries(a));
-            r.Add("room_key", a.RaceKey);
+            r.Add("room_key", ++s_Rooms);
             r.Add("singlestage", StageJson(record));
             return HttpResult.OK;
         }
