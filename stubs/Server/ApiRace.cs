@@ -499,9 +499,15 @@ namespace Revolt3.Server
             return MissionRows().Count(m => m.Key < ChallengeKey && MissionState(a, m.Key, m.Value) == 1);
         }
 
-        // Moves the missions on; the ones just done go back as daily_mission (the client's global reader).
+        // A finished race: one more use of the selected car, the missions moved on; the ones just done go back as
+        // daily_mission (the client's global reader).
         static void Advance(Account a, JSONObject r)
         {
+            Car car;
+            if (a.Cars.TryGetValue(a.SelectCar, out car))
+            {
+                car.UseQty++;
+            }
             NewDay(a);
             JSONArray done = new JSONArray();
             foreach (KeyValuePair<int, int> m in MissionRows())

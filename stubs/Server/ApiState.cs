@@ -259,21 +259,18 @@ namespace Revolt3.Server
                              { set.ItemID6, set.ItemCount6 }, { set.ItemID7, set.ItemCount7 }, { set.ItemID8, set.ItemCount8 }, { set.ItemID9, set.ItemCount9 }, { set.ItemID10, set.ItemCount10 } };
         }
 
-        /// <summary>Adds exp; each level whose TotalEXP is reached moves the account up and gives that level's reward.</summary>
+        /// <summary>Adds exp (the exp within the level, as the client counts it): each NextEXP reached moves the account a level up and gives that level's reward.</summary>
         public static void AddExp(Account a, int exp)
         {
             a.Exp += exp;
-            foreach (RV3_UserLevelUpTable row in DataManager.GetRV3_UserLevelUpTables().OrderBy(l => l.Level))
+            RV3_UserLevelUpTable[] levels = DataManager.GetRV3_UserLevelUpTables();
+            RV3_UserLevelUpTable row = levels.FirstOrDefault(l => l.Level == a.Level), next;
+            while (row != null && row.NextEXP > 0 && a.Exp >= row.NextEXP && (next = levels.FirstOrDefault(l => l.Level == a.Level + 1)) != null)
             {
-                if (row.Level == a.Level && row.NextEXP > 0 && a.Exp >= row.TotalEXP)
-                {
-                    a.Level++;
-                    RV3_UserLevelUpTable next = DataManager.GetRV3_UserLevelUpTables().FirstOrDefault(l => l.Level == a.Level);
-                    if (next != null)
-                    {
-                        Give(a, next.RewardType, 0, next.RewardValue);
-                    }
-                }
+                a.Exp -= row.NextEXP;
+                a.Level++;
+                Give(a, next.RewardType, 0, next.RewardValue);
+                row = next;
             }
         }
 
