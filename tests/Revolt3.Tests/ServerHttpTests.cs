@@ -15,6 +15,7 @@ public class ServerHttpTests : IDisposable
     readonly GameObject m_Go;
     readonly HttpController m_Http;
     readonly HttpBase m_Protocols;
+    readonly string m_OldDbPath = MyData.Common.DbFilePath, m_OldResources = UnityEngine.Player.ResourcesPath;
 
     public ServerHttpTests()
     {
@@ -31,6 +32,8 @@ public class ServerHttpTests : IDisposable
     public void Dispose()
     {
         DataManager.CloseDB();
+        MyData.Common.DbFilePath = m_OldDbPath;
+        UnityEngine.Player.ResourcesPath = m_OldResources;
         HttpController.SetAccesstoken(string.Empty);
     }
 
