@@ -182,7 +182,7 @@ namespace Revolt3.Server
 
             a.TotalRaceCp++;
             a.TotalRange += (int)q.GetNumber("distance");
-            int lastStage = DataManager.GetRV3_CampaignModeTables().Where(s => s.ChapterNum == stage.ChapterNum).Max(s => s.StageNum);
+            int lastStage = DataManager.GetRV3_CampaignModeTables().Where(s => s.ChapterNum == stage.ChapterNum && s.GroupNum == stage.GroupNum).Max(s => s.StageNum);
             r.Add("userdata", ApiState.UserData(a));
             r.Add("battery", ApiState.Batteries(a));
             r.Add("inventory_materials", ApiState.Materials(a));
