@@ -34,7 +34,7 @@ namespace UnityEngine
             if (cb != null) cb(condition, stackTrace, type);
         }
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static bool isPlaying { get { return true; } }
         public static bool isEditor { get { return false; } }

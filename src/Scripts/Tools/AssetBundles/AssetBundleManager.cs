@@ -2,7 +2,8 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// Where the patch files (version list, string data, SqliteData.db, bundles) are kept on the device.
+/// Where the patch files (version list, string data, SqliteData.db, bundles) are kept on the device: persistentDataPath,
+/// where MyData.Common.DbFilePath opens SqliteData.db (the platform folder is the patch server's, not the device's).
 /// </summary>
 public class AssetBundleManager
 {
@@ -10,7 +11,7 @@ public class AssetBundleManager
 
     public static void SetSourceAssetBundleDirectory( string _relativePath )
     {
-        BaseDownloadingURL = AssetBundles.Utility.Combine( Application.persistentDataPath, _relativePath );
+        BaseDownloadingURL = Application.persistentDataPath;
         Directory.CreateDirectory( BaseDownloadingURL );
     }
 }
