@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Revolt3.Player;
 
 /// <summary>A fresh install of the game started the way the player starts it, driven through the player's commands.</summary>
@@ -12,12 +13,36 @@ sealed class GameSession : IDisposable
     public GameSession()
     {
         UnityEngine.Player.Reset();
+        // A new process: the game's once-a-run statics start over.
+        NetworkManagerInit(false);
+        ProudNetClient.HttpController.SetAccesstoken(string.Empty);
+        // An Android app's files folder: EncryptedPlayerPrefs keeps its file in the folder above it.
         m_Data = Path.Combine(Path.GetTempPath(), "revolt3-test-" + Guid.NewGuid().ToString("N"));
-        UnityEngine.Player.PersistentDataPath = m_Data;
+        UnityEngine.Player.PersistentDataPath = m_Data + "/files";
         UnityEngine.Player.ResourcesPath = Path.Combine(RepoRoot, "Resources");
-        MyData.Common.DbFilePath = m_Data + "/SqliteData.db";
+        MyData.Common.DbFilePath = m_Data + "/files/SqliteData.db";
         Program.Start();
-        Commands = new Commands { Out = Output };
+        // Game time runs at most 8 times real time, so the game's own timeouts (patch check, HTTP) leave the servers time to answer.
+        Commands = new Commands { Out = Output, Pace = UnityEngine.Player.FrameStep / 8 };
+    }
+
+    /// <summary>A new install (stand-in servers started) patched and logged in as a guest, the lobby open.</summary>
+    public static GameSession LoggedIn()
+    {
+        ServerFixture.Ensure();
+        GameSession game = new GameSession();
+        game.Click("OnClick_Ok", 20);
+        game.Click("OnClick_Guest", 20);
+        game.Click("OnClick_Yes", 10);
+        game.WaitForScreen("MainUI MU_LOBBY", 30);
+        return game;
+    }
+
+    /// <summary>Clicks the target once it shows (a moment after, as a user would: a popup takes clicks once it is open); returns what the click printed.</summary>
+    public string Click(string target, float seconds = 10)
+    {
+        WaitForScreen(target, seconds);
+        return Run("wait 0.3", "click " + target, "wait 0.3");
     }
 
     public static string RepoRoot
@@ -46,9 +71,17 @@ sealed class GameSession : IDisposable
         return screen;
     }
 
+    // NetworkManager wakes once a run (a static flag): each session's own wakes, and code that builds one by hand finds it taken.
+    static void NetworkManagerInit(bool done)
+    {
+        typeof(Revolt3.NetworkManager).GetField("init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, done);
+    }
+
     public void Dispose()
     {
         UnityEngine.Player.Reset();
+        NetworkManagerInit(true);
+        ProudNetClient.Listener.globalCallback = null;
         try { Directory.Delete(m_Data, true); } catch (IOException) { }
     }
 }
