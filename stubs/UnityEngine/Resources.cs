@@ -380,7 +380,7 @@ namespace UnityEngine
                     for (int i = 0; i < n; i++)
                     {
                         // an element the descriptor declared (child, button) under the element's name is that element
-                        Transform named = at.Find(name + "_" + i);
+                        Transform named = Named(at, name + "_" + i);
                         object e = named == null ? NewValue(et, at, name + "_" + i) : et == typeof(GameObject) ? named.m_GameObject
                             : (object)(named.GetComponent(et) ?? named.m_GameObject.AddComponent(et));
                         if (f.FieldType.IsArray) list[i] = e; else list.Add(e);
