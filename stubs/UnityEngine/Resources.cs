@@ -137,7 +137,7 @@ namespace UnityEngine
     /// Prefab descriptors (Resources/&lt;path&gt;.prefab), one directive a line, '#' starts a comment:
     /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field [A/B:]name prefab Path</c>, <c>field [A/B:]name count N</c>,
     /// <c>button A/B Method [targetPath]</c> (a UIButton whose onClick calls Method on the first component of the root, or of
-    /// the target, that has it), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name; <c>A/B:active false</c> holds the child inactive).
+    /// the target, that has it), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name).
     /// Serialized GameObject/Component fields left unset get the object named after the field (a new child if there is none).
     /// </summary>
     internal static class Prefabs
@@ -257,8 +257,6 @@ namespace UnityEngine
             string name = colon < 0 ? p[1] : p[1].Substring(colon + 1);
             Transform at = colon < 0 ? root.transform : root.transform.Find(p[1].Substring(0, colon));
             if (at == null) { Debug.LogWarning("Prefab " + path + ": no child " + p[1].Substring(0, colon)); return; }
-            // set <childPath>:active false: an object the prefab holds inactive (its clones start so)
-            if (name == "active" && colon >= 0) { at.m_GameObject.m_ActiveSelf = p[2] == "true"; return; }
             foreach (Component c in at.m_GameObject.m_Components)
             {
                 FieldInfo f = FindField(c.GetType(), name);
