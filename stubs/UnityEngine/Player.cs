@@ -56,6 +56,7 @@ namespace UnityEngine
                 s_FixedStep++;
                 s_InFixed = true;
                 Call("FixedUpdate");
+                Physics.Simulate(Time.fixedDeltaTime);
                 Coroutines.Resume(Wait.FixedUpdate);
                 s_InFixed = false;
                 RunStarts();
