@@ -250,33 +250,94 @@ namespace UnityEngine
             if (s_Reapply.TryGetValue(src, out sets)) foreach (Action<Component> a in sets) a(clone);
         }
 
-        // set [<childPath>:]<name> <value>: the first component (of the root or that child) with such a field or settable property.
+        // set [<childPath>:]<name> <value>: the first component (of the root or that child) with such a field or settable property,
+        // else the object itself (layer, tag). <name> may go down serialized values as Unity's serialization holds them:
+        // splines[0].knots[2].p (a list or array grows to the index with new elements). Vectors, quaternions (x,y,z,w)
+        // and colors are written (1,0,2), without blanks.
         static void SetValue(GameObject root, string[] p, string path)
         {
             int colon = p[1].LastIndexOf(':');
             string name = colon < 0 ? p[1] : p[1].Substring(colon + 1);
             Transform at = colon < 0 ? root.transform : root.transform.Find(p[1].Substring(0, colon));
             if (at == null) { Debug.LogWarning("Prefab " + path + ": no child " + p[1].Substring(0, colon)); return; }
-            foreach (Component c in at.m_GameObject.m_Components)
+            string[] steps = name.Split('.');
+            string first = steps[0].Split('[')[0];
+            foreach (object c in at.m_GameObject.m_Components.Cast<object>().Concat(new object[] { at.m_GameObject }))
             {
-                FieldInfo f = FindField(c.GetType(), name);
-                PropertyInfo prop = f != null ? null : FindProperty(c.GetType(), name);
+                FieldInfo f = c is GameObject ? null : FindField(c.GetType(), first);
+                PropertyInfo prop = f != null ? null : FindProperty(c.GetType(), first);
                 if (f == null && prop == null) continue;
-                Type type = f != null ? f.FieldType : prop.PropertyType;
                 object v;
-                try
-                {
-                    v = type.IsEnum ? Enum.Parse(type, p[2], true)
-                        : type == typeof(string) ? p[2]
-                        : Convert.ChangeType(p[2], type, System.Globalization.CultureInfo.InvariantCulture);
-                }
-                catch (Exception) { Debug.LogWarning("Prefab " + path + ": " + p[2] + " is no " + type.Name + " for " + p[1]); return; }
-                Action<Component> apply = f != null ? (Action<Component>)(o => f.SetValue(o, v)) : o => prop.SetValue(o, v);
+                try { v = Parse(MemberType(c.GetType(), steps), p[2]); }
+                catch (Exception) { Debug.LogWarning("Prefab " + path + ": " + p[2] + " is no value for " + p[1]); return; }
+                Action<object> apply = o => Assign(o, steps, 0, v);
                 apply(c);
-                if (f == null || !Cloner.Copied(f)) s_Reapply.GetOrCreateValue(c).Add(apply);
+                Component comp = c as Component;
+                if (comp != null && (f == null || !Cloner.Copied(f))) s_Reapply.GetOrCreateValue(comp).Add(o => apply(o));
                 return;
             }
-            Debug.LogWarning("Prefab " + path + ": no field or property " + name + " on " + at.name + "'s components");
+            Debug.LogWarning("Prefab " + path + ": no field or property " + name + " on " + at.name + " or its components");
+        }
+
+        // The type at the end of a member path (a list's or array's element type where the last step has an index).
+        static Type MemberType(Type type, string[] steps)
+        {
+            foreach (string step in steps)
+            {
+                string member = step.Split('[')[0];
+                FieldInfo f = FindField(type, member);
+                type = f != null ? f.FieldType : FindProperty(type, member).PropertyType;
+                if (step.Contains("[")) type = ElementType(type);
+            }
+            return type;
+        }
+
+        static Type ElementType(Type list) { return list.IsArray ? list.GetElementType() : list.GetGenericArguments()[0]; }
+
+        // Sets steps[i..] of o to v: the step's member (the list element it indexes), then on down.
+        static object Assign(object o, string[] steps, int i, object v)
+        {
+            string step = steps[i];
+            int bracket = step.IndexOf('[');
+            string member = bracket < 0 ? step : step.Substring(0, bracket);
+            FieldInfo f = FindField(o.GetType(), member);
+            PropertyInfo prop = f != null ? null : FindProperty(o.GetType(), member);
+            Type type = f != null ? f.FieldType : prop.PropertyType;
+            object cur = f != null ? f.GetValue(o) : prop.GetValue(o);
+            if (bracket >= 0)
+            {
+                int index = int.Parse(step.Substring(bracket + 1, step.IndexOf(']') - bracket - 1), System.Globalization.CultureInfo.InvariantCulture);
+                Type et = ElementType(type);
+                IList list = cur as IList ?? (IList)(type.IsArray ? Array.CreateInstance(et, 0) : Activator.CreateInstance(type));
+                if (list.Count <= index)
+                {
+                    List<object> items = list.Cast<object>().ToList();
+                    while (items.Count <= index) items.Add(et.IsValueType ? Activator.CreateInstance(et) : et == typeof(string) ? "" : Cloner.DefaultConstructor(et) != null && !typeof(Object).IsAssignableFrom(et) ? Activator.CreateInstance(et, true) : null);
+                    if (type.IsArray) { Array grown = Array.CreateInstance(et, items.Count); for (int k = 0; k < items.Count; k++) grown.SetValue(items[k], k); list = grown; }
+                    else for (int k = list.Count; k < items.Count; k++) list.Add(items[k]);
+                }
+                list[index] = i + 1 < steps.Length ? Assign(list[index], steps, i + 1, v) : v;
+                cur = list;
+            }
+            else cur = i + 1 < steps.Length ? Assign(cur, steps, i + 1, v) : v;
+            if (f != null) f.SetValue(o, cur); else prop.SetValue(o, cur);
+            return o;
+        }
+
+        static object Parse(Type type, string text)
+        {
+            if (type.IsEnum) return Enum.Parse(type, text, true);
+            if (type == typeof(string)) return text;
+            if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Vector4) || type == typeof(Quaternion) || type == typeof(Color))
+            {
+                float[] n = text.Trim('(', ')').Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
+                if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);
+                if (type == typeof(Vector4)) return new Vector4(n[0], n[1], n[2], n[3]);
+                if (type == typeof(Quaternion)) return new Quaternion(n[0], n[1], n[2], n[3]);
+                return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1f);
+            }
+            return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         static PropertyInfo FindProperty(Type type, string name)
