@@ -40,6 +40,8 @@ namespace UnityEngine
         public bool CompareTag(string tag) { return m_Tag == tag; }
 
         public bool activeSelf { get { return m_ActiveSelf; } }
+        // Unity's deprecated form of SetActive (a descriptor's "set <child>:active false" holds an object inactive).
+        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public bool activeInHierarchy
         {
             get
