@@ -17,7 +17,7 @@ namespace Revolt3.Player
             "CarManager", "LightManager", "QualityManager", "GameManager",
         };
         /// <summary>The UI pieces that live under the UIRoot.</summary>
-        static readonly string[] s_UIPrefabs = { "uBlind", "uWaiting", "uExitMenu", "NoticeMgr", "uTopMsg" };
+        static readonly string[] s_UIPrefabs = { "uBlind", "uWaiting", "uExitMenu", "NoticeMgr", "uTopMsg", "uTutorialMgr" };
 
         /// <summary>Builds scene "Main": the objects wake in order, then the frames Start them.</summary>
         public static void Build()
