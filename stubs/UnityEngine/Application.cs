@@ -46,8 +46,10 @@ namespace UnityEngine
         {
             get
             {
-                Directory.CreateDirectory(Player.PersistentDataPath);
-                return Player.PersistentDataPath.Replace('\\', '/');
+                // As on an Android device: the app's folder holds files/, the game's own saves sit beside it.
+                string path = Path.Combine(Player.PersistentDataPath, "files");
+                Directory.CreateDirectory(path);
+                return path.Replace('\\', '/');
             }
         }
         public static string temporaryCachePath { get { return persistentDataPath + "/Cache"; } }

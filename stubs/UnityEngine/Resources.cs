@@ -135,7 +135,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Prefab descriptors (Resources/&lt;path&gt;.prefab), one directive a line, '#' starts a comment:
-    /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field name prefab Path</c>, <c>field name count N</c>,
+    /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field [A/B:]name prefab Path</c>, <c>field [A/B:]name count N</c>,
     /// <c>button A/B Method [targetPath]</c> (a UIButton whose onClick calls Method on the first component of the root, or of
     /// the target, that has it), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name).
     /// Serialized GameObject/Component fields left unset get the object named after the field (a new child if there is none).
@@ -250,33 +250,94 @@ namespace UnityEngine
             if (s_Reapply.TryGetValue(src, out sets)) foreach (Action<Component> a in sets) a(clone);
         }
 
-        // set [<childPath>:]<name> <value>: the first component (of the root or that child) with such a field or settable property.
+        // set [<childPath>:]<name> <value>: the first component (of the root or that child) with such a field or settable property,
+        // else the object itself (layer, tag). <name> may go down serialized values as Unity's serialization holds them:
+        // splines[0].knots[2].p (a list or array grows to the index with new elements). Vectors, quaternions (x,y,z,w)
+        // and colors are written (1,0,2), without blanks.
         static void SetValue(GameObject root, string[] p, string path)
         {
             int colon = p[1].LastIndexOf(':');
             string name = colon < 0 ? p[1] : p[1].Substring(colon + 1);
             Transform at = colon < 0 ? root.transform : root.transform.Find(p[1].Substring(0, colon));
             if (at == null) { Debug.LogWarning("Prefab " + path + ": no child " + p[1].Substring(0, colon)); return; }
-            foreach (Component c in at.m_GameObject.m_Components)
+            string[] steps = name.Split('.');
+            string first = steps[0].Split('[')[0];
+            foreach (object c in at.m_GameObject.m_Components.Cast<object>().Concat(new object[] { at.m_GameObject }))
             {
-                FieldInfo f = FindField(c.GetType(), name);
-                PropertyInfo prop = f != null ? null : FindProperty(c.GetType(), name);
+                FieldInfo f = c is GameObject ? null : FindField(c.GetType(), first);
+                PropertyInfo prop = f != null ? null : FindProperty(c.GetType(), first);
                 if (f == null && prop == null) continue;
-                Type type = f != null ? f.FieldType : prop.PropertyType;
                 object v;
-                try
-                {
-                    v = type.IsEnum ? Enum.Parse(type, p[2], true)
-                        : type == typeof(string) ? p[2]
-                        : Convert.ChangeType(p[2], type, System.Globalization.CultureInfo.InvariantCulture);
-                }
-                catch (Exception) { Debug.LogWarning("Prefab " + path + ": " + p[2] + " is no " + type.Name + " for " + p[1]); return; }
-                Action<Component> apply = f != null ? (Action<Component>)(o => f.SetValue(o, v)) : o => prop.SetValue(o, v);
+                try { v = Parse(MemberType(c.GetType(), steps), p[2]); }
+                catch (Exception) { Debug.LogWarning("Prefab " + path + ": " + p[2] + " is no value for " + p[1]); return; }
+                Action<object> apply = o => Assign(o, steps, 0, v);
                 apply(c);
-                if (f == null || !Cloner.Copied(f)) s_Reapply.GetOrCreateValue(c).Add(apply);
+                Component comp = c as Component;
+                if (comp != null && (f == null || !Cloner.Copied(f))) s_Reapply.GetOrCreateValue(comp).Add(o => apply(o));
                 return;
             }
-            Debug.LogWarning("Prefab " + path + ": no field or property " + name + " on " + at.name + "'s components");
+            Debug.LogWarning("Prefab " + path + ": no field or property " + name + " on " + at.name + " or its components");
+        }
+
+        // The type at the end of a member path (a list's or array's element type where the last step has an index).
+        static Type MemberType(Type type, string[] steps)
+        {
+            foreach (string step in steps)
+            {
+                string member = step.Split('[')[0];
+                FieldInfo f = FindField(type, member);
+                type = f != null ? f.FieldType : FindProperty(type, member).PropertyType;
+                if (step.Contains("[")) type = ElementType(type);
+            }
+            return type;
+        }
+
+        static Type ElementType(Type list) { return list.IsArray ? list.GetElementType() : list.GetGenericArguments()[0]; }
+
+        // Sets steps[i..] of o to v: the step's member (the list element it indexes), then on down.
+        static object Assign(object o, string[] steps, int i, object v)
+        {
+            string step = steps[i];
+            int bracket = step.IndexOf('[');
+            string member = bracket < 0 ? step : step.Substring(0, bracket);
+            FieldInfo f = FindField(o.GetType(), member);
+            PropertyInfo prop = f != null ? null : FindProperty(o.GetType(), member);
+            Type type = f != null ? f.FieldType : prop.PropertyType;
+            object cur = f != null ? f.GetValue(o) : prop.GetValue(o);
+            if (bracket >= 0)
+            {
+                int index = int.Parse(step.Substring(bracket + 1, step.IndexOf(']') - bracket - 1), System.Globalization.CultureInfo.InvariantCulture);
+                Type et = ElementType(type);
+                IList list = cur as IList ?? (IList)(type.IsArray ? Array.CreateInstance(et, 0) : Activator.CreateInstance(type));
+                if (list.Count <= index)
+                {
+                    List<object> items = list.Cast<object>().ToList();
+                    while (items.Count <= index) items.Add(et.IsValueType ? Activator.CreateInstance(et) : et == typeof(string) ? "" : Cloner.DefaultConstructor(et) != null && !typeof(Object).IsAssignableFrom(et) ? Activator.CreateInstance(et, true) : null);
+                    if (type.IsArray) { Array grown = Array.CreateInstance(et, items.Count); for (int k = 0; k < items.Count; k++) grown.SetValue(items[k], k); list = grown; }
+                    else for (int k = list.Count; k < items.Count; k++) list.Add(items[k]);
+                }
+                list[index] = i + 1 < steps.Length ? Assign(list[index], steps, i + 1, v) : v;
+                cur = list;
+            }
+            else cur = i + 1 < steps.Length ? Assign(cur, steps, i + 1, v) : v;
+            if (f != null) f.SetValue(o, cur); else prop.SetValue(o, cur);
+            return o;
+        }
+
+        static object Parse(Type type, string text)
+        {
+            if (type.IsEnum) return Enum.Parse(type, text, true);
+            if (type == typeof(string)) return text;
+            if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Vector4) || type == typeof(Quaternion) || type == typeof(Color))
+            {
+                float[] n = text.Trim('(', ')').Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
+                if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);
+                if (type == typeof(Vector4)) return new Vector4(n[0], n[1], n[2], n[3]);
+                if (type == typeof(Quaternion)) return new Quaternion(n[0], n[1], n[2], n[3]);
+                return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1f);
+            }
+            return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         static PropertyInfo FindProperty(Type type, string name)
@@ -355,9 +416,14 @@ namespace UnityEngine
 
         static void SetField(GameObject root, string[] p, string path, List<GameObject> declared)
         {
-            foreach (Component c in root.m_Components)
+            // field [<childPath>:]<name> ...: on the root's components or on that child's.
+            int colon = p[1].LastIndexOf(':');
+            Transform at = colon < 0 ? root.transform : root.transform.Find(p[1].Substring(0, colon));
+            if (at == null) { Debug.LogWarning("Prefab " + path + ": no child " + p[1].Substring(0, colon)); return; }
+            string name = p[1].Substring(colon + 1);
+            foreach (Component c in at.m_GameObject.m_Components)
             {
-                FieldInfo f = FindField(c.GetType(), p[1]);
+                FieldInfo f = FindField(c.GetType(), name);
                 if (f == null) continue;
                 if (p[2] == "prefab")
                 {
@@ -374,7 +440,10 @@ namespace UnityEngine
                     IList list = f.FieldType.IsArray ? (IList)Array.CreateInstance(et, n) : (IList)Activator.CreateInstance(f.FieldType);
                     for (int i = 0; i < n; i++)
                     {
-                        object e = NewValue(et, root.transform, p[1] + "_" + i);
+                        // an element the descriptor declared (child, button) under the element's name is that element
+                        Transform named = Named(at, name + "_" + i);
+                        object e = named == null ? NewValue(et, at, name + "_" + i) : et == typeof(GameObject) ? named.m_GameObject
+                            : (object)(named.GetComponent(et) ?? named.m_GameObject.AddComponent(et));
                         if (f.FieldType.IsArray) list[i] = e; else list.Add(e);
                         if (e is Component) declared.Add(((Component)e).gameObject);
                     }
@@ -382,7 +451,7 @@ namespace UnityEngine
                 }
                 return;
             }
-            Debug.LogWarning("Prefab " + path + ": no field " + p[1] + " on the root's components");
+            Debug.LogWarning("Prefab " + path + ": no field " + p[1] + " on " + at.name + "'s components");
         }
 
         static object NewValue(Type t, Transform parent, string name)
