@@ -1,13 +1,38 @@
+using System;
 using System.IO;
+using Revolt3;
+using UISystem;
+using UnityEngine;
 using Xunit;
 
-// Boot and account jobs (issue 20): the patch, the logins, the profile, the links, the log out, the exit menu.
+// Boot and account jobs (issue 20): the patch, the terms, the logins, the profile, the exit menu.
 [Collection("Player")]
 public class AccountTests
 {
     public AccountTests()
     {
         ServerFixture.Ensure();
+    }
+
+    // A new install patched up to the login popup.
+    static GameSession AtLogin()
+    {
+        GameSession game = new GameSession();
+        game.Click("OnClick_Ok", 20);
+        game.WaitForScreen("SU_POPUP_LOGIN_SNS", 20);
+        game.Run("wait 0.5");
+        return game;
+    }
+
+    // The login popups closed and uLoadLobby loading the lobby (LoadObjects), the account's user info loaded.
+    static void AssertLoggedIn(GameSession game, string nickname)
+    {
+        game.Commands.WaitFor(() => !game.Commands.Screen().Contains("SU_POPUP_LOGIN"), 10);
+        string screen = game.Run("wait 0.5", "screen");
+        Assert.DoesNotContain("SU_POPUP_LOGIN", screen);
+        Assert.Contains("MainUI MU_LOADLOBBY", screen);
+        Assert.True(NetworkManager.Instance.IsConnected);
+        Assert.Equal(nickname, GameManager.Instance.UserData.Nickname);
     }
 
     [Fact]
@@ -22,7 +47,138 @@ public class AccountTests
             Assert.Contains("MainUI MU_LOADLOBBY", screen);
             Assert.Contains("button guestLoginBtn_: OnClick_Guest", screen);
             Assert.True(File.Exists(MyData.Common.DbFilePath));
-            Assert.NotNull(MyData.Data.DataManager.GetRV3_LanguageTable((int)UnityEngine.SystemLanguage.English));
+            Assert.NotNull(MyData.Data.DataManager.GetRV3_LanguageTable((int)SystemLanguage.English));
+        }
+    }
+
+    [Fact]
+    public void A1_AnUpToDateInstallGoesToTheLoginWithoutDownloading()
+    {
+        using (GameSession game = AtLogin())
+        {
+            game.Restart();
+            string screen = game.WaitForScreen("SU_POPUP_LOGIN_SNS", 20);
+            Assert.DoesNotContain("Download", screen);
+            Assert.Contains("MainUI MU_LOADLOBBY", screen);
+        }
+    }
+
+    [Fact]
+    public void A2_AKoreanDeviceAgreesToTheTermsBeforeItsFirstLogin()
+    {
+        Environment.SetEnvironmentVariable("REVOLT3_LOCALE", "ko_KR");
+        try
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.Click("OnClick_Ok", 20);
+                game.WaitForScreen("SU_POPUP_AGREEMENT", 20);
+                game.Click("OnClick_OK");
+                Assert.Contains("Error msg do not agree", game.Run("screen"));
+                foreach (string target in new[] { "OnClick_Ok", "OnClick_Agree", "OnClick_Collect", "OnClick_OK" })
+                {
+                    game.Click(target);
+                }
+                string screen = game.WaitForScreen("SU_POPUP_LOGIN_SNS", 5);
+                Assert.Contains("SU_POPUP_LOGIN_SNS", screen);
+                Assert.DoesNotContain("SU_POPUP_AGREEMENT", screen);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("REVOLT3_LOCALE", null);
+        }
+    }
+
+    [Fact]
+    public void A3_AGuestLogsIn()
+    {
+        using (GameSession game = AtLogin())
+        {
+            game.Click("OnClick_Guest");
+            Assert.Contains("Guest login", game.Run("screen"));
+            game.Click("OnClick_Yes");
+            AssertLoggedIn(game, "Guest");
+            Assert.StartsWith("G", PlayerPrefs.GetString(Constants.PlayerPrefs.GUESTID));
+        }
+    }
+
+    [Fact]
+    public void A4_AFacebookLoginEndsAtTheCancelledLogin()
+    {
+        using (GameSession game = AtLogin())
+        {
+            game.Click("OnClick_Facebook");
+            string screen = game.Run("wait 1", "screen");
+            Assert.Contains("SU_MSGBOX_OK", screen);
+            Assert.Contains("SU_POPUP_LOGIN_SNS", screen);
+            Assert.False(NetworkManager.Instance.IsConnected);
+        }
+    }
+
+    [Fact]
+    public void A5_ADorsarenLoginChecksTheEmailAndSendsANewAccountToTheProfile()
+    {
+        using (GameSession game = AtLogin())
+        {
+            game.Click("OnClick_Ralvanex");
+            game.Run("type email_ nope", "type password_ abc12345");
+            game.Click("OnClick_Login");
+            Assert.Contains("Please enter a valid e-mail address.", game.Run("screen"));
+            game.Click("OnClick_Ok");
+            game.Run("type email_ newracer@example.com");
+            game.Click("OnClick_Login");
+            game.Click("OnClick_Ok");
+            string screen = game.WaitForScreen("SU_POPUP_PROFILE_REGISTRATION", 5);
+            Assert.Contains("input userEmail_: \"newracer@example.com\"", screen);
+        }
+    }
+
+    [Fact]
+    public void A6_ASecondStartLogsTheSavedAccountInAgain()
+    {
+        using (GameSession game = AtLogin())
+        {
+            game.Click("OnClick_Guest");
+            game.Click("OnClick_Yes");
+            AssertLoggedIn(game, "Guest");
+            string guest = PlayerPrefs.GetString(Constants.PlayerPrefs.GUESTID);
+            game.Restart();
+            game.WaitForScreen("SU_POPUP_LOGIN_SNS", 20);
+            AssertLoggedIn(game, "Guest");
+            Assert.Equal(guest, PlayerPrefs.GetString(Constants.PlayerPrefs.GUESTID));
+        }
+    }
+
+    [Fact]
+    public void A7_ANewDorsarenAccountRegistersItsProfile()
+    {
+        using (GameSession game = AtLogin())
+        {
+            game.Click("OnClick_Ralvanex");
+            game.Click("OnClick_Create");
+            game.WaitForScreen("SU_POPUP_PROFILE_REGISTRATION", 5);
+            game.Run("type userEmail_ racer7@example.com", "type userName_ Racer7", "type userPassword_ x");
+            game.Click("OnClick_Yes");
+            Assert.Contains("Please enter a valid password.", game.Run("screen"));
+            game.Click("OnClick_Ok");
+            game.Run("type userPassword_ abc12345");
+            game.Click("OnClick_Yes");
+            AssertLoggedIn(game, "Racer7");
+        }
+    }
+
+    [Fact]
+    public void A11_TheBackKeyOpensTheExitMenu()
+    {
+        using (GameSession game = AtLogin())
+        {
+            game.Run("key Escape", "wait 0.5");
+            Assert.True(uExitMenu.Instance.activeSelf);
+            game.Run("click OnClick_Continue", "wait 0.5");
+            Assert.False(uExitMenu.Instance.activeSelf);
+            game.Run("key Escape", "wait 0.5", "click OnClick_Exit");
+            Assert.True(UnityEngine.Player.QuitRequested);
         }
     }
 }

@@ -12,18 +12,30 @@ sealed class GameSession : IDisposable
 
     public GameSession()
     {
+        // An Android app's files folder: EncryptedPlayerPrefs keeps its file in the folder above it.
+        m_Data = Path.Combine(Path.GetTempPath(), "revolt3-test-" + Guid.NewGuid().ToString("N"));
+        Start();
+        // Game time runs at most 8 times real time, so the game's own timeouts (patch check, HTTP) leave the servers time to answer.
+        Commands = new Commands { Out = Output, Pace = UnityEngine.Player.FrameStep / 8 };
+    }
+
+    void Start()
+    {
         UnityEngine.Player.Reset();
         // A new process: the game's once-a-run statics start over.
         NetworkManagerInit(false);
         ProudNetClient.HttpController.SetAccesstoken(string.Empty);
-        // An Android app's files folder: EncryptedPlayerPrefs keeps its file in the folder above it.
-        m_Data = Path.Combine(Path.GetTempPath(), "revolt3-test-" + Guid.NewGuid().ToString("N"));
         UnityEngine.Player.PersistentDataPath = m_Data + "/files";
         UnityEngine.Player.ResourcesPath = Path.Combine(RepoRoot, "Resources");
         MyData.Common.DbFilePath = m_Data + "/files/SqliteData.db";
         Program.Start();
-        // Game time runs at most 8 times real time, so the game's own timeouts (patch check, HTTP) leave the servers time to answer.
-        Commands = new Commands { Out = Output, Pace = UnityEngine.Player.FrameStep / 8 };
+    }
+
+    /// <summary>Quits the game and starts it again on the same install.</summary>
+    public void Restart()
+    {
+        UnityEngine.Player.Quit();
+        Start();
     }
 
     /// <summary>A new install (stand-in servers started) patched and logged in as a guest, the lobby open.</summary>

@@ -88,6 +88,7 @@ public class HttpTests
                 Thread.Sleep(2);
             }
             UnityEngine.Object.Destroy(go);
+            Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", null);
 
             Assert.Equal(NetworkManager.HttpResult.OK, err);
             Assert.Equal("g-42", json.GetString("guest_id"));
