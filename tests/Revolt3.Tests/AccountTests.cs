@@ -158,13 +158,15 @@ public class AccountTests
             game.Click("OnClick_Ralvanex");
             game.Click("OnClick_Create");
             game.WaitForScreen("SU_POPUP_PROFILE_REGISTRATION", 5);
-            game.Run("type userEmail_ racer7@example.com", "type userName_ Racer7", "type userPassword_ x");
+            // The servers may outlive a test run: a new e-mail and nickname each time.
+            string nick = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            game.Run("type userEmail_ " + nick + "@example.com", "type userName_ " + nick, "type userPassword_ x");
             game.Click("OnClick_Yes");
             Assert.Contains("Please enter a valid password.", game.Run("screen"));
             game.Click("OnClick_Ok");
             game.Run("type userPassword_ abc12345");
             game.Click("OnClick_Yes");
-            AssertLoggedIn(game, "Racer7");
+            AssertLoggedIn(game, nick);
         }
     }
 
