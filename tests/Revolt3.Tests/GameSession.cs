@@ -12,7 +12,6 @@ sealed class GameSession : IDisposable
 
     public GameSession()
     {
-        // An Android app's files folder: EncryptedPlayerPrefs keeps its file in the folder above it.
         m_Data = Path.Combine(Path.GetTempPath(), "revolt3-test-" + Guid.NewGuid().ToString("N"));
         Start();
         // Game time runs at most 8 times real time, so the game's own timeouts (patch check, HTTP) leave the servers time to answer.
@@ -25,7 +24,7 @@ sealed class GameSession : IDisposable
         // A new process: the game's once-a-run statics start over.
         NetworkManagerInit(false);
         ProudNetClient.HttpController.SetAccesstoken(string.Empty);
-        UnityEngine.Player.PersistentDataPath = m_Data + "/files";
+        UnityEngine.Player.PersistentDataPath = m_Data;
         UnityEngine.Player.ResourcesPath = Path.Combine(RepoRoot, "Resources");
         MyData.Common.DbFilePath = m_Data + "/files/SqliteData.db";
         Program.Start();
