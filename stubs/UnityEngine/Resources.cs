@@ -135,7 +135,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Prefab descriptors (Resources/&lt;path&gt;.prefab), one directive a line, '#' starts a comment:
-    /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field [A/B:]name prefab Path</c>, <c>field [A/B:]name count N</c>,
+    /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field [A/B:]name prefab Path</c>, <c>field [A/B:]name count N</c>, <c>field [A/B:]name ref C/D</c>,
     /// <c>button A/B Method [targetPath]</c> (a UIButton whose onClick calls Method on the first component of the root, or of
     /// the target, that has it), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name).
     /// Serialized GameObject/Component fields left unset get the object named after the field (a new child if there is none).
@@ -431,6 +431,14 @@ namespace UnityEngine
                     if (prefab == null) Debug.LogWarning("Prefab " + path + ": no prefab " + p[3]);
                     else if (f.FieldType.IsAssignableFrom(typeof(GameObject))) f.SetValue(c, prefab);
                     else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, prefab.GetComponent(f.FieldType));
+                }
+                else if (p[2] == "ref")
+                {
+                    // field <name> ref <childPath>: the object the descriptor declared there (several fields may share one)
+                    Transform r = root.transform.Find(p[3]);
+                    if (r == null) Debug.LogWarning("Prefab " + path + ": no child " + p[3]);
+                    else if (f.FieldType.IsAssignableFrom(typeof(GameObject))) f.SetValue(c, r.m_GameObject);
+                    else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, r.GetComponent(f.FieldType));
                 }
                 else if (p[2] == "count")
                 {
