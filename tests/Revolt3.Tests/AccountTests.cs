@@ -64,6 +64,25 @@ public class AccountTests
     }
 
     [Fact]
+    public void A1_WithoutThePatchServerTheGameSaysSoAndTriesAgain()
+    {
+        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:9/patch/");
+        try
+        {
+            using (GameSession game = new GameSession())
+            {
+                Assert.Contains("Not connected to the current server.", game.WaitForScreen("Not connected", 10));
+                Assert.Contains("Trying again to connect to the server.", game.WaitForScreen("Trying again", 15));
+                Assert.Contains("MainUI MU_DOWNLOAD", game.Run("screen"));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", null);
+        }
+    }
+
+    [Fact]
     public void A2_AKoreanDeviceAgreesToTheTermsBeforeItsFirstLogin()
     {
         Environment.SetEnvironmentVariable("REVOLT3_LOCALE", "ko_KR");
