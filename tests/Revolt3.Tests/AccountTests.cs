@@ -190,6 +190,34 @@ public class AccountTests
     }
 
     [Fact]
+    public void A8_AGuestLinksADorsarenAccountAndFacebookEndsCancelled()
+    {
+        using (GameSession game = AtLogin())
+        {
+            game.Click("OnClick_Guest");
+            game.Click("OnClick_Yes");
+            AssertLoggedIn(game, "Guest");
+            // Until MU_LOBBY opens here (the lobby's car), the popup opens as uTopBar's profile button opens it.
+            UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_MYINFO);
+            game.Click("OnClick_Ralvanex");
+            Assert.Contains("SU_MSGBOX_OK_SUB", game.Run("screen"));
+            game.Click("OnClick_Ok");
+            string nick = "L" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            game.Run("type userEmail_ " + nick + "@example.com", "type userName_ " + nick, "type userPassword_ abc12345");
+            game.Click("OnClick_Yes");
+            string screen = game.Run("wait 1", "screen");
+            Assert.DoesNotContain("SU_POPUP_PROFILE_REGISTRATION", screen);
+            Assert.Contains("label labLabel_: \"Logged in\"", screen);
+            Assert.True(NetworkManager.Instance.IsRalvanexID);
+            game.Click("OnClick_Facebook");
+            game.Click("OnClick_Ok");
+            screen = game.Run("wait 1", "screen");
+            Assert.Contains("label labTitle_: \"Error\"", screen);
+            Assert.False(FaceBookMgr.IsLoggedIn);
+        }
+    }
+
+    [Fact]
     public void A11_TheBackKeyOpensTheExitMenu()
     {
         using (GameSession game = AtLogin())
