@@ -183,9 +183,10 @@ public class AccountTests
             game.Click("OnClick_Yes");
             Assert.Contains("Please enter a valid password.", game.Run("screen"));
             game.Click("OnClick_Ok");
-            game.Run("type userPassword_ abc12345");
+            game.Run("type userPassword_ abc12345", "set listNation_ Korea");
             game.Click("OnClick_Yes");
             AssertLoggedIn(game, nick);
+            Assert.Equal("KOR", GameManager.Instance.UserData.Country);
         }
     }
 
