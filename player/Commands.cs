@@ -129,6 +129,13 @@ namespace Revolt3.Player
                 sb.AppendLine("SubUI " + sub.GetUIType() + " (" + sub.GetType().Name + ")");
                 Widgets(sb, sub.transform, 1);
             }
+            // The scene's own UI (the exit menu, ...) when it shows a button.
+            foreach (Transform t in SceneUI())
+            {
+                if (t.GetComponentsInChildren<UIButton>().Length == 0) continue;
+                sb.AppendLine("UI " + t.name);
+                Widgets(sb, t, 1);
+            }
             return sb.ToString();
         }
 
@@ -188,7 +195,18 @@ namespace Revolt3.Player
             for (int i = subs.Count - 1; i >= 0; i--) yield return subs[i].transform;
             MainUIBase main = UIManager.Instance != null ? UIManager.Instance.GetCurMainUI() : null;
             if (main != null) yield return main.transform;
-            if (UIManager.Instance != null) yield return UIManager.Instance.transform;
+            foreach (Transform t in SceneUI()) yield return t;
+        }
+
+        static IEnumerable<Transform> SceneUI()
+        {
+            Transform camera = UIManager.Instance != null ? UIManager.Instance.transform.Find("Camera") : null;
+            if (camera == null) yield break;
+            foreach (string name in MainScene.UIPrefabs)
+            {
+                Transform t = camera.Find(name);
+                if (t != null && t.gameObject.activeInHierarchy) yield return t;
+            }
         }
 
         static GameObject Find(Transform root, string target)

@@ -17,7 +17,7 @@ namespace Revolt3.Player
             "CarManager", "LightManager", "QualityManager", "GameManager",
         };
         /// <summary>The UI pieces that live under the UIRoot.</summary>
-        static readonly string[] s_UIPrefabs = { "uBlind", "uWaiting", "uExitMenu", "NoticeMgr", "uTopMsg", "uTutorialMgr" };
+        public static readonly string[] UIPrefabs = { "uBlind", "uWaiting", "uExitMenu", "NoticeMgr", "uTopMsg", "uTutorialMgr" };
 
         /// <summary>Builds scene "Main": the objects wake in order, then the frames Start them.</summary>
         public static void Build()
@@ -58,7 +58,7 @@ namespace Revolt3.Player
             camera.transform.Find("SubUIRoot").GetComponent<UIPanel>().depth = 200;
             camera.transform.Find("ScreenOutPanel").GetComponent<UIPanel>().depth = 1000;
             root.SetActive(true);
-            foreach (string name in s_UIPrefabs) Spawn(name, camera.transform);
+            foreach (string name in UIPrefabs) Spawn(name, camera.transform);
         }
 
         static GameObject Child(Transform parent, string name, params Type[] components)
