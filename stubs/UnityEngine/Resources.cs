@@ -253,7 +253,8 @@ namespace UnityEngine
         // set [<childPath>:]<name> <value>: the first component (of the root or that child) with such a field or settable property,
         // else the object itself (layer, tag). <name> may go down serialized values as Unity's serialization holds them:
         // splines[0].knots[2].p (a list or array grows to the index with new elements). Vectors, quaternions (x,y,z,w)
-        // and colors are written (1,0,2), without blanks.
+        // and colors are written (1,0,2), without blanks; @<path> is a reference to the descriptor's object at that path
+        // (@ alone: the root), or to its component of the member's type.
         static void SetValue(GameObject root, string[] p, string path)
         {
             int colon = p[1].LastIndexOf(':');
@@ -268,12 +269,12 @@ namespace UnityEngine
                 PropertyInfo prop = f != null ? null : FindProperty(c.GetType(), first);
                 if (f == null && prop == null) continue;
                 object v;
-                try { v = Parse(MemberType(c.GetType(), steps), p[2]); }
+                try { v = Parse(MemberType(c.GetType(), steps), p[2], root); }
                 catch (Exception) { Debug.LogWarning("Prefab " + path + ": " + p[2] + " is no value for " + p[1]); return; }
                 Action<object> apply = o => Assign(o, steps, 0, v);
                 apply(c);
                 Component comp = c as Component;
-                if (comp != null && (f == null || !Cloner.Copied(f))) s_Reapply.GetOrCreateValue(comp).Add(o => apply(o));
+                if (comp != null && (f == null || !Cloner.Copied(f)) && !(v is Object)) s_Reapply.GetOrCreateValue(comp).Add(o => apply(o));
                 return;
             }
             Debug.LogWarning("Prefab " + path + ": no field or property " + name + " on " + at.name + " or its components");
@@ -324,8 +325,14 @@ namespace UnityEngine
             return o;
         }
 
-        static object Parse(Type type, string text)
+        static object Parse(Type type, string text, GameObject root)
         {
+            if (text.StartsWith("@") && typeof(Object).IsAssignableFrom(type))
+            {
+                Transform t = text.Length == 1 ? root.transform : root.transform.Find(text.Substring(1));
+                if (type == typeof(GameObject)) return t.m_GameObject;
+                return type == typeof(Transform) ? t : t.GetComponent(type) ?? throw new ArgumentException(text);
+            }
             if (type.IsEnum) return Enum.Parse(type, text, true);
             if (type == typeof(string)) return text;
             if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Vector4) || type == typeof(Quaternion) || type == typeof(Color))

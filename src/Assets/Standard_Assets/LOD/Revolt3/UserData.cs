@@ -374,6 +374,7 @@ namespace Revolt3.User
                 {
                     CarTableData table = new CarTableData( arr[i].Obj );
                     CarTableDataList.Add( table );
+                    CarJointList.Add( table.CarJointID, CarTableDataList.IndexOf( table ) );
                 }
             }
             else
@@ -913,6 +914,7 @@ namespace Revolt3.User
             else
             {
                 CarTableDataList.Add( carTable );
+                CarJointList.Add( carTable.CarJointID, CarTableDataList.IndexOf( carTable ) );
 
                 SelectedMyCarJoint = carTable.CarJointID;
             }
@@ -935,6 +937,7 @@ namespace Revolt3.User
                 }
                 CarTableData carTable = new CarTableData(MyData.Data.DataManager.GetRV3_CarJointTable(allCar[i].CarConnect));
                 CarTableDataList.Add(carTable);
+                CarJointList.Add(carTable.CarJointID, CarTableDataList.IndexOf(carTable));
                 JointToCarTable.Add(allCar[i].CarConnect, carTable);
             }
             
