@@ -98,6 +98,10 @@ namespace UnityEngine
                     if (wheel.steerAngle != 0f) { steer += wheel.steerAngle; steered++; front += at; fronts++; }
                     else { rear += at; rears++; }
                 }
+                // The tyres grip no more than friction lets them: the forward friction's peak times the weight on the ground.
+                WheelFrictionCurve grip = grounded[0].forwardFriction;
+                float most = grip.extremumValue * grip.stiffness * m * Physics.gravity.magnitude;
+                if (drive.magnitude > most) drive = drive.normalized * most;
                 v += drive / m * dt;
                 float along = Vector3.Dot(v, fwd);
                 float slowed = Mathf.MoveTowards(along, 0f, brake / m * dt);
@@ -288,10 +292,14 @@ namespace UnityEngine
         public static void IgnoreLayerCollision(int layer1, int layer2) { }
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) { }
 
-        // The ground: every active, enabled, solid collider that no body carries is a flat, endless plane at its
-        // object's height; the highest one at or under the point (on the mask's layers) wins.
+        /// <summary>The project's "Track" layer (its layer settings): the colliders the ground is made of.</summary>
+        public const int GroundLayer = 8;
+
+        // The ground: every active, enabled, solid collider on the Track layer that no body carries is a flat, endless
+        // plane at its object's height; the highest one at or under the point (and in the mask) wins.
         internal static bool Ground(Vector3 point, int layerMask, out Collider ground, out float y)
         {
+            layerMask &= 1 << GroundLayer;
             ground = null;
             y = float.NegativeInfinity;
             Collider.s_All.RemoveAll(c => c.m_Destroyed || c.m_GameObject == null || c.m_GameObject.m_Destroyed);

@@ -189,9 +189,11 @@ namespace UnityEngine
                 }
             }
             foreach (string[] p in fieldLines) SetField(root, p, path, declared);
+            // References to declared objects first, so the auto-fill doesn't make objects of its own for those fields.
+            foreach (string[] p in setLines) if (p[2].StartsWith("@")) SetValue(root, p, path);
             foreach (GameObject go in declared.Distinct().ToArray()) Fill(go, new List<Type>(), 0, go == root ? set : null);
             foreach (string[] p in buttonLines) Wire(root, p, path);
-            foreach (string[] p in setLines) SetValue(root, p, path);
+            foreach (string[] p in setLines) if (!p[2].StartsWith("@")) SetValue(root, p, path);
             return root;
         }
 
@@ -421,11 +423,16 @@ namespace UnityEngine
             return null;
         }
 
+        // field [<childPath>:]<name> prefab|count ...: on the root's components, or on a declared child's.
         static void SetField(GameObject root, string[] p, string path, List<GameObject> declared)
         {
-            foreach (Component c in root.m_Components)
+            int colon = p[1].LastIndexOf(':');
+            string name = colon < 0 ? p[1] : p[1].Substring(colon + 1);
+            Transform at = colon < 0 ? root.transform : root.transform.Find(p[1].Substring(0, colon));
+            if (at == null) { Debug.LogWarning("Prefab " + path + ": no child " + p[1].Substring(0, colon)); return; }
+            foreach (Component c in at.m_GameObject.m_Components)
             {
-                FieldInfo f = FindField(c.GetType(), p[1]);
+                FieldInfo f = FindField(c.GetType(), name);
                 if (f == null) continue;
                 if (p[2] == "prefab")
                 {
@@ -442,7 +449,7 @@ namespace UnityEngine
                     IList list = f.FieldType.IsArray ? (IList)Array.CreateInstance(et, n) : (IList)Activator.CreateInstance(f.FieldType);
                     for (int i = 0; i < n; i++)
                     {
-                        object e = NewValue(et, root.transform, p[1] + "_" + i);
+                        object e = NewValue(et, at, name + "_" + i);
                         if (f.FieldType.IsArray) list[i] = e; else list.Add(e);
                         if (e is Component) declared.Add(((Component)e).gameObject);
                     }
@@ -450,7 +457,7 @@ namespace UnityEngine
                 }
                 return;
             }
-            Debug.LogWarning("Prefab " + path + ": no field " + p[1] + " on the root's components");
+            Debug.LogWarning("Prefab " + path + ": no field " + p[1] + " on " + at.name + "'s components");
         }
 
         static object NewValue(Type t, Transform parent, string name)

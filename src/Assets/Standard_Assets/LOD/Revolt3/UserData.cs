@@ -374,7 +374,6 @@ namespace Revolt3.User
                 {
                     CarTableData table = new CarTableData( arr[i].Obj );
                     CarTableDataList.Add( table );
-                    CarJointList.Add( table.CarJointID, CarTableDataList.IndexOf( table ) );
                 }
             }
             else
@@ -914,7 +913,6 @@ namespace Revolt3.User
             else
             {
                 CarTableDataList.Add( carTable );
-                CarJointList.Add( carTable.CarJointID, CarTableDataList.IndexOf( carTable ) );
 
                 SelectedMyCarJoint = carTable.CarJointID;
             }
@@ -937,7 +935,6 @@ namespace Revolt3.User
                 }
                 CarTableData carTable = new CarTableData(MyData.Data.DataManager.GetRV3_CarJointTable(allCar[i].CarConnect));
                 CarTableDataList.Add(carTable);
-                CarJointList.Add(carTable.CarJointID, CarTableDataList.IndexOf(carTable));
                 JointToCarTable.Add(allCar[i].CarConnect, carTable);
             }
             

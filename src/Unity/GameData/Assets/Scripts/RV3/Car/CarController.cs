@@ -507,7 +507,7 @@ namespace Revolt3.Car
         public virtual void SetScript(CarTableData v_Table, eModelType _ModelType, CarInfo.Control _ControlType, bool _IsBoss, byte _Line, int _SplineSlotId = -1)
         {
             //Table 데이터를 제외한 나머지 예외처리 또는 역할 수행 할 부분( 게임시작시 1회만 하면 되는것)
-            if (_ModelType != eModelType.InGame)
+            if (_ModelType == eModelType.InGame)
             {
                 m_Tr.parent = MapManager.Instance.GetStartLineTrans( _Line);
                 m_Tr.localPosition = Values.vector3Zero_;
