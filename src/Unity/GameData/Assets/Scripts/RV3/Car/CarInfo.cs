@@ -51,7 +51,7 @@ namespace Revolt3.Car
 
         private const int StartBoosterTableID = 100;
         private const float TorquePerAcceleration = 2500f;
-        private const float SteerPerHandling = 30f;
+        private const float SteerPerHandling = 0.6f;
 
         #region table data
         private CarTableData carDataTable_;

@@ -1,0 +1,107 @@
+using System.IO;
+using Revolt3.Car;
+using Revolt3.Library;
+using Revolt3.Race;
+using UnityEngine;
+using Xunit;
+
+namespace Revolt3.Tests
+{
+    // A campaign race run by the game itself on the stand-in: loading (MU_LOBBY_TO_RACE), the intro (MU_CAMERA_SCENE),
+    // the countdown and the race (MU_STAGE), driven through the player's commands. Until the lobby runs, the race is
+    // opened the way the campaign popup's OnClick_RaceStart opens it: MU_LOBBY_TO_RACE with its LobbyToRaceValue.
+    [Collection("Player")]
+    public class RaceTests : System.IDisposable
+    {
+        // NetworkManager lives once per process in the game (a static guard keeps the first one): let the next test make its own.
+        public void Dispose()
+        {
+            const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            typeof(NetworkManager).GetField("init", statics).SetValue(null, false);
+            NetworkManager.Instance = null;
+        }
+
+        const int Stage = 1001;
+        static string s_Tables;
+
+        // The game's tables built once per run the way the patch server builds them.
+        static string Tables
+        {
+            get
+            {
+                if (s_Tables == null)
+                {
+                    string dir = Path.Combine(Path.GetTempPath(), "revolt3-race-tables-" + System.Guid.NewGuid().ToString("N"));
+                    Revolt3.Server.PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), dir);
+                    MyData.Data.DataManager.CloseDB();
+                    s_Tables = Path.Combine(dir, "SqliteData.db");
+                }
+                return s_Tables;
+            }
+        }
+
+        // A fresh install with the downloaded tables and the first car, in the campaign stage's race once the countdown is over.
+        static GameSession StartRace()
+        {
+            string tables = Tables;
+            GameSession game = new GameSession();
+            game.Commands.Wait(1);
+            MyData.Data.DataManager.CloseDB();
+            File.Copy(tables, MyData.Common.DbFilePath, true);
+            GameManager.Instance.InitDefaultData();
+            try { GameManager.Instance.UserData.FirstCarSetting(); }
+            catch (System.ArgumentException) { }    // its Save: the scene's EncryptedPlayerPrefs key is the lead's
+            GameManager.Instance.UserData.InitCargoList();
+
+            LobbyToRaceValue value = new LobbyToRaceValue { GameMode_ = eGameMode.CAMPAIGN, raceMode_ = MyData.Data.ePlayType.Speed, stageID_ = Stage };
+            value.trackID_ = MyData.Data.DataManager.GetRV3_CampaignModeTable(Stage).TrackIDSpeed;
+            UISystem.UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY_TO_RACE, value);
+
+            Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
+            Assert.True(game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
+            return game;
+        }
+
+        static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
+
+        [Fact]
+        public void HeldAcceleratorDrivesTheCarAlongThePathAndSteeringTurnsIt()
+        {
+            using (GameSession game = StartRace())
+            {
+                Vector3 start = Local.transform.position;
+                float progress = Local.SumRate;
+                game.Run("press accBtnR", "wait 1");
+                Assert.True(Local.CurrentSpeed > 1f, "speed " + Local.CurrentSpeed);
+                Assert.True(Local.transform.position.z - start.z > 1f, "moved " + (Local.transform.position - start));
+                Assert.True(Local.SumRate > progress, "progress along the path " + progress + " -> " + Local.SumRate);
+
+                float heading = Local.transform.eulerAngles.y;
+                game.Run("press leftBtn", "wait 0.5", "release leftBtn");
+                Assert.True(Mathf.DeltaAngle(heading, Local.transform.eulerAngles.y) < -5f, "turned left from " + heading + " to " + Local.transform.eulerAngles.y);
+            }
+        }
+
+        [Fact]
+        public void AiCarsDriveAndTheRankingFollowsProgress()
+        {
+            using (GameSession game = StartRace())
+            {
+                game.Run("wait 4");
+                RaceManager race = GameManager.Instance.RaceManager;
+                Assert.True(race.MaxPlayer > 1);
+                for (int i = 0; i < race.MaxPlayer; i++)
+                {
+                    RaceInfo a = race.GetRaceInfo(i);
+                    CarController car = a.GetComponent<CarController>();
+                    if (car.ControlType == CarInfo.Control.AI) Assert.True(a.SumRate > 0.05f, car.name + " drove " + a.SumRate);
+                    for (int j = 0; j < race.MaxPlayer; j++)
+                    {
+                        RaceInfo b = race.GetRaceInfo(j);
+                        if (a.Lap + a.SumRate > b.Lap + b.SumRate + 0.01f) Assert.True(a.Ranking < b.Ranking, "rank " + a.Ranking + " " + a.SumRate + " ahead of " + b.Ranking + " " + b.SumRate);
+                    }
+                }
+            }
+        }
+    }
+}
