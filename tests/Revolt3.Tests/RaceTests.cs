@@ -103,5 +103,23 @@ namespace Revolt3.Tests
                 }
             }
         }
+
+        [Fact]
+        public void FinishedRaceShowsTheResultsAndGoesBackTowardTheLobby()
+        {
+            using (GameSession game = StartRace())
+            {
+                game.Run("press accBtnR");
+                string screen = game.WaitForScreen("SubUI SU_RACE_RESULT_SUCCESS_FAILED", 120);
+                Assert.Contains("SubUI SU_RACE_RESULT_SUCCESS_FAILED", screen);
+                Assert.True(GameManager.Instance.RaceManager.IsRaceFinished());
+                Assert.True(Singleton<PlayerManager>.Instance.LocalPlayer.Lap >= GameManager.Instance.RaceManager.MaxLap);
+
+                screen = game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 15);
+                Assert.Contains("label Label_TotalLapTime", screen);
+                game.Run("click OnClick_Continue");
+                Assert.Contains("MainUI MU_RACE_TO_LOBBY", game.WaitForScreen("MainUI MU_RACE_TO_LOBBY", 10));
+            }
+        }
     }
 }
