@@ -64,17 +64,23 @@ namespace Revolt3.Tests
 
         static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
 
+        // The default control scheme (ButtonA) accelerates by itself: the pad's buttons brake and steer.
         [Fact]
-        public void HeldAcceleratorDrivesTheCarAlongThePathAndSteeringTurnsIt()
+        public void TheCarDrivesAlongThePathTheBrakeSlowsItAndSteeringTurnsIt()
         {
             using (GameSession game = StartRace())
             {
                 Vector3 start = Local.transform.position;
                 float progress = Local.SumRate;
-                game.Run("press accBtnR", "wait 1");
-                Assert.True(Local.CurrentSpeed > 1f, "speed " + Local.CurrentSpeed);
+                game.Run("wait 1.5");
+                float speed = Local.CurrentSpeed;
+                Assert.True(speed > 1f, "speed " + speed);
                 Assert.True(Local.transform.position.z - start.z > 1f, "moved " + (Local.transform.position - start));
                 Assert.True(Local.SumRate > progress, "progress along the path " + progress + " -> " + Local.SumRate);
+
+                game.Run("press BrakeBtnR", "wait 3");
+                Assert.True(Local.CurrentSpeed < speed - 1f, "braked from " + speed + " to " + Local.CurrentSpeed);
+                game.Run("release BrakeBtnR", "wait 0.5");
 
                 float heading = Local.transform.eulerAngles.y;
                 game.Run("press leftBtn", "wait 0.5", "release leftBtn");
@@ -109,7 +115,6 @@ namespace Revolt3.Tests
         {
             using (GameSession game = StartRace())
             {
-                game.Run("press accBtnR");
                 string screen = game.WaitForScreen("SubUI SU_RACE_RESULT_SUCCESS_FAILED", 120);
                 Assert.Contains("SubUI SU_RACE_RESULT_SUCCESS_FAILED", screen);
                 Assert.True(GameManager.Instance.RaceManager.IsRaceFinished());
