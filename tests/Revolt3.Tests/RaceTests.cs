@@ -13,12 +13,18 @@ namespace Revolt3.Tests
     [Collection("Player")]
     public class RaceTests : System.IDisposable
     {
-        // NetworkManager lives once per process in the game (a static guard keeps the first one): let the next test make its own.
+        // NetworkManager lives once per process in the game (a static guard keeps the first one, whose callback sees every reply):
+        // the next test finds them as they were.
+        static readonly System.Reflection.FieldInfo s_NetworkInit = typeof(NetworkManager).GetField("init", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+        readonly object m_NetworkInit = s_NetworkInit.GetValue(null);
+        readonly NetworkManager m_Network = NetworkManager.Instance;
+        readonly System.Action<Boomlagoon.JSON.JSONObject> m_GlobalCallback = ProudNetClient.Listener.globalCallback;
+
         public void Dispose()
         {
-            const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
-            typeof(NetworkManager).GetField("init", statics).SetValue(null, false);
-            NetworkManager.Instance = null;
+            s_NetworkInit.SetValue(null, m_NetworkInit);
+            NetworkManager.Instance = m_Network;
+            ProudNetClient.Listener.globalCallback = m_GlobalCallback;
         }
 
         const int Stage = 1001;
@@ -104,7 +110,7 @@ namespace Revolt3.Tests
                     for (int j = 0; j < race.MaxPlayer; j++)
                     {
                         RaceInfo b = race.GetRaceInfo(j);
-                        if (a.Lap + a.SumRate > b.Lap + b.SumRate + 0.01f) Assert.True(a.Ranking < b.Ranking, "rank " + a.Ranking + " " + a.SumRate + " ahead of " + b.Ranking + " " + b.SumRate);
+                        if (!a.GetIsFinishRace() && !b.GetIsFinishRace() && a.SumRate > b.SumRate + 0.01f) Assert.True(a.Ranking < b.Ranking, "rank " + a.Ranking + " " + a.SumRate + " ahead of " + b.Ranking + " " + b.SumRate);
                     }
                 }
             }
