@@ -10,8 +10,8 @@ using UISystem;
 using Xunit;
 
 /// <summary>
-/// A guest's first lobby visit: the stand-in servers in-process, a fresh install patched and logged in, MU_LOBBY open
-/// with its start popups up (the daily reward first).
+/// A guest's first lobby visit: a fresh install patched and logged in as a guest (GameSession.LoggedIn) against the
+/// HTTP stand-in of this worktree, MU_LOBBY open with its start popups up (the daily reward first).
 /// </summary>
 public sealed class LobbyVisit : IDisposable
 {
@@ -29,35 +29,14 @@ public sealed class LobbyVisit : IDisposable
         HttpServer.Start(port);
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:" + port + "/patch/");
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", "http://127.0.0.1:" + port + "/");
-        // A new process: NetworkManager wakes once per process (its static init), so after an earlier session in this
-        // test process the new one would stay asleep and the game would go offline.
-        typeof(NetworkManager).GetField("init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        Game = new GameSession();
-        Game.Commands.Pace = UnityEngine.Player.FrameStep / 4;
-        Reach("OnClick_Ok");
-        Game.Run("wait 0.5", "click OnClick_Ok");
-        Reach("SU_POPUP_LOGIN_SNS");
-        Game.Run("wait 0.5");
-
-        // TEMPORARY (until the guest login of issue 20 and the car bodies of the race issue are in): the guest login
-        // uSelectLogin.GuestLogin makes (the scene's save key set first), then uLoadLobby.LoadObjects; LobbyManager.LoadObject
-        // stops at the missing car after placing the stage and the floor, so the lobby opens the way uLoadLobby.GoToLobby does.
-        typeof(EncryptedPlayerPrefs).GetField("SECRET_KEY", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(UnityEngine.Object.FindObjectOfType<EncryptedPlayerPrefs>(), "revolt03");
-        bool created = false;
-        NetworkManager.Instance.CreateGuestID((e, j) =>
+        Game = GameSession.LoggedIn();
+        if (!Game.Run("screen").Contains("MainUI MU_LOBBY"))
         {
-            string id = j.GetString("guest_id");
-            NetworkManager.Instance.CreateUser(id, id, Constants.guest, "Guest", GameManager.Instance.myNation.ToString(), "", e2 => created = true);
-        });
-        Game.Commands.WaitFor(() => created, 120);
-        UIManager.Instance.CloseSubUI(1, null);
-        UISystem.uLoadLobby.Instance.LoadObjects();
-        Game.Commands.WaitFor(() => typeof(LobbyManager).GetField("floorObj_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LobbyManager.Instance) != null, 120);
-        Game.Run("wait 1");
-        GameManager.Instance.ReceiveUserData = true;
-        UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY);
-        // END TEMPORARY
-
+            // TEMPORARY (LobbyManager.LoadObject stops at the lobby car here: its body isn't on the stand when the
+            // loading ends): the lobby opens the way uLoadLobby.GoToLobby opens it.
+            GameManager.Instance.ReceiveUserData = true;
+            UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY);
+        }
         Reach("SubUI SU_POPUP_DAILYREWARD");
     }
 
@@ -86,8 +65,6 @@ public sealed class LobbyVisit : IDisposable
     public void Dispose()
     {
         Game.Dispose();
-        // The session's end is the process's: NetworkManager's hook on every reply goes with it.
-        ProudNetClient.Listener.globalCallback = null;
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", null);
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", null);
     }
