@@ -200,6 +200,7 @@ namespace UnityEngine
     {
         readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
         int m_State, m_ShortState;
+        float m_Played;
 
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
@@ -235,14 +236,21 @@ namespace UnityEngine
             m_State = StringToHash(stateName);
             int dot = stateName.LastIndexOf('.');
             m_ShortState = StringToHash(dot >= 0 ? stateName.Substring(dot + 1) : stateName);
+            m_Played = Time.time;
         }
-        public void Play(int stateNameHash) { m_State = m_ShortState = stateNameHash; }
+        public void Play(int stateNameHash) { m_State = m_ShortState = stateNameHash; m_Played = Time.time; }
         public void Play(int stateNameHash, int layer, float normalizedTime = float.NegativeInfinity) { Play(stateNameHash); }
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
         public void Stop() { }
         public void Rebind() { }
         public void Update(float deltaTime) { }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_Hash = m_State, m_Name = m_ShortState }; }
+        // A played state (no clip: one second long, not looping) runs on game time at speed, then the state is left.
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            float t = (Time.time - m_Played) * speed;
+            if (t >= 1f) m_State = m_ShortState = 0;
+            return new AnimatorStateInfo { m_Hash = m_State, m_Name = m_ShortState, m_Time = t };
+        }
     }
 
     public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }

@@ -79,7 +79,7 @@ namespace UISystem.Upgrade
 
 			uWaiting.Show(true);
 
-			if(myType_ == ePartsType.Engine)
+			if(myType_ == ePartsType.Operation)
 				installIndex_ = selectCarTable_.OperationLV;
 			else if(myType_ == ePartsType.Control)
 				installIndex_ = selectCarTable_.ControlLV;

@@ -19,7 +19,7 @@ namespace UISystem.Upgrade
 
         public void Init()
         {
-            if (type_ == ePartsType.BodyWork)
+            if (type_ == ePartsType.Operation)
             {
                 iconItem_.spriteName = "img_operation";
                 labTitle_.text = Revolt3.Constants.STR.OperationLvTitle;
