@@ -227,10 +227,7 @@ namespace UnityEngine
             Transform target = p.Length > 3 ? root.transform.Find(p[3]) : root.transform;
             MonoBehaviour handler = target == null ? null : target.m_GameObject.m_Components.OfType<MonoBehaviour>().FirstOrDefault(c => HasHandler(c.GetType(), p[2]));
             if (handler == null) { Debug.LogWarning("Prefab " + path + ": no component with " + p[2] + "() at " + (p.Length > 3 ? p[3] : "the root")); return; }
-            // a popup list's button is its onChange list (the NGUI event list its handler is named in)
-            Transform at = root.transform.Find(p[1]);
-            UIPopupList popup = at.GetComponent<UIPopupList>();
-            EventDelegate.Add(popup != null ? popup.onChange : at.GetComponent<UIButton>().onClick, new EventDelegate(handler, p[2]));
+            EventDelegate.Add(root.transform.Find(p[1]).GetComponent<UIButton>().onClick, new EventDelegate(handler, p[2]));
         }
 
         static bool HasHandler(Type type, string method)
