@@ -13,5 +13,7 @@ public class AssetBundleManager
     {
         BaseDownloadingURL = Application.persistentDataPath;
         Directory.CreateDirectory( BaseDownloadingURL );
+        // DataManager opens the SqliteData.db that PatchManager downloads here.
+        MyData.Common.DbFilePath = AssetBundles.Utility.Combine( BaseDownloadingURL, "SqliteData.db" );
     }
 }
