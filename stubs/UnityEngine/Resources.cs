@@ -189,9 +189,11 @@ namespace UnityEngine
                 }
             }
             foreach (string[] p in fieldLines) SetField(root, p, path, declared);
+            // References to declared objects first, so the auto-fill doesn't make objects of its own for those fields.
+            foreach (string[] p in setLines) if (p[2].StartsWith("@")) SetValue(root, p, path);
             foreach (GameObject go in declared.Distinct().ToArray()) Fill(go, new List<Type>(), 0, go == root ? set : null);
             foreach (string[] p in buttonLines) Wire(root, p, path);
-            foreach (string[] p in setLines) SetValue(root, p, path);
+            foreach (string[] p in setLines) if (!p[2].StartsWith("@")) SetValue(root, p, path);
             return root;
         }
 
@@ -421,6 +423,7 @@ namespace UnityEngine
             return null;
         }
 
+        // field [<childPath>:]<name> prefab|count ...: on the root's components, or on a declared child's.
         static void SetField(GameObject root, string[] p, string path, List<GameObject> declared)
         {
             // field [<childPath>:]<name> ...: on the root's components or on that child's.
