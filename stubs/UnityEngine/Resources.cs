@@ -75,20 +75,20 @@ namespace UnityEngine
         {
             Object cached;
             if (s_Cache.TryGetValue(path, out cached) && cached) return cached;
-            // Unity's resource paths ignore case: the exact file first, then any casing.
-            string dir = Player.ResourcesPath;
+            // Unity's resource paths ignore case: the exact file first, then any casing (in every folder of that name: ui/ and UI/).
+            IEnumerable<string> dirs = new[] { Player.ResourcesPath };
             string[] parts = path.Split('/');
-            for (int i = 0; i < parts.Length - 1 && dir != null; i++)
+            for (int i = 0; i < parts.Length - 1; i++)
             {
-                string exact = Path.Combine(dir, parts[i]);
-                dir = Directory.Exists(exact) ? exact : !Directory.Exists(dir) ? null
-                    : Directory.GetDirectories(dir).FirstOrDefault(d => string.Equals(Path.GetFileName(d), parts[i], StringComparison.OrdinalIgnoreCase));
+                string part = parts[i];
+                dirs = dirs.Where(Directory.Exists).SelectMany(d => Directory.GetDirectories(d)
+                    .Where(x => string.Equals(Path.GetFileName(x), part, StringComparison.OrdinalIgnoreCase))).ToArray();
             }
-            if (dir == null || !Directory.Exists(dir)) return null;
             string name = parts[parts.Length - 1];
-            string file = Directory.GetFiles(dir)
+            string file = dirs.Where(Directory.Exists).SelectMany(Directory.GetFiles)
                 .Where(f => string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase) && Path.GetExtension(f) != ".meta")
-                .OrderBy(f => Path.GetFileNameWithoutExtension(f) == name ? 0 : 1).ThenBy(f => Path.GetExtension(f) == ".prefab" ? 0 : 1).FirstOrDefault();
+                .OrderBy(f => f.Substring(Player.ResourcesPath.Length).Replace('\\', '/').TrimStart('/') == path + Path.GetExtension(f) ? 0 : 1)
+                .ThenBy(f => Path.GetExtension(f) == ".prefab" ? 0 : 1).FirstOrDefault();
             if (file == null) return null;
             string ext = Path.GetExtension(file).ToLowerInvariant();
             Object asset;
@@ -503,7 +503,8 @@ namespace UnityEngine
                         else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
                         else if (Cloner.IsSerializableClass(ft) && Cloner.DefaultConstructor(ft) != null)
                             f.SetValue(c, Activator.CreateInstance(ft, true));
-                        else if (depth < MaxDepth && Fillable(ft, chain)) f.SetValue(c, NewFilled(ft, go, f.Name, chain, depth));
+                        // a field the inspector hides was never wired in the editor: it stays null (UIMainCar.MyCar)
+                        else if (depth < MaxDepth && Fillable(ft, chain) && !f.IsDefined(typeof(HideInInspector), false)) f.SetValue(c, NewFilled(ft, go, f.Name, chain, depth));
                     }
                 chain.RemoveAt(chain.Count - 1);
             }
