@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Revolt3.Server;
+using UnityEngine;
+using Xunit;
+
+// The stand-in servers answering on the game's frame thread, so a test can give the account what a job spends
+// (pieces, materials, coins) and read what the server keeps: its HTTP listener only queues the requests.
+public sealed class GarageServer : MonoBehaviour
+{
+    static readonly ConcurrentQueue<HttpListenerContext> s_Requests = new ConcurrentQueue<HttpListenerContext>();
+    static string s_Url;
+
+    /// <summary>Runs on the account before the server answers its /user/info (the login's), so the client loads what it was given.</summary>
+    public static Action<Account> OnInfo;
+
+    /// <summary>Builds the patch files and listens on a free port of 127.0.0.1 (once a test run); the base URL.</summary>
+    public static string Url
+    {
+        get
+        {
+            if (s_Url != null) return s_Url;
+            PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), Path.Combine(Path.GetTempPath(), "revolt3-garage-server-" + Guid.NewGuid().ToString("N")));
+            ApiUser.Register();
+            ApiGarage.Register();
+            ApiRace.Register();
+            ApiSocial.Register();
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            new System.Threading.Thread(() =>
+            {
+                while (true)
+                {
+                    try { s_Requests.Enqueue(listener.GetContext()); }
+                    catch (Exception) { return; }
+                }
+            }) { IsBackground = true }.Start();
+            return s_Url = "http://127.0.0.1:" + port + "/";
+        }
+    }
+
+    void Update()
+    {
+        HttpListenerContext ctx;
+        while (s_Requests.TryDequeue(out ctx))
+        {
+            string path = ctx.Request.Url.AbsolutePath;
+            Account account = Accounts.FindByToken(ctx.Request.QueryString["accesstoken"] ?? "");
+            if (path == "/user/info" && account != null && OnInfo != null) OnInfo(account);
+            byte[] reply = path.StartsWith("/patch/") ? PatchFiles.Get(Uri.UnescapeDataString(path.Substring(7)))
+                : Encoding.UTF8.GetBytes(HttpServer.Answer(path, ctx.Request.QueryString, new StreamReader(ctx.Request.InputStream).ReadToEnd()).ToString());
+            if (reply == null) ctx.Response.StatusCode = 404;
+            else ctx.Response.OutputStream.Write(reply, 0, reply.Length);
+            ctx.Response.Close();
+        }
+    }
+}
+
+/// <summary>A fresh install played up to the lobby against the garage's server.</summary>
+public sealed class GarageGame : IDisposable
+{
+    internal readonly GameSession Game;
+
+    public GarageGame()
+    {
+        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", GarageServer.Url + "patch/");
+        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", GarageServer.Url);
+        // what the garage's jobs spend: coins, the first car's kits (class-up), part materials
+        GarageServer.OnInfo = a =>
+        {
+            a.Gold = 100000;
+            a.Materials[111] = 5;
+            for (int id = 1; id <= 4; id++) a.Materials[id] = 10;
+        };
+        Game = new GameSession();
+        UnityEngine.Object.DontDestroyOnLoad(new GameObject("GarageServer", typeof(GarageServer)));
+        // GameSession.LoggedIn's clicks, against this server
+        Game.Click("OnClick_Ok", 20);
+        Game.Click("OnClick_Guest", 20);
+        Game.Click("OnClick_Yes", 10);
+        Game.WaitForScreen("MainUI MU_LOBBY", 30);
+        // the lobby's start popups: the daily reward and its result, the guide's word
+        Game.Click("OnBtnClose");
+        Game.Click("OnClick_Close");
+        Game.Click("OnClick_Yes");
+    }
+
+    /// <summary>The account the client is logged in as.</summary>
+    internal Account Account { get { return Accounts.FindByToken(Protocol.access_token); } }
+
+    public void Dispose()
+    {
+        Game.Dispose();
+        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", null);
+        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", null);
+    }
+}
+
+[Collection("Player")]
+public class GarageTests : IClassFixture<GarageGame>
+{
+    readonly GarageGame m_Garage;
+    readonly GameSession m_Game;
+
+    public GarageTests(GarageGame garage)
+    {
+        m_Garage = garage;
+        m_Game = garage.Game;
+        // each job starts in the lobby: the back key closes the popups, the bottom bar leads home
+        for (int i = 0; i < 6 && m_Game.Run("screen").Contains("SubUI "); i++) m_Game.Run("key Escape", "wait 1");
+        if (!m_Game.Run("screen").Contains("MainUI MU_LOBBY")) m_Game.Click("BtnLobby");
+        m_Game.WaitForScreen("MainUI MU_LOBBY", 10);
+    }
+
+    [Fact]
+    public void E1_TheGarageListsTheCarsAndSortsThemByBody()
+    {
+        m_Game.Click("OnClick_Garage");
+        string garage = m_Game.WaitForScreen("\"Titan\"", 10);
+        Assert.Contains("SubUI SU_POPUP_CARGO", garage);
+        Assert.Contains("\"Dash\"", garage);
+        Assert.Contains("\"Mudkicker\"", garage);
+
+        string buggies = m_Game.Run("set popupList_ BUGGY", "wait 1", "screen");
+        buggies = buggies.Substring(buggies.IndexOf("SubUI SU_POPUP_CARGO"));
+        Assert.Contains("\"Mudkicker\"", buggies);
+        Assert.DoesNotContain("\"Dash\"", buggies);
+        Assert.DoesNotContain("\"Titan\"", buggies);
+    }
+
+    // The garage sorted by the body type, the first car's info card (SU_POPUP_CARGO_INFO, what screen shows of it).
+    string InfoCard(string sort)
+    {
+        m_Game.Run("set popupList_ " + sort, "wait 1", "click BtnInfo");
+        string screen = m_Game.WaitForScreen("SubUI SU_POPUP_CARGO_INFO", 10);
+        return screen.Substring(screen.IndexOf("SubUI SU_POPUP_CARGO_INFO"));
+    }
+
+    [Fact]
+    public void E3_TheInfoCardShowsTheClassUpOfAnOwnedCarAndWhatAMissingOneLacks()
+    {
+        m_Game.Click("OnClick_Garage");
+        m_Game.WaitForScreen("popupList_", 10);
+        string card = InfoCard("ALL");
+        Assert.Contains("\"Dash\"", card);
+        Assert.Contains("label labLabel_: \"5/5\"", card);          // the kits its class-up takes, held
+        Assert.Contains("button objBtnClassUp_: OnClick_ClassUp", card);
+        Assert.Contains("label labLabel_: \"1,000\"", card);        // RV3_CarUpgradeTable's coins
+
+        m_Game.Click("Button_X");
+        card = InfoCard("BUGGY");
+        Assert.Contains("\"Mudkicker\"", card);
+        Assert.Contains("label labLabel_: \"0/20\"", card);
+        Assert.Contains(Revolt3.Constants.STR.CarInfo_NewCar_OpenMsg, card);
+        Assert.DoesNotContain("objBtnClassUp_", card);
+    }
+
+    [Fact]
+    public void E6_ThePartsOfTheSelectedCarOpenOnTheirStep()
+    {
+        m_Game.Click("BtnUpgrade");
+        string upgrade = m_Game.WaitForScreen("MainUI MU_UPGRADE", 10);
+        Assert.Contains("label labLevel_: \"1/3\"", upgrade);
+
+        m_Game.Click("operationItem_");
+        string parts = m_Game.WaitForScreen("SubUI SU_POPUP_UPGRADE_PARTS", 10);
+        Assert.Contains(Revolt3.Constants.STR.UpgradeTip_Operation, parts);
+        Assert.Contains("label labStep_Start_: \"1\"", parts);
+        Assert.Contains("label labStep_End_: \"2\"", parts);
+    }
+
+    [Fact]
+    public void E7_ADecalIsBoughtAndAppliedWithItsPaint()
+    {
+        m_Game.Click("BtnCustomize");
+        m_Game.WaitForScreen("MainUI MU_CUSTOMIZE", 10);
+        m_Game.Run("click decalItems__1", "click colorItems__3", "click OnClick_Apply");
+        m_Game.Click("OnClick_Yes");
+        Assert.True(m_Game.Commands.WaitFor(() => Revolt3.GameManager.Instance.UserData.SelectedCarTableData.BodyDecalSlot == 1, 10));
+        Assert.Equal(1, m_Garage.Account.Cars[1001].DecalSlot);
+        Assert.Contains(1, m_Garage.Account.Cars[1001].DecalBuy);
+        Assert.Equal(unchecked((int)0xFFFF0000), m_Garage.Account.Cars[1001].Paint[0][0]);   // red, AARRGGBB
+    }
+
+    [Fact]
+    public void E9_TheRcBookShowsHowMuchOfACollectionIsHeld()
+    {
+        m_Game.Click("OnClick_RcBook");
+        string book = m_Game.WaitForScreen("labRatio_", 10);
+        Assert.Contains("SubUI SU_POPUP_RCBOOK", book);
+        Assert.Contains("label labRatio_: \"1/3\"", book);
+        Assert.Contains("\"Titan\"", book);
+    }
+}
