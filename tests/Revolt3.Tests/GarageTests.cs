@@ -166,6 +166,17 @@ public class GarageTests : IClassFixture<GarageGame>
     }
 
     [Fact]
+    public void E4_AssemblingWithoutThePiecesIsRefused()
+    {
+        m_Game.Click("OnClick_Garage");
+        m_Game.WaitForScreen("popupList_", 10);
+        InfoCard("BUGGY");
+        m_Game.Click("OnClick_NewCar");
+        Assert.Contains(Revolt3.GameManager.GetEnumString("ERR_NOT_ENOUGH_CAR_KIT"), m_Game.WaitForScreen("SubUI SU_MSGBOX_OK", 10));
+        Assert.False(m_Garage.Account.Cars.ContainsKey(1002));
+    }
+
+    [Fact]
     public void E6_ThePartsOfTheSelectedCarOpenOnTheirStep()
     {
         m_Game.Click("BtnUpgrade");
@@ -200,5 +211,32 @@ public class GarageTests : IClassFixture<GarageGame>
         Assert.Contains("SubUI SU_POPUP_RCBOOK", book);
         Assert.Contains("label labRatio_: \"1/3\"", book);
         Assert.Contains("\"Titan\"", book);
+    }
+}
+
+// E5 ends in the showroom (its assembly animation waits for the car body's Animator), so it plays on a game of its own.
+[Collection("Player")]
+public class GarageClassUpTests : IClassFixture<GarageGame>
+{
+    readonly GarageGame m_Garage;
+
+    public GarageClassUpTests(GarageGame garage)
+    {
+        m_Garage = garage;
+    }
+
+    [Fact]
+    public void E5_TheClassUpSpendsTheKitsAndCoinsAndShowsTheCar()
+    {
+        GameSession game = m_Garage.Game;
+        game.Click("OnClick_Garage");
+        game.WaitForScreen("popupList_", 10);
+        game.Run("set popupList_ ALL", "wait 1", "click BtnInfo");
+        game.Click("OnClick_ClassUp");
+        Assert.Contains("SubUI SU_EFFECT_CLASSUP", game.WaitForScreen("SU_EFFECT_CLASSUP", 10));
+        Assert.Equal(2, m_Garage.Account.Cars[1001].Upgrade);
+        Assert.Equal(0, m_Garage.Account.Materials[111]);
+        Assert.Equal(100000 - 1000, m_Garage.Account.Gold);
+        Assert.Contains("MainUI MU_SHOWROOM", game.WaitForScreen("MainUI MU_SHOWROOM", 10));
     }
 }
