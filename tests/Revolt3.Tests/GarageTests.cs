@@ -25,7 +25,7 @@ public sealed class GarageServer : MonoBehaviour
         get
         {
             if (s_Url != null) return s_Url;
-            PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), Path.Combine(Path.GetTempPath(), "revolt3-garage-server-" + Guid.NewGuid().ToString("N")));
+            PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), Path.Combine(AppContext.BaseDirectory, "GarageServerData"));
             ApiUser.Register();
             ApiGarage.Register();
             ApiRace.Register();
