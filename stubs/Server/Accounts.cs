@@ -47,6 +47,8 @@ namespace Revolt3.Server
         public int Attendance;
         public int AdsCoin, AdsGem, GachaFreeNormal, GachaFreePremium, BpRefresh, AfterRefresh;
         public DateTime MonthlyUntil, MonthlyMailDay;
+        // The last free draws (gachfree_*_time: the client counts FreeDrawingTime from it and a new day's count from its date).
+        public DateTime GachaFreeNormalTime, GachaFreePremiumTime;
         public int TotalRange, WgpPoints;
         // Best WGP lap time and plays by WGP row id.
         public readonly Dictionary<int, int> WgpBest = new Dictionary<int, int>(), WgpPlays = new Dictionary<int, int>();

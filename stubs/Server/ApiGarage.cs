@@ -446,8 +446,8 @@ namespace Revolt3.Server
             JSONObject o = new JSONObject();
             o.Add("gachfree_normal_count", Math.Max(0, (normal == null ? 0 : normal.FreeDrawingDailyCount) - a.GachaFreeNormal));
             o.Add("gachfree_premium_count", Math.Max(0, (premium == null ? 0 : premium.FreeDrawingDailyCount) - a.GachaFreePremium));
-            o.Add("gachfree_normal_time", DateTime.Today.AddDays(1).ToString(ApiState.DateFormat));
-            o.Add("gachfree_premium_time", DateTime.Today.AddDays(1).ToString(ApiState.DateFormat));
+            o.Add("gachfree_normal_time", a.GachaFreeNormalTime.ToString(ApiState.DateFormat));
+            o.Add("gachfree_premium_time", a.GachaFreePremiumTime.ToString(ApiState.DateFormat));
             return o;
         }
 
@@ -475,6 +475,10 @@ namespace Revolt3.Server
                     return HttpResult.ERR_RESOURCE_DrawingTable;
                 }
                 bool premium = table.DrawingType != eDrawingType.Normal;
+                if ((premium ? a.GachaFreePremiumTime : a.GachaFreeNormalTime) < DateTime.Today)
+                {
+                    if (premium) a.GachaFreePremium = 0; else a.GachaFreeNormal = 0;
+                }
                 int freeUsed = premium ? a.GachaFreePremium : a.GachaFreeNormal;
                 if (ApiState.Int(q, "free") == 1 && flag != 1)
                 {
@@ -482,7 +486,7 @@ namespace Revolt3.Server
                     {
                         return HttpResult.ERR_FREE_GACHA_HACK;
                     }
-                    if (premium) a.GachaFreePremium++; else a.GachaFreeNormal++;
+                    if (premium) { a.GachaFreePremium++; a.GachaFreePremiumTime = DateTime.Now; } else { a.GachaFreeNormal++; a.GachaFreeNormalTime = DateTime.Now; }
                     draws = 1;
                 }
                 else
