@@ -137,7 +137,7 @@ namespace UnityEngine
     /// Prefab descriptors (Resources/&lt;path&gt;.prefab), one directive a line, '#' starts a comment:
     /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field [A/B:]name prefab Path</c>, <c>field [A/B:]name count N</c>,
     /// <c>button A/B Method [targetPath]</c> (a UIButton whose onClick calls Method on the first component of the root, or of
-    /// the target, that has it), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name).
+    /// the target, that has it), <c>event A/B:list Method [targetPath]</c> (the same on an EventDelegate list of A/B: onChange ...), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name).
     /// Serialized GameObject/Component fields left unset get the object named after the field (a new child if there is none).
     /// </summary>
     internal static class Prefabs
@@ -177,6 +177,11 @@ namespace UnityEngine
                         GameObject button = Child(root, p[1]);
                         declared.Add(button);
                         if (button.GetComponent<UIButton>() == null) button.AddComponent<UIButton>();
+                        buttonLines.Add(p);
+                        break;
+                    case "event":
+                        if (p.Length < 3 || p[1].IndexOf(':') < 0) { Debug.LogWarning("Prefab " + path + ": bad line '" + raw + "'"); break; }
+                        declared.Add(Child(root, p[1].Substring(0, p[1].LastIndexOf(':'))));
                         buttonLines.Add(p);
                         break;
                     case "set":
@@ -227,7 +232,12 @@ namespace UnityEngine
             Transform target = p.Length > 3 ? root.transform.Find(p[3]) : root.transform;
             MonoBehaviour handler = target == null ? null : target.m_GameObject.m_Components.OfType<MonoBehaviour>().FirstOrDefault(c => HasHandler(c.GetType(), p[2]));
             if (handler == null) { Debug.LogWarning("Prefab " + path + ": no component with " + p[2] + "() at " + (p.Length > 3 ? p[3] : "the root")); return; }
-            EventDelegate.Add(root.transform.Find(p[1]).GetComponent<UIButton>().onClick, new EventDelegate(handler, p[2]));
+            int colon = p[1].LastIndexOf(':');
+            List<EventDelegate> list = colon < 0 ? root.transform.Find(p[1]).GetComponent<UIButton>().onClick
+                : root.transform.Find(p[1].Substring(0, colon)).m_GameObject.m_Components.Select(c => FindField(c.GetType(), p[1].Substring(colon + 1)) is FieldInfo f
+                    ? f.GetValue(c) as List<EventDelegate> : null).FirstOrDefault(l => l != null);
+            if (list == null) { Debug.LogWarning("Prefab " + path + ": no event list " + p[1]); return; }
+            EventDelegate.Add(list, new EventDelegate(handler, p[2]));
         }
 
         static bool HasHandler(Type type, string method)
