@@ -1,4 +1,4 @@
-// Stand-in for unity-gcm (kobakei, extended by the project): a device without push; nothing arrives, notifications are off, and IsRegistered answers true with an empty id so waits end and no token is sent.
+// Stand-in for unity-gcm (kobakei, extended by the project): a device without push; nothing arrives, notifications are off until SetNotificationsEnabled turns them on (the plugin keeps the switch in the app's preferences: PlayerPrefs), and IsRegistered answers true with an empty id so waits end and no token is sent.
 using System;
 using System.Collections.Generic;
 
@@ -24,9 +24,9 @@ public static class GCM
 
     public static void SetAppRunned(bool running) { }
 
-    public static bool GetNotificationsEnabled() => false;
+    public static bool GetNotificationsEnabled() => UnityEngine.PlayerPrefs.GetInt("GCM.NotificationsEnabled", 0) == 1;
 
-    public static void SetNotificationsEnabled(bool enabled) { }
+    public static void SetNotificationsEnabled(bool enabled) { UnityEngine.PlayerPrefs.SetInt("GCM.NotificationsEnabled", enabled ? 1 : 0); }
 
     public static void SendNotification(int id, long delaySeconds, string title, string text) { }
 
