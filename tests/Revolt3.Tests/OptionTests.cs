@@ -73,8 +73,9 @@ public class OptionTests : IClassFixture<OptionVisit>
         string screen = m_Game.Run("click topMenu__1", "wait 1", "click Handling both", "screen");
         Assert.Equal(Revolt3.User.ControlInfo.TYPE.ButtonA, GameManager.Instance.OptionInfo.Control.Type);
         Assert.DoesNotContain("tiltSlider_", screen);
-        // an auto-accelerate scheme holds the accelerator itself: the hold switch shows Auto
+        // an auto-accelerate scheme holds the accelerator itself: the hold switch shows Auto and takes no click
         Assert.Contains("label labMsg_: \"Auto\"", screen);
+        Assert.Contains("label labMsg_: \"Auto\"", m_Game.Run("click btnAccHold_", "screen"));
     }
 
     [Fact]
@@ -108,6 +109,8 @@ public class OptionScreenTests
         {
             string list = game.Run("click OnClick_Language", "wait 0.5", "screen");
             Assert.Contains("SubUI SU_POPUP_SELECT_LANGUAGE", list);
+            // the language in use is disabled: a click on it changes nothing
+            Assert.Contains("SubUI SU_POPUP_SELECT_LANGUAGE", game.Run("click English", "wait 3", "screen"));
             game.Run("click 한국어");
             game.WaitForScreen("팁:", 10);
             Assert.Equal((int)UnityEngine.SystemLanguage.Korean, UnityEngine.PlayerPrefs.GetInt(Constants.PlayerPrefs.MyLanguage));
