@@ -58,16 +58,6 @@ public class OptionTests : IClassFixture<OptionVisit>
     }
 
     [Fact]
-    public void I3_ATiltSchemeIsKeptWithItsSensitivity()
-    {
-        m_Game.Run("click topMenu__1", "wait 1", "click Handling tilt", "set tiltSlider_ 0.8", "click btnAssist_");
-        Assert.Equal(Revolt3.User.ControlInfo.TYPE.TiltA, GameManager.Instance.OptionInfo.Control.Type);
-        Assert.Equal((int)Revolt3.User.ControlInfo.TYPE.TiltA, UnityEngine.PlayerPrefs.GetInt(Constants.PlayerPrefs.Control_Type));
-        Assert.Equal(0.8f, UnityEngine.PlayerPrefs.GetFloat(Constants.PlayerPrefs.TiltSensitivity));
-        Assert.Equal(GameManager.Instance.OptionInfo.Control.IsAssistance, UnityEngine.PlayerPrefs.GetInt(Constants.PlayerPrefs.Control_IsAssistance) == 1);
-    }
-
-    [Fact]
     public void I3_ButtonSchemesHideTheTiltSliderAndAutoAccelerateLocksHold()
     {
         string screen = m_Game.Run("click topMenu__1", "wait 1", "click Handling both", "screen");
@@ -102,6 +92,23 @@ public class OptionTests : IClassFixture<OptionVisit>
 [Collection("Player")]
 public class OptionScreenTests
 {
+    [Fact]
+    public void I3_ATiltSchemeAndItsSensitivityOutliveARestart()
+    {
+        using (GameSession game = OptionTests.Open())
+        {
+            game.Run("click topMenu__1", "wait 1", "click Handling tilt", "set tiltSlider_ 0.8", "click btnAssist_");
+            bool assist = GameManager.Instance.OptionInfo.Control.IsAssistance;
+            game.Restart();
+            game.WaitForScreen("MainUI MU_LOADLOBBY", 30);
+            // the next race's controls read them from GameManager.OptionInfo, loaded from PlayerPrefs at the start (the tilt
+            // sensitivity once the patch check has loaded the tables)
+            Assert.Equal(Revolt3.User.ControlInfo.TYPE.TiltA, GameManager.Instance.OptionInfo.Control.Type);
+            Assert.Equal(1.6f, GameManager.Instance.OptionInfo.Control.TiltSensitivity, 3);
+            Assert.Equal(assist, GameManager.Instance.OptionInfo.Control.IsAssistance);
+        }
+    }
+
     [Fact]
     public void I4_TheLanguageChangesTheOpenScreen()
     {
