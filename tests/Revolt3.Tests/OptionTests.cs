@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using Revolt3;
 using UISystem;
 using Xunit;
@@ -119,7 +120,10 @@ public class OptionScreenTests
             // the language in use is disabled: a click on it changes nothing
             Assert.Contains("SubUI SU_POPUP_SELECT_LANGUAGE", game.Run("click English", "wait 3", "screen"));
             game.Run("click 한국어");
-            game.WaitForScreen("팁:", 10);
+            // ResetUILanguage re-opens the current MainUI, closing the popups, in the tables of the new language
+            string screen = "";
+            Regex korean = new Regex("label [^\n]*\"[^\n]*[\uAC00-\uD7A3]");
+            Assert.True(game.Commands.WaitFor(() => korean.IsMatch(screen = game.Commands.Screen()) && !screen.Contains("SubUI SU_POPUP_OPTION"), 10), screen);
             Assert.Equal((int)UnityEngine.SystemLanguage.Korean, UnityEngine.PlayerPrefs.GetInt(Constants.PlayerPrefs.MyLanguage));
             Assert.Equal("플레이어 ID", Constants.STR.PlayerID);
         }
