@@ -64,6 +64,25 @@ public class AccountTests
     }
 
     [Fact]
+    public void A1_WithoutThePatchServerTheGameSaysSoAndTriesAgain()
+    {
+        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:9/patch/");
+        try
+        {
+            using (GameSession game = new GameSession())
+            {
+                Assert.Contains("Not connected to the current server.", game.WaitForScreen("Not connected", 10));
+                Assert.Contains("Trying again to connect to the server.", game.WaitForScreen("Trying again", 15));
+                Assert.Contains("MainUI MU_DOWNLOAD", game.Run("screen"));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", null);
+        }
+    }
+
+    [Fact]
     public void A2_AKoreanDeviceAgreesToTheTermsBeforeItsFirstLogin()
     {
         Environment.SetEnvironmentVariable("REVOLT3_LOCALE", "ko_KR");
@@ -158,13 +177,15 @@ public class AccountTests
             game.Click("OnClick_Ralvanex");
             game.Click("OnClick_Create");
             game.WaitForScreen("SU_POPUP_PROFILE_REGISTRATION", 5);
-            game.Run("type userEmail_ racer7@example.com", "type userName_ Racer7", "type userPassword_ x");
+            // The servers may outlive a test run: a new e-mail and nickname each time.
+            string nick = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            game.Run("type userEmail_ " + nick + "@example.com", "type userName_ " + nick, "type userPassword_ x");
             game.Click("OnClick_Yes");
             Assert.Contains("Please enter a valid password.", game.Run("screen"));
             game.Click("OnClick_Ok");
             game.Run("type userPassword_ abc12345");
             game.Click("OnClick_Yes");
-            AssertLoggedIn(game, "Racer7");
+            AssertLoggedIn(game, nick);
         }
     }
 
