@@ -108,4 +108,18 @@ public class InventoryTests : IClassFixture<InventoryGame>
         Assert.DoesNotContain("OnClick_Accept\n", screen);
         ToLobby();
     }
+
+    // F7: options, about, coupon: the typed code goes to the server, which knows no coupon: the game's own message.
+    [Fact]
+    public void UnknownCouponShowsTheServersRefusal()
+    {
+        m_Game.Click("OnClick_Option");
+        m_Game.Click("topMenu__2");
+        m_Game.Click("OnClick_Coupon");
+        m_Game.WaitForScreen("SU_POPUP_COUPON", 10);
+        m_Game.Run("type inputCode_ RV3-0000", "click OnClick_Ok");
+        string screen = m_Game.WaitForScreen("No such coupon.", 10);
+        Assert.Contains("SU_MSGBOX_OK", screen);
+        ToLobby();
+    }
 }
