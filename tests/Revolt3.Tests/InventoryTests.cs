@@ -69,6 +69,20 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
+    // F3: the reward cubes tab, one slot a container level (the server's list, the level's row and its item); a new
+    // account holds none, so each offers only the lift button, off.
+    [Fact]
+    public void CubesTabListsTheLevels()
+    {
+        m_Game.Click("OnClick_Inven");
+        m_Game.Run("click topMenu__1", "wait 0.5");
+        string screen = m_Game.WaitForScreen("Gold container", 10);
+        Assert.Contains("labTitle_: \"Bronze container\"", screen);
+        Assert.Contains("labTitle_: \"Silver container\"", screen);
+        Assert.DoesNotContain("OnClick_Instantly", screen);
+        ToLobby();
+    }
+
     // F4: the day's free standard draw, its card turned over, then again: too few coins, the code's own message.
     [Fact]
     public void FreeGachaThenAgainWithoutCoins()
