@@ -24,13 +24,12 @@ public class AccountTests
         return game;
     }
 
-    // The login popups closed and uLoadLobby loading the lobby (LoadObjects), the account's user info loaded.
+    // The login popups closed and the lobby open, the account's user info loaded.
     static void AssertLoggedIn(GameSession game, string nickname)
     {
-        game.Commands.WaitFor(() => !game.Commands.Screen().Contains("SU_POPUP_LOGIN"), 10);
-        string screen = game.Run("wait 0.5", "screen");
+        string screen = game.WaitForScreen("MainUI MU_LOBBY", 30);
         Assert.DoesNotContain("SU_POPUP_LOGIN", screen);
-        Assert.Contains("MainUI MU_LOADLOBBY", screen);
+        Assert.Contains("MainUI MU_LOBBY", screen);
         Assert.True(NetworkManager.Instance.IsConnected);
         Assert.Equal(nickname, GameManager.Instance.UserData.Nickname);
     }
