@@ -30,13 +30,6 @@ public sealed class LobbyVisit : IDisposable
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:" + port + "/patch/");
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", "http://127.0.0.1:" + port + "/");
         Game = GameSession.LoggedIn();
-        if (!Game.Run("screen").Contains("MainUI MU_LOBBY"))
-        {
-            // TEMPORARY (LobbyManager.LoadObject stops at the lobby car here: its body isn't on the stand when the
-            // loading ends): the lobby opens the way uLoadLobby.GoToLobby opens it.
-            GameManager.Instance.ReceiveUserData = true;
-            UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY);
-        }
         Reach("SubUI SU_POPUP_DAILYREWARD");
     }
 
