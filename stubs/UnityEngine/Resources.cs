@@ -135,7 +135,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Prefab descriptors (Resources/&lt;path&gt;.prefab), one directive a line, '#' starts a comment:
-    /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field name prefab Path</c>, <c>field name count N</c>,
+    /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field [A/B:]name prefab Path</c>, <c>field [A/B:]name count N</c>,
     /// <c>button A/B Method [targetPath]</c> (a UIButton whose onClick calls Method on the first component of the root, or of
     /// the target, that has it), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name).
     /// Serialized GameObject/Component fields left unset get the object named after the field (a new child if there is none).
@@ -355,9 +355,14 @@ namespace UnityEngine
 
         static void SetField(GameObject root, string[] p, string path, List<GameObject> declared)
         {
-            foreach (Component c in root.m_Components)
+            // field [<childPath>:]<name> ...: on the root's components or on that child's.
+            int colon = p[1].LastIndexOf(':');
+            Transform at = colon < 0 ? root.transform : root.transform.Find(p[1].Substring(0, colon));
+            if (at == null) { Debug.LogWarning("Prefab " + path + ": no child " + p[1].Substring(0, colon)); return; }
+            string name = p[1].Substring(colon + 1);
+            foreach (Component c in at.m_GameObject.m_Components)
             {
-                FieldInfo f = FindField(c.GetType(), p[1]);
+                FieldInfo f = FindField(c.GetType(), name);
                 if (f == null) continue;
                 if (p[2] == "prefab")
                 {
@@ -374,7 +379,10 @@ namespace UnityEngine
                     IList list = f.FieldType.IsArray ? (IList)Array.CreateInstance(et, n) : (IList)Activator.CreateInstance(f.FieldType);
                     for (int i = 0; i < n; i++)
                     {
-                        object e = NewValue(et, root.transform, p[1] + "_" + i);
+                        // an element the descriptor declared (child, button) under the element's name is that element
+                        Transform named = at.Find(name + "_" + i);
+                        object e = named == null ? NewValue(et, at, name + "_" + i) : et == typeof(GameObject) ? named.m_GameObject
+                            : (object)(named.GetComponent(et) ?? named.m_GameObject.AddComponent(et));
                         if (f.FieldType.IsArray) list[i] = e; else list.Add(e);
                         if (e is Component) declared.Add(((Component)e).gameObject);
                     }
@@ -382,7 +390,7 @@ namespace UnityEngine
                 }
                 return;
             }
-            Debug.LogWarning("Prefab " + path + ": no field " + p[1] + " on the root's components");
+            Debug.LogWarning("Prefab " + path + ": no field " + p[1] + " on " + at.name + "'s components");
         }
 
         static object NewValue(Type t, Transform parent, string name)
