@@ -76,19 +76,21 @@ namespace UnityEngine
             Object cached;
             if (s_Cache.TryGetValue(path, out cached) && cached) return cached;
             // Unity's resource paths ignore case: the exact file first, then any casing.
-            string dir = Player.ResourcesPath;
+            // (folders differing only in case, UI and ui, are one folder to Unity: each is searched, the exact one first)
+            IEnumerable<string> dirs = new[] { Player.ResourcesPath };
             string[] parts = path.Split('/');
-            for (int i = 0; i < parts.Length - 1 && dir != null; i++)
+            for (int i = 0; i < parts.Length - 1; i++)
             {
-                string exact = Path.Combine(dir, parts[i]);
-                dir = Directory.Exists(exact) ? exact : !Directory.Exists(dir) ? null
-                    : Directory.GetDirectories(dir).FirstOrDefault(d => string.Equals(Path.GetFileName(d), parts[i], StringComparison.OrdinalIgnoreCase));
+                string part = parts[i];
+                dirs = dirs.Where(Directory.Exists).SelectMany(d => Directory.GetDirectories(d)
+                    .Where(c => string.Equals(Path.GetFileName(c), part, StringComparison.OrdinalIgnoreCase))
+                    .OrderBy(c => Path.GetFileName(c) == part ? 0 : 1)).ToList();
             }
-            if (dir == null || !Directory.Exists(dir)) return null;
             string name = parts[parts.Length - 1];
-            string file = Directory.GetFiles(dir)
+            string file = dirs.Where(Directory.Exists).Select(dir => Directory.GetFiles(dir)
                 .Where(f => string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase) && Path.GetExtension(f) != ".meta")
-                .OrderBy(f => Path.GetFileNameWithoutExtension(f) == name ? 0 : 1).ThenBy(f => Path.GetExtension(f) == ".prefab" ? 0 : 1).FirstOrDefault();
+                .OrderBy(f => Path.GetFileNameWithoutExtension(f) == name ? 0 : 1).ThenBy(f => Path.GetExtension(f) == ".prefab" ? 0 : 1).FirstOrDefault())
+                .FirstOrDefault(f => f != null);
             if (file == null) return null;
             string ext = Path.GetExtension(file).ToLowerInvariant();
             Object asset;
