@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using Revolt3;
+using UISystem;
+using Xunit;
+
+/// <summary>
+/// A guest in the lobby, shared by the mode tests: the game's own patch and HTTP requests against the stand-in HTTP server
+/// run in this process on a port of its own (so the tests can read and set the account the server keeps).
+/// </summary>
+public sealed class ModeLobby : IDisposable
+{
+    internal readonly GameSession Game;
+    public readonly Revolt3.Server.Account Account;
+    readonly string m_Patch, m_Http;
+
+    // The server in this process, started once (its tables built from the repo's Resources).
+    static readonly Lazy<int> s_Port = new Lazy<int>(() =>
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        Revolt3.Server.PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), Path.Combine(Path.GetTempPath(), "revolt3-modes-" + Guid.NewGuid().ToString("N")));
+        Revolt3.Server.HttpServer.Start(port);
+        return port;
+    });
+
+    public ModeLobby()
+    {
+        int port = s_Port.Value;
+        m_Patch = Environment.GetEnvironmentVariable("REVOLT3_PATCH_URL");
+        m_Http = Environment.GetEnvironmentVariable("REVOLT3_HTTP_URL");
+        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:" + port + "/patch/");
+        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", "http://127.0.0.1:" + port + "/");
+        // the server's DataManager is this process's: let it open the new install's tables, not the last one's
+        MyData.Data.DataManager.CloseDB();
+        Game = new GameSession();
+        Game.WaitForScreen("OnClick_Ok", 20);
+        Game.Run("wait 0.3", "click OnClick_Ok");
+        Game.WaitForScreen("OnClick_Guest", 20);
+        Game.Run("wait 0.3", "click OnClick_Guest");
+        Game.WaitForScreen("OnClick_Yes", 10);
+        Game.Run("wait 0.3", "click OnClick_Yes");
+        // the guest's account, then the lobby opened with its 3D objects (what MU_LOADLOBBY does once it loads them)
+        Game.Commands.WaitFor(() => Revolt3.Server.Accounts.All().Any(a => a.Token == Protocol.access_token) && GameManager.Instance.UserData.Level > 0, 60);
+        Account = Revolt3.Server.Accounts.All().First(a => a.Token == Protocol.access_token);
+        UIManager.Instance.CloseSubUIAll();
+        typeof(LobbyManager).GetField("ui3dMainCarObj_", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(LobbyManager.Instance, UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("UI/ui3dmaincar") as UnityEngine.GameObject));
+        typeof(LobbyManager).GetField("floorObj_", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(LobbyManager.Instance, UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("lobby/lobbybg") as UnityEngine.GameObject));
+        GameManager.Instance.ReceiveUserData = true;
+        UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY);
+        Game.WaitForScreen("MainUI MU_LOBBY", 10);
+    }
+
+    /// <summary>Back in the lobby with no popup, the account at the level given (the server's, read again by the client).</summary>
+    public void Reset(int level)
+    {
+        UIManager.Instance.CloseSubUIAll();
+        Account.Level = level;
+        bool done = false;
+        NetworkManager.Instance.UserInfo(e => done = true);
+        Game.Commands.WaitFor(() => done, 60);
+        Game.Run("wait 2");
+        UIManager.Instance.CloseSubUIAll();
+        Game.Run("wait 1");
+    }
+
+    public void Dispose()
+    {
+        Game.Dispose();
+        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", m_Patch);
+        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", m_Http);
+    }
+}
+
+/// <summary>Runs a class's tests in the order of their names.</summary>
+public sealed class ByName : Xunit.Sdk.ITestCaseOrderer
+{
+    public System.Collections.Generic.IEnumerable<T> OrderTestCases<T>(System.Collections.Generic.IEnumerable<T> testCases) where T : Xunit.Abstractions.ITestCase
+    {
+        return testCases.OrderBy(t => t.TestMethod.Method.Name, StringComparer.Ordinal);
+    }
+}
+
+// Game modes (issue 22): one guest in the lobby for the class (a second install in the process doesn't load its user data
+// yet), each job from the lobby's race button; a race start leaves the lobby, so the one that starts a race runs last.
+[Collection("Player")]
+[TestCaseOrderer("ByName", "Revolt3.Tests")]
+public class ModeTests : IClassFixture<ModeLobby>
+{
+    readonly ModeLobby m_Lobby;
+    readonly GameSession m_Game;
+
+    public ModeTests(ModeLobby lobby)
+    {
+        m_Lobby = lobby;
+        m_Game = lobby.Game;
+    }
+
+    [Fact]
+    public void C1_TheLobbyOpensTheModeSelectWithItsTilesLockedByLevel()
+    {
+        m_Lobby.Reset(3);
+        string screen = m_Game.Run("click OnClick_Race", "wait 1", "screen");
+        Assert.Contains("SubUI SU_POPUP_SELECT_MODE", screen);
+        Assert.Contains("Opens at level 4", screen);
+        Assert.DoesNotContain("Opens at level 3", screen);
+        // a locked tile answers with the code's own message
+        Assert.Contains("SU_MSGBOX_OK", m_Game.Run("click wgpRace_", "wait 1", "screen"));
+    }
+
+    [Fact]
+    public void C2_TheCampaignTileShowsTheChaptersAndAChaptersReward()
+    {
+        m_Lobby.Reset(1);
+        string screen = m_Game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1", "screen");
+        Assert.Contains("SubUI SU_POPUP_CHAPTER_SELECT", screen);
+        Assert.Contains("Chapter 1: Backyard", screen);
+        Assert.Contains("Chapter 2: Toy Town", screen);
+        screen = m_Game.Run("click OnClick_ChapterReward", "wait 1", "screen");
+        Assert.Contains("SubUI SU_POPUP_CHAPTER_REWARD", screen);
+        Assert.Contains("Clear every stage to get the reward", screen);
+    }
+
+    [Fact]
+    public void Z_C5_ALimitStageStartsItsRace()
+    {
+        m_Lobby.Reset(10);
+        m_Game.Run("click OnClick_Race", "wait 1", "click limitRace_", "wait 2");
+        Assert.Contains("Buggy Cup", m_Game.Run("click OnClick_Select", "wait 2", "screen"));
+        Assert.Contains("SubUI SU_POPUP_LIMIT_MAIN", m_Game.Run("click items__0", "wait 2", "screen"));
+        m_Game.Run("click OnClick_RaceStart");
+        Assert.Contains("MainUI MU_LOBBY_TO_RACE", m_Game.WaitForScreen("MU_LOBBY_TO_RACE", 5));
+        Assert.Equal(eGameMode.LIMIT, GameManager.Instance.CurrentGameMode);
+        Assert.Equal(1, m_Lobby.Account.Stages[1001]["play_count"]);
+    }
+
+    [Fact]
+    public void C8_C9_AWgpClassShowsItsInfoAndLeaderboard()
+    {
+        m_Lobby.Reset(10);
+        m_Game.Run("click OnClick_Race", "wait 1", "click wgpRace_", "wait 1");
+        string screen = m_Game.Run("click OnClick_WgpRankD", "wait 2", "screen");
+        Assert.Contains("SubUI SU_POPUP_MODE_WGP", screen);
+        Assert.Contains("Class D", screen);
+        screen = m_Game.Run("click OnClick_Leaderboard", "wait 1", "click OnClick_SeasonRakingTab", "wait 2", "screen");
+        Assert.Contains("Season ranking", screen);
+        Assert.Contains("label Label_Level: \"10\"", screen);
+    }
+}
