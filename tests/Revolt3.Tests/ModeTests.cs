@@ -39,6 +39,9 @@ public sealed class ModeLobby : IDisposable
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", "http://127.0.0.1:" + port + "/");
         // the server's DataManager is this process's: let it open the new install's tables, not the last one's
         MyData.Data.DataManager.CloseDB();
+        // a new process to the game: NetworkManager takes only the first scene's object (static init) and would keep
+        // the one an earlier session in this process destroyed, with that session's server URL
+        typeof(NetworkManager).GetField("init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         Game = new GameSession();
         Game.WaitForScreen("OnClick_Ok", 20);
         Game.Run("wait 0.3", "click OnClick_Ok");
@@ -75,6 +78,8 @@ public sealed class ModeLobby : IDisposable
     public void Dispose()
     {
         Game.Dispose();
+        // the destroyed NetworkManager's reply hook (a static of the game) would answer the next session's requests
+        ProudNetClient.Listener.globalCallback = null;
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", m_Patch);
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", m_Http);
     }
