@@ -43,6 +43,8 @@ public sealed class ModeLobby : IDisposable
         // the one an earlier session in this process destroyed, with that session's server URL
         typeof(NetworkManager).GetField("init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         Game = new GameSession();
+        // game time at most four times real time, so the waits leave the server time to answer
+        Game.Commands.Pace = UnityEngine.Player.FrameStep / 4;
         Game.WaitForScreen("OnClick_Ok", 20);
         Game.Run("wait 0.3", "click OnClick_Ok");
         Game.WaitForScreen("OnClick_Guest", 20);
