@@ -51,17 +51,10 @@ public sealed class ModeLobby : IDisposable
         Game.Run("wait 0.3", "click OnClick_Guest");
         Game.WaitForScreen("OnClick_Yes", 10);
         Game.Run("wait 0.3", "click OnClick_Yes");
-        // the guest's account, then the lobby opened with its 3D objects (what MU_LOADLOBBY does once it loads them)
-        Game.Commands.WaitFor(() => Revolt3.Server.Accounts.All().Any(a => a.Token == Protocol.access_token) && GameManager.Instance.UserData.Level > 0, 60);
+        // the lobby, by the login's own path; the guest's account on the server; the start popups closed
+        Game.WaitForScreen("MainUI MU_LOBBY", 60);
         Account = Revolt3.Server.Accounts.All().First(a => a.Token == Protocol.access_token);
         UIManager.Instance.CloseSubUIAll();
-        typeof(LobbyManager).GetField("ui3dMainCarObj_", BindingFlags.NonPublic | BindingFlags.Instance)
-            .SetValue(LobbyManager.Instance, UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("UI/ui3dmaincar") as UnityEngine.GameObject));
-        typeof(LobbyManager).GetField("floorObj_", BindingFlags.NonPublic | BindingFlags.Instance)
-            .SetValue(LobbyManager.Instance, UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("lobby/lobbybg") as UnityEngine.GameObject));
-        GameManager.Instance.ReceiveUserData = true;
-        UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY);
-        Game.WaitForScreen("MainUI MU_LOBBY", 10);
     }
 
     /// <summary>Back in the lobby with no popup, the account at the level given (the server's, read again by the client).</summary>
