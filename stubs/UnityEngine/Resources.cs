@@ -137,7 +137,7 @@ namespace UnityEngine
     /// Prefab descriptors (Resources/&lt;path&gt;.prefab), one directive a line, '#' starts a comment:
     /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field [A/B:]name prefab Path</c>, <c>field [A/B:]name count N</c>, <c>field [A/B:]name ref C/D</c>,
     /// <c>button A/B Method [targetPath]</c> (a UIButton whose onClick calls Method on the first component of the root, or of
-    /// the target, that has it), <c>event A/B:list Method [targetPath]</c> (the same on an EventDelegate list of A/B: onChange ...), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name).
+    /// the target, that has it), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name).
     /// Serialized GameObject/Component fields left unset get the object named after the field (a new child if there is none).
     /// </summary>
     internal static class Prefabs
@@ -176,12 +176,7 @@ namespace UnityEngine
                         if (p.Length < 3) { Debug.LogWarning("Prefab " + path + ": bad line '" + raw + "'"); break; }
                         GameObject button = Child(root, p[1]);
                         declared.Add(button);
-                        if (button.GetComponent<UIButton>() == null) button.AddComponent<UIButton>();
-                        buttonLines.Add(p);
-                        break;
-                    case "event":
-                        if (p.Length < 3 || p[1].IndexOf(':') < 0) { Debug.LogWarning("Prefab " + path + ": bad line '" + raw + "'"); break; }
-                        declared.Add(Child(root, p[1].Substring(0, p[1].LastIndexOf(':'))));
+                        if (button.GetComponent<UIButton>() == null && button.GetComponent<UIPopupList>() == null && button.GetComponent<UIProgressBar>() == null) button.AddComponent<UIButton>();
                         buttonLines.Add(p);
                         break;
                     case "set":
@@ -194,9 +189,11 @@ namespace UnityEngine
                 }
             }
             foreach (string[] p in fieldLines) SetField(root, p, path, declared);
+            // References to declared objects first, so the auto-fill doesn't make objects of its own for those fields.
+            foreach (string[] p in setLines) if (p[2].StartsWith("@")) SetValue(root, p, path);
             foreach (GameObject go in declared.Distinct().ToArray()) Fill(go, new List<Type>(), 0, go == root ? set : null);
             foreach (string[] p in buttonLines) Wire(root, p, path);
-            foreach (string[] p in setLines) SetValue(root, p, path);
+            foreach (string[] p in setLines) if (!p[2].StartsWith("@")) SetValue(root, p, path);
             return root;
         }
 
@@ -226,18 +223,15 @@ namespace UnityEngine
             return tokens.ToArray();
         }
 
-        // button <childPath> <Method> [<targetPath>]: the clone's delegate points at the clone's component (Cloner remaps mTarget).
+        // button <childPath> <Method> [<targetPath>] (a popup list's or slider's onChange, else a button's onClick): the clone's delegate points at the clone's component (Cloner remaps mTarget).
         static void Wire(GameObject root, string[] p, string path)
         {
             Transform target = p.Length > 3 ? root.transform.Find(p[3]) : root.transform;
             MonoBehaviour handler = target == null ? null : target.m_GameObject.m_Components.OfType<MonoBehaviour>().FirstOrDefault(c => HasHandler(c.GetType(), p[2]));
             if (handler == null) { Debug.LogWarning("Prefab " + path + ": no component with " + p[2] + "() at " + (p.Length > 3 ? p[3] : "the root")); return; }
-            int colon = p[1].LastIndexOf(':');
-            List<EventDelegate> list = colon < 0 ? root.transform.Find(p[1]).GetComponent<UIButton>().onClick
-                : root.transform.Find(p[1].Substring(0, colon)).m_GameObject.m_Components.Select(c => FindField(c.GetType(), p[1].Substring(colon + 1)) is FieldInfo f
-                    ? f.GetValue(c) as List<EventDelegate> : null).FirstOrDefault(l => l != null);
-            if (list == null) { Debug.LogWarning("Prefab " + path + ": no event list " + p[1]); return; }
-            EventDelegate.Add(list, new EventDelegate(handler, p[2]));
+            UIPopupList popup = root.transform.Find(p[1]).GetComponent<UIPopupList>();
+            UIProgressBar bar = root.transform.Find(p[1]).GetComponent<UIProgressBar>();
+            EventDelegate.Add(popup != null ? popup.onChange : bar != null ? bar.onChange : root.transform.Find(p[1]).GetComponent<UIButton>().onClick, new EventDelegate(handler, p[2]));
         }
 
         static bool HasHandler(Type type, string method)
@@ -263,7 +257,8 @@ namespace UnityEngine
         // set [<childPath>:]<name> <value>: the first component (of the root or that child) with such a field or settable property,
         // else the object itself (layer, tag). <name> may go down serialized values as Unity's serialization holds them:
         // splines[0].knots[2].p (a list or array grows to the index with new elements). Vectors, quaternions (x,y,z,w)
-        // and colors are written (1,0,2), without blanks.
+        // and colors are written (1,0,2), without blanks; @<path> is a reference to the descriptor's object at that path
+        // (@ alone: the root), or to its component of the member's type.
         static void SetValue(GameObject root, string[] p, string path)
         {
             int colon = p[1].LastIndexOf(':');
@@ -278,12 +273,12 @@ namespace UnityEngine
                 PropertyInfo prop = f != null ? null : FindProperty(c.GetType(), first);
                 if (f == null && prop == null) continue;
                 object v;
-                try { v = Parse(MemberType(c.GetType(), steps), p[2]); }
+                try { v = Parse(MemberType(c.GetType(), steps), p[2], root); }
                 catch (Exception) { Debug.LogWarning("Prefab " + path + ": " + p[2] + " is no value for " + p[1]); return; }
                 Action<object> apply = o => Assign(o, steps, 0, v);
                 apply(c);
                 Component comp = c as Component;
-                if (comp != null && (f == null || !Cloner.Copied(f))) s_Reapply.GetOrCreateValue(comp).Add(o => apply(o));
+                if (comp != null && (f == null || !Cloner.Copied(f)) && !(v is Object)) s_Reapply.GetOrCreateValue(comp).Add(o => apply(o));
                 return;
             }
             Debug.LogWarning("Prefab " + path + ": no field or property " + name + " on " + at.name + " or its components");
@@ -334,8 +329,14 @@ namespace UnityEngine
             return o;
         }
 
-        static object Parse(Type type, string text)
+        static object Parse(Type type, string text, GameObject root)
         {
+            if (text.StartsWith("@") && typeof(Object).IsAssignableFrom(type))
+            {
+                Transform t = text.Length == 1 ? root.transform : root.transform.Find(text.Substring(1));
+                if (type == typeof(GameObject)) return t.m_GameObject;
+                return type == typeof(Transform) ? t : t.GetComponent(type) ?? throw new ArgumentException(text);
+            }
             if (type.IsEnum) return Enum.Parse(type, text, true);
             if (type == typeof(string)) return text;
             if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Vector4) || type == typeof(Quaternion) || type == typeof(Color))
@@ -424,13 +425,13 @@ namespace UnityEngine
             return null;
         }
 
+        // field [<childPath>:]<name> prefab|count ...: on the root's components, or on a declared child's.
         static void SetField(GameObject root, string[] p, string path, List<GameObject> declared)
         {
-            // field [<childPath>:]<name> ...: on the root's components or on that child's.
             int colon = p[1].LastIndexOf(':');
+            string name = colon < 0 ? p[1] : p[1].Substring(colon + 1);
             Transform at = colon < 0 ? root.transform : root.transform.Find(p[1].Substring(0, colon));
             if (at == null) { Debug.LogWarning("Prefab " + path + ": no child " + p[1].Substring(0, colon)); return; }
-            string name = p[1].Substring(colon + 1);
             foreach (Component c in at.m_GameObject.m_Components)
             {
                 FieldInfo f = FindField(c.GetType(), name);
