@@ -137,7 +137,7 @@ namespace UnityEngine
     /// Prefab descriptors (Resources/&lt;path&gt;.prefab), one directive a line, '#' starts a comment:
     /// <c>component Type</c> (on the root), <c>child A/B [Type...]</c>, <c>field [A/B:]name prefab Path</c>, <c>field [A/B:]name count N</c>, <c>field [A/B:]name ref C/D</c>,
     /// <c>button A/B Method [targetPath]</c> (a UIButton whose onClick calls Method on the first component of the root, or of
-    /// the target, that has it), <c>event A/B:list Method [targetPath]</c> (the same on an EventDelegate list of A/B: onChange ...), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name).
+    /// the target, that has it), <c>set [A/B:]name value</c> (a field or settable property: number, bool, "string", enum name).
     /// Serialized GameObject/Component fields left unset get the object named after the field (a new child if there is none).
     /// </summary>
     internal static class Prefabs
@@ -176,12 +176,7 @@ namespace UnityEngine
                         if (p.Length < 3) { Debug.LogWarning("Prefab " + path + ": bad line '" + raw + "'"); break; }
                         GameObject button = Child(root, p[1]);
                         declared.Add(button);
-                        if (button.GetComponent<UIButton>() == null && button.GetComponent<UIPopupList>() == null) button.AddComponent<UIButton>();
-                        buttonLines.Add(p);
-                        break;
-                    case "event":
-                        if (p.Length < 3 || p[1].IndexOf(':') < 0) { Debug.LogWarning("Prefab " + path + ": bad line '" + raw + "'"); break; }
-                        declared.Add(Child(root, p[1].Substring(0, p[1].LastIndexOf(':'))));
+                        if (button.GetComponent<UIButton>() == null && button.GetComponent<UIPopupList>() == null && button.GetComponent<UIProgressBar>() == null) button.AddComponent<UIButton>();
                         buttonLines.Add(p);
                         break;
                     case "set":
@@ -228,7 +223,7 @@ namespace UnityEngine
             return tokens.ToArray();
         }
 
-        // button <childPath> <Method> [<targetPath>] (a popup list's onChange, else a button's onClick): the clone's delegate points at the clone's component (Cloner remaps mTarget).
+        // button <childPath> <Method> [<targetPath>] (a popup list's or slider's onChange, else a button's onClick): the clone's delegate points at the clone's component (Cloner remaps mTarget).
         static void Wire(GameObject root, string[] p, string path)
         {
             Transform target = p.Length > 3 ? root.transform.Find(p[3]) : root.transform;
@@ -236,7 +231,8 @@ namespace UnityEngine
             if (handler == null) { Debug.LogWarning("Prefab " + path + ": no component with " + p[2] + "() at " + (p.Length > 3 ? p[3] : "the root")); return; }
             int colon = p[1].LastIndexOf(':');
             UIPopupList popup = colon < 0 ? root.transform.Find(p[1]).GetComponent<UIPopupList>() : null;
-            List<EventDelegate> list = colon < 0 ? (popup != null ? popup.onChange : root.transform.Find(p[1]).GetComponent<UIButton>().onClick)
+            UIProgressBar bar = colon < 0 ? root.transform.Find(p[1]).GetComponent<UIProgressBar>() : null;
+            List<EventDelegate> list = colon < 0 ? (popup != null ? popup.onChange : bar != null ? bar.onChange : root.transform.Find(p[1]).GetComponent<UIButton>().onClick)
                 : root.transform.Find(p[1].Substring(0, colon)).m_GameObject.m_Components.Select(c => FindField(c.GetType(), p[1].Substring(colon + 1)) is FieldInfo f
                     ? f.GetValue(c) as List<EventDelegate> : null).FirstOrDefault(l => l != null);
             if (list == null) { Debug.LogWarning("Prefab " + path + ": no event list " + p[1]); return; }
