@@ -255,7 +255,7 @@ namespace Revolt3.Server
         {
             r.Add("monthly", GoodsIds(eShopType.Monthly));
             r.Add("coin", GoodsIds(eShopType.CoinShop));
-            r.Add("gem", GoodsIds(eShopType.GemShop));
+            r.Add("gem", GoodsIds(eShopType.IAP));
             r.Add("package", GoodsIds(eShopType.PackageShop));
             JSONObject pack = new JSONObject();
             pack.Add("packageBuyList", new JSONArray());
@@ -381,6 +381,10 @@ namespace Revolt3.Server
             if (goods.ShopType == eShopType.GemShop)
             {
                 ApiState.Give(a, eRewardType.Gem, 0, count);
+            }
+            else if (goods.ShopType == eShopType.PackageShop)
+            {
+                ApiState.GiveSet(a, DataManager.GetRV3_ItemSET(goods.GoodsCount), qty);
             }
             else if (goods.ShopType == eShopType.Monthly)
             {
