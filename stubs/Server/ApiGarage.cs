@@ -310,7 +310,8 @@ namespace Revolt3.Server
         {
             RV3_ShopTable shop = DataManager.GetRV3_ShopTables().FirstOrDefault(s => s.ShopType == (bp ? eShopType.BPShop : eShopType.AfterMarket));
             JSONObject o = new JSONObject();
-            o.Add("refresh_time", (long)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds);
+            // the unix time of the next refresh (the client's ToDateTime)
+            o.Add("refresh_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (long)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds);
             o.Add("count", Math.Max(0, (shop == null ? 0 : shop.ShopRefreshCount) - (bp ? a.BpRefresh : a.AfterRefresh)));
             o.Add("shopRefreshType", eCostType.Gem.ToString());
             o.Add("price", 0);
