@@ -1,0 +1,203 @@
+using System;
+using System.Reflection;
+using Revolt3;
+using UISystem;
+using Xunit;
+
+/// <summary>A new guest account in the lobby (start popups answered), shared by the tests of a class.</summary>
+public sealed class ShopLobby : IDisposable
+{
+    internal readonly GameSession Game;
+
+    public ShopLobby()
+    {
+        ServerFixture.Ensure();
+        // TEMPORARY (until GameSession starts each session's NetworkManager afresh, issue 20): its once-a-run statics.
+        typeof(NetworkManager).GetField("init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        ProudNetClient.HttpController.SetAccesstoken(string.Empty);
+        Game = new GameSession();
+        Game.Commands.Pace = UnityEngine.Player.FrameStep / 8;
+        Click("OnClick_Ok", 30);
+        Game.WaitForScreen("SU_POPUP_LOGIN_SNS", 30);
+        // TEMPORARY (until the guest login of issue 20 and the lobby car of the race issue reach the lobby by clicks): the
+        // guest account uSelectLogin.GuestLogin makes, then the lobby the way uLoadLobby.GoToLobby opens it.
+        typeof(EncryptedPlayerPrefs).GetField("SECRET_KEY", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(UnityEngine.Object.FindObjectOfType<EncryptedPlayerPrefs>(), "revolt03");
+        bool created = false;
+        NetworkManager.Instance.CreateGuestID((e, j) =>
+        {
+            string id = j.GetString("guest_id");
+            NetworkManager.Instance.CreateUser(id, id, Constants.guest, "Guest", GameManager.Instance.myNation.ToString(), "", e2 => created = true);
+        });
+        Game.Commands.WaitFor(() => created, 30);
+        UIManager.Instance.CloseSubUI(1, null);
+        uLoadLobby.Instance.LoadObjects();
+        Game.Commands.WaitFor(() => typeof(LobbyManager).GetField("floorObj_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LobbyManager.Instance) != null, 30);
+        Game.Run("wait 1");
+        GameManager.Instance.ReceiveUserData = true;
+        UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY);
+        // END TEMPORARY
+        // the start popups: the daily reward and its card, the guide
+        Click("OnBtnClose", 10);
+        Click("OnClick_Close", 10);
+        Click("OnClick_Yes", 10);
+    }
+
+    /// <summary>Clicks the target once it shows and lets the game answer.</summary>
+    public string Click(string target, float seconds = 5)
+    {
+        Game.WaitForScreen(target, seconds);
+        return Game.Run("wait 0.3", "click " + target, "wait 0.5");
+    }
+
+    /// <summary>Clicks and waits until the screen shows the text; returns that screen.</summary>
+    public string ClickFor(string target, string text, float seconds = 5)
+    {
+        Click(target);
+        string screen = Game.WaitForScreen(text, seconds);
+        Assert.True(screen.Contains(text), "no '" + text + "' in:\n" + screen);
+        return screen;
+    }
+
+    public void Dispose()
+    {
+        Game.Dispose();
+    }
+}
+
+// The shop without spending: browsing, what money buys (the store answers unpaid), packages, the BP shop and after market.
+[Collection("Player")]
+public class ShopTests : IClassFixture<ShopLobby>
+{
+    readonly ShopLobby m_Lobby;
+
+    public ShopTests(ShopLobby lobby)
+    {
+        m_Lobby = lobby;
+    }
+
+    // G1: the top bar's shop button opens the shop on its special tab; each tab shows its page.
+    [Fact]
+    public void TheShopsTabsShowTheirGoods()
+    {
+        m_Lobby.ClickFor("OnClick_Shop", "Monthly item 30");
+        m_Lobby.ClickFor("menu__1", "Racer pack");
+        m_Lobby.ClickFor("menu__2", "Parts pack");
+        m_Lobby.ClickFor("menu__3", "55,000");
+        m_Lobby.ClickFor("menu__4", "Get vip exp 50");
+        m_Lobby.Click("OnBtnClose");
+    }
+
+    // G2: gems for money go to the store, which answers unpaid: the game says it can't buy.
+    [Fact]
+    public void GemsForMoneyEndUnpaid()
+    {
+        m_Lobby.ClickFor("OnClick_Shop", "SU_POPUP_SHOP_MAIN");
+        m_Lobby.ClickFor("menu__4", "Get vip exp 10");
+        m_Lobby.ClickFor("OnClick_Item", "Buy with gems?");
+        m_Lobby.ClickFor("OnClick_Yes", "Unable to purchase.");
+        m_Lobby.Click("OnClick_Ok");
+        m_Lobby.Click("OnBtnClose");
+    }
+
+    // G4: a package (from its card and from its contents) and the monthly pass are cash goods: unpaid; a coin pack is
+    // the server's, which refuses it to an account without coins.
+    [Fact]
+    public void PackagesForMoneyEndUnpaidAndACoinPackWantsCoins()
+    {
+        m_Lobby.ClickFor("OnClick_Shop", "SU_POPUP_SHOP_MAIN");
+        m_Lobby.ClickFor("menu__1", "Starter pack");
+        m_Lobby.ClickFor("OnClick_Buy", "Buyit package item");
+        m_Lobby.ClickFor("OnClick_Yes", "Unable to purchase.");
+        m_Lobby.Click("OnClick_Ok");
+        string info = m_Lobby.ClickFor("OnClick_More", "SU_POPUP_SHOP_PACKAGE_INFO");
+        Assert.Contains("Rubber Lv.1", info);
+        m_Lobby.ClickFor("OnClick_Buy", "Buyit package item");
+        m_Lobby.ClickFor("OnClick_Yes", "Unable to purchase.");
+        m_Lobby.Click("OnClick_Ok");
+        m_Lobby.Click("OnBtnClose");
+        m_Lobby.ClickFor("menu__0", "Monthly item 30");
+        m_Lobby.ClickFor("OnClick_Buy", "Buyit package item");
+        m_Lobby.ClickFor("OnClick_Yes", "Unable to purchase.");
+        m_Lobby.Click("OnClick_Ok");
+        m_Lobby.ClickFor("menu__2", "Parts pack");
+        m_Lobby.ClickFor("OnClick_Buy", "Rubber and plastic for your part upgrades.");
+        m_Lobby.ClickFor("OnClick_Buy", "Not enough coins.");
+        m_Lobby.Click("OnClick_No");
+        m_Lobby.Click("OnBtnClose");
+    }
+
+    // G5: the BP shop sells its item (for no BP) and refreshes its stock; the after market wants coins the account lacks.
+    [Fact]
+    public void TheBpShopSellsAndRefreshesAndTheAfterMarketWantsCoins()
+    {
+        // TEMPORARY (until an item info popup of the inventory shows its get-conditions): uConditionItem.OnClick_Item's call.
+        UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_SHOP_BPAM, new uPopupShop_BPAM.Value(eShopBPAMType.BPMarket));
+        Assert.Contains("labItemCount_: \"01\"", m_Lobby.Game.WaitForScreen("labItemName_: \"Rubber\"", 5));
+        m_Lobby.ClickFor("OnClick_Item", "Rubber Lv.2");
+        m_Lobby.ClickFor("OnClick_Yes", "labItemCount_: \"00\"");
+        m_Lobby.ClickFor("OnClick_Refresh", "Refresh msg 3 3");
+        m_Lobby.ClickFor("OnClick_Confirm", "labItemCount_: \"01\"");
+        m_Lobby.ClickFor("menu__1", "labItemName_: \"Plastic\"");
+        m_Lobby.ClickFor("OnClick_Item", "Not enough coins.");
+        m_Lobby.Click("OnClick_No");
+        m_Lobby.Click("OnBtnClose");
+    }
+}
+
+// Coins for gems: a new account's gems buy the first coin card, whose coins buy a coin pack; then gems run short.
+[Collection("Player")]
+public class ShopCoinTests : IClassFixture<ShopLobby>
+{
+    readonly ShopLobby m_Lobby;
+
+    public ShopCoinTests(ShopLobby lobby)
+    {
+        m_Lobby = lobby;
+    }
+
+    // G3 (and G4's coin pack): the membership card and the coins the server answers; too few gems lead to the gem tab.
+    [Fact]
+    public void GemsBuyCoinsAndCoinsBuyACoinPack()
+    {
+        m_Lobby.ClickFor("OnClick_Shop", "SU_POPUP_SHOP_MAIN");
+        m_Lobby.ClickFor("menu__3", "55,000");
+        m_Lobby.ClickFor("OnClick_Item", "Buy with coins?");
+        Assert.Contains("inputName_: \"Guest\"", m_Lobby.ClickFor("OnClick_Yes", "SU_POPUP_SIGNATURE"));
+        Assert.Equal(10000, GameManager.Instance.UserData.Coin);
+        m_Lobby.Click("OnBtnClose");
+        m_Lobby.ClickFor("menu__2", "Parts pack");
+        m_Lobby.ClickFor("OnClick_Buy", "SU_POPUP_SHOP_COINPACK");
+        m_Lobby.Click("OnClick_Buy");
+        m_Lobby.Game.Commands.WaitFor(() => GameManager.Instance.UserData.Coin == 9000, 5);
+        Assert.Equal(9000, GameManager.Instance.UserData.Coin);
+        m_Lobby.ClickFor("menu__3", "55,000");
+        m_Lobby.ClickFor("OnClick_Item", "Not enough gems.");
+        m_Lobby.ClickFor("OnClick_Yes", "Get vip exp 10");
+        m_Lobby.Click("OnBtnClose");
+    }
+}
+
+// Energy for gems.
+[Collection("Player")]
+public class ShopEnergyTests : IClassFixture<ShopLobby>
+{
+    readonly ShopLobby m_Lobby;
+
+    public ShopEnergyTests(ShopLobby lobby)
+    {
+        m_Lobby = lobby;
+    }
+
+    // G6: the tickets' shop button: a battery charge adds its 30; the next charge finds too few gems.
+    [Fact]
+    public void GemsChargeTheBatteryUntilTheyRunShort()
+    {
+        m_Lobby.ClickFor("OnClick_ShopAP", "SU_POPUP_SHOP_AP");
+        m_Lobby.ClickFor("OnClick_BuyBattery", "Buy it ap");
+        m_Lobby.ClickFor("OnClick_Yes", "labBigCount_: \"60\"");
+        m_Lobby.ClickFor("OnClick_BuyTicket", "Buy it ap");
+        m_Lobby.ClickFor("OnClick_Yes", "Not enough gems.");
+        m_Lobby.Click("OnClick_No");
+        m_Lobby.Click("OnBtnClose");
+    }
+}
