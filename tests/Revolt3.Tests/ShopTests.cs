@@ -64,16 +64,22 @@ public sealed class ShopLobby : IDisposable
     }
 }
 
-// The shop without spending: browsing, what money buys (the store answers unpaid), packages, the BP shop and after market.
-[Collection("Player")]
-public class ShopTests : IClassFixture<ShopLobby>
+/// <summary>Tests on one account of their own: a class a new account, since gems run short.</summary>
+public abstract class ShopLobbyTests : IClassFixture<ShopLobby>
 {
-    readonly ShopLobby m_Lobby;
+    protected readonly ShopLobby m_Lobby;
 
-    public ShopTests(ShopLobby lobby)
+    protected ShopLobbyTests(ShopLobby lobby)
     {
         m_Lobby = lobby;
     }
+}
+
+// The shop without spending: browsing, what money buys (the store answers unpaid), packages, the BP shop and after market.
+[Collection("Player")]
+public class ShopTests : ShopLobbyTests
+{
+    public ShopTests(ShopLobby lobby) : base(lobby) { }
 
     // G1: the top bar's shop button opens the shop on its special tab; each tab shows its page.
     [Fact]
@@ -146,14 +152,9 @@ public class ShopTests : IClassFixture<ShopLobby>
 
 // Coins for gems: a new account's gems buy the first coin card, whose coins buy a coin pack; then gems run short.
 [Collection("Player")]
-public class ShopCoinTests : IClassFixture<ShopLobby>
+public class ShopCoinTests : ShopLobbyTests
 {
-    readonly ShopLobby m_Lobby;
-
-    public ShopCoinTests(ShopLobby lobby)
-    {
-        m_Lobby = lobby;
-    }
+    public ShopCoinTests(ShopLobby lobby) : base(lobby) { }
 
     // G3 (and G4's coin pack): the membership card and the coins the server answers; too few gems lead to the gem tab.
     [Fact]
@@ -179,14 +180,9 @@ public class ShopCoinTests : IClassFixture<ShopLobby>
 
 // Energy for gems.
 [Collection("Player")]
-public class ShopEnergyTests : IClassFixture<ShopLobby>
+public class ShopEnergyTests : ShopLobbyTests
 {
-    readonly ShopLobby m_Lobby;
-
-    public ShopEnergyTests(ShopLobby lobby)
-    {
-        m_Lobby = lobby;
-    }
+    public ShopEnergyTests(ShopLobby lobby) : base(lobby) { }
 
     // G6: the tickets' shop button: a battery charge adds its 30; the next charge finds too few gems.
     [Fact]
