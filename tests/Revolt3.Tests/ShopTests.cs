@@ -11,26 +11,14 @@ public sealed class ShopLobby : IDisposable
 
     public ShopLobby()
     {
+        // TEMPORARY (until the lobby car of the race issue lets the loading finish: then GameSession.LoggedIn()): the guest
+        // login by clicks, and once LobbyManager.LoadObject has placed the lobby (it stops at the missing car) the lobby
+        // opened the way uLoadLobby.GoToLobby opens it.
         ServerFixture.Ensure();
-        // TEMPORARY (until GameSession starts each session's NetworkManager afresh, issue 20): its once-a-run statics.
-        typeof(NetworkManager).GetField("init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        ProudNetClient.HttpController.SetAccesstoken(string.Empty);
         Game = new GameSession();
-        Game.Commands.Pace = UnityEngine.Player.FrameStep / 8;
-        Click("OnClick_Ok", 30);
-        Game.WaitForScreen("SU_POPUP_LOGIN_SNS", 30);
-        // TEMPORARY (until the guest login of issue 20 and the lobby car of the race issue reach the lobby by clicks): the
-        // guest account uSelectLogin.GuestLogin makes, then the lobby the way uLoadLobby.GoToLobby opens it.
-        typeof(EncryptedPlayerPrefs).GetField("SECRET_KEY", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(UnityEngine.Object.FindObjectOfType<EncryptedPlayerPrefs>(), "revolt03");
-        bool created = false;
-        NetworkManager.Instance.CreateGuestID((e, j) =>
-        {
-            string id = j.GetString("guest_id");
-            NetworkManager.Instance.CreateUser(id, id, Constants.guest, "Guest", GameManager.Instance.myNation.ToString(), "", e2 => created = true);
-        });
-        Game.Commands.WaitFor(() => created, 30);
-        UIManager.Instance.CloseSubUI(1, null);
-        uLoadLobby.Instance.LoadObjects();
+        Game.Click("OnClick_Ok", 20);
+        Game.Click("OnClick_Guest", 20);
+        Game.Click("OnClick_Yes", 10);
         Game.Commands.WaitFor(() => typeof(LobbyManager).GetField("floorObj_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LobbyManager.Instance) != null, 30);
         Game.Run("wait 1");
         GameManager.Instance.ReceiveUserData = true;
