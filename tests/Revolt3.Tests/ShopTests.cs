@@ -1,7 +1,5 @@
 using System;
-using System.Reflection;
 using Revolt3;
-using UISystem;
 using Xunit;
 
 /// <summary>A new guest account in the lobby (start popups answered), shared by the tests of a class.</summary>
@@ -11,19 +9,7 @@ public sealed class ShopLobby : IDisposable
 
     public ShopLobby()
     {
-        // TEMPORARY (until the lobby car of the race issue lets the loading finish: then GameSession.LoggedIn()): the guest
-        // login by clicks, and once LobbyManager.LoadObject has placed the lobby (it stops at the missing car) the lobby
-        // opened the way uLoadLobby.GoToLobby opens it.
-        ServerFixture.Ensure();
-        Game = new GameSession();
-        Game.Click("OnClick_Ok", 20);
-        Game.Click("OnClick_Guest", 20);
-        Game.Click("OnClick_Yes", 10);
-        Game.Commands.WaitFor(() => typeof(LobbyManager).GetField("floorObj_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LobbyManager.Instance) != null, 30);
-        Game.Run("wait 1");
-        GameManager.Instance.ReceiveUserData = true;
-        UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY);
-        // END TEMPORARY
+        Game = GameSession.LoggedIn();
         // the start popups: the daily reward and its card, the guide
         Click("OnBtnClose", 10);
         Click("OnClick_Close", 10);
@@ -124,9 +110,11 @@ public class ShopTests : ShopLobbyTests
     [Fact]
     public void TheBpShopSellsAndRefreshesAndTheAfterMarketWantsCoins()
     {
-        // TEMPORARY (until an item info popup of the inventory shows its get-conditions): uConditionItem.OnClick_Item's call.
-        UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_SHOP_BPAM, new uPopupShop_BPAM.Value(eShopBPAMType.BPMarket));
-        Assert.Contains("labItemCount_: \"01\"", m_Lobby.Game.WaitForScreen("labItemName_: \"Rubber\"", 5));
+        // the inventory's Rubber Lv.2 says where it is got
+        m_Lobby.ClickFor("OnClick_Inven", "SU_POPUP_INVENTORY");
+        m_Lobby.ClickFor("Rubber", "Lv.2");
+        m_Lobby.ClickFor("Lv.2", "Condition bp shop");
+        Assert.Contains("labItemCount_: \"01\"", m_Lobby.ClickFor("Condition bp shop", "labItemName_: \"Rubber\""));
         m_Lobby.ClickFor("OnClick_Item", "Rubber Lv.2");
         m_Lobby.ClickFor("OnClick_Yes", "labItemCount_: \"00\"");
         m_Lobby.ClickFor("OnClick_Refresh", "Refresh msg 3 3");
@@ -134,6 +122,8 @@ public class ShopTests : ShopLobbyTests
         m_Lobby.ClickFor("menu__1", "labItemName_: \"Plastic\"");
         m_Lobby.ClickFor("OnClick_Item", "Not enough coins.");
         m_Lobby.Click("OnClick_No");
+        m_Lobby.Click("OnBtnClose");
+        m_Lobby.Click("OnBtnClose");
         m_Lobby.Click("OnBtnClose");
     }
 }
