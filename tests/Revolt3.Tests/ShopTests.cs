@@ -146,9 +146,11 @@ public class ShopCoinTests : ShopLobbyTests
         m_Lobby.Click("OnBtnClose");
         m_Lobby.ClickFor("menu__2", "Parts pack");
         m_Lobby.ClickFor("OnClick_Buy", "SU_POPUP_SHOP_COINPACK");
+        int rubber = GameManager.Instance.UserData.GetInvenCount(1);
         m_Lobby.Click("OnClick_Buy");
         m_Lobby.Game.Commands.WaitFor(() => GameManager.Instance.UserData.Coin == 9000, 5);
         Assert.Equal(9000, GameManager.Instance.UserData.Coin);
+        Assert.Equal(rubber + 5, GameManager.Instance.UserData.GetInvenCount(1));
         m_Lobby.ClickFor("menu__3", "55,000");
         m_Lobby.ClickFor("OnClick_Item", "Not enough gems.");
         m_Lobby.ClickFor("OnClick_Yes", "Get vip exp 10");
