@@ -255,7 +255,7 @@ namespace Revolt3.Server
         {
             r.Add("monthly", GoodsIds(eShopType.Monthly));
             r.Add("coin", GoodsIds(eShopType.CoinShop));
-            r.Add("gem", GoodsIds(eShopType.GemShop));
+            r.Add("gem", GoodsIds(eShopType.IAP));
             r.Add("package", GoodsIds(eShopType.PackageShop));
             JSONObject pack = new JSONObject();
             pack.Add("packageBuyList", new JSONArray());
@@ -310,7 +310,8 @@ namespace Revolt3.Server
         {
             RV3_ShopTable shop = DataManager.GetRV3_ShopTables().FirstOrDefault(s => s.ShopType == (bp ? eShopType.BPShop : eShopType.AfterMarket));
             JSONObject o = new JSONObject();
-            o.Add("refresh_time", (long)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds);
+            // the unix time of the next refresh (the client's ToDateTime)
+            o.Add("refresh_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (long)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds);
             o.Add("count", Math.Max(0, (shop == null ? 0 : shop.ShopRefreshCount) - (bp ? a.BpRefresh : a.AfterRefresh)));
             o.Add("shopRefreshType", eCostType.Gem.ToString());
             o.Add("price", 0);
@@ -381,6 +382,10 @@ namespace Revolt3.Server
             if (goods.ShopType == eShopType.GemShop)
             {
                 ApiState.Give(a, eRewardType.Gem, 0, count);
+            }
+            else if (goods.ShopType == eShopType.PackageShop)
+            {
+                ApiState.GiveSet(a, DataManager.GetRV3_ItemSET(goods.GoodsCount), qty);
             }
             else if (goods.ShopType == eShopType.Monthly)
             {
