@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Security.Cryptography;
+using System.Text;
+using Boomlagoon.JSON;
+using Revolt3;
+using Xunit;
+
+/// <summary>A second player, through the HTTP API as the game sends it (another device).</summary>
+sealed class OtherPlayer
+{
+    static int s_Next;
+    public readonly string Email, Nick, Token;
+
+    public OtherPlayer()
+    {
+        string n = DateTime.Now.ToString("HHmmssfff") + (++s_Next);
+        Email = "friend" + n + "@test.com";
+        Nick = "Friend" + n;
+        JSONObject r = Post("/user/create", "{\"id\":\"" + Email + "\",\"pwd\":\"pw\",\"pid\":\"dorsaren\",\"data\":{\"nickname\":\"" + Nick + "\",\"country\":\"GBR\",\"facebookemail\":\"\"}}", "");
+        Token = r.GetString("accesstoken");
+    }
+
+    /// <summary>Sends a friend request to the game's own account (named by its access token).</summary>
+    public void InviteMe()
+    {
+        Assert.Equal(0, (int)Post("/friend/invite", "{\"token\":\"" + Protocol.access_token + "\"}", Token).GetNumber("result"));
+    }
+
+    /// <summary>The nicknames in this player's list: "friend", or "wait_invate_friend" (requests waiting for its answer).</summary>
+    public string List(string list)
+    {
+        JSONArray a = Post("/friend/list", "{}", Token).GetArray(list);
+        return string.Join(",", a.Select(v => v.Obj.GetString("username")));
+    }
+
+    static JSONObject Post(string path, string body, string token)
+    {
+        string seed = "1";
+        string key;
+        using (MD5 md5 = MD5.Create())
+        {
+            key = string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(seed + "." + Revolt3.Server.HttpServer.UrlKey + "." + token)).Select(b => b.ToString("x2")));
+        }
+        using (HttpClient http = new HttpClient())
+        {
+            string url = ServerFixture.Url.TrimEnd('/') + path + "?accesstoken=" + token + "&seed=" + seed + "&key=" + key;
+            return JSONObject.Parse(http.PostAsync(url, new StringContent(body)).Result.Content.ReadAsStringAsync().Result);
+        }
+    }
+}
+
+// Friends on a new guest account in the lobby (ShopTests.cs's fixture), the other players through the HTTP API.
+[Collection("Player")]
+public class SocialTests : IClassFixture<ShopLobby>
+{
+    readonly ShopLobby m_Lobby;
+
+    public SocialTests(ShopLobby lobby)
+    {
+        m_Lobby = lobby;
+    }
+
+    // H1: another player's request shows under the requests tab; accepting it (chat server) makes both friends; deleting
+    // (after the yes) ends it on both sides.
+    [Fact]
+    public void AFriendRequestIsAcceptedThenDeleted()
+    {
+        OtherPlayer other = new OtherPlayer();
+        other.InviteMe();
+        m_Lobby.ClickFor("OnClick_Search", "SU_POPUP_FRIEND");
+        m_Lobby.ClickFor("topMenu_2", other.Nick);
+        m_Lobby.Click("OnClick_AcceptFriend");
+        Assert.Contains("Guest", other.List("friend"));
+        m_Lobby.ClickFor("topMenu_0", other.Nick);
+        m_Lobby.ClickFor("OnClick_DeletFriend", "SU_MSGBOX_YESNO");
+        m_Lobby.Click("OnClick_Yes");
+        Assert.Equal("", other.List("friend"));
+        Assert.DoesNotContain(other.Nick, m_Lobby.Game.Run("screen"));
+        m_Lobby.Click("OnBtnClose");
+    }
+
+    // H1: of three requests one is rejected, the others accepted at once.
+    [Fact]
+    public void RequestsAreRejectedOrAllAccepted()
+    {
+        OtherPlayer rejected = new OtherPlayer(), second = new OtherPlayer(), third = new OtherPlayer();
+        rejected.InviteMe();
+        second.InviteMe();
+        third.InviteMe();
+        m_Lobby.ClickFor("OnClick_Search", "SU_POPUP_FRIEND");
+        m_Lobby.ClickFor("topMenu_2", third.Nick);
+        m_Lobby.Click("OnClick_CancelAccept");
+        Assert.DoesNotContain(rejected.Nick, m_Lobby.Game.Run("screen"));
+        m_Lobby.Click("OnClick_AllAcceptFriend");
+        Assert.Equal("", rejected.List("friend"));
+        Assert.Contains("Guest", second.List("friend"));
+        Assert.Contains("Guest", third.List("friend"));
+        string friends = m_Lobby.ClickFor("topMenu_0", third.Nick);
+        Assert.Contains(second.Nick, friends);
+        m_Lobby.Click("OnBtnClose");
+    }
+
+    // H2: the search finds a player by Dorsaren ID; the add button sends the request (chat server) it waits on.
+    [Fact]
+    public void APlayerIsFoundAndAsked()
+    {
+        OtherPlayer other = new OtherPlayer();
+        m_Lobby.ClickFor("OnClick_Search", "SU_POPUP_FRIEND");
+        m_Lobby.ClickFor("topMenu_1", "OnClick_SearchReadyDorsaren");
+        m_Lobby.ClickFor("OnClick_SearchReadyDorsaren", "NewSearchFirend");
+        m_Lobby.Game.Run("type NewSearchFirend " + other.Email);
+        m_Lobby.ClickFor("OnClick_SearchFriend", other.Nick);
+        m_Lobby.Click("OnClick_AddRequestFriend");
+        Assert.Equal("Guest", other.List("wait_invate_friend"));
+        m_Lobby.Click("OnBtnClose");
+    }
+
+    // H2: a search for what is no e-mail is refused with the game's message.
+    [Fact]
+    public void ASearchForNoEmailIsRefused()
+    {
+        m_Lobby.ClickFor("OnClick_Search", "SU_POPUP_FRIEND");
+        m_Lobby.ClickFor("topMenu_1", "OnClick_SearchReadyDorsaren");
+        m_Lobby.ClickFor("OnClick_SearchReadyDorsaren", "NewSearchFirend");
+        m_Lobby.Game.Run("type NewSearchFirend nobody");
+        m_Lobby.ClickFor("OnClick_SearchFriend", "Please enter a valid e-mail address.");
+        m_Lobby.Click("OnClick_Ok");
+        m_Lobby.Click("OnBtnClose");
+    }
+}
