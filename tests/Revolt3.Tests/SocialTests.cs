@@ -129,4 +129,44 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.Click("OnClick_Ok");
         m_Lobby.Click("OnBtnClose");
     }
+
+    // H4: the friends popup's close opens the lobby leaderboard; a friend's row opens the friend card (/friend/info).
+    [Fact]
+    public void AFriendsCardOpensFromTheLeaderboard()
+    {
+        OtherPlayer other = new OtherPlayer();
+        other.InviteMe();
+        m_Lobby.ClickFor("OnClick_Search", "SU_POPUP_FRIEND");
+        m_Lobby.ClickFor("topMenu_2", other.Nick);
+        m_Lobby.Click("OnClick_AcceptFriend");
+        m_Lobby.Click("OnBtnClose");
+        string card = m_Lobby.Game.Run("click OnClick_Info", "wait 1", "screen");
+        Assert.Matches("labFriendName_: \"Friend\\d+\"", card);
+        m_Lobby.Click("OnClick_Open");
+    }
+
+    // H5: a line typed in the lobby's chat popup goes through the chat server to the popup and the lobby's ticker.
+    [Fact]
+    public void AChatLineShowsInThePopupAndTicker()
+    {
+        m_Lobby.ClickFor("OnClickChatPopup", "SU_POPUP_CHATTING");
+        m_Lobby.Game.Run("type mInput hello there", "click OnClick_Send");
+        string screen = m_Lobby.Game.WaitForScreen("mLabelMsg: \"hello there\"", 5);
+        Assert.Contains("mLabelMsg: \"hello there\"", screen);
+        Assert.Contains("mLabelChat: \"[Gues~] he...\"", screen);
+        m_Lobby.Click("OnClick_Close");
+    }
+
+    // H3: a guest's Facebook invite list asks to bind Facebook first; the Facebook stand-in's login answers cancelled,
+    // which the game says.
+    [Fact]
+    public void FacebookInvitesEndAtTheCancelledLogin()
+    {
+        m_Lobby.ClickFor("OnClick_Search", "SU_POPUP_FRIEND");
+        m_Lobby.ClickFor("topMenu_1", "OnClick_InviteFaceBookList");
+        m_Lobby.ClickFor("OnClick_InviteFaceBookList", "Msg friend list face book platform bind");
+        m_Lobby.ClickFor("OnClick_Yes", "Msg face book login cancel");
+        m_Lobby.Click("OnClick_Ok");
+        m_Lobby.Click("OnBtnClose");
+    }
 }
