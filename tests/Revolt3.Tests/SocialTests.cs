@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
 using Boomlagoon.JSON;
+using Nettention.Proud;
 using Revolt3;
 using Xunit;
 
@@ -33,6 +34,12 @@ sealed class OtherPlayer
     {
         JSONArray a = Post("/friend/list", "{}", Token).GetArray(list);
         return string.Join(",", a.Select(v => v.Obj.GetString("username")));
+    }
+
+    /// <summary>This player's uid (its friend token), as the game's account finds it by its Dorsaren ID.</summary>
+    public long Uid()
+    {
+        return long.Parse(Post("/friend/search", "{\"type\":\"dorsaren\",\"id\":\"" + Email + "\"}", Protocol.access_token).GetObject("invite").GetString("id"));
     }
 
     static JSONObject Post(string path, string body, string token)
@@ -168,5 +175,44 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.ClickFor("OnClick_Yes", "Msg face book login cancel");
         m_Lobby.Click("OnClick_Ok");
         m_Lobby.Click("OnBtnClose");
+    }
+
+    // H5: another player's line (its own chat client) shows in the chat popup and the lobby's ticker.
+    [Fact]
+    public void AnotherPlayersChatLineShows()
+    {
+        OtherPlayer other = new OtherPlayer();
+        long uid = other.Uid();
+        ChatC2S.Proxy proxy = new ChatC2S.Proxy();
+        ChatS2C.Stub stub = new ChatS2C.Stub();
+        bool joined = false, loggedIn = false;
+        stub.Login = (remote, ctx, result) => { loggedIn = result == ErrorResult.Result_Ok; return true; };
+        using (NetClient chat = new NetClient())
+        {
+            chat.AttachProxy(proxy);
+            chat.AttachStub(stub);
+            chat.JoinServerCompleteHandler = (info, reply) => joined = info.errorType == ErrorType.Ok;
+            chat.Connect(new NetConnectionParam { serverIP = "127.0.0.1", serverPort = (ushort)Revolt3.Server.Program.ChatPort });
+            Pump(chat, () => joined);
+            proxy.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, uid, 1);
+            Pump(chat, () => loggedIn);
+            m_Lobby.ClickFor("OnClickChatPopup", "SU_POPUP_CHATTING");
+            proxy.Chat(HostID.HostID_Server, RmiContext.SecureReliableSend, uid, "hi from afar", 0);
+            string line = "mLabelMsg: \"hi from afar\"";
+            string screen = m_Lobby.Game.WaitForScreen(line, 5);
+            Assert.Contains(line, screen);
+            Assert.Contains("mLabelChat: \"[" + other.Nick.Substring(0, 4) + "~] hi...\"", screen);
+        }
+        m_Lobby.Click("OnClick_Close");
+    }
+
+    void Pump(NetClient chat, Func<bool> done)
+    {
+        for (int i = 0; i < 100 && !done(); i++)
+        {
+            chat.FrameMove();
+            m_Lobby.Game.Run("wait 0.05");
+        }
+        Assert.True(done());
     }
 }
