@@ -158,9 +158,9 @@ public class SocialTests : IClassFixture<ShopLobby>
     {
         m_Lobby.ClickFor("OnClickChatPopup", "SU_POPUP_CHATTING");
         m_Lobby.Game.Run("type mInput hello there", "click OnClick_Send");
-        string screen = m_Lobby.Game.WaitForScreen("mLabelMsg: \"hello there\"", 5);
-        Assert.Contains("mLabelMsg: \"hello there\"", screen);
-        Assert.Contains("mLabelChat: \"[Gues~] he...\"", screen);
+        Assert.Contains("mLabelMsg: \"hello there\"", m_Lobby.Game.WaitForScreen("mLabelMsg: \"hello there\"", 5));
+        // the ticker shows the lines it got in turn
+        Assert.Contains("mLabelChat: \"[Gues~] he...\"", m_Lobby.Game.WaitForScreen("mLabelChat: \"[Gues~] he...\"", 15));
         m_Lobby.Click("OnClick_Close");
     }
 
