@@ -176,7 +176,7 @@ namespace UnityEngine
                         if (p.Length < 3) { Debug.LogWarning("Prefab " + path + ": bad line '" + raw + "'"); break; }
                         GameObject button = Child(root, p[1]);
                         declared.Add(button);
-                        if (button.GetComponent<UIButton>() == null && button.GetComponent<UIPopupList>() == null) button.AddComponent<UIButton>();
+                        if (button.GetComponent<UIButton>() == null && button.GetComponent<UIPopupList>() == null && button.GetComponent<UIInput>() == null) button.AddComponent<UIButton>();
                         buttonLines.Add(p);
                         break;
                     case "set":
@@ -223,14 +223,15 @@ namespace UnityEngine
             return tokens.ToArray();
         }
 
-        // button <childPath> <Method> [<targetPath>] (a popup list's onChange, else a button's onClick): the clone's delegate points at the clone's component (Cloner remaps mTarget).
+        // button <childPath> <Method> [<targetPath>] (a popup list's onChange, an input's onSubmit, else a button's onClick): the clone's delegate points at the clone's component (Cloner remaps mTarget).
         static void Wire(GameObject root, string[] p, string path)
         {
             Transform target = p.Length > 3 ? root.transform.Find(p[3]) : root.transform;
             MonoBehaviour handler = target == null ? null : target.m_GameObject.m_Components.OfType<MonoBehaviour>().FirstOrDefault(c => HasHandler(c.GetType(), p[2]));
             if (handler == null) { Debug.LogWarning("Prefab " + path + ": no component with " + p[2] + "() at " + (p.Length > 3 ? p[3] : "the root")); return; }
             UIPopupList popup = root.transform.Find(p[1]).GetComponent<UIPopupList>();
-            EventDelegate.Add(popup != null ? popup.onChange : root.transform.Find(p[1]).GetComponent<UIButton>().onClick, new EventDelegate(handler, p[2]));
+            UIInput input = root.transform.Find(p[1]).GetComponent<UIInput>();
+            EventDelegate.Add(popup != null ? popup.onChange : input != null ? input.onSubmit : root.transform.Find(p[1]).GetComponent<UIButton>().onClick, new EventDelegate(handler, p[2]));
         }
 
         static bool HasHandler(Type type, string method)

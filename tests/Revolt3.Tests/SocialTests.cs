@@ -152,12 +152,13 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.Click("OnClick_Open");
     }
 
-    // H5: a line typed in the lobby's chat popup goes through the chat server to the popup and the lobby's ticker.
+    // H5: a line typed in the lobby's chat popup (Enter sends it) goes through the chat server to the popup and the
+    // lobby's ticker.
     [Fact]
     public void AChatLineShowsInThePopupAndTicker()
     {
         m_Lobby.ClickFor("OnClickChatPopup", "SU_POPUP_CHATTING");
-        m_Lobby.Game.Run("type mInput hello there", "click OnClick_Send");
+        m_Lobby.Game.Run("type mInput hello there");
         Assert.Contains("mLabelMsg: \"hello there\"", m_Lobby.Game.WaitForScreen("mLabelMsg: \"hello there\"", 5));
         // the ticker shows the lines it got in turn
         Assert.Contains("mLabelChat: \"[Gues~] he...\"", m_Lobby.Game.WaitForScreen("mLabelChat: \"[Gues~] he...\"", 15));
