@@ -81,8 +81,12 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.Click("OnClick_AcceptFriend");
         Assert.Contains("Guest", other.List("friend"));
         m_Lobby.ClickFor("topMenu_0", other.Nick);
-        m_Lobby.ClickFor("OnClick_DeletFriend", "SU_MSGBOX_YESNO");
-        m_Lobby.Click("OnClick_Yes");
+        // the first row goes first (friends of the other tests may stand before this one)
+        for (int i = 0; i < 10 && other.List("friend") != ""; i++)
+        {
+            m_Lobby.ClickFor("OnClick_DeletFriend", "SU_MSGBOX_YESNO");
+            m_Lobby.Click("OnClick_Yes");
+        }
         Assert.Equal("", other.List("friend"));
         Assert.DoesNotContain(other.Nick, m_Lobby.Game.Run("screen"));
         m_Lobby.Click("OnBtnClose");
@@ -121,6 +125,24 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.ClickFor("OnClick_SearchFriend", other.Nick);
         m_Lobby.Click("OnClick_AddRequestFriend");
         Assert.Equal("Guest", other.List("wait_invate_friend"));
+        m_Lobby.Click("OnBtnClose");
+    }
+
+    // H2: a friend found again can't be asked again: the game says they are friends already.
+    [Fact]
+    public void AFriendIsNotAskedAgain()
+    {
+        OtherPlayer other = new OtherPlayer();
+        other.InviteMe();
+        m_Lobby.ClickFor("OnClick_Search", "SU_POPUP_FRIEND");
+        m_Lobby.ClickFor("topMenu_2", other.Nick);
+        m_Lobby.Click("OnClick_AcceptFriend");
+        m_Lobby.ClickFor("topMenu_1", "OnClick_SearchReadyDorsaren");
+        m_Lobby.ClickFor("OnClick_SearchReadyDorsaren", "NewSearchFirend");
+        m_Lobby.Game.Run("type NewSearchFirend " + other.Email);
+        m_Lobby.ClickFor("OnClick_SearchFriend", other.Nick);
+        m_Lobby.ClickFor("OnClick_AddRequestFriend", "Desc already friend");
+        m_Lobby.Click("OnClick_Ok");
         m_Lobby.Click("OnBtnClose");
     }
 
@@ -171,7 +193,11 @@ public class SocialTests : IClassFixture<ShopLobby>
     public void FacebookInvitesEndAtTheCancelledLogin()
     {
         m_Lobby.ClickFor("OnClick_Search", "SU_POPUP_FRIEND");
-        m_Lobby.ClickFor("topMenu_1", "OnClick_InviteFaceBookList");
+        // an empty search empties the found list, which brings the Facebook button
+        m_Lobby.ClickFor("topMenu_1", "OnClick_SearchReadyDorsaren");
+        m_Lobby.ClickFor("OnClick_SearchReadyDorsaren", "NewSearchFirend");
+        m_Lobby.Game.Run("type NewSearchFirend");
+        m_Lobby.ClickFor("OnClick_SearchFriend", "OnClick_InviteFaceBookList");
         m_Lobby.ClickFor("OnClick_InviteFaceBookList", "Msg friend list face book platform bind");
         m_Lobby.ClickFor("OnClick_Yes", "Msg face book login cancel");
         m_Lobby.Click("OnClick_Ok");
