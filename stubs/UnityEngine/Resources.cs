@@ -176,7 +176,7 @@ namespace UnityEngine
                         if (p.Length < 3) { Debug.LogWarning("Prefab " + path + ": bad line '" + raw + "'"); break; }
                         GameObject button = Child(root, p[1]);
                         declared.Add(button);
-                        if (button.GetComponent<UIButton>() == null && button.GetComponent<UIPopupList>() == null && button.GetComponent<UIProgressBar>() == null) button.AddComponent<UIButton>();
+                        if (button.GetComponent<UIButton>() == null && button.GetComponent<UIPopupList>() == null && button.GetComponent<UIProgressBar>() == null && button.GetComponent<UIInput>() == null) button.AddComponent<UIButton>();
                         buttonLines.Add(p);
                         break;
                     case "set":
@@ -223,7 +223,7 @@ namespace UnityEngine
             return tokens.ToArray();
         }
 
-        // button <childPath> <Method> [<targetPath>] (a popup list's or slider's onChange, else a button's onClick): the clone's delegate points at the clone's component (Cloner remaps mTarget).
+        // button <childPath> <Method> [<targetPath>] (a popup list's or slider's onChange, an input's onSubmit, else a button's onClick): the clone's delegate points at the clone's component (Cloner remaps mTarget).
         static void Wire(GameObject root, string[] p, string path)
         {
             Transform target = p.Length > 3 ? root.transform.Find(p[3]) : root.transform;
@@ -232,7 +232,8 @@ namespace UnityEngine
             int colon = p[1].LastIndexOf(':');
             UIPopupList popup = colon < 0 ? root.transform.Find(p[1]).GetComponent<UIPopupList>() : null;
             UIProgressBar bar = colon < 0 ? root.transform.Find(p[1]).GetComponent<UIProgressBar>() : null;
-            List<EventDelegate> list = colon < 0 ? (popup != null ? popup.onChange : bar != null ? bar.onChange : root.transform.Find(p[1]).GetComponent<UIButton>().onClick)
+            UIInput input = colon < 0 ? root.transform.Find(p[1]).GetComponent<UIInput>() : null;
+            List<EventDelegate> list = colon < 0 ? (popup != null ? popup.onChange : bar != null ? bar.onChange : input != null ? input.onSubmit : root.transform.Find(p[1]).GetComponent<UIButton>().onClick)
                 : root.transform.Find(p[1].Substring(0, colon)).m_GameObject.m_Components.Select(c => FindField(c.GetType(), p[1].Substring(colon + 1)) is FieldInfo f
                     ? f.GetValue(c) as List<EventDelegate> : null).FirstOrDefault(l => l != null);
             if (list == null) { Debug.LogWarning("Prefab " + path + ": no event list " + p[1]); return; }
