@@ -1,0 +1,106 @@
+using Revolt3.Car;
+using Revolt3.Library;
+using Revolt3.Race;
+using UnityEngine;
+using Xunit;
+
+namespace Revolt3.Tests
+{
+    // One campaign race opened the way RaceTests opens it (its StartRace), shared by the in-race jobs that leave it running:
+    // the camera, nitro, flip, auto-race and pause buttons of the stage HUD, clicked through the player's commands.
+    public sealed class InRace : System.IDisposable
+    {
+        internal readonly GameSession Game = Start();
+
+        internal static GameSession Start()
+        {
+            return (GameSession)typeof(RaceTests).GetMethod("StartRace", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, null);
+        }
+
+        public static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
+
+        public void Dispose()
+        {
+            Game.Dispose();
+            new RaceTests().Dispose();
+        }
+    }
+
+    [Collection("Player")]
+    public class InRaceTests : IClassFixture<InRace>
+    {
+        readonly GameSession m_Game;
+
+        public InRaceTests(InRace race)
+        {
+            m_Game = race.Game;
+        }
+
+        // D6: the camera button steps far -> close -> first person -> far and keeps the choice for the next race.
+        [Fact]
+        public void TheCameraButtonSwitchesTheViewAndKeepsIt()
+        {
+            eCameraType before = CameraManager.Instance.CurCameraType;
+            m_Game.Run("click NGUI_OnClick_Cam", "wait 0.3");
+            eCameraType after = CameraManager.Instance.CurCameraType;
+            Assert.NotEqual(before, after);
+            Assert.Equal((int)after, PlayerPrefs.GetInt(Constants.PlayerPrefs.InGameCamera, -1));
+        }
+
+        // D3: with the gauge full the nitro button spends it and the car goes faster than its top speed.
+        [Fact]
+        public void NitroSpendsAFullGaugeForSpeed()
+        {
+            CarController car = InRace.Local;
+            m_Game.Run("click NGUI_OnClick_Nitro", "wait 0.3");
+            Assert.False(car.Nitro.IsUsed, "an empty gauge gives no nitro");
+
+            car.Nitro.CurrentCapacity = car.Nitro.MaxCapacity;      // what drifts, near misses and nitro zones fill
+            m_Game.Run("click NGUI_OnClick_Nitro", "wait 0.5");
+            Assert.True(car.Nitro.IsUsed, "nitro in use");
+            Assert.True(car.Nitro.CurrentCapacity < car.Nitro.MaxCapacity, "the gauge drains");
+        }
+
+        // D5: a car on its roof shows the flip button; clicking it puts the car back on its wheels on the path.
+        [Fact]
+        public void TheFlipButtonPutsACarOnItsRoofBackOnItsWheels()
+        {
+            CarController car = InRace.Local;
+            car.transform.rotation = Quaternion.Euler(0f, car.transform.eulerAngles.y, 180f);   // a crash left it upside down
+            string screen = m_Game.Run("wait 0.1", "screen");
+            Assert.Contains("button NGUI_FlipButton: NGUI_OnClick_Flip", screen);
+            m_Game.Run("click NGUI_OnClick_Flip", "wait 0.3");
+            Assert.True(car.transform.up.y > 0.5f, "upright again: " + car.transform.up);
+            Assert.DoesNotContain("NGUI_FlipButton", m_Game.Run("screen"));
+        }
+
+        // D7: auto-race is a VIP's; a new account is told so, a VIP who has cleared the stage has the AI drive.
+        [Fact]
+        public void AutoRaceIsForVipsOnClearedStages()
+        {
+            string screen = m_Game.Run("click OnClick_AutoRace", "wait 0.3", "screen");
+            Assert.False(GameManager.Instance.IsAutoRace);
+            Assert.Contains("label labAutoRaceDesc: \"" + string.Format(Constants.STR.AutoRace_VIP, 2) + "\"", screen);
+
+            GameManager.Instance.UserData.AutoplayVIP = true;
+            GameManager.Instance.UserData.SetCampaignClearInfo(Boomlagoon.JSON.JSONObject.Parse("{\"stageid\":" + GameManager.Instance.CurrentStageID + ",\"sucess\":1}"));   // as the server sends a cleared stage
+            m_Game.Run("click OnClick_AutoRace", "wait 0.5");
+            Assert.True(GameManager.Instance.IsAutoRace);
+            Assert.Equal(MapManager.Instance.PlayerShortPath, InRace.Local.CurveIndex);
+            m_Game.Run("click OnClick_AutoRace", "wait 0.3");
+            Assert.False(GameManager.Instance.IsAutoRace);
+        }
+
+        // D8: pause stops the race under its popup; resume counts down and lets it run again.
+        [Fact]
+        public void PauseStopsTheRaceAndResumeCountsBackIn()
+        {
+            string screen = m_Game.Run("click OnClick_Pause", "wait 0.3", "screen");
+            Assert.Contains("SubUI SU_POPUP_PAUSE", screen);
+            Assert.Equal(0f, Time.timeScale);
+            screen = m_Game.Run("click OnClick_Resume", "wait 0.3", "screen");
+            Assert.DoesNotContain("SU_POPUP_PAUSE", screen);
+            Assert.True(m_Game.Commands.WaitFor(() => Time.timeScale == 1f, 10), "the race runs again");
+        }
+    }
+}
