@@ -103,4 +103,44 @@ namespace Revolt3.Tests
             Assert.True(m_Game.Commands.WaitFor(() => Time.timeScale == 1f, 10), "the race runs again");
         }
     }
+
+    // The jobs that end a race, each on its own race.
+    [Collection("Player")]
+    public class InRaceEndTests
+    {
+        // D8 give up, D14: the given-up race shows the failure result; its replay plays the recorded race back, then the finish screen.
+        [Fact]
+        public void GivingUpShowsTheFailureAndItsReplayPlaysTheRaceBack()
+        {
+            using (InRace race = new InRace())
+            {
+                GameSession game = race.Game;
+                string screen = game.Run("wait 3", "click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "screen");
+                Assert.Contains("label labMsg_: \"[A7A4A4FF]" + Constants.STR.GiveUp_GoToSelect + "\"", screen);
+                Assert.Contains("button BtnReplay: OnClick_Replay", game.Run("click OnClick_Yes", "wait 3", "screen"));
+                Vector3 end = InRace.Local.transform.position;
+
+                game.Run("click OnClick_Replay", "wait 1");
+                Assert.Equal(ReplayMgr.STATE.Replay, ReplayMgr.Ins.State);
+                Vector3 start = InRace.Local.transform.position;
+                Assert.True((end - start).magnitude > 1f, "the replay starts on the grid: " + start + " " + end);
+                Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 30));
+                Assert.True((InRace.Local.transform.position - start).magnitude > 1f, "the recorded car drove: " + start + " -> " + InRace.Local.transform.position);
+            }
+        }
+
+        // D8 lobby: quitting from the pause popup (after its YesNo) leaves for the lobby through MU_RACE_TO_LOBBY.
+        [Fact]
+        public void QuittingFromPauseGoesBackTowardTheLobby()
+        {
+            using (InRace race = new InRace())
+            {
+                string screen = race.Game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_Lobby", "wait 0.3", "screen");
+                Assert.Contains("label labMsg_: \"[A7A4A4FF]" + Constants.STR.GiveUp_GoToLobby + "\"", screen);
+                race.Game.Run("click OnClick_Yes");
+                Assert.Contains("MainUI MU_RACE_TO_LOBBY", race.Game.WaitForScreen("MainUI MU_RACE_TO_LOBBY", 10));
+                Assert.Equal(1f, Time.timeScale);
+            }
+        }
+    }
 }
