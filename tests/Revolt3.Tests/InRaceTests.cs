@@ -10,11 +10,16 @@ namespace Revolt3.Tests
     // the camera, nitro, flip, auto-race and pause buttons of the stage HUD, clicked through the player's commands.
     public sealed class InRace : System.IDisposable
     {
-        internal readonly GameSession Game = Start();
+        readonly RaceTests m_Before = new RaceTests();     // the once-per-process state RaceTests puts back
+        internal readonly GameSession Game;
 
-        internal static GameSession Start()
+        public InRace() : this(true)
         {
-            return (GameSession)typeof(RaceTests).GetMethod("StartRace", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, null);
+        }
+
+        internal InRace(bool countdownOver)
+        {
+            Game = RaceTests.StartRace(countdownOver);
         }
 
         public static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
@@ -22,7 +27,7 @@ namespace Revolt3.Tests
         public void Dispose()
         {
             Game.Dispose();
-            new RaceTests().Dispose();
+            m_Before.Dispose();
         }
     }
 
@@ -108,6 +113,22 @@ namespace Revolt3.Tests
     [Collection("Player")]
     public class InRaceEndTests
     {
+        // D2: a tap on the countdown as the lights go green gives the start boost once the race starts.
+        [Fact]
+        public void TappingAsTheLightsGoGreenGivesTheStartBoost()
+        {
+            using (InRace race = new InRace(false))
+            {
+                GameSession game = race.Game;
+                Assert.True(game.Commands.WaitFor(() => UISystem.uStage.UI.StartBoosterTiming >= 0.92f && UISystem.uStage.UI.StartBoosterTiming < 1f, 15), "the countdown's last second");
+                game.Run("click OnClick_StartBooster");
+                Assert.True(game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 5), "the race starts");
+                game.Run("wait 0.2");
+                TorqueController torque = (TorqueController)typeof(CarController).GetField("torqueController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(InRace.Local);
+                Assert.True(torque.IsState(TorqueController.TorqueType.StartBooster), "start boost");
+            }
+        }
+
         // D8 give up, D14: the given-up race shows the failure result; its replay plays the recorded race back, then the finish screen.
         [Fact]
         public void GivingUpShowsTheFailureAndItsReplayPlaysTheRaceBack()

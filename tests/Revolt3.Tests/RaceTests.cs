@@ -47,7 +47,7 @@ namespace Revolt3.Tests
         }
 
         // A fresh install with the downloaded tables and the first car, in the campaign stage's race once the countdown is over.
-        static GameSession StartRace()
+        internal static GameSession StartRace(bool countdownOver = true)
         {
             string tables = Tables;
             GameSession game = new GameSession();
@@ -64,7 +64,7 @@ namespace Revolt3.Tests
             UISystem.UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY_TO_RACE, value);
 
             Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
-            Assert.True(game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
+            if (countdownOver) Assert.True(game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
             return game;
         }
 
