@@ -150,6 +150,18 @@ namespace Revolt3.Tests
             }
         }
 
+        // D16: after a loss the failure result's exclusive items link leaves for the lobby's exclusive items popup.
+        [Fact]
+        public void TheFailureResultLinksToTheExclusiveItems()
+        {
+            using (InRace race = new InRace())
+            {
+                race.Game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "click OnClick_Yes");
+                race.Game.Click("OnClick_ExclusiveItems");
+                Assert.Contains("MainUI MU_RACE_TO_LOBBY", race.Game.WaitForScreen("MainUI MU_RACE_TO_LOBBY", 10));
+            }
+        }
+
         // D8 lobby: quitting from the pause popup (after its YesNo) leaves for the lobby through MU_RACE_TO_LOBBY.
         [Fact]
         public void QuittingFromPauseGoesBackTowardTheLobby()
