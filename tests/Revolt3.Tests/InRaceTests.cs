@@ -1,0 +1,179 @@
+using Revolt3.Car;
+using Revolt3.Library;
+using Revolt3.Race;
+using UnityEngine;
+using Xunit;
+
+namespace Revolt3.Tests
+{
+    // One campaign race opened the way RaceTests opens it (its StartRace), shared by the in-race jobs that leave it running:
+    // the camera, nitro, flip, auto-race and pause buttons of the stage HUD, clicked through the player's commands.
+    public sealed class InRace : System.IDisposable
+    {
+        readonly RaceTests m_Before = new RaceTests();     // the once-per-process state RaceTests puts back
+        internal readonly GameSession Game;
+
+        public InRace() : this(true)
+        {
+        }
+
+        internal InRace(bool countdownOver)
+        {
+            Game = RaceTests.StartRace(countdownOver);
+        }
+
+        public static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
+
+        public void Dispose()
+        {
+            Game.Dispose();
+            m_Before.Dispose();
+        }
+    }
+
+    [Collection("Player")]
+    public class InRaceTests : IClassFixture<InRace>
+    {
+        readonly GameSession m_Game;
+
+        public InRaceTests(InRace race)
+        {
+            m_Game = race.Game;
+        }
+
+        // D6: the camera button steps far -> close -> first person -> far and keeps the choice for the next race.
+        [Fact]
+        public void TheCameraButtonSwitchesTheViewAndKeepsIt()
+        {
+            eCameraType before = CameraManager.Instance.CurCameraType;
+            m_Game.Run("click NGUI_OnClick_Cam", "wait 0.3");
+            eCameraType after = CameraManager.Instance.CurCameraType;
+            Assert.NotEqual(before, after);
+            Assert.Equal((int)after, PlayerPrefs.GetInt(Constants.PlayerPrefs.InGameCamera, -1));
+        }
+
+        // D3: with the gauge full the nitro button spends it and the car goes faster than its top speed.
+        [Fact]
+        public void NitroSpendsAFullGaugeForSpeed()
+        {
+            CarController car = InRace.Local;
+            m_Game.Run("click NGUI_OnClick_Nitro", "wait 0.3");
+            Assert.False(car.Nitro.IsUsed, "an empty gauge gives no nitro");
+
+            car.Nitro.CurrentCapacity = car.Nitro.MaxCapacity;      // what drifts, near misses and nitro zones fill
+            m_Game.Run("click NGUI_OnClick_Nitro", "wait 0.5");
+            Assert.True(car.Nitro.IsUsed, "nitro in use");
+            Assert.True(car.Nitro.CurrentCapacity < car.Nitro.MaxCapacity, "the gauge drains");
+        }
+
+        // D5: a car on its roof shows the flip button; clicking it puts the car back on its wheels on the path.
+        [Fact]
+        public void TheFlipButtonPutsACarOnItsRoofBackOnItsWheels()
+        {
+            CarController car = InRace.Local;
+            car.transform.rotation = Quaternion.Euler(0f, car.transform.eulerAngles.y, 180f);   // a crash left it upside down
+            string screen = m_Game.Run("wait 0.1", "screen");
+            Assert.Contains("button NGUI_FlipButton: NGUI_OnClick_Flip", screen);
+            m_Game.Run("click NGUI_OnClick_Flip", "wait 0.3");
+            Assert.True(car.transform.up.y > 0.5f, "upright again: " + car.transform.up);
+            Assert.DoesNotContain("NGUI_FlipButton", m_Game.Run("screen"));
+        }
+
+        // D7: auto-race is a VIP's; a new account is told so, a VIP who has cleared the stage has the AI drive.
+        [Fact]
+        public void AutoRaceIsForVipsOnClearedStages()
+        {
+            string screen = m_Game.Run("click OnClick_AutoRace", "wait 0.3", "screen");
+            Assert.False(GameManager.Instance.IsAutoRace);
+            Assert.Contains("label labAutoRaceDesc: \"" + string.Format(Constants.STR.AutoRace_VIP, 2) + "\"", screen);
+
+            GameManager.Instance.UserData.AutoplayVIP = true;
+            GameManager.Instance.UserData.SetCampaignClearInfo(Boomlagoon.JSON.JSONObject.Parse("{\"stageid\":" + GameManager.Instance.CurrentStageID + ",\"sucess\":1}"));   // as the server sends a cleared stage
+            m_Game.Run("click OnClick_AutoRace", "wait 0.5");
+            Assert.True(GameManager.Instance.IsAutoRace);
+            Assert.Equal(MapManager.Instance.PlayerShortPath, InRace.Local.CurveIndex);
+            m_Game.Run("click OnClick_AutoRace", "wait 0.3");
+            Assert.False(GameManager.Instance.IsAutoRace);
+        }
+
+        // D8: pause stops the race under its popup; resume counts down and lets it run again.
+        [Fact]
+        public void PauseStopsTheRaceAndResumeCountsBackIn()
+        {
+            string screen = m_Game.Run("click OnClick_Pause", "wait 0.3", "screen");
+            Assert.Contains("SubUI SU_POPUP_PAUSE", screen);
+            Assert.Equal(0f, Time.timeScale);
+            screen = m_Game.Run("click OnClick_Resume", "wait 0.3", "screen");
+            Assert.DoesNotContain("SU_POPUP_PAUSE", screen);
+            Assert.True(m_Game.Commands.WaitFor(() => Time.timeScale == 1f, 10), "the race runs again");
+        }
+    }
+
+    // The jobs that end a race, each on its own race.
+    [Collection("Player")]
+    public class InRaceEndTests
+    {
+        // D2: a tap on the countdown as the lights go green gives the start boost once the race starts.
+        [Fact]
+        public void TappingAsTheLightsGoGreenGivesTheStartBoost()
+        {
+            using (InRace race = new InRace(false))
+            {
+                GameSession game = race.Game;
+                Assert.True(game.Commands.WaitFor(() => UISystem.uStage.UI.StartBoosterTiming >= 0.92f && UISystem.uStage.UI.StartBoosterTiming < 1f, 15), "the countdown's last second");
+                game.Run("click OnClick_StartBooster");
+                Assert.True(game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 5), "the race starts");
+                game.Run("wait 0.2");
+                TorqueController torque = (TorqueController)typeof(CarController).GetField("torqueController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(InRace.Local);
+                Assert.True(torque.IsState(TorqueController.TorqueType.StartBooster), "start boost");
+            }
+        }
+
+        // D8 give up, D14: the given-up race shows the failure result; its replay plays the recorded race back, then the finish screen.
+        [Fact]
+        public void GivingUpShowsTheFailureAndItsReplayPlaysTheRaceBack()
+        {
+            using (InRace race = new InRace())
+            {
+                GameSession game = race.Game;
+                string screen = game.Run("wait 3", "click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "screen");
+                Assert.Contains("label labMsg_: \"[A7A4A4FF]" + Constants.STR.GiveUp_GoToSelect + "\"", screen);
+                Assert.Contains("button BtnReplay: OnClick_Replay", game.Run("click OnClick_Yes", "wait 3", "screen"));
+                Vector3 end = InRace.Local.transform.position;
+
+                game.Run("click OnClick_Replay", "wait 1");
+                Assert.Equal(ReplayMgr.STATE.Replay, ReplayMgr.Ins.State);
+                Vector3 start = InRace.Local.transform.position;
+                Assert.True((end - start).magnitude > 1f, "the replay starts on the grid: " + start + " " + end);
+                Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 30));
+                Assert.True((InRace.Local.transform.position - start).magnitude > 1f, "the recorded car drove: " + start + " -> " + InRace.Local.transform.position);
+            }
+        }
+
+        // D16: after a loss the failure result's exclusive items link leaves for the lobby's exclusive items popup.
+        [Fact]
+        public void TheFailureResultLinksToTheExclusiveItems()
+        {
+            using (InRace race = new InRace())
+            {
+                race.Game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "click OnClick_Yes");
+                race.Game.Click("OnClick_ExclusiveItems");
+                Assert.Contains("MainUI MU_RACE_TO_LOBBY", race.Game.WaitForScreen("MainUI MU_RACE_TO_LOBBY", 10));
+            }
+        }
+
+        // D8 lobby: quitting from the pause popup (after its YesNo) leaves for the lobby through MU_RACE_TO_LOBBY.
+        [Fact]
+        public void QuittingFromPauseGoesBackTowardTheLobby()
+        {
+            using (InRace race = new InRace())
+            {
+                string screen = race.Game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_Lobby", "wait 0.3", "screen");
+                Assert.Contains("label labMsg_: \"[A7A4A4FF]" + Constants.STR.GiveUp_GoToLobby + "\"", screen);
+                race.Game.Run("click OnClick_Yes");
+                Assert.Contains("MainUI MU_RACE_TO_LOBBY", race.Game.WaitForScreen("MainUI MU_RACE_TO_LOBBY", 10));
+                Assert.Equal(1f, Time.timeScale);
+            }
+        }
+    }
+}
