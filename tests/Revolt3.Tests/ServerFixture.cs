@@ -88,6 +88,8 @@ public static class ServerFixture
                 }
                 if (s_Server.HasExited)
                 {
+                    // another run's servers took the ports meanwhile: use them
+                    s_Ready = Listening();
                     break;
                 }
                 Thread.Sleep(100);
