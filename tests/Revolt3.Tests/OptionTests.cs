@@ -29,10 +29,7 @@ public class OptionTests : IClassFixture<OptionVisit>
     internal static GameSession Open()
     {
         GameSession game = GameSession.LoggedIn();
-        // TEMPORARY (until the lobby opens after the login: issues 20, 21 and the race's car bodies): the options open over
-        // the lobby's loader as uTopBar.OnClick_Option opens them.
-        if (game.Run("screen").Contains("MainUI MU_LOBBY")) game.Click("OnClick_Option");
-        else UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_OPTION);
+        game.Click("OnClick_Option");
         game.WaitForScreen("SubUI SU_POPUP_OPTION", 10);
         game.Run("wait 0.5");
         return game;
