@@ -197,8 +197,7 @@ public class AccountTests
             game.Click("OnClick_Guest");
             game.Click("OnClick_Yes");
             AssertLoggedIn(game, "Guest");
-            // Until MU_LOBBY opens here (the lobby's car), the popup opens as uTopBar's profile button opens it.
-            UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_MYINFO);
+            game.Click("OnClick_Profile");
             game.Click("OnClick_Ralvanex");
             Assert.Contains("SU_MSGBOX_OK_SUB", game.Run("screen"));
             game.Click("OnClick_Ok");
@@ -214,6 +213,22 @@ public class AccountTests
             screen = game.Run("wait 1", "screen");
             Assert.Contains("label labTitle_: \"Error\"", screen);
             Assert.False(FaceBookMgr.IsLoggedIn);
+        }
+    }
+
+    [Fact]
+    public void A9_LoggingOutGoesBackToTheLogin()
+    {
+        using (GameSession game = AtLogin())
+        {
+            game.Click("OnClick_Guest");
+            game.Click("OnClick_Yes");
+            AssertLoggedIn(game, "Guest");
+            game.Click("OnClick_Profile");
+            game.Click("OnClick_Logout");
+            string screen = game.WaitForScreen("SU_POPUP_LOGIN_SNS", 30);
+            Assert.Contains("MainUI MU_LOADLOBBY", screen);
+            Assert.Contains("SU_POPUP_LOGIN_SNS", screen);
         }
     }
 
