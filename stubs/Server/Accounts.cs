@@ -45,6 +45,8 @@ namespace Revolt3.Server
         public readonly DateTime[] ContainerOpen = new DateTime[5];
         public string RaceKey = "";
         public int Attendance;
+        // Days attended of each 7-day event (RV3_Eventschedule id).
+        public readonly Dictionary<int, int> EventAttendance = new Dictionary<int, int>();
         public int AdsCoin, AdsGem, GachaFreeNormal, GachaFreePremium, BpRefresh, AfterRefresh;
         public DateTime MonthlyUntil, MonthlyMailDay;
         // The last free draws (gachfree_*_time: the client counts FreeDrawingTime from it and a new day's count from its date).

@@ -187,9 +187,7 @@ namespace Revolt3.Server
             r.Add("battery", ApiState.Batteries(a));
             r.Add("inventory_materials", ApiState.Materials(a));
             r.Add("singlestage", StageJson(record));
-            JSONObject total = new JSONObject();
-            total.Add("range", a.TotalRange);
-            r.Add("total_race", total);
+            r.Add("total_race", ApiState.TotalRace(a));
             r.Add("race_best_time", bestTime);
             r.Add("chapterclear", first && stage.StageNum == lastStage);
             r.Add("reward", reward);

@@ -98,6 +98,14 @@ namespace Revolt3.Server
             return u;
         }
 
+        /// <summary>The race distance the profile and the RaceDistance leaderboard show (metres).</summary>
+        public static JSONObject TotalRace(Account a)
+        {
+            JSONObject total = new JSONObject();
+            total.Add("range", a.TotalRange);
+            return total;
+        }
+
         public static JSONObject ChangeMoney(Account a)
         {
             JSONObject m = new JSONObject();

@@ -126,6 +126,7 @@ namespace Revolt3.Server
             r.Add("free_gacha", ApiGarage.FreeGacha(a));
             r.Add("ad", Ads(a));
             r.Add("dailyreward", ApiRace.DoneCount(a));
+            r.Add("total_race", ApiState.TotalRace(a));
             return HttpResult.OK;
         }
 
@@ -138,6 +139,7 @@ namespace Revolt3.Server
                 return;
             }
             a.AttendanceDay = DateTime.Today;
+            AttendEvents(a, r);
             RV3_AttendanceTable row = rows[a.Attendance % rows.Length];
             a.Attendance++;
             int value = row.RewardValue * (row.VIPDoubleLevel > 0 && a.VipLevel >= row.VIPDoubleLevel ? 2 : 1);
@@ -148,6 +150,35 @@ namespace Revolt3.Server
             o.Add("rewardIndex", row.RewardIndex);
             o.Add("rewardValue", value);
             r.Add("attendance", o);
+        }
+
+        // Each running event (RV3_Eventschedule between its dates) counts the day and gives its RV3_EventAttendance row
+        // (StartAttendaceID on), until its last row: {eventID, attendance: days attended}.
+        static void AttendEvents(Account a, JSONObject r)
+        {
+            JSONArray list = new JSONArray();
+            foreach (RV3_Eventschedule e in DataManager.GetRV3_Eventschedules())
+            {
+                DateTime start, end;
+                int days;
+                a.EventAttendance.TryGetValue(e.ID, out days);
+                if (!DateTime.TryParse(e.StartDate, out start) || !DateTime.TryParse(e.EndDate, out end) || DateTime.Now < start || DateTime.Now > end
+                    || e.StartAttendaceID + days > e.EndAttendaceID)
+                {
+                    continue;
+                }
+                a.EventAttendance[e.ID] = ++days;
+                RV3_EventAttendance row = DataManager.GetRV3_EventAttendance(e.StartAttendaceID + days - 1);
+                if (row != null)
+                {
+                    ApiState.Give(a, row.RewardType, row.RewardID, row.RewardCount);
+                }
+                JSONObject o = new JSONObject();
+                o.Add("eventID", e.ID);
+                o.Add("attendance", days);
+                list.Add(o);
+            }
+            r.Add("event_attendance", list);
         }
 
         // Free ad rewards left today: FreeCoinAD_Max / FreeGemAD_Max.

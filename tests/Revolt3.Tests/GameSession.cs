@@ -46,7 +46,20 @@ sealed class GameSession : IDisposable
         game.Click("OnClick_Guest", 20);
         game.Click("OnClick_Yes", 10);
         game.WaitForScreen("MainUI MU_LOBBY", 30);
+        game.CloseEventBoard();
         return game;
+    }
+
+    /// <summary>The 7-day event's board as the lobby first showed it (null if none opened).</summary>
+    public string EventBoard;
+
+    /// <summary>Closes the 7-day event's board, the first start popup of a day while an event runs (it takes the close once
+    /// today is marked, 1.5 s on), keeping what it showed.</summary>
+    public void CloseEventBoard()
+    {
+        if (!WaitForScreen("SubUI SU_POPUP_DAILY_7DAY", 10).Contains("SubUI SU_POPUP_DAILY_7DAY")) return;
+        EventBoard = Run("wait 2", "screen");
+        Run("click OnClick_Close", "wait 0.5");
     }
 
     /// <summary>Clicks the target once it shows (a moment after, as a user would: a popup takes clicks once it is open); returns what the click printed.</summary>

@@ -89,6 +89,7 @@ public sealed class GarageGame : IDisposable
         Game.Click("OnClick_Guest", 20);
         Game.Click("OnClick_Yes", 10);
         Game.WaitForScreen("MainUI MU_LOBBY", 30);
+        Game.CloseEventBoard();
         // the lobby's start popups: the daily reward and its result, the guide's word
         Game.Click("OnBtnClose");
         Game.Click("OnClick_Close");
@@ -232,11 +233,12 @@ public class GarageClassUpTests : IClassFixture<GarageGame>
         game.Click("OnClick_Garage");
         game.WaitForScreen("popupList_", 10);
         game.Run("set popupList_ ALL", "wait 1", "click BtnInfo");
+        int gold = m_Garage.Account.Gold;
         game.Click("OnClick_ClassUp");
         Assert.Contains("SubUI SU_EFFECT_CLASSUP", game.WaitForScreen("SU_EFFECT_CLASSUP", 10));
         Assert.Equal(2, m_Garage.Account.Cars[1001].Upgrade);
         Assert.Equal(0, m_Garage.Account.Materials[111]);
-        Assert.Equal(100000 - 1000, m_Garage.Account.Gold);
+        Assert.Equal(gold - 1000, m_Garage.Account.Gold);
         Assert.Contains("MainUI MU_SHOWROOM", game.WaitForScreen("MainUI MU_SHOWROOM", 10));
     }
 }

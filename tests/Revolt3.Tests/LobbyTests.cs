@@ -11,7 +11,8 @@ using Xunit;
 
 /// <summary>
 /// A guest's first lobby visit: a fresh install patched and logged in as a guest (GameSession.LoggedIn) against the
-/// HTTP stand-in of this worktree, MU_LOBBY open with its start popups up (the daily reward first).
+/// HTTP stand-in of this worktree, MU_LOBBY open with its start popups up (the daily reward first, after the 7-day event's
+/// board GameSession.LoggedIn closed).
 /// </summary>
 public sealed class LobbyVisit : IDisposable
 {
@@ -94,6 +95,16 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         Assert.DoesNotContain("SubUI", m_Game.Run("screen"));
     }
 
+    // B2: the running 7-day event's board came first, its first day marked with its coins, the day counted on the
+    // account.
+    [Fact]
+    public void FirstVisitShowsTheSevenDayEventsFirstDay()
+    {
+        Assert.Contains("label label_CheckNum: \"1\"", m_Game.EventBoard);
+        Assert.Contains("label msg_: \"Get daily reward desc Coin 1,000\"", m_Game.EventBoard);
+        Assert.Equal(1, Accounts.Find((long)GameManager.Instance.UserData.UUID).EventAttendance[1]);
+    }
+
     // B4: the showroom view hides the lobby's UI and shows its own; dragging spins the camera pivot around the car.
     [Fact]
     public void ShowroomHidesTheLobbyAndTheDragSpinsTheCamera()
@@ -151,8 +162,8 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         m_Game.Run("click OnBtnClose", "wait 1");
     }
 
-    // B9, B10: the profile shows the guest's id, level and race records; its VIP button pages through the VIP levels
-    // (no page before the first).
+    // B9, B10: the profile shows the guest's id, level, race records and total races / distance; its VIP button pages
+    // through the VIP levels (no page before the first).
     [Fact]
     public void ProfileShowsTheGuestAndItsVipPagesTurn()
     {
@@ -160,6 +171,8 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         Assert.Contains("label labUID_: \"Player ID G", profile);
         Assert.Contains("label labTitle_: \"Class D Grand Prix\"", profile);
         Assert.Contains("label labMsg_: \"Chapter 0-0\"", profile);
+        Assert.Contains("label labTotalCount_: \"Total 0\"", profile);
+        Assert.Contains("label labTotalRange_: \"Total range 0\"", profile);
         string first = m_Game.Run("click OnClick_Vip", "wait 1", "screen");
         Assert.Contains("label labLv_: \"Lv.0\"", first);
         Assert.DoesNotContain("OnClick_Left", first);

@@ -76,7 +76,7 @@ public class ServerHttpTests : IDisposable
 
         Assert.NotEqual(string.Empty, Protocol.access_token);
         m_Go.AddComponent<LobbyManager>();
-        m_Go.AddComponent<NativeServiceMgr>();
+        UnityEngine.Object.Instantiate(Resources.Load("Scene/Main/NativeServiceMgr"));
         m_Go.AddComponent<EncryptedPlayerPrefs>();
         Revolt3.User.Data data = m_Go.AddComponent<Revolt3.User.Data>();
         data.LoadFromJson(info);
