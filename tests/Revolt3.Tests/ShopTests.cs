@@ -100,6 +100,10 @@ public class ShopTests : ShopLobbyTests
         m_Lobby.ClickFor("OnClick_Yes", "Unable to purchase.");
         m_Lobby.Click("OnClick_Ok");
         m_Lobby.ClickFor("menu__2", "Parts pack");
+        // the 7-day event's first coins buy one pack
+        m_Lobby.ClickFor("OnClick_Buy", "Rubber and plastic for your part upgrades.");
+        m_Lobby.Click("OnClick_Buy");
+        m_Lobby.Game.Commands.WaitFor(() => GameManager.Instance.UserData.Coin == 0, 5);
         m_Lobby.ClickFor("OnClick_Buy", "Rubber and plastic for your part upgrades.");
         m_Lobby.ClickFor("OnClick_Buy", "Not enough coins.");
         m_Lobby.Click("OnClick_No");
@@ -140,16 +144,17 @@ public class ShopCoinTests : ShopLobbyTests
     {
         m_Lobby.ClickFor("OnClick_Shop", "SU_POPUP_SHOP_MAIN");
         m_Lobby.ClickFor("menu__3", "55,000");
+        int coins = GameManager.Instance.UserData.Coin;
         m_Lobby.ClickFor("OnClick_Item", "Buy with coins?");
         Assert.Contains("inputName_: \"Guest\"", m_Lobby.ClickFor("OnClick_Yes", "SU_POPUP_SIGNATURE"));
-        Assert.Equal(10000, GameManager.Instance.UserData.Coin);
+        Assert.Equal(coins + 10000, GameManager.Instance.UserData.Coin);
         m_Lobby.Click("OnBtnClose");
         m_Lobby.ClickFor("menu__2", "Parts pack");
         m_Lobby.ClickFor("OnClick_Buy", "SU_POPUP_SHOP_COINPACK");
         int rubber = GameManager.Instance.UserData.GetInvenCount(1);
         m_Lobby.Click("OnClick_Buy");
-        m_Lobby.Game.Commands.WaitFor(() => GameManager.Instance.UserData.Coin == 9000, 5);
-        Assert.Equal(9000, GameManager.Instance.UserData.Coin);
+        m_Lobby.Game.Commands.WaitFor(() => GameManager.Instance.UserData.Coin == coins + 9000, 5);
+        Assert.Equal(coins + 9000, GameManager.Instance.UserData.Coin);
         Assert.Equal(rubber + 5, GameManager.Instance.UserData.GetInvenCount(1));
         m_Lobby.ClickFor("menu__3", "55,000");
         m_Lobby.ClickFor("OnClick_Item", "Not enough gems.");
