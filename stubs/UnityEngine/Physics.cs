@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): physics that keeps its values, with the least car movement (bodies integrate forces, wheels drive on flat ground, downward raycasts hit it).
+// Stand-in for the Unity engine (UnityEngine): physics that keeps its values, with the least car movement (bodies integrate forces, wheels drive on flat ground, downward raycasts hit it) and box triggers (OnTriggerEnter).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -318,6 +318,30 @@ namespace UnityEngine
         {
             Rigidbody.s_All.RemoveAll(b => b.m_Destroyed || b.m_GameObject == null || b.m_GameObject.m_Destroyed);
             foreach (Rigidbody b in Rigidbody.s_All.ToArray()) if (b.m_GameObject.Live) b.Step(dt);
+            Triggers();
         }
+
+        // Triggers: a body's solid box entering a trigger box's bounds (axis-aligned, unrotated) sends OnTriggerEnter(other) to both objects.
+        static HashSet<(Collider, Collider)> s_Inside = new HashSet<(Collider, Collider)>();
+        static void Triggers()
+        {
+            HashSet<(Collider, Collider)> inside = new HashSet<(Collider, Collider)>();
+            List<BoxCollider> boxes = new List<BoxCollider>();
+            foreach (Collider c in Collider.s_All) if (c is BoxCollider && c.enabled && !c.m_Destroyed && c.m_GameObject != null && c.m_GameObject.Live) boxes.Add((BoxCollider)c);
+            foreach (BoxCollider body in boxes)
+            {
+                if (body.isTrigger || body.attachedRigidbody == null) continue;
+                foreach (BoxCollider trigger in boxes)
+                {
+                    if (!trigger.isTrigger || trigger.attachedRigidbody == body.attachedRigidbody || !Box(body).Intersects(Box(trigger))) continue;
+                    inside.Add((body, trigger));
+                    if (s_Inside.Contains((body, trigger))) continue;
+                    Messages.Send(trigger.m_GameObject, "OnTriggerEnter", body);
+                    if (!body.m_Destroyed && body.m_GameObject.Live) Messages.Send(body.m_GameObject, "OnTriggerEnter", trigger);
+                }
+            }
+            s_Inside = inside;
+        }
+        static Bounds Box(BoxCollider c) { return new Bounds(c.transform.TransformPoint(c.center), Vector3.Scale(c.size, c.transform.lossyScale)); }
     }
 }

@@ -162,6 +162,21 @@ namespace Revolt3.Tests
             }
         }
 
+        // D4: in an item race the car drives through an item box, gets an item the HUD's item button shows, and the button fires it.
+        [Fact]
+        public void DrivingThroughAnItemBoxGivesAnItemTheItemButtonFires()
+        {
+            using (GameSession game = RaceTests.StartRace(true, MyData.Data.ePlayType.Item))
+            {
+                ItemController items = InRace.Local.GetComponentInChildren<ItemController>();
+                Assert.False(items.IsHaveItem());
+                Assert.True(game.Commands.WaitFor(() => items.IsHaveItem(), 20), "an item from the box");
+                Assert.NotEqual(Revolt3.Race.Item.Base.TYPE.None, items.ItemType);
+                game.Run("click NGUI_OnClick_RaceItem", "wait 0.5");
+                Assert.False(items.IsHaveItem(), "the item is used");
+            }
+        }
+
         // D8 lobby: quitting from the pause popup (after its YesNo) leaves for the lobby through MU_RACE_TO_LOBBY.
         [Fact]
         public void QuittingFromPauseGoesBackTowardTheLobby()

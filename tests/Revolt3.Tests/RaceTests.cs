@@ -47,7 +47,7 @@ namespace Revolt3.Tests
         }
 
         // A fresh install with the downloaded tables and the first car, in the campaign stage's race once the countdown is over.
-        internal static GameSession StartRace(bool countdownOver = true)
+        internal static GameSession StartRace(bool countdownOver = true, MyData.Data.ePlayType mode = MyData.Data.ePlayType.Speed)
         {
             string tables = Tables;
             GameSession game = new GameSession();
@@ -59,8 +59,8 @@ namespace Revolt3.Tests
             catch (System.ArgumentException) { }    // its Save: the scene's EncryptedPlayerPrefs key is the lead's
             GameManager.Instance.UserData.InitCargoList();
 
-            LobbyToRaceValue value = new LobbyToRaceValue { GameMode_ = eGameMode.CAMPAIGN, raceMode_ = MyData.Data.ePlayType.Speed, stageID_ = Stage };
-            value.trackID_ = MyData.Data.DataManager.GetRV3_CampaignModeTable(Stage).TrackIDSpeed;
+            LobbyToRaceValue value = new LobbyToRaceValue { GameMode_ = eGameMode.CAMPAIGN, raceMode_ = mode, stageID_ = Stage };
+            value.trackID_ = mode == MyData.Data.ePlayType.Item ? MyData.Data.DataManager.GetRV3_CampaignModeTable(Stage).TrackIDItem : MyData.Data.DataManager.GetRV3_CampaignModeTable(Stage).TrackIDSpeed;
             UISystem.UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY_TO_RACE, value);
 
             Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Revolt3.Car
 {
     /// <summary>
-    /// On a car's collider box: the car it belongs to.
+    /// On a car's collider box: the car it belongs to, told of the item boxes the box drives into.
     /// </summary>
     public class CarTriggerEvent : MonoBehaviour
     {
@@ -19,6 +19,11 @@ namespace Revolt3.Car
                 }
                 return carControl_;
             }
+        }
+
+        void OnTriggerEnter( Collider _other )
+        {
+            if( CarControl != null ) CarControl.OnTriggerEventRaceItem( _other );
         }
     }
 }
