@@ -68,6 +68,23 @@ namespace Revolt3.Tests
             return game;
         }
 
+        // C3: from a logged-in lobby, the campaign's first stage through its popup: the start reaches the server, the race opens.
+        [Fact]
+        public void C3_TheCampaignStageStartsItsRaceOnTheServer()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                lobby.Reset(1);
+                game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1");
+                string screen = game.Run("click stageBtnArray__0", "wait 1", "screen");
+                Assert.Contains("SubUI SU_POPUP_MODE_CAMPAIGN", screen);
+                game.Run("click OnClick_RaceStart");
+                Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
+                Assert.Equal(1, lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"]);
+            }
+        }
+
         static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
 
         // The default control scheme (ButtonA) accelerates by itself: the pad's buttons brake and steer.
