@@ -68,20 +68,53 @@ namespace Revolt3.Tests
             return game;
         }
 
-        // C3: from a logged-in lobby, the campaign's first stage through its popup: the start reaches the server, the race opens.
+        // The campaign's first stage from the lobby, as a user picks it: mode select, campaign tile, chapter 1's first stage, its popup's start.
+        static void StartCampaignStage(GameSession game)
+        {
+            game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1");
+            Assert.Contains("SubUI SU_POPUP_MODE_CAMPAIGN", game.Run("click stageBtnArray__0", "wait 1", "screen"));
+            game.Run("click OnClick_SpeedRace", "click OnClick_RaceStart");
+            Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
+        }
+
+        // A new player's first stage opens with a talk: the user reads it to its end, which starts the countdown.
+        static void ReadTheTalk(GameSession game)
+        {
+            game.WaitForScreen("SubUI SU_SCENARIO_RACE", 20);
+            for (int i = 0; i < 40 && game.Run("wait 0.5", "screen").Contains("SubUI SU_SCENARIO_RACE"); i++) game.Run("click UpdateTalk");
+        }
+
+        // C3: the start reaches the server (it counts the play) and the race opens.
         [Fact]
         public void C3_TheCampaignStageStartsItsRaceOnTheServer()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
+                lobby.Reset(1);
+                StartCampaignStage(lobby.Game);
+                Assert.Equal(1, lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"]);
+            }
+        }
+
+        // D11: the race runs to its finish (the default scheme accelerates by itself); /race/race_end clears the stage on the
+        // server, whose first-clear rewards the result screens show; continue goes back to the lobby.
+        [Fact]
+        public void D11_AFinishedCampaignRaceShowsTheServersRewardsAndReturnsToTheLobby()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
                 GameSession game = lobby.Game;
                 lobby.Reset(1);
-                game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1");
-                string screen = game.Run("click stageBtnArray__0", "wait 1", "screen");
-                Assert.Contains("SubUI SU_POPUP_MODE_CAMPAIGN", screen);
-                game.Run("click OnClick_RaceStart");
-                Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
-                Assert.Equal(1, lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"]);
+                StartCampaignStage(game);
+                game.Commands.Pace = UnityEngine.Player.FrameStep / 8;
+                ReadTheTalk(game);
+                string screen = game.WaitForScreen("SubUI SU_RACE_RESULT_SUCCESS_FAILED", 150);
+                Assert.Contains("SubUI SU_RACE_RESULT_SUCCESS_FAILED", screen);
+                int stage = GameManager.Instance.CurrentStageID;
+                Assert.True(lobby.Account.Stages[stage]["sucess"] == 1, "rank " + Singleton<PlayerManager>.Instance.LocalPlayer.GetComponent<RaceInfo>().FinalRanking);
+                screen = game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20);
+                game.Run("click OnClick_Continue");
+                Assert.Contains("MainUI MU_LOBBY (", game.WaitForScreen("MainUI MU_LOBBY (", 30));
             }
         }
 
