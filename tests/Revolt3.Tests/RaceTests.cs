@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Revolt3.Car;
 using Revolt3.Library;
 using Revolt3.Race;
@@ -112,6 +113,11 @@ namespace Revolt3.Tests
                 Assert.Contains("SubUI SU_RACE_RESULT_SUCCESS_FAILED", screen);
                 int stage = GameManager.Instance.CurrentStageID;
                 Assert.True(lobby.Account.Stages[stage]["sucess"] == 1, "rank " + Singleton<PlayerManager>.Instance.LocalPlayer.GetComponent<RaceInfo>().FinalRanking);
+                // the server's first-clear items, one each, as the result screens read them from its answer
+                MyData.Data.RV3_CampaignModeTable table = GameManager.Instance.CurrentStageTable;
+                int items = new[] { table.ClearRewardFirstIcon1, table.ClearRewardFirstIcon2, table.ClearRewardFirstIcon3 }.Count(i => i != 0);
+                Assert.Equal(items, Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.MainReward.Count);
+                Assert.Equal(items, Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.TotalRewardValue);
                 screen = game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20);
                 game.Run("click OnClick_Continue");
                 Assert.Contains("MainUI MU_LOBBY (", game.WaitForScreen("MainUI MU_LOBBY (", 30));
