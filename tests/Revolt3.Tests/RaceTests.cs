@@ -9,8 +9,9 @@ using Xunit;
 namespace Revolt3.Tests
 {
     // A campaign race run by the game itself on the stand-in: loading (MU_LOBBY_TO_RACE), the intro (MU_CAMERA_SCENE),
-    // the countdown and the race (MU_STAGE), driven through the player's commands. Until the lobby runs, the race is
-    // opened the way the campaign popup's OnClick_RaceStart opens it: MU_LOBBY_TO_RACE with its LobbyToRaceValue.
+    // the countdown and the race (MU_STAGE), driven through the player's commands. C3 and D11 start it from a guest's lobby
+    // through the campaign popup; D1 and D9 open it (quicker, no server) the way that popup's OnClick_RaceStart does:
+    // MU_LOBBY_TO_RACE with its LobbyToRaceValue.
     [Collection("Player")]
     public class RaceTests : System.IDisposable
     {
@@ -98,7 +99,7 @@ namespace Revolt3.Tests
         }
 
         // D11: the race runs to its finish (the default scheme accelerates by itself); /race/race_end clears the stage on the
-        // server, whose first-clear rewards the result screens show; continue goes back to the lobby.
+        // server, whose first-clear rewards the result reads from its answer; continue goes back to the lobby.
         [Fact]
         public void D11_AFinishedCampaignRaceShowsTheServersRewardsAndReturnsToTheLobby()
         {
@@ -118,7 +119,7 @@ namespace Revolt3.Tests
                 int items = new[] { table.ClearRewardFirstIcon1, table.ClearRewardFirstIcon2, table.ClearRewardFirstIcon3 }.Count(i => i != 0);
                 Assert.Equal(items, Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.MainReward.Count);
                 Assert.Equal(items, Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.TotalRewardValue);
-                screen = game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20);
+                Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20));
                 game.Run("click OnClick_Continue");
                 Assert.Contains("MainUI MU_LOBBY (", game.WaitForScreen("MainUI MU_LOBBY (", 30));
             }
