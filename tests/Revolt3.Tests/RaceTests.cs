@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Revolt3.Car;
 using Revolt3.Library;
 using Revolt3.Race;
@@ -8,8 +9,9 @@ using Xunit;
 namespace Revolt3.Tests
 {
     // A campaign race run by the game itself on the stand-in: loading (MU_LOBBY_TO_RACE), the intro (MU_CAMERA_SCENE),
-    // the countdown and the race (MU_STAGE), driven through the player's commands. Until the lobby runs, the race is
-    // opened the way the campaign popup's OnClick_RaceStart opens it: MU_LOBBY_TO_RACE with its LobbyToRaceValue.
+    // the countdown and the race (MU_STAGE), driven through the player's commands. C3 and D11 start it from a guest's lobby
+    // through the campaign popup; D1 and D9 open it (quicker, no server) the way that popup's OnClick_RaceStart does:
+    // MU_LOBBY_TO_RACE with its LobbyToRaceValue.
     [Collection("Player")]
     public class RaceTests : System.IDisposable
     {
@@ -66,6 +68,61 @@ namespace Revolt3.Tests
             Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
             if (countdownOver) Assert.True(game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
             return game;
+        }
+
+        // The campaign's first stage from the lobby, as a user picks it: mode select, campaign tile, chapter 1's first stage, its popup's start.
+        static void StartCampaignStage(GameSession game)
+        {
+            game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1");
+            Assert.Contains("SubUI SU_POPUP_MODE_CAMPAIGN", game.Run("click stageBtnArray__0", "wait 1", "screen"));
+            game.Run("click OnClick_SpeedRace", "click OnClick_RaceStart");
+            Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
+        }
+
+        // A new player's first stage opens with a talk: the user reads it to its end, which starts the countdown.
+        static void ReadTheTalk(GameSession game)
+        {
+            game.WaitForScreen("SubUI SU_SCENARIO_RACE", 20);
+            for (int i = 0; i < 40 && game.Run("wait 0.5", "screen").Contains("SubUI SU_SCENARIO_RACE"); i++) game.Run("click UpdateTalk");
+        }
+
+        // C3: the start reaches the server (it counts the play) and the race opens.
+        [Fact]
+        public void C3_TheCampaignStageStartsItsRaceOnTheServer()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                lobby.Reset(1);
+                StartCampaignStage(lobby.Game);
+                Assert.Equal(1, lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"]);
+            }
+        }
+
+        // D11: the race runs to its finish (the default scheme accelerates by itself); /race/race_end clears the stage on the
+        // server, whose first-clear rewards the result reads from its answer; continue goes back to the lobby.
+        [Fact]
+        public void D11_AFinishedCampaignRaceShowsTheServersRewardsAndReturnsToTheLobby()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                lobby.Reset(1);
+                StartCampaignStage(game);
+                game.Commands.Pace = UnityEngine.Player.FrameStep / 8;
+                ReadTheTalk(game);
+                string screen = game.WaitForScreen("SubUI SU_RACE_RESULT_SUCCESS_FAILED", 150);
+                Assert.Contains("SubUI SU_RACE_RESULT_SUCCESS_FAILED", screen);
+                int stage = GameManager.Instance.CurrentStageID;
+                Assert.True(lobby.Account.Stages[stage]["sucess"] == 1, "rank " + Singleton<PlayerManager>.Instance.LocalPlayer.GetComponent<RaceInfo>().FinalRanking);
+                // the server's first-clear items, one each, as the result screens read them from its answer
+                MyData.Data.RV3_CampaignModeTable table = GameManager.Instance.CurrentStageTable;
+                int items = new[] { table.ClearRewardFirstIcon1, table.ClearRewardFirstIcon2, table.ClearRewardFirstIcon3 }.Count(i => i != 0);
+                Assert.Equal(items, Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.MainReward.Count);
+                Assert.Equal(items, Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.TotalRewardValue);
+                Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20));
+                game.Run("click OnClick_Continue");
+                Assert.Contains("MainUI MU_LOBBY (", game.WaitForScreen("MainUI MU_LOBBY (", 30));
+            }
         }
 
         static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
