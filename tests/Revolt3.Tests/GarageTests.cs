@@ -204,6 +204,21 @@ public class GarageTests : IClassFixture<GarageGame>
     }
 
     [Fact]
+    public void E8_AMissingCarIsShownInTheShowroomWithThePiecesItLacks()
+    {
+        m_Game.Click("OnClick_Garage");
+        m_Game.WaitForScreen("popupList_", 10);
+        m_Game.Run("set popupList_ BUGGY", "wait 1", "click OnClick_CarSelect");
+        string showroom = m_Game.WaitForScreen("button BtnOK: OnClick_OK", 10);   // once the car is assembled
+        showroom = showroom.Substring(showroom.IndexOf("MainUI MU_SHOWROOM"));
+        Assert.Contains("label labName_: \"Mudkicker\"", showroom);
+        Assert.Contains("label labKitState_: \"Compare value 0 20\"", showroom);
+
+        m_Game.Click("OnClick_OK");
+        Assert.Contains("SubUI SU_POPUP_CARGO", m_Game.WaitForScreen("MainUI MU_LOBBY", 10));
+    }
+
+    [Fact]
     public void E9_TheRcBookShowsHowMuchOfACollectionIsHeld()
     {
         m_Game.Click("OnClick_RcBook");
