@@ -67,11 +67,16 @@ public sealed class GarageServer : MonoBehaviour
 }
 
 /// <summary>A fresh install played up to the lobby against the garage's server.</summary>
-public sealed class GarageGame : IDisposable
+public class GarageGame : IDisposable
 {
     internal readonly GameSession Game;
 
-    public GarageGame()
+    public GarageGame() : this(null)
+    {
+    }
+
+    /// <summary>The account is also given what `more` gives it at its login.</summary>
+    protected GarageGame(Action<Account> more)
     {
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", GarageServer.Url + "patch/");
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", GarageServer.Url);
@@ -81,6 +86,7 @@ public sealed class GarageGame : IDisposable
             a.Gold = 100000;
             a.Materials[111] = 5;
             for (int id = 1; id <= 4; id++) a.Materials[id] = 10;
+            if (more != null) more(a);
         };
         Game = new GameSession();
         UnityEngine.Object.DontDestroyOnLoad(new GameObject("GarageServer", typeof(GarageServer)));
@@ -126,7 +132,8 @@ public class GarageTests : IClassFixture<GarageGame>
     public void E1_TheGarageListsTheCarsAndSortsThemByBody()
     {
         m_Game.Click("OnClick_Garage");
-        string garage = m_Game.WaitForScreen("\"Titan\"", 10);
+        m_Game.WaitForScreen("popupList_", 10);
+        string garage = m_Game.Run("set popupList_ ALL", "wait 1", "screen");   // the garage keeps the last sort
         Assert.Contains("SubUI SU_POPUP_CARGO", garage);
         Assert.Contains("\"Dash\"", garage);
         Assert.Contains("\"Mudkicker\"", garage);
@@ -229,15 +236,55 @@ public class GarageTests : IClassFixture<GarageGame>
     }
 }
 
-// E5 ends in the showroom (its assembly animation waits for the car body's Animator), so it plays on a game of its own.
+/// <summary>The garage's game with a second car owned (Titan, to change to).</summary>
+public sealed class GarageShowroomGame : GarageGame
+{
+    public GarageShowroomGame() : base(a =>
+    {
+        if (!a.Cars.ContainsKey(1003)) ApiState.AddCar(a, MyData.Data.DataManager.GetRV3_CarJointTable(1003));
+    })
+    {
+    }
+}
+
+/// <summary>The garage's game with all the kits of a car not owned (Mudkicker's 20): the lobby assembles it as it opens.</summary>
+public sealed class GarageNewCarGame : GarageGame
+{
+    public GarageNewCarGame() : base(a =>
+    {
+        if (!a.Cars.ContainsKey(1002) && !a.Materials.ContainsKey(112)) a.Materials[112] = 20;
+    })
+    {
+    }
+}
+
+// The jobs that change which cars the account has or drives, on a game of their own.
 [Collection("Player")]
-public class GarageClassUpTests : IClassFixture<GarageGame>
+public class GarageShowroomTests : IClassFixture<GarageShowroomGame>
 {
     readonly GarageGame m_Garage;
 
-    public GarageClassUpTests(GarageGame garage)
+    public GarageShowroomTests(GarageShowroomGame garage)
     {
         m_Garage = garage;
+        GameSession game = garage.Game;
+        for (int i = 0; i < 6 && game.Run("screen").Contains("SubUI "); i++) game.Run("key Escape", "wait 1");
+        if (!game.Run("screen").Contains("MainUI MU_LOBBY")) game.Click("BtnLobby");
+        game.WaitForScreen("MainUI MU_LOBBY", 10);
+    }
+
+    [Fact]
+    public void E2_ACarPickedInTheGarageBecomesTheLobbyCar()
+    {
+        GameSession game = m_Garage.Game;
+        game.Click("OnClick_Garage");
+        game.WaitForScreen("popupList_", 10);
+        game.Run("set popupList_ MONSTER", "wait 1", "click OnClick_CarSelect");
+        game.WaitForScreen("MainUI MU_SHOWROOM", 10);
+        game.Click("Button_Yes");
+        Assert.True(game.Commands.WaitFor(() => Revolt3.GameManager.Instance.UserData.SelectedMyCarJoint == 1003, 10));
+        Assert.Equal(1003, m_Garage.Account.SelectCar);
+        Assert.Contains("label labName_: \"Titan\"", game.WaitForScreen("\"Titan\"", 10));
     }
 
     [Fact]
@@ -246,12 +293,39 @@ public class GarageClassUpTests : IClassFixture<GarageGame>
         GameSession game = m_Garage.Game;
         game.Click("OnClick_Garage");
         game.WaitForScreen("popupList_", 10);
-        game.Run("set popupList_ ALL", "wait 1", "click BtnInfo");
+        game.Run("set popupList_ ONROAD", "wait 1", "click BtnInfo");
         game.Click("OnClick_ClassUp");
         Assert.Contains("SubUI SU_EFFECT_CLASSUP", game.WaitForScreen("SU_EFFECT_CLASSUP", 10));
         Assert.Equal(2, m_Garage.Account.Cars[1001].Upgrade);
         Assert.Equal(0, m_Garage.Account.Materials[111]);
         Assert.Equal(100000 - 1000, m_Garage.Account.Gold);
         Assert.Contains("MainUI MU_SHOWROOM", game.WaitForScreen("MainUI MU_SHOWROOM", 10));
+        game.Click("OnClick_Yes");
+        game.WaitForScreen("MainUI MU_LOBBY", 10);
+    }
+}
+
+[Collection("Player")]
+public class GarageNewCarTests : IClassFixture<GarageNewCarGame>
+{
+    readonly GarageGame m_Garage;
+
+    public GarageNewCarTests(GarageNewCarGame garage)
+    {
+        m_Garage = garage;
+    }
+
+    [Fact]
+    public void E4_TheLobbyAssemblesACarFromItsPiecesAndShowsIt()
+    {
+        GameSession game = m_Garage.Game;
+        game.Click("BtnYes");     // the mechanic's word
+        string showroom = game.WaitForScreen("button Button_No: OnClick_No", 20);
+        Assert.Contains("MainUI MU_SHOWROOM", showroom);
+        Assert.True(m_Garage.Account.Cars.ContainsKey(1002));
+        Assert.Equal(0, m_Garage.Account.Materials[112]);
+
+        game.Click("Button_No");  // keep driving the Dash
+        Assert.Contains("label labName_: \"Dash\"", game.WaitForScreen("MainUI MU_LOBBY", 10));
     }
 }
