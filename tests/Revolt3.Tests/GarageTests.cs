@@ -101,6 +101,22 @@ public class GarageGame : IDisposable
         Game.Click("OnClick_Yes");
     }
 
+    /// <summary>Back to the lobby: the back key closes the popups, the bottom bar leads home.</summary>
+    internal void ToLobby()
+    {
+        for (int i = 0; i < 6 && Game.Run("screen").Contains("SubUI "); i++) Game.Run("key Escape", "wait 1");
+        if (!Game.Run("screen").Contains("MainUI MU_LOBBY")) Game.Click("BtnLobby");
+        Game.WaitForScreen("MainUI MU_LOBBY", 10);
+    }
+
+    /// <summary>Opens the garage sorted by the body type (it keeps the last sort).</summary>
+    internal void Garage(string sort)
+    {
+        Game.Click("OnClick_Garage");
+        Game.WaitForScreen("popupList_", 10);
+        Game.Run("set popupList_ " + sort, "wait 1");
+    }
+
     /// <summary>The account the client is logged in as.</summary>
     internal Account Account { get { return Accounts.FindByToken(Protocol.access_token); } }
 
@@ -122,10 +138,7 @@ public class GarageTests : IClassFixture<GarageGame>
     {
         m_Garage = garage;
         m_Game = garage.Game;
-        // each job starts in the lobby: the back key closes the popups, the bottom bar leads home
-        for (int i = 0; i < 6 && m_Game.Run("screen").Contains("SubUI "); i++) m_Game.Run("key Escape", "wait 1");
-        if (!m_Game.Run("screen").Contains("MainUI MU_LOBBY")) m_Game.Click("BtnLobby");
-        m_Game.WaitForScreen("MainUI MU_LOBBY", 10);
+        garage.ToLobby();   // each job starts in the lobby
     }
 
     [Fact]
@@ -213,9 +226,8 @@ public class GarageTests : IClassFixture<GarageGame>
     [Fact]
     public void E8_AMissingCarIsShownInTheShowroomWithThePiecesItLacks()
     {
-        m_Game.Click("OnClick_Garage");
-        m_Game.WaitForScreen("popupList_", 10);
-        m_Game.Run("set popupList_ BUGGY", "wait 1", "click OnClick_CarSelect");
+        m_Garage.Garage("BUGGY");
+        m_Game.Run("click OnClick_CarSelect");
         string showroom = m_Game.WaitForScreen("button BtnOK: OnClick_OK", 10);   // once the car is assembled
         showroom = showroom.Substring(showroom.IndexOf("MainUI MU_SHOWROOM"));
         Assert.Contains("label labName_: \"Mudkicker\"", showroom);
@@ -267,19 +279,15 @@ public class GarageShowroomTests : IClassFixture<GarageShowroomGame>
     public GarageShowroomTests(GarageShowroomGame garage)
     {
         m_Garage = garage;
-        GameSession game = garage.Game;
-        for (int i = 0; i < 6 && game.Run("screen").Contains("SubUI "); i++) game.Run("key Escape", "wait 1");
-        if (!game.Run("screen").Contains("MainUI MU_LOBBY")) game.Click("BtnLobby");
-        game.WaitForScreen("MainUI MU_LOBBY", 10);
+        garage.ToLobby();
     }
 
     [Fact]
     public void E2_ACarPickedInTheGarageBecomesTheLobbyCar()
     {
         GameSession game = m_Garage.Game;
-        game.Click("OnClick_Garage");
-        game.WaitForScreen("popupList_", 10);
-        game.Run("set popupList_ MONSTER", "wait 1", "click OnClick_CarSelect");
+        m_Garage.Garage("MONSTER");
+        game.Run("click OnClick_CarSelect");
         game.WaitForScreen("MainUI MU_SHOWROOM", 10);
         game.Click("Button_Yes");
         Assert.True(game.Commands.WaitFor(() => Revolt3.GameManager.Instance.UserData.SelectedMyCarJoint == 1003, 10));
@@ -291,9 +299,8 @@ public class GarageShowroomTests : IClassFixture<GarageShowroomGame>
     public void E5_TheClassUpSpendsTheKitsAndCoinsAndShowsTheCar()
     {
         GameSession game = m_Garage.Game;
-        game.Click("OnClick_Garage");
-        game.WaitForScreen("popupList_", 10);
-        game.Run("set popupList_ ONROAD", "wait 1", "click BtnInfo");
+        m_Garage.Garage("ONROAD");
+        game.Run("click BtnInfo");
         game.Click("OnClick_ClassUp");
         Assert.Contains("SubUI SU_EFFECT_CLASSUP", game.WaitForScreen("SU_EFFECT_CLASSUP", 10));
         Assert.Equal(2, m_Garage.Account.Cars[1001].Upgrade);
