@@ -211,6 +211,20 @@ public class GarageTests : IClassFixture<GarageGame>
     }
 
     [Fact]
+    public void E6_APartIsInstalledForItsMaterialAndCoins()
+    {
+        m_Game.Click("BtnUpgrade");
+        m_Game.Click("operationItem_");
+        m_Game.Click("item__0");        // the step's first part
+        int gold = m_Garage.Account.Gold;
+        m_Game.Click("OnClick_Install");
+        Assert.True(m_Game.Commands.WaitFor(() => m_Garage.Account.Cars[1001].OperationStep[0] == 1, 10));
+        Assert.Equal(10 - 2, m_Garage.Account.Materials[3]);     // RV3_CarOperationStepTable: 2 iron, 100 coins
+        Assert.Equal(gold - 100, m_Garage.Account.Gold);
+        Assert.Contains("SubUI SU_POPUP_UPGRADE_PARTS", m_Game.WaitForScreen("labStep_Start_", 10));
+    }
+
+    [Fact]
     public void E7_ADecalIsBoughtAndAppliedWithItsPaint()
     {
         m_Game.Click("BtnCustomize");
