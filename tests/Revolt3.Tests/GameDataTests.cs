@@ -51,9 +51,9 @@ namespace Revolt3.Tests
             Assert.NotNull(DataManager.GetRV3_CarBodyTable(joint.BodyID));
 
             // Double key and its _1_of_2 list.
-            RV3_CarOperationStepTable step = DataManager.GetRV3_CarOperationStepTable(joint.OperationStepID, ePartsPostion.JumpParts);
+            RV3_CarOperationStepTable step = DataManager.GetRV3_CarOperationStepTable(joint.OperationStepID, (ePartsPostion)1);
             Assert.NotNull(DataManager.GetRV3_ItemTable(step.MaterialType));
-            Assert.Single(DataManager.GetRV3_CarControlStepTable_ID(joint.ControlStepID));
+            Assert.Equal(4, DataManager.GetRV3_CarControlStepTable_ID(joint.ControlStepID).Length);   // the parts popup's four slots
 
             // Triple key: the chapter scenario shown in the lobby, and its talk.
             RV3_ScenarioChapterTable scenario = DataManager.GetRV3_ScenarioChapterTable(1, 1, eScenarioPosition.Lobby);
