@@ -71,12 +71,12 @@ public class GarageGame : IDisposable
 {
     internal readonly GameSession Game;
 
-    public GarageGame() : this(null)
+    public GarageGame() : this(null, true)
     {
     }
 
-    /// <summary>The account is also given what `more` gives it at its login.</summary>
-    protected GarageGame(Action<Account> more)
+    /// <summary>The account is also given what `more` gives it at its login; the lobby's start popups are left open unless `startPopups`.</summary>
+    protected GarageGame(Action<Account> more, bool startPopups)
     {
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", GarageServer.Url + "patch/");
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", GarageServer.Url);
@@ -95,6 +95,7 @@ public class GarageGame : IDisposable
         Game.Click("OnClick_Guest", 20);
         Game.Click("OnClick_Yes", 10);
         Game.WaitForScreen("MainUI MU_LOBBY", 30);
+        if (!startPopups) return;
         // the lobby's start popups: the daily reward and its result, the guide's word
         Game.Click("OnBtnClose");
         Game.Click("OnClick_Close");
@@ -268,7 +269,7 @@ public sealed class GarageShowroomGame : GarageGame
     public GarageShowroomGame() : base(a =>
     {
         if (!a.Cars.ContainsKey(1003)) ApiState.AddCar(a, MyData.Data.DataManager.GetRV3_CarJointTable(1003));
-    })
+    }, true)
     {
     }
 }
@@ -279,7 +280,7 @@ public sealed class GarageNewCarGame : GarageGame
     public GarageNewCarGame() : base(a =>
     {
         if (!a.Cars.ContainsKey(1002) && !a.Materials.ContainsKey(112)) a.Materials[112] = 20;
-    })
+    }, false)
     {
     }
 }
@@ -340,8 +341,13 @@ public class GarageNewCarTests : IClassFixture<GarageNewCarGame>
     public void E4_TheLobbyAssemblesACarFromItsPiecesAndShowsIt()
     {
         GameSession game = m_Garage.Game;
-        game.Click("BtnYes");     // the mechanic's word
-        string showroom = game.WaitForScreen("button Button_No: OnClick_No", 20);
+        // the start popups (daily reward, its result, the guide's word), then the mechanic's word on the car assembled
+        string showroom = "";
+        for (int i = 0; i < 12 && !(showroom = game.Run("wait 1", "screen")).Contains("button Button_No: OnClick_No"); i++)
+        {
+            string popup = new[] { "BtnYes", "OnBtnClose", "OnClick_Close", "OnClick_Yes" }.FirstOrDefault(b => showroom.Contains(b));
+            if (popup != null) game.Run("click " + popup);
+        }
         Assert.Contains("MainUI MU_SHOWROOM", showroom);
         Assert.True(m_Garage.Account.Cars.ContainsKey(1002));
         Assert.Equal(0, m_Garage.Account.Materials[112]);
