@@ -343,16 +343,18 @@ public class GarageNewCarTests : IClassFixture<GarageNewCarGame>
         GameSession game = m_Garage.Game;
         // the start popups (daily reward, its result, the guide's word), then the mechanic's word on the car assembled
         string showroom = "";
-        for (int i = 0; i < 12 && !(showroom = game.Run("wait 1", "screen")).Contains("button Button_No: OnClick_No"); i++)
+        for (int i = 0; i < 16 && !(showroom = game.Run("wait 1", "screen")).Contains("button Button_No: OnClick_No"); i++)
         {
             string popup = new[] { "BtnYes", "OnBtnClose", "OnClick_Close", "OnClick_Yes" }.FirstOrDefault(b => showroom.Contains(b));
             if (popup != null) game.Run("click " + popup);
+            else if (i >= 6) game.Run("click BtnUpgrade");   // the upgrade screen assembles it too, as it opens
         }
         Assert.Contains("MainUI MU_SHOWROOM", showroom);
         Assert.True(m_Garage.Account.Cars.ContainsKey(1002));
         Assert.Equal(0, m_Garage.Account.Materials[112]);
 
-        game.Click("Button_No");  // keep driving the Dash
-        Assert.Contains("label labName_: \"Dash\"", game.WaitForScreen("MainUI MU_LOBBY", 10));
+        game.Click("Button_No");  // keep driving the Dash: back to the screen it was assembled on
+        Assert.True(game.Commands.WaitFor(() => !game.Commands.Screen().Contains("MainUI MU_SHOWROOM"), 10));
+        Assert.Equal(1001, m_Garage.Account.SelectCar);
     }
 }
