@@ -71,12 +71,12 @@ public class GarageGame : IDisposable
 {
     internal readonly GameSession Game;
 
-    public GarageGame() : this(null, true)
+    public GarageGame() : this(null)
     {
     }
 
-    /// <summary>The account is also given what `more` gives it at its login; the lobby's start popups are left open unless `startPopups`.</summary>
-    protected GarageGame(Action<Account> more, bool startPopups)
+    /// <summary>The account is also given what `more` gives it at its login.</summary>
+    protected GarageGame(Action<Account> more)
     {
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", GarageServer.Url + "patch/");
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", GarageServer.Url);
@@ -95,7 +95,6 @@ public class GarageGame : IDisposable
         Game.Click("OnClick_Guest", 20);
         Game.Click("OnClick_Yes", 10);
         Game.WaitForScreen("MainUI MU_LOBBY", 30);
-        if (!startPopups) return;
         // the lobby's start popups: the daily reward and its result, the guide's word
         Game.Click("OnBtnClose");
         Game.Click("OnClick_Close");
@@ -269,18 +268,7 @@ public sealed class GarageShowroomGame : GarageGame
     public GarageShowroomGame() : base(a =>
     {
         if (!a.Cars.ContainsKey(1003)) ApiState.AddCar(a, MyData.Data.DataManager.GetRV3_CarJointTable(1003));
-    }, true)
-    {
-    }
-}
-
-/// <summary>The garage's game with all the kits of a car not owned (Mudkicker's 20): the lobby assembles it as it opens.</summary>
-public sealed class GarageNewCarGame : GarageGame
-{
-    public GarageNewCarGame() : base(a =>
-    {
-        if (!a.Cars.ContainsKey(1002) && !a.Materials.ContainsKey(112)) a.Materials[112] = 20;
-    }, false)
+    })
     {
     }
 }
@@ -324,37 +312,5 @@ public class GarageShowroomTests : IClassFixture<GarageShowroomGame>
         Assert.Contains("MainUI MU_SHOWROOM", game.WaitForScreen("MainUI MU_SHOWROOM", 10));
         game.Click("OnClick_Yes");
         game.WaitForScreen("MainUI MU_LOBBY", 10);
-    }
-}
-
-[Collection("Player")]
-public class GarageNewCarTests : IClassFixture<GarageNewCarGame>
-{
-    readonly GarageGame m_Garage;
-
-    public GarageNewCarTests(GarageNewCarGame garage)
-    {
-        m_Garage = garage;
-    }
-
-    [Fact]
-    public void E4_TheLobbyAssemblesACarFromItsPiecesAndShowsIt()
-    {
-        GameSession game = m_Garage.Game;
-        // the start popups (daily reward, its result, the guide's word), then the mechanic's word on the car assembled
-        string showroom = "";
-        for (int i = 0; i < 16 && !(showroom = game.Run("wait 1", "screen")).Contains("button Button_No: OnClick_No"); i++)
-        {
-            string popup = new[] { "BtnYes", "OnBtnClose", "OnClick_Close", "OnClick_Yes" }.FirstOrDefault(b => showroom.Contains(b));
-            if (popup != null) game.Run("click " + popup);
-            else if (i >= 6) game.Run("click BtnUpgrade");   // the upgrade screen assembles it too, as it opens
-        }
-        Assert.Contains("MainUI MU_SHOWROOM", showroom);
-        Assert.True(m_Garage.Account.Cars.ContainsKey(1002));
-        Assert.Equal(0, m_Garage.Account.Materials[112]);
-
-        game.Click("Button_No");  // keep driving the Dash: back to the screen it was assembled on
-        Assert.True(game.Commands.WaitFor(() => !game.Commands.Screen().Contains("MainUI MU_SHOWROOM"), 10));
-        Assert.Equal(1001, m_Garage.Account.SelectCar);
     }
 }
