@@ -67,11 +67,16 @@ public sealed class GarageServer : MonoBehaviour
 }
 
 /// <summary>A fresh install played up to the lobby against the garage's server.</summary>
-public sealed class GarageGame : IDisposable
+public class GarageGame : IDisposable
 {
     internal readonly GameSession Game;
 
-    public GarageGame()
+    public GarageGame() : this(null)
+    {
+    }
+
+    /// <summary>The account is also given what `more` gives it at its login.</summary>
+    protected GarageGame(Action<Account> more)
     {
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", GarageServer.Url + "patch/");
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", GarageServer.Url);
@@ -81,6 +86,7 @@ public sealed class GarageGame : IDisposable
             a.Gold = 100000;
             a.Materials[111] = 5;
             for (int id = 1; id <= 4; id++) a.Materials[id] = 10;
+            if (more != null) more(a);
         };
         Game = new GameSession();
         UnityEngine.Object.DontDestroyOnLoad(new GameObject("GarageServer", typeof(GarageServer)));
@@ -94,6 +100,22 @@ public sealed class GarageGame : IDisposable
         Game.Click("OnBtnClose");
         Game.Click("OnClick_Close");
         Game.Click("OnClick_Yes");
+    }
+
+    /// <summary>Back to the lobby: the back key closes the popups, the bottom bar leads home.</summary>
+    internal void ToLobby()
+    {
+        for (int i = 0; i < 6 && Game.Run("screen").Contains("SubUI "); i++) Game.Run("key Escape", "wait 1");
+        if (!Game.Run("screen").Contains("MainUI MU_LOBBY")) Game.Click("BtnLobby");
+        Game.WaitForScreen("MainUI MU_LOBBY", 10);
+    }
+
+    /// <summary>Opens the garage sorted by the body type (it keeps the last sort).</summary>
+    internal void Garage(string sort)
+    {
+        Game.Click("OnClick_Garage");
+        Game.WaitForScreen("popupList_", 10);
+        Game.Run("set popupList_ " + sort, "wait 1");
     }
 
     /// <summary>The account the client is logged in as.</summary>
@@ -117,17 +139,15 @@ public class GarageTests : IClassFixture<GarageGame>
     {
         m_Garage = garage;
         m_Game = garage.Game;
-        // each job starts in the lobby: the back key closes the popups, the bottom bar leads home
-        for (int i = 0; i < 6 && m_Game.Run("screen").Contains("SubUI "); i++) m_Game.Run("key Escape", "wait 1");
-        if (!m_Game.Run("screen").Contains("MainUI MU_LOBBY")) m_Game.Click("BtnLobby");
-        m_Game.WaitForScreen("MainUI MU_LOBBY", 10);
+        garage.ToLobby();   // each job starts in the lobby
     }
 
     [Fact]
     public void E1_TheGarageListsTheCarsAndSortsThemByBody()
     {
         m_Game.Click("OnClick_Garage");
-        string garage = m_Game.WaitForScreen("\"Titan\"", 10);
+        m_Game.WaitForScreen("popupList_", 10);
+        string garage = m_Game.Run("set popupList_ ALL", "wait 1", "screen");   // the garage keeps the last sort
         Assert.Contains("SubUI SU_POPUP_CARGO", garage);
         Assert.Contains("\"Dash\"", garage);
         Assert.Contains("\"Mudkicker\"", garage);
@@ -192,6 +212,20 @@ public class GarageTests : IClassFixture<GarageGame>
     }
 
     [Fact]
+    public void E6_APartIsInstalledForItsMaterialAndCoins()
+    {
+        m_Game.Click("BtnUpgrade");
+        m_Game.Click("operationItem_");
+        m_Game.Click("item__0");        // the step's first part
+        int gold = m_Garage.Account.Gold;
+        m_Game.Click("OnClick_Install");
+        Assert.True(m_Game.Commands.WaitFor(() => m_Garage.Account.Cars[1001].OperationStep[0] == 1, 10));
+        Assert.Equal(10 - 2, m_Garage.Account.Materials[3]);     // RV3_CarOperationStepTable: 2 iron, 100 coins
+        Assert.Equal(gold - 100, m_Garage.Account.Gold);
+        Assert.Contains("SubUI SU_POPUP_UPGRADE_PARTS", m_Game.WaitForScreen("labStep_Start_", 10));
+    }
+
+    [Fact]
     public void E7_ADecalIsBoughtAndAppliedWithItsPaint()
     {
         m_Game.Click("BtnCustomize");
@@ -205,6 +239,20 @@ public class GarageTests : IClassFixture<GarageGame>
     }
 
     [Fact]
+    public void E8_AMissingCarIsShownInTheShowroomWithThePiecesItLacks()
+    {
+        m_Garage.Garage("BUGGY");
+        m_Game.Run("click OnClick_CarSelect");
+        string showroom = m_Game.WaitForScreen("button BtnOK: OnClick_OK", 10);   // once the car is assembled
+        showroom = showroom.Substring(showroom.IndexOf("MainUI MU_SHOWROOM"));
+        Assert.Contains("label labName_: \"Mudkicker\"", showroom);
+        Assert.Contains("label labKitState_: \"Compare value 0 20\"", showroom);
+
+        m_Game.Click("OnClick_OK");
+        Assert.Contains("SubUI SU_POPUP_CARGO", m_Game.WaitForScreen("MainUI MU_LOBBY", 10));
+    }
+
+    [Fact]
     public void E9_TheRcBookShowsHowMuchOfACollectionIsHeld()
     {
         m_Game.Click("OnClick_RcBook");
@@ -215,24 +263,48 @@ public class GarageTests : IClassFixture<GarageGame>
     }
 }
 
-// E5 ends in the showroom (its assembly animation waits for the car body's Animator), so it plays on a game of its own.
+/// <summary>The garage's game with a second car owned (Titan, to change to).</summary>
+public sealed class GarageShowroomGame : GarageGame
+{
+    public GarageShowroomGame() : base(a =>
+    {
+        if (!a.Cars.ContainsKey(1003)) ApiState.AddCar(a, MyData.Data.DataManager.GetRV3_CarJointTable(1003));
+    })
+    {
+    }
+}
+
+// The jobs that change which cars the account has or drives, on a game of their own.
 [Collection("Player")]
-public class GarageClassUpTests : IClassFixture<GarageGame>
+public class GarageShowroomTests : IClassFixture<GarageShowroomGame>
 {
     readonly GarageGame m_Garage;
 
-    public GarageClassUpTests(GarageGame garage)
+    public GarageShowroomTests(GarageShowroomGame garage)
     {
         m_Garage = garage;
+        garage.ToLobby();
+    }
+
+    [Fact]
+    public void E2_ACarPickedInTheGarageBecomesTheLobbyCar()
+    {
+        GameSession game = m_Garage.Game;
+        m_Garage.Garage("MONSTER");
+        game.Run("click OnClick_CarSelect");
+        game.WaitForScreen("MainUI MU_SHOWROOM", 10);
+        game.Click("Button_Yes");
+        Assert.True(game.Commands.WaitFor(() => Revolt3.GameManager.Instance.UserData.SelectedMyCarJoint == 1003, 10));
+        Assert.Equal(1003, m_Garage.Account.SelectCar);
+        Assert.Contains("label labName_: \"Titan\"", game.WaitForScreen("\"Titan\"", 10));
     }
 
     [Fact]
     public void E5_TheClassUpSpendsTheKitsAndCoinsAndShowsTheCar()
     {
         GameSession game = m_Garage.Game;
-        game.Click("OnClick_Garage");
-        game.WaitForScreen("popupList_", 10);
-        game.Run("set popupList_ ALL", "wait 1", "click BtnInfo");
+        m_Garage.Garage("ONROAD");
+        game.Run("click BtnInfo");
         int gold = m_Garage.Account.Gold;
         game.Click("OnClick_ClassUp");
         Assert.Contains("SubUI SU_EFFECT_CLASSUP", game.WaitForScreen("SU_EFFECT_CLASSUP", 10));
@@ -240,5 +312,7 @@ public class GarageClassUpTests : IClassFixture<GarageGame>
         Assert.Equal(0, m_Garage.Account.Materials[111]);
         Assert.Equal(gold - 1000, m_Garage.Account.Gold);
         Assert.Contains("MainUI MU_SHOWROOM", game.WaitForScreen("MainUI MU_SHOWROOM", 10));
+        game.Click("OnClick_Yes");
+        game.WaitForScreen("MainUI MU_LOBBY", 10);
     }
 }
