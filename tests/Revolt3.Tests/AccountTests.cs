@@ -235,9 +235,10 @@ public class AccountTests
     [Fact]
     public void A11_TheBackKeyOpensTheExitMenu()
     {
-        using (GameSession game = AtLogin())
+        using (GameSession game = GameSession.LoggedIn())
         {
-            game.Run("key Escape", "wait 0.5");
+            // the back key first closes the lobby's start popups, one a press
+            game.Commands.WaitFor(() => { game.Run("key Escape", "wait 1"); return uExitMenu.Instance.activeSelf; }, 30);
             Assert.True(uExitMenu.Instance.activeSelf);
             game.Run("click OnClick_Continue", "wait 0.5");
             Assert.False(uExitMenu.Instance.activeSelf);
