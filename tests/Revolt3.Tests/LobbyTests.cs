@@ -20,14 +20,7 @@ public sealed class LobbyVisit : IDisposable
 
     public LobbyVisit()
     {
-        // The HTTP stand-in in-process on a free port: the patch and the game API of this worktree, whatever else runs
-        // on 20080.
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), Path.Combine(Path.GetTempPath(), "revolt3-lobby-" + port));
-        HttpServer.Start(port);
+        int port = ServerFixture.InProcessPort;
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:" + port + "/patch/");
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", "http://127.0.0.1:" + port + "/");
         Game = GameSession.LoggedIn();

@@ -18,21 +18,9 @@ public sealed class ModeLobby : IDisposable
     public readonly Revolt3.Server.Account Account;
     readonly string m_Patch, m_Http;
 
-    // The server in this process, started once (its tables built from the repo's Resources).
-    static readonly Lazy<int> s_Port = new Lazy<int>(() =>
-    {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        Revolt3.Server.PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), Path.Combine(Path.GetTempPath(), "revolt3-modes-" + Guid.NewGuid().ToString("N")));
-        Revolt3.Server.HttpServer.Start(port);
-        return port;
-    });
-
     public ModeLobby()
     {
-        int port = s_Port.Value;
+        int port = ServerFixture.InProcessPort;
         m_Patch = Environment.GetEnvironmentVariable("REVOLT3_PATCH_URL");
         m_Http = Environment.GetEnvironmentVariable("REVOLT3_HTTP_URL");
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:" + port + "/patch/");
