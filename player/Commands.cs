@@ -136,6 +136,12 @@ namespace Revolt3.Player
                 sb.AppendLine("UI " + t.name);
                 Widgets(sb, t, 1);
             }
+            // The race's UI that rides on the local car (rank, lap, time, speed).
+            foreach (Revolt3.UI.Stage.RaceUIHandler race in UnityEngine.Object.FindObjectsOfType<Revolt3.UI.Stage.RaceUIHandler>())
+            {
+                sb.AppendLine("UI " + race.name + " (RaceUIHandler)");
+                Widgets(sb, race.transform, 1);
+            }
             return sb.ToString();
         }
 

@@ -102,6 +102,8 @@ namespace UnityEngine
             shader = source.shader; renderQueue = source.renderQueue; name = source.name;
             foreach (KeyValuePair<string, object> kv in source.m_Props) m_Props[kv.Key] = kv.Value;
         }
+        // A copy of the same kind (Instantiate, a renderer's own instance).
+        internal static Material Copy(Material source) { return source is ProceduralMaterial ? new ProceduralMaterial(source) : new Material(source); }
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
         public string[] shaderKeywords { get; set; } = new string[0];
@@ -134,6 +136,7 @@ namespace UnityEngine
     public class ProceduralMaterial : Material
     {
         public ProceduralMaterial() : base((Shader)null) { }
+        public ProceduralMaterial(Material source) : base(source) { }
         public bool isProcessing { get { return false; } }
         public void SetProceduralColor(string inputName, Color value) { SetColor(inputName, value); }
         public Color GetProceduralColor(string inputName) { return GetColor(inputName); }

@@ -19,7 +19,7 @@ namespace UnityEngine
             GameObject srcRoot = original as GameObject ?? (original as Component)?.gameObject;
             if (srcRoot == null)
             {
-                Object copy = original is Material ? new Material((Material)original) : (Object)CloneAsset(original);
+                Object copy = original is Material ? Material.Copy((Material)original) : (Object)CloneAsset(original);
                 copy.name = original.name + "(Clone)";
                 return copy;
             }

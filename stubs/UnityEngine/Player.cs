@@ -62,6 +62,7 @@ namespace UnityEngine
                 RunStarts();
             }
             Call("Update");
+            Animator.RunEvents(Time.deltaTime);
             Invokes.Run();
             Coroutines.Resume(Wait.NextFrame);
             Call("LateUpdate");

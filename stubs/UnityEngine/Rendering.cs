@@ -126,7 +126,12 @@ namespace UnityEngine
             if (m_Instanced) return;
             m_Instanced = true;
             for (int i = 0; i < m_Materials.Length; i++)
-                if (m_Materials[i] != null) m_Materials[i] = new Material(m_Materials[i]) { name = m_Materials[i].name + " (Instance)" };
+                if (m_Materials[i] != null)
+                {
+                    string name = m_Materials[i].name;
+                    m_Materials[i] = Material.Copy(m_Materials[i]);
+                    m_Materials[i].name = name + " (Instance)";
+                }
         }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
         public int sortingOrder { get; set; }
@@ -196,11 +201,44 @@ namespace UnityEngine
         public bool IsName(string name) { return Animator.StringToHash(name) == m_Hash || Animator.StringToHash(name) == m_Name; }
     }
 
+    [System.Serializable]
+    public sealed class AnimationEvent
+    {
+        public string functionName = "";
+        public float time;
+        public int intParameter;
+        public string stringParameter = "";
+    }
+
     public sealed class Animator : Behaviour
     {
         readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
         int m_State, m_ShortState;
         float m_Played;
+
+        // The animation events of the controller's clips (Unity keeps them in the clips; a descriptor sets them here:
+        // events[0].functionName, events[0].time, events[0].intParameter). Their clock runs at speed while the animator is
+        // enabled on an active object and starts over when it is turned on again; each event is sent to the object's scripts
+        // as the clock passes its time.
+        [SerializeField] List<AnimationEvent> events = new List<AnimationEvent>();
+        float m_EventClock = -1f;
+        internal static readonly List<Animator> s_All = new List<Animator>();
+        public Animator() { s_All.Add(this); }
+
+        internal static void RunEvents(float deltaTime)
+        {
+            s_All.RemoveAll(a => a.m_Destroyed || a.m_GameObject == null || a.m_GameObject.m_Destroyed);
+            foreach (Animator a in s_All.ToArray())
+            {
+                if (a.events.Count == 0) continue;
+                if (!a.m_Enabled || !a.m_GameObject.Live || !a.m_GameObject.activeInHierarchy) { a.m_EventClock = -1f; continue; }
+                float from = a.m_EventClock;
+                a.m_EventClock = from < 0f ? 0f : from + deltaTime * a.speed;
+                foreach (AnimationEvent e in a.events.ToArray())
+                    if (e.time > from && e.time <= a.m_EventClock && a.m_GameObject.activeInHierarchy)
+                        Messages.Send(a.m_GameObject, e.functionName, string.IsNullOrEmpty(e.stringParameter) ? (object)e.intParameter : e.stringParameter);
+            }
+        }
 
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }

@@ -9,9 +9,8 @@ using Xunit;
 namespace Revolt3.Tests
 {
     // A campaign race run by the game itself on the stand-in: loading (MU_LOBBY_TO_RACE), the intro (MU_CAMERA_SCENE),
-    // the countdown and the race (MU_STAGE), driven through the player's commands. C3 and D11 start it from a guest's lobby
-    // through the campaign popup; D1 and D9 open it (quicker, no server) the way that popup's OnClick_RaceStart does:
-    // MU_LOBBY_TO_RACE with its LobbyToRaceValue.
+    // the countdown and the race (MU_STAGE), driven through the player's commands from a guest's lobby through the campaign
+    // popup. StartRace opens it quicker (no server) the way that popup's OnClick_RaceStart does, for the in-race jobs.
     [Collection("Player")]
     public class RaceTests : System.IDisposable
     {
@@ -110,8 +109,12 @@ namespace Revolt3.Tests
                 StartCampaignStage(game);
                 game.Commands.Pace = UnityEngine.Player.FrameStep / 8;
                 ReadTheTalk(game);
+                // the race UI counts the laps
+                Assert.True(game.Commands.WaitFor(() => Local != null && Local.Lap >= 1, 90), "a lap done");
+                Assert.Contains("label NGUI_LapLabel: \"2\"", game.Run("wait 0.2", "screen"));
                 string screen = game.WaitForScreen("SubUI SU_RACE_RESULT_SUCCESS_FAILED", 150);
                 Assert.Contains("SubUI SU_RACE_RESULT_SUCCESS_FAILED", screen);
+                Assert.True(Local.Lap >= GameManager.Instance.RaceManager.MaxLap);
                 int stage = GameManager.Instance.CurrentStageID;
                 Assert.True(lobby.Account.Stages[stage]["sucess"] == 1, "rank " + Singleton<PlayerManager>.Instance.LocalPlayer.GetComponent<RaceInfo>().FinalRanking);
                 // the server's first-clear items, one each, as the result screens read them from its answer
@@ -119,6 +122,10 @@ namespace Revolt3.Tests
                 int items = new[] { table.ClearRewardFirstIcon1, table.ClearRewardFirstIcon2, table.ClearRewardFirstIcon3 }.Count(i => i != 0);
                 Assert.Equal(items, Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.MainReward.Count);
                 Assert.Equal(items, Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.TotalRewardValue);
+                // the success panel counts the first reward up on screen
+                game.Run("wait 1");
+                var first = Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.MainReward[0];
+                Assert.Equal(first.Value.ToString("#,0"), UISystem.uRaceRsult_Success_Failed.Instance.goSuccess.GetComponent<Revolt3.UI.RaceResult.uCampaignSuccess>().MainReward.Label_Value.text);
                 Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20));
                 game.Run("click OnClick_Continue");
                 Assert.Contains("MainUI MU_LOBBY (", game.WaitForScreen("MainUI MU_LOBBY (", 30));
@@ -127,18 +134,29 @@ namespace Revolt3.Tests
 
         static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
 
-        // The default control scheme (ButtonA) accelerates by itself: the pad's buttons brake and steer.
-        [Fact]
-        public void TheCarDrivesAlongThePathTheBrakeSlowsItAndSteeringTurnsIt()
+        // The campaign's first stage from a new guest's lobby, once the talk is read and the countdown is over.
+        static void RaceFromTheLobby(ModeLobby lobby)
         {
-            using (GameSession game = StartRace())
+            lobby.Reset(1);
+            StartCampaignStage(lobby.Game);
+            ReadTheTalk(lobby.Game);
+            Assert.True(lobby.Game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
+        }
+
+        // D1: the default control scheme (ButtonA) accelerates by itself: the pad's buttons brake and steer.
+        [Fact]
+        public void D1_TheCarDrivesAlongThePathTheBrakeSlowsItAndSteeringTurnsIt()
+        {
+            using (ModeLobby lobby = new ModeLobby())
             {
+                GameSession game = lobby.Game;
+                RaceFromTheLobby(lobby);
                 Vector3 start = Local.transform.position;
                 float progress = Local.SumRate;
                 game.Run("wait 1.5");
                 float speed = Local.CurrentSpeed;
                 Assert.True(speed > 1f, "speed " + speed);
-                Assert.True(Local.transform.position.z - start.z > 1f, "moved " + (Local.transform.position - start));
+                Assert.True((Local.transform.position - start).magnitude > 1f, "moved " + (Local.transform.position - start));
                 Assert.True(Local.SumRate > progress, "progress along the path " + progress + " -> " + Local.SumRate);
 
                 game.Run("press BrakeBtnR", "wait 3");
@@ -151,11 +169,14 @@ namespace Revolt3.Tests
             }
         }
 
+        // D9: the AI cars drive, the ranking orders the cars by their progress, and the race UI shows the local car's rank.
         [Fact]
-        public void AiCarsDriveAndTheRankingFollowsProgress()
+        public void D9_AiCarsDriveAndTheRankingFollowsProgress()
         {
-            using (GameSession game = StartRace())
+            using (ModeLobby lobby = new ModeLobby())
             {
+                GameSession game = lobby.Game;
+                RaceFromTheLobby(lobby);
                 game.Run("wait 4");
                 RaceManager race = GameManager.Instance.RaceManager;
                 Assert.True(race.MaxPlayer > 1);
@@ -170,23 +191,23 @@ namespace Revolt3.Tests
                         if (!a.GetIsFinishRace() && !b.GetIsFinishRace() && a.SumRate > b.SumRate + 0.01f) Assert.True(a.Ranking < b.Ranking, "rank " + a.Ranking + " " + a.SumRate + " ahead of " + b.Ranking + " " + b.SumRate);
                     }
                 }
+                Assert.Contains("label NGUI_rankingLabel: \"" + Local.GetComponent<RaceInfo>().Ranking + "\"", game.Run("wait 0.5", "screen"));
             }
         }
 
+        // B3: back in the lobby after the first clear, the upgrade guide's yes jumps to the upgrade screen.
         [Fact]
-        public void FinishedRaceShowsTheResultsAndGoesBackTowardTheLobby()
+        public void B3_AfterTheFirstClearTheUpgradeGuideOpensTheUpgradeScreen()
         {
-            using (GameSession game = StartRace())
+            using (ModeLobby lobby = new ModeLobby())
             {
-                string screen = game.WaitForScreen("SubUI SU_RACE_RESULT_SUCCESS_FAILED", 120);
-                Assert.Contains("SubUI SU_RACE_RESULT_SUCCESS_FAILED", screen);
-                Assert.True(GameManager.Instance.RaceManager.IsRaceFinished());
-                Assert.True(Singleton<PlayerManager>.Instance.LocalPlayer.Lap >= GameManager.Instance.RaceManager.MaxLap);
-
-                screen = game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 15);
-                Assert.Contains("label Label_TotalLapTime", screen);
+                GameSession game = lobby.Game;
+                RaceFromTheLobby(lobby);
+                game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 150);
                 game.Run("click OnClick_Continue");
-                Assert.Contains("MainUI MU_RACE_TO_LOBBY", game.WaitForScreen("MainUI MU_RACE_TO_LOBBY", 10));
+                Assert.Contains("label labTalk_: \"Upgrade your parts to go faster.\"", game.WaitForScreen("SubUI SU_SCENARIO_GUIDE", 30));
+                game.Run("wait 0.5", "click OnClick_Yes");
+                Assert.Contains("MainUI MU_UPGRADE", game.WaitForScreen("MainUI MU_UPGRADE", 10));
             }
         }
     }
