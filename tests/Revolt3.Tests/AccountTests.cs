@@ -108,6 +108,29 @@ public class AccountTests
         }
     }
 
+    // B6: a Korean device's lobby offers the community page (the cafe), which opens in the in-app web view.
+    [Fact]
+    public void B6_AKoreanLobbyOpensTheCafeInTheWebView()
+    {
+        Environment.SetEnvironmentVariable("REVOLT3_LOCALE", "ko_KR");
+        try
+        {
+            using (GameSession game = new GameSession())
+            {
+                foreach (string target in new[] { "OnClick_Ok", "OnClick_Agree", "OnClick_Collect", "OnClick_OK", "OnClick_Guest", "OnClick_Yes" })
+                {
+                    game.Click(target, 20);
+                }
+                AssertLoggedIn(game, "Guest");
+                Assert.Contains("SubUI SU_POPUP_WEBVIEW", game.Run("wait 1", "click OnClick_Cafe", "wait 0.5", "screen"));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("REVOLT3_LOCALE", null);
+        }
+    }
+
     [Fact]
     public void A3_AGuestLogsIn()
     {
