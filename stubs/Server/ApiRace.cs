@@ -21,8 +21,7 @@ namespace Revolt3.Server
             HttpServer.Route("/race/wgp_info", WgpInfo);
             HttpServer.Route("/race/wgp_start", WgpStart);
             HttpServer.Route("/race/wgp_end", WgpEnd);
-            // The lottery after a race draws from a random table the game data doesn't hold.
-            HttpServer.Route("/shop/ChoiceRndItem", (a, q, r) => HttpResult.ERR_RESOURCE_RandomTable);
+            HttpServer.Route("/shop/ChoiceRndItem", ChoiceRndItem);
             HttpServer.Route("/shop/buy_limit_ticket", BuyLimitTicket);
             HttpServer.Route("/rank/my_rank", MyRank);
             HttpServer.Route("/rank/list", RankList);
@@ -167,6 +166,10 @@ namespace Revolt3.Server
                     record[sub] = 1;
                 }
             }
+            if (cleared && IsLimit(stage))
+            {
+                r.Add("rndbox", Lottery(a, stage));
+            }
             int oldBest;
             record.TryGetValue("best_time", out oldBest);
             if (cleared && laptime > 0 && (oldBest == 0 || laptime < oldBest))
@@ -192,6 +195,53 @@ namespace Revolt3.Server
             r.Add("chapterclear", first && stage.StageNum == lastStage);
             r.Add("reward", reward);
             Advance(a, r);
+            return HttpResult.OK;
+        }
+
+        // The lottery after a cleared limit race (the client shows its cards in limit races): the game data holds no random
+        // table of its own, so the three cards are the stage's retry items in a random order. The first card comes with the
+        // race; the cards left wait for /shop/ChoiceRndItem.
+        static readonly Dictionary<Account, List<int>> s_Lotteries = new Dictionary<Account, List<int>>();
+
+        static JSONObject Lottery(Account a, RV3_CampaignModeTable stage)
+        {
+            List<int> cards = new[] { stage.ClearRewardRetryIcon1, stage.ClearRewardRetryIcon2, stage.ClearRewardRetryIcon3 }.OrderBy(i => ApiState.Random.Next()).ToList();
+            JSONObject box = new JSONObject();
+            box.Add("id", stage.StageID);
+            box.Add("groupNum", stage.GroupNum);
+            for (int i = 0; i < cards.Count; ++i)
+            {
+                box.Add("RewardType" + (i + 1), eRewardType.Item.ToString());
+                box.Add("RewardValue" + (i + 1), 1);
+                box.Add("RewardID" + (i + 1), cards[i]);
+            }
+            ApiState.GiveMaterial(a, cards[0], 1);
+            s_Lotteries[a] = cards.Skip(1).ToList();
+            return box;
+        }
+
+        // {id, idx, first}: one more card of the last lottery, for SecondLotteryCost gems (first) or ThirdLotteryCost.
+        static HttpResult ChoiceRndItem(Account a, JSONObject q, JSONObject r)
+        {
+            List<int> cards;
+            if (!s_Lotteries.TryGetValue(a, out cards) || cards.Count == 0)
+            {
+                return HttpResult.ERR_RESOURCE_RandomTable;
+            }
+            HttpResult result = ApiState.Pay(a, eCostType.Gem, ApiUser.Weight(q.GetBoolean("first") ? 17 : 19));
+            if (result != HttpResult.OK)
+            {
+                return result;
+            }
+            ApiState.GiveMaterial(a, cards[0], 1);
+            JSONObject item = new JSONObject();
+            item.Add("RewardType", eRewardType.Item.ToString());
+            item.Add("RewardID", cards[0]);
+            item.Add("RewardValue", 1);
+            cards.RemoveAt(0);
+            r.Add("change_money", ApiState.ChangeMoney(a));
+            r.Add("inventory_materials", ApiState.Materials(a));
+            r.Add("rnditem", item);
             return HttpResult.OK;
         }
 

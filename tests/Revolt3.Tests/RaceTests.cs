@@ -210,5 +210,55 @@ namespace Revolt3.Tests
                 Assert.Contains("MainUI MU_UPGRADE", game.WaitForScreen("MainUI MU_UPGRADE", 10));
             }
         }
+
+        // D12: a cleared limit race ends in the lottery: the first card is the race's, one more costs gems after a YesNo.
+        [Fact]
+        public void D12_AClearedLimitRacesLotteryGivesOneCardFreeAndOneMoreForGems()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                lobby.Reset(10);
+                game.Run("click OnClick_Race", "wait 1", "click limitRace_", "wait 2", "click OnClick_Select", "wait 2", "click items__0", "wait 2", "click OnClick_SpeedRace", "click OnClick_RaceStart");
+                Assert.Contains("SubUI SU_RACE_RESULT_POTENTIAL_REWARDS2", game.WaitForScreen("SubUI SU_RACE_RESULT_POTENTIAL_REWARDS2", 150));
+                int gems = lobby.Account.Gem, items = lobby.Account.Materials.Values.Sum();
+                game.Run("wait 6", "click OnClick_RewardCard1", "wait 1");
+                Assert.Contains("Try again for 10?", game.Run("click OnClick_RewardCard2", "wait 0.5", "screen"));
+                game.Run("click OnClick_Yes", "wait 1");
+                Assert.Equal(gems - 10, lobby.Account.Gem);
+                Assert.Equal(items + 1, lobby.Account.Materials.Values.Sum());
+                Assert.Contains("button ContinueBtn: OnClick_Continue", game.Run("wait 1", "screen"));
+            }
+        }
+
+        // D13: retrying a given-up race starts the stage again on the server (another play) and the race counts down anew.
+        [Fact]
+        public void D13_RetryFromTheFailureStartsTheStageAgain()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                RaceFromTheLobby(lobby);
+                game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "click OnClick_Yes");
+                game.WaitForScreen("OnClick_RetryRace", 30);
+                game.Run("wait 1", "click OnClick_RetryRace");
+                Assert.True(game.Commands.WaitFor(() => lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"] == 2, 30), "the second play");
+                Assert.True(game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 20), "the race runs again");
+                Assert.DoesNotContain("SubUI", game.Run("screen"));
+            }
+        }
+
+        // D15: sharing the success to Facebook as a guest ends at the game's own request to bind a Facebook account.
+        [Fact]
+        public void D15_SharingTheSuccessAsAGuestAsksToBindFacebook()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                RaceFromTheLobby(lobby);
+                game.WaitForScreen("SubUI SU_RACE_RESULT_SUCCESS_FAILED", 150);
+                Assert.Contains("Msg upload screen shot face book platform bind", game.Run("wait 0.5", "click OnClick_Share", "wait 0.5", "screen"));
+            }
+        }
     }
 }
