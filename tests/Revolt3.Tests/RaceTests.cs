@@ -260,5 +260,23 @@ namespace Revolt3.Tests
                 Assert.Contains("Msg upload screen shot face book platform bind", game.Run("wait 0.5", "click OnClick_Share", "wait 0.5", "screen"));
             }
         }
+
+        // D16 WGP: a class D grand prix race runs to its result: the server keeps the points the finish shows; continue goes back
+        // to the WGP popup.
+        [Fact]
+        public void D16_AWgpRaceEndsInItsResult()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                lobby.Reset(10);
+                game.Run("click OnClick_Race", "wait 1", "click wgpRace_", "wait 1", "click OnClick_WgpRankD", "wait 2", "click OnClick_RaceStart");
+                string screen = game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 150);
+                Assert.Contains("label Label_NewWGPPoint: \"+10 WGP points\"", screen);
+                Assert.Equal(10, lobby.Account.WgpPoints);
+                game.Run("click OnClick_Continue");
+                Assert.Contains("SubUI SU_POPUP_MODE_WGP", game.WaitForScreen("SubUI SU_POPUP_MODE_WGP", 30));
+            }
+        }
     }
 }
