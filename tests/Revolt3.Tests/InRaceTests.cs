@@ -6,27 +6,29 @@ using Xunit;
 
 namespace Revolt3.Tests
 {
-    // One campaign race opened the way RaceTests opens it (its StartRace), shared by the in-race jobs that leave it running:
+    // One campaign race from a guest's lobby (RaceTests.LobbyRace), shared by the in-race jobs that leave it running:
     // the camera, nitro, flip, auto-race and pause buttons of the stage HUD, clicked through the player's commands.
     public sealed class InRace : System.IDisposable
     {
         readonly RaceTests m_Before = new RaceTests();     // the once-per-process state RaceTests puts back
+        readonly ModeLobby m_Lobby;
         internal readonly GameSession Game;
 
         public InRace() : this(true)
         {
         }
 
-        internal InRace(bool countdownOver)
+        internal InRace(bool countdownOver, string raceType = "OnClick_SpeedRace")
         {
-            Game = RaceTests.StartRace(countdownOver);
+            m_Lobby = RaceTests.LobbyRace(countdownOver, raceType);
+            Game = m_Lobby.Game;
         }
 
         public static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
 
         public void Dispose()
         {
-            Game.Dispose();
+            m_Lobby.Dispose();
             m_Before.Dispose();
         }
     }
@@ -79,15 +81,15 @@ namespace Revolt3.Tests
             Assert.DoesNotContain("NGUI_FlipButton", m_Game.Run("screen"));
         }
 
-        // D7: auto-race is a VIP's; a new account is told so, a VIP who has cleared the stage has the AI drive.
+        // D7: auto-race needs a VIP level that allows it (a new account is VIP 1) and the stage cleared: a new account is told
+        // to clear it first; once cleared, the AI drives.
         [Fact]
         public void AutoRaceIsForVipsOnClearedStages()
         {
             string screen = m_Game.Run("click OnClick_AutoRace", "wait 0.3", "screen");
             Assert.False(GameManager.Instance.IsAutoRace);
-            Assert.Contains("label labAutoRaceDesc: \"" + string.Format(Constants.STR.AutoRace_VIP, 2) + "\"", screen);
+            Assert.Contains("label labAutoRaceDesc: \"" + Constants.STR.AutoRace_Clear + "\"", screen);
 
-            GameManager.Instance.UserData.AutoplayVIP = true;
             GameManager.Instance.UserData.SetCampaignClearInfo(Boomlagoon.JSON.JSONObject.Parse("{\"stageid\":" + GameManager.Instance.CurrentStageID + ",\"sucess\":1}"));   // as the server sends a cleared stage
             m_Game.Run("click OnClick_AutoRace", "wait 0.5");
             Assert.True(GameManager.Instance.IsAutoRace);
@@ -166,8 +168,9 @@ namespace Revolt3.Tests
         [Fact]
         public void DrivingThroughAnItemBoxGivesAnItemTheItemButtonFires()
         {
-            using (GameSession game = RaceTests.StartRace(true, MyData.Data.ePlayType.Item))
+            using (InRace race = new InRace(true, "OnClick_ItemRace"))
             {
+                GameSession game = race.Game;
                 ItemController items = InRace.Local.GetComponentInChildren<ItemController>();
                 Assert.False(items.IsHaveItem());
                 Assert.True(game.Commands.WaitFor(() => items.IsHaveItem(), 20), "an item from the box");

@@ -10,7 +10,7 @@ namespace Revolt3.Tests
 {
     // A campaign race run by the game itself on the stand-in: loading (MU_LOBBY_TO_RACE), the intro (MU_CAMERA_SCENE),
     // the countdown and the race (MU_STAGE), driven through the player's commands from a guest's lobby through the campaign
-    // popup. StartRace opens it quicker (no server) the way that popup's OnClick_RaceStart does, for the in-race jobs.
+    // popup (LobbyRace also serves the in-race jobs).
     [Collection("Player")]
     public class RaceTests : System.IDisposable
     {
@@ -28,53 +28,12 @@ namespace Revolt3.Tests
             ProudNetClient.Listener.globalCallback = m_GlobalCallback;
         }
 
-        const int Stage = 1001;
-        static string s_Tables;
-
-        // The game's tables built once per run the way the patch server builds them.
-        static string Tables
-        {
-            get
-            {
-                if (s_Tables == null)
-                {
-                    string dir = Path.Combine(Path.GetTempPath(), "revolt3-race-tables-" + System.Guid.NewGuid().ToString("N"));
-                    Revolt3.Server.PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), dir);
-                    MyData.Data.DataManager.CloseDB();
-                    s_Tables = Path.Combine(dir, "SqliteData.db");
-                }
-                return s_Tables;
-            }
-        }
-
-        // A fresh install with the downloaded tables and the first car, in the campaign stage's race once the countdown is over.
-        internal static GameSession StartRace(bool countdownOver = true, MyData.Data.ePlayType mode = MyData.Data.ePlayType.Speed)
-        {
-            string tables = Tables;
-            GameSession game = new GameSession();
-            game.Commands.Wait(1);
-            MyData.Data.DataManager.CloseDB();
-            File.Copy(tables, MyData.Common.DbFilePath, true);
-            GameManager.Instance.InitDefaultData();
-            try { GameManager.Instance.UserData.FirstCarSetting(); }
-            catch (System.ArgumentException) { }    // its Save: the scene's EncryptedPlayerPrefs key is the lead's
-            GameManager.Instance.UserData.InitCargoList();
-
-            LobbyToRaceValue value = new LobbyToRaceValue { GameMode_ = eGameMode.CAMPAIGN, raceMode_ = mode, stageID_ = Stage };
-            value.trackID_ = mode == MyData.Data.ePlayType.Item ? MyData.Data.DataManager.GetRV3_CampaignModeTable(Stage).TrackIDItem : MyData.Data.DataManager.GetRV3_CampaignModeTable(Stage).TrackIDSpeed;
-            UISystem.UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY_TO_RACE, value);
-
-            Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
-            if (countdownOver) Assert.True(game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
-            return game;
-        }
-
         // The campaign's first stage from the lobby, as a user picks it: mode select, campaign tile, chapter 1's first stage, its popup's start.
-        static void StartCampaignStage(GameSession game)
+        static void StartCampaignStage(GameSession game, string raceType = "OnClick_SpeedRace")
         {
             game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1");
             Assert.Contains("SubUI SU_POPUP_MODE_CAMPAIGN", game.Run("click stageBtnArray__0", "wait 1", "screen"));
-            game.Run("click OnClick_SpeedRace", "click OnClick_RaceStart");
+            game.Run("click " + raceType, "click OnClick_RaceStart");
             Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
         }
 
@@ -134,13 +93,20 @@ namespace Revolt3.Tests
 
         static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
 
-        // The campaign's first stage from a new guest's lobby, once the talk is read and the countdown is over.
-        static void RaceFromTheLobby(ModeLobby lobby)
+        // The campaign's first stage (a speed or item race) from a new guest's lobby, once the talk is read (and the countdown is over).
+        static void RaceFromTheLobby(ModeLobby lobby, bool countdownOver = true, string raceType = "OnClick_SpeedRace")
         {
             lobby.Reset(1);
-            StartCampaignStage(lobby.Game);
+            StartCampaignStage(lobby.Game, raceType);
             ReadTheTalk(lobby.Game);
-            Assert.True(lobby.Game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
+            if (countdownOver) Assert.True(lobby.Game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
+        }
+
+        internal static ModeLobby LobbyRace(bool countdownOver = true, string raceType = "OnClick_SpeedRace")
+        {
+            ModeLobby lobby = new ModeLobby();
+            RaceFromTheLobby(lobby, countdownOver, raceType);
+            return lobby;
         }
 
         // D1: the default control scheme (ButtonA) accelerates by itself: the pad's buttons brake and steer.
