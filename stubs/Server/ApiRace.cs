@@ -87,9 +87,10 @@ namespace Revolt3.Server
             return type == eTicketType.Battery ? HttpResult.ERR_NOT_ENOUGH_BATTERY : type == eTicketType.Token ? HttpResult.ERR_NOT_ENOUGH_TOKEN : HttpResult.ERR_NOT_ENOUGH_TICKET;
         }
 
+        // the game counts VIP from level 1 (UserData.Info.ApplyVIPLevel)
         static RV3_VIPTable Vip(Account a)
         {
-            return DataManager.GetRV3_VIPTable(a.VipLevel);
+            return DataManager.GetRV3_VIPTable(Math.Max(1, a.VipLevel));
         }
 
         // {stageId, batCount, ticketCount, tokenCount}: the stage's EnterBattery of the energy, from EnterLevel on.

@@ -343,6 +343,9 @@ namespace UnityEngine
                 if (type == typeof(GameObject)) return t.m_GameObject;
                 return type == typeof(Transform) ? t : t.GetComponent(type) ?? throw new ArgumentException(text);
             }
+            // an asset the prefab refers to (a texture): the resource at the path, blank art when there is none
+            if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+                return Resources.Load(text, type) ?? throw new ArgumentException(text);
             if (type.IsEnum) return Enum.Parse(type, text, true);
             if (type == typeof(string)) return text;
             if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Vector4) || type == typeof(Quaternion) || type == typeof(Color))

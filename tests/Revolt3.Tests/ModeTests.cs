@@ -142,4 +142,118 @@ public class ModeTests : IClassFixture<ModeLobby>
         Assert.Contains("Season ranking", screen);
         Assert.Contains("label Label_Level: \"10\"", screen);
     }
+
+    // C4: a stage's car button lists the cars the account has (a second car given on the server); a card switches the car.
+    [Fact]
+    public void C4_TheCarPickShowsTheCarsAndSwitchesTheCarToRaceWith()
+    {
+        Revolt3.Server.ApiState.AddCar(m_Lobby.Account, MyData.Data.DataManager.GetRV3_CarJointTable(1002));
+        m_Lobby.Reset(1);
+        m_Game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1", "click stageBtnArray__0", "wait 1");
+        string screen = m_Game.Run("click OnClick_CarSelect", "wait 2", "screen");
+        Assert.Contains("SubUI SU_POPUP_CARGO_MODE", screen);
+        Assert.Contains("label labCarName_: \"Dash\"", screen);
+        Assert.Contains("label labCarName_: \"Mudkicker\"", screen);
+        Assert.Contains("SubUI SU_POPUP_CARGO_CHANGE", m_Game.Run("click item__1", "wait 1", "screen"));
+        m_Game.Run("click OnClick_Confirm", "wait 2");
+        Assert.Equal(1002, m_Lobby.Account.SelectCar);
+        Assert.Equal(1002, GameManager.Instance.UserData.SelectedCarTableData.CarJointID);
+        // back to the first car (the selected one is listed first) for the other cases
+        m_Game.Run("click item__1", "wait 1", "click OnClick_Confirm", "wait 2");
+        Assert.Equal(1001, m_Lobby.Account.SelectCar);
+    }
+
+    // C6: a limit stage with no tries left offers more for gems; bought, the stage's tries start over.
+    [Fact]
+    public void C6_ALimitStageOutOfTriesSellsMoreAndThenWaitsForTomorrow()
+    {
+        // the game's VIP level starts at 1
+        MyData.Data.RV3_VIPTable vip = MyData.Data.DataManager.GetRV3_VIPTable(1);
+        int tries = vip.VIPLimitRetryCount;
+        m_Lobby.Account.Stages[1001] = new System.Collections.Generic.Dictionary<string, int> { { "stageid", 1001 }, { "sucess", 0 }, { "play_count", tries }, { "buy_count", 0 } };
+        m_Lobby.Account.Gem = 10;
+        m_Lobby.Reset(10);
+        m_Game.Run("click OnClick_Race", "wait 1", "click limitRace_", "wait 2", "click OnClick_Select", "wait 2", "click items__0", "wait 2");
+        string screen = m_Game.Run("click OnClick_RaceStart", "wait 1", "screen");
+        Assert.Contains("SubUI SU_MSGBOX_TICKETS_REFRESH", screen);
+        Assert.Contains("Limit refresh", screen);
+        m_Game.Run("click OnClick_Continue", "wait 2");
+        Assert.Equal(0, m_Lobby.Account.Stages[1001]["play_count"]);
+        Assert.Equal(1, m_Lobby.Account.Stages[1001]["buy_count"]);
+        Assert.Equal(10 - Revolt3.Constants.GlobalWeight_INT.LimitRecharge, m_Lobby.Account.Gem);
+        Assert.DoesNotContain("SU_MSGBOX_TICKETS_REFRESH", m_Game.Run("screen"));
+
+        // the day's purchases used up: the code's own answer, no price
+        m_Lobby.Account.Stages[1001]["play_count"] = tries;
+        m_Lobby.Account.Stages[1001]["buy_count"] = vip.VIPLimitRechargeCount;
+        m_Lobby.Reset(10);
+        m_Game.Run("click OnClick_Race", "wait 1", "click limitRace_", "wait 2", "click OnClick_Select", "wait 2", "click items__0", "wait 2");
+        screen = m_Game.Run("click OnClick_RaceStart", "wait 1", "screen");
+        Assert.Contains("Recharges tomorrow", screen);
+        string popup = screen.Substring(screen.IndexOf("SU_MSGBOX_TICKETS_REFRESH"));
+        popup = popup.Substring(0, popup.IndexOf("UI uExitMenu"));
+        Assert.Contains("button BtnConfirm: Onclick_Cancel", popup);
+        Assert.DoesNotContain("OnClick_Continue", popup);
+        m_Lobby.Account.Stages[1001]["play_count"] = 0;
+        m_Lobby.Account.Stages[1001]["buy_count"] = 0;
+    }
+
+    // C7: a race start with the battery short offers a refill for gems (from the car pick's start button); without the
+    // gems the game says so.
+    [Fact]
+    public void C7_AStartShortOfBatteryRefillsItForGems()
+    {
+        Revolt3.Server.Energy battery = m_Lobby.Account.Energies[MyData.Data.eTicketType.Battery];
+        battery.Count = 0;
+        m_Lobby.Account.Gem = 10;
+        m_Lobby.Reset(1);
+        m_Game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1", "click stageBtnArray__0", "wait 1", "click OnClick_CarSelect", "wait 2");
+        string screen = m_Game.Run("click OnClick_RaceStart", "wait 2", "screen");
+        Assert.Contains("SubUI SU_MSGBOX_TICKETS_REFRESH", screen);
+        Assert.Contains("label labLabel_: \"10\"", screen.Substring(screen.IndexOf("SU_MSGBOX_TICKETS_REFRESH")));
+        m_Game.Run("click OnClick_Continue", "wait 2");
+        Assert.Equal(30, battery.Count);
+        Assert.Equal(0, m_Lobby.Account.Gem);
+
+        // the server's battery spent again: its answer to the start offers the refill, which the gems no longer pay
+        battery.Count = 0;
+        m_Game.Run("click OnClick_RaceStart", "wait 2");
+        screen = m_Game.Run("click OnClick_Continue", "wait 2", "screen");
+        Assert.Contains("Not enough gems.", screen);
+        Assert.Equal(0, battery.Count);
+        battery.Count = 30;
+    }
+
+    // C18: the lobby's trial button (from TrialOpenLevel) shows the trial cars and their tracks; the race runs locally and
+    // its result offers the car, a store purchase that the store stand-in leaves unpaid; back to the lobby.
+    [Fact]
+    public void Y_C18_ATrialRaceEndsInTheOfferOfItsCar()
+    {
+        m_Lobby.Account.Gem = 10;
+        m_Lobby.Reset(1);
+        Assert.Contains("Msg not open trial", m_Game.Run("click OnClickTrialMode", "wait 1", "screen"));
+        m_Lobby.Reset(Revolt3.Constants.GlobalWeight_INT.TrialOpenLevel);
+        m_Game.Run("click OnClickTrialMode", "wait 3");
+        // the first visit's talk
+        for (int i = 0; i < 5 && m_Game.Run("screen").Contains("SU_SCENARIO_CHAPTER"); i++) m_Game.Run("click UpdateTalk", "wait 1");
+        string screen = m_Game.Run("wait 3", "screen");
+        Assert.Contains("MainUI MU_SHOWROOM_TRIAL", screen);
+        Assert.Contains("label mLabelName: \"Titan\"", screen);
+        screen = m_Game.Run("click btnCar_02", "wait 4", "click MapItem_2", "wait 1", "screen");
+        Assert.Contains("label labName_: \"Titan\"", screen);
+        Assert.Contains("label mLabelMapName: \"Town Alley\"", screen);
+        m_Game.Run("click OnClickRaceStart");
+        Assert.Contains("MainUI MU_STAGE", m_Game.WaitForScreen("MainUI MU_STAGE", 30));
+        Assert.Equal(eGameMode.TRIAL, GameManager.Instance.CurrentGameMode);
+        Assert.Equal(1003, CarManager.Instance.iTrialCarJointID);
+        screen = m_Game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 150);
+        Assert.Contains("label Label_TrialCarTitle: \"Titan\"", screen);
+        m_Game.Run("wait 2", "click OnClickBuyTrialCar", "wait 1");
+        Assert.Contains("Unable to purchase.", m_Game.Run("click OnClick_Yes", "wait 3", "screen"));
+        Assert.False(m_Lobby.Account.Cars.ContainsKey(1003));
+        m_Game.Run("click OnClick_Ok", "wait 1", "click OnClick_Continue");
+        Assert.Contains("MainUI MU_SHOWROOM_TRIAL", m_Game.WaitForScreen("MainUI MU_SHOWROOM_TRIAL", 30));
+        m_Game.Run("wait 3", "click OnClickBack");
+        Assert.Contains("MainUI MU_LOBBY (", m_Game.WaitForScreen("MainUI MU_LOBBY (", 30));
+    }
 }
