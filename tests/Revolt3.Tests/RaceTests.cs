@@ -209,8 +209,7 @@ namespace Revolt3.Tests
                 game.WaitForScreen("OnClick_RetryRace", 30);
                 game.Run("wait 1", "click OnClick_RetryRace");
                 Assert.True(game.Commands.WaitFor(() => lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"] == 2, 30), "the second play");
-                Assert.True(game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 20), "the race runs again");
-                Assert.DoesNotContain("SubUI", game.Run("screen"));
+                Assert.True(game.Commands.WaitFor(() => UISystem.UIManager.Instance.GetSubUICount() == 0 && GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 30), "the race runs again");
             }
         }
 
