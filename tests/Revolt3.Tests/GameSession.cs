@@ -9,10 +9,13 @@ sealed class GameSession : IDisposable
     public readonly Commands Commands;
     public readonly StringWriter Output = new StringWriter();
     readonly string m_Data;
+    readonly bool m_TutorialDone;
 
-    public GameSession()
+    /// <summary>A fresh install; one whose player has not yet played the tutorial race starts with it (tutorialDone false).</summary>
+    public GameSession(bool tutorialDone = true)
     {
         m_Data = Path.Combine(Path.GetTempPath(), "revolt3-test-" + Guid.NewGuid().ToString("N"));
+        m_TutorialDone = tutorialDone;
         Start();
         // Game time runs at most 8 times real time, so the game's own timeouts (patch check, HTTP) leave the servers time to answer.
         Commands = new Commands { Out = Output, Pace = UnityEngine.Player.FrameStep / 8 };
@@ -25,6 +28,7 @@ sealed class GameSession : IDisposable
         NetworkManagerInit(false);
         ProudNetClient.HttpController.SetAccesstoken(string.Empty);
         UnityEngine.Player.PersistentDataPath = m_Data;
+        if (m_TutorialDone) UnityEngine.PlayerPrefs.SetInt("tutorial_clear", 1);
         UnityEngine.Player.ResourcesPath = Path.Combine(RepoRoot, "Resources");
         MyData.Common.DbFilePath = m_Data + "/files/SqliteData.db";
         Program.Start();

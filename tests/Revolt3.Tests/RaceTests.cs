@@ -243,5 +243,41 @@ namespace Revolt3.Tests
                 Assert.Contains("SubUI SU_POPUP_MODE_WGP", game.WaitForScreen("SubUI SU_POPUP_MODE_WGP", 30));
             }
         }
+
+        // C19: a new player's first start plays the tutorial race: its guides, the race, then the login and the lobby.
+        [Fact]
+        public void C19_AFirstStartPlaysTheTutorialRaceThenLogsIn()
+        {
+            int port = ServerFixture.InProcessPort;
+            System.Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:" + port + "/patch/");
+            System.Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", "http://127.0.0.1:" + port + "/");
+            try
+            {
+                using (GameSession game = new GameSession(false))
+                {
+                    game.Click("OnClick_Ok", 20);
+                    Assert.Contains("MainUI MU_LOAD_TUTORIAL_RACE", game.WaitForScreen("MU_LOAD_TUTORIAL_RACE", 20));
+                    // the guides' talks and pictures, each closed as it comes, while the car drives through the guide gates
+                    string talks = "";
+                    for (int i = 0; i < 120 && !game.Run("wait 1", "screen").Contains("SU_POPUP_LOGIN_SNS"); i++)
+                    {
+                        string screen = game.Run("screen");
+                        if (screen.Contains("SubUI SU_TUTORIAL_GUIDE (")) { talks += screen; game.Run("click UpdateTalk"); }
+                        else if (screen.Contains("SubUI SU_TUTORIAL_GUIDE_DESC")) game.Run("click OnBtnClose");
+                    }
+                    Assert.Contains("Press the accelerator to drive.", talks);
+                    Assert.Contains("Use the nitro to boost.", talks);
+                    Assert.Equal(1, PlayerPrefs.GetInt("tutorial_clear", 0));
+                    game.Click("OnClick_Guest", 20);
+                    game.Click("OnClick_Yes", 10);
+                    Assert.Contains("MainUI MU_LOBBY", game.WaitForScreen("MainUI MU_LOBBY", 30));
+                }
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", null);
+                System.Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", null);
+            }
+        }
     }
 }
