@@ -1,33 +1,19 @@
 using System;
+using Revolt3.Server;
 using Xunit;
 
-/// <summary>One new guest account in the lobby for the inventory and rewards jobs (F1-F7), its start popups closed.</summary>
-public sealed class InventoryGame : IDisposable
-{
-    internal readonly GameSession Game;
-
-    public InventoryGame()
-    {
-        Game = GameSession.LoggedIn();
-        Game.Click("OnBtnClose");       // the daily reward's result
-        Game.Click("OnClick_Close");    // the attendance board
-        Game.Click("OnClick_Yes");      // the guest account's reminder
-    }
-
-    public void Dispose()
-    {
-        Game.Dispose();
-    }
-}
-
+// Inventory and rewards (F1-F7): one guest in the lobby against the in-process HTTP stand-in, whose account a test gives
+// what its job spends.
 [Collection("Player")]
-public class InventoryTests : IClassFixture<InventoryGame>
+public class InventoryTests : IClassFixture<ModeLobby>
 {
+    readonly ModeLobby m_Lobby;
     readonly GameSession m_Game;
 
-    public InventoryTests(InventoryGame fixture)
+    public InventoryTests(ModeLobby lobby)
     {
-        m_Game = fixture.Game;
+        m_Lobby = lobby;
+        m_Game = lobby.Game;
     }
 
     // Back to the lobby: the back key closes the popups one by one.
@@ -37,6 +23,19 @@ public class InventoryTests : IClassFixture<InventoryGame>
         {
             m_Game.Run("key Escape", "wait 0.5");
         }
+    }
+
+    // Gives the server's account what a job spends, then has the client read the account and its cubes again (as the
+    // lobby's loading does), back in the lobby.
+    void Give(Action<Account> give)
+    {
+        lock (Accounts.Sync)
+        {
+            give(m_Lobby.Account);
+        }
+        m_Lobby.Reset(m_Lobby.Account.Level);
+        Revolt3.NetworkManager.Instance.Container_GetList();
+        m_Game.Run("wait 1");
     }
 
     // F1: the top bar's inventory, a material tab, an item: its info.
@@ -66,6 +65,58 @@ public class InventoryTests : IClassFixture<InventoryGame>
         Assert.Contains("labValue_Total_: \"30\"", screen);
         Assert.Contains("labValue_Count_: \"0\"", screen);
         Assert.DoesNotContain("SU_MSGBOX", screen);
+        ToLobby();
+    }
+
+    // F2: rubber held, three sold: the server takes them and adds their price, the popup closes.
+    [Fact]
+    public void SellingAddsTheCoins()
+    {
+        Give(a => a.Materials[1] = 5);
+        int gold = m_Lobby.Account.Gold;
+        m_Game.Click("OnClick_Inven");
+        m_Game.Click("Rubber");
+        m_Game.Click("items__0");
+        m_Game.Click("OnClick_Sell");
+        m_Game.WaitForScreen("SU_POPUP_INVENTORY_SELL", 10);
+        m_Game.Run("type Input 3", "click OnClick_Button");
+        Assert.True(m_Game.Commands.WaitFor(() => m_Lobby.Account.Materials[1] == 2, 10));
+        Assert.Equal(gold + 3 * 10, m_Lobby.Account.Gold);      // RV3_ItemTable: rubber sells for 10
+        Assert.DoesNotContain("SU_POPUP_INVENTORY_SELL", m_Game.Run("wait 1", "screen"));
+        Assert.Equal(gold + 30, Revolt3.GameManager.Instance.UserData.MyInfo.gold);
+        ToLobby();
+    }
+
+    // F3: a bronze cube held: lifted (its timer starts on the server), then opened now for gems: the drops' result popup.
+    [Fact]
+    public void CubeLiftedThenOpenedForGems()
+    {
+        Give(a => { a.Containers[0] = 1; a.Gem = 100; });
+        m_Game.Click("OnClick_Inven");
+        m_Game.Run("click topMenu__1", "wait 0.5");
+        m_Game.Click("OnClick_LiftItem");
+        Assert.True(m_Game.Commands.WaitFor(() => m_Lobby.Account.ContainerOpen[0] != DateTime.MinValue, 10));
+        m_Game.Click("OnClick_Instantly");
+        m_Game.WaitForScreen("SU_MSGBOX_BUYIT", 10);
+        m_Game.Click("OnClick_Yes");
+        Assert.Contains("SU_POPUP_CUBEBOX_RESULT", m_Game.WaitForScreen("SU_POPUP_CUBEBOX_RESULT", 10));
+        Assert.Equal(0, m_Lobby.Account.Containers[0]);
+        Assert.True(m_Lobby.Account.Gem < 100);
+        ToLobby();
+    }
+
+    // F3: a cube lifted longer ago than its time opens for nothing.
+    [Fact]
+    public void CubeOpensOnceItsTimeIsUp()
+    {
+        Give(a => { a.Containers[1] = 1; a.ContainerOpen[1] = DateTime.Now.AddHours(-2); });
+        int gem = m_Lobby.Account.Gem;
+        m_Game.Click("OnClick_Inven");
+        m_Game.Run("click topMenu__1", "wait 0.5");
+        m_Game.Click("OnClick_Open");
+        Assert.Contains("SU_POPUP_CUBEBOX_RESULT", m_Game.WaitForScreen("SU_POPUP_CUBEBOX_RESULT", 10));
+        Assert.Equal(0, m_Lobby.Account.Containers[1]);
+        Assert.Equal(gem, m_Lobby.Account.Gem);
         ToLobby();
     }
 
@@ -110,6 +161,33 @@ public class InventoryTests : IClassFixture<InventoryGame>
         Assert.Contains("btnSuccess_: OnClick_Success", screen);
         m_Game.Run("click OnClick_AcceptAll", "wait 1");
         Assert.DoesNotContain("SU_MSGBOX", m_Game.Run("screen"));
+        ToLobby();
+    }
+
+    // F5: the first daily mission done on the server: its claim gives its reward and marks it claimed.
+    [Fact]
+    public void MissionClaimGivesItsReward()
+    {
+        MyData.Data.RV3_DailyChallangeTable row = MyData.Data.DataManager.GetRV3_DailyChallangeTable(1);
+        Give(a => { a.MissionDay = DateTime.Today; a.Missions[1] = row.DCCount; a.MissionsRewarded.Remove(1); });
+        int gold = m_Lobby.Account.Gold;
+        m_Game.Click("OnClick_Challenge");
+        m_Game.Click("btnSuccess_");
+        Assert.True(m_Game.Commands.WaitFor(() => m_Lobby.Account.MissionsRewarded.Contains(1), 10));
+        Assert.True(m_Lobby.Account.Gold > gold);
+        ToLobby();
+    }
+
+    // F6: a mail with coins: accepting it gives them and takes it off the list.
+    [Fact]
+    public void MailAcceptGivesItsItem()
+    {
+        Give(a => a.Mails.Add(new Mail { Index = a.NextMail++, Title = "Gift", Msg = "Coins", ItemType = MyData.Data.eRewardType.Coin, Qty = 500, Date = DateTime.Now }));
+        int gold = m_Lobby.Account.Gold;
+        m_Game.Click("OnClick_Notice");
+        m_Game.Click("OnClick_Accept");
+        Assert.True(m_Game.Commands.WaitFor(() => m_Lobby.Account.Mails.Count == 0, 10));
+        Assert.Equal(gold + 500, m_Lobby.Account.Gold);
         ToLobby();
     }
 
