@@ -88,9 +88,9 @@ namespace Revolt3.Server
             }
             if (slot < 0)
             {
-                // Step up: every part of the step installed, the step's StepUpCost in coins.
+                // Step up: every part of the step but the jump part installed, the step's StepUpCost in coins.
                 int next = parts[0][0];
-                if (next == 0 || installed.Take(parts.Length).Any(i => i == 0))
+                if (next == 0 || Enumerable.Range(0, Math.Min(parts.Length, installed.Length)).Any(i => parts[i][5] != Revolt3.Car.BaseStep.JumpPosition && installed[i] == 0))
                 {
                     return HttpResult.ERR_NOT_STEP_UP;
                 }
@@ -129,18 +129,18 @@ namespace Revolt3.Server
             return CarReply(a, car, r);
         }
 
-        // The parts of a step (the step table's rows of the id, in order, as the client's BaseStep holds them): NextID, StepUpCost, MaterialType, MaterialCost, CoinCost.
+        // The parts of a step (the step table's rows of the id, in order, as the client's BaseStep holds them): NextID, StepUpCost, MaterialType, MaterialCost, CoinCost, PartsPosition.
         static int[][] StepParts(ePartsType type, int id)
         {
             if (type == ePartsType.Operation)
             {
-                return (DataManager.GetRV3_CarOperationStepTable_ID(id) ?? new RV3_CarOperationStepTable[0]).Select(p => new[] { p.NextID, p.StepUpCost, p.MaterialType, p.MaterialCost, p.CoinCost }).ToArray();
+                return (DataManager.GetRV3_CarOperationStepTable_ID(id) ?? new RV3_CarOperationStepTable[0]).Select(p => new[] { p.NextID, p.StepUpCost, p.MaterialType, p.MaterialCost, p.CoinCost, (int)p.PartsPosition }).ToArray();
             }
             if (type == ePartsType.Control)
             {
-                return (DataManager.GetRV3_CarControlStepTable_ID(id) ?? new RV3_CarControlStepTable[0]).Select(p => new[] { p.NextID, p.StepUpCost, p.MaterialType, p.MaterialCost, p.CoinCost }).ToArray();
+                return (DataManager.GetRV3_CarControlStepTable_ID(id) ?? new RV3_CarControlStepTable[0]).Select(p => new[] { p.NextID, p.StepUpCost, p.MaterialType, p.MaterialCost, p.CoinCost, (int)p.PartsPosition }).ToArray();
             }
-            return (DataManager.GetRV3_CarTireStepTable_ID(id) ?? new RV3_CarTireStepTable[0]).Select(p => new[] { p.NextID, p.StepUpCost, p.MaterialType, p.MaterialCost, p.CoinCost }).ToArray();
+            return (DataManager.GetRV3_CarTireStepTable_ID(id) ?? new RV3_CarTireStepTable[0]).Select(p => new[] { p.NextID, p.StepUpCost, p.MaterialType, p.MaterialCost, p.CoinCost, (int)p.PartsPosition }).ToArray();
         }
 
         // {index: body id}: a new car of the body for CarKitValue of its kit.

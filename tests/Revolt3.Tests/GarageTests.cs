@@ -88,6 +88,8 @@ public class GarageGame : IDisposable
             for (int id = 1; id <= 4; id++) a.Materials[id] = 10;
             if (more != null) more(a);
         };
+        // the server's DataManager is this process's: let it open the new install's tables, not an earlier test's
+        MyData.Data.DataManager.CloseDB();
         Game = new GameSession();
         UnityEngine.Object.DontDestroyOnLoad(new GameObject("GarageServer", typeof(GarageServer)));
         // GameSession.LoggedIn's clicks, against this server
@@ -116,6 +118,19 @@ public class GarageGame : IDisposable
         Game.Click("OnClick_Garage");
         Game.WaitForScreen("popupList_", 10);
         Game.Run("set popupList_ " + sort, "wait 1");
+    }
+
+    /// <summary>Gives the server's account what a job spends (after what the login gives it), then has the client read the
+    /// account again, on the screen it is on.</summary>
+    internal void Give(Action<Account> give)
+    {
+        Action<Account> login = GarageServer.OnInfo;
+        GarageServer.OnInfo = a => { login(a); give(a); };
+        bool done = false;
+        Revolt3.NetworkManager.Instance.UserInfo(e => done = true);
+        Game.Commands.WaitFor(() => done, 30);
+        GarageServer.OnInfo = login;
+        Game.Run("wait 1");
     }
 
     /// <summary>The account the client is logged in as.</summary>
@@ -263,12 +278,15 @@ public class GarageTests : IClassFixture<GarageGame>
     }
 }
 
-/// <summary>The garage's game with a second car owned (Titan, to change to).</summary>
+/// <summary>The garage's game with a second car owned (Titan, to change to), the VIP level that installs a step's parts at
+/// once and the iron for the parts of either car's step.</summary>
 public sealed class GarageShowroomGame : GarageGame
 {
     public GarageShowroomGame() : base(a =>
     {
         if (!a.Cars.ContainsKey(1003)) ApiState.AddCar(a, MyData.Data.DataManager.GetRV3_CarJointTable(1003));
+        a.VipLevel = 3;
+        a.Materials[3] = 20;
     })
     {
     }
@@ -300,6 +318,29 @@ public class GarageShowroomTests : IClassFixture<GarageShowroomGame>
     }
 
     [Fact]
+    public void E6_AllPartsInstalledAtOnceThenTheStepGoesUp()
+    {
+        GameSession game = m_Garage.Game;
+        Car car = m_Garage.Account.Cars[m_Garage.Account.SelectCar];
+        int step = car.Operation;
+        game.Click("BtnUpgrade");
+        game.Click("operationItem_");
+        game.Click("OnClick_Install");      // uAllInstall: the step's parts one after another
+        Assert.True(game.Commands.WaitFor(() => car.OperationStep.Take(3).All(i => i == 1), 10));
+        Assert.Equal(0, car.OperationStep[3]);  // the jump part is not one of them
+
+        int gold = m_Garage.Account.Gold;
+        game.Click("OnClick_StepUp");
+        Assert.True(game.Commands.WaitFor(() => car.Operation != step, 10));
+        Assert.Equal(new[] { 0, 0, 0, 0 }, car.OperationStep);
+        Assert.True(m_Garage.Account.Gold < gold);
+        // the step-up animation played, the popup shows the kind's new step
+        string level = "label labLevel_: \"" + MyData.Data.DataManager.GetRV3_CarOperationStepTable_ID(car.Operation)[0].Step + "/3\"";
+        string parts = game.WaitForScreen(level, 20);
+        Assert.Contains(level, parts.Substring(parts.IndexOf("SubUI SU_POPUP_UPGRADE_PARTS")));
+    }
+
+    [Fact]
     public void E5_TheClassUpSpendsTheKitsAndCoinsAndShowsTheCar()
     {
         GameSession game = m_Garage.Game;
@@ -314,5 +355,60 @@ public class GarageShowroomTests : IClassFixture<GarageShowroomGame>
         Assert.Contains("MainUI MU_SHOWROOM", game.WaitForScreen("MainUI MU_SHOWROOM", 10));
         game.Click("OnClick_Yes");
         game.WaitForScreen("MainUI MU_LOBBY", 10);
+    }
+}
+
+// The jobs that add the Mudkicker to the account (on a game of their own, with the Titan: the RC book's first collection
+// lacks only the Mudkicker): assembled from its kits, or held for the collection's reward.
+[Collection("Player")]
+public class GarageCollectionTests : IClassFixture<GarageShowroomGame>
+{
+    readonly GarageGame m_Garage;
+    readonly GameSession m_Game;
+
+    public GarageCollectionTests(GarageShowroomGame garage)
+    {
+        m_Garage = garage;
+        m_Game = garage.Game;
+        garage.ToLobby();
+    }
+
+    [Fact]
+    public void E4_TheKitsHeldAssembleTheCarFromItsInfoCard()
+    {
+        m_Game.Click("OnClick_Garage");
+        m_Game.WaitForScreen("popupList_", 10);
+        // the garage open (the lobby would assemble it by itself), the server gives the car's 20 kits
+        m_Garage.Give(a => { a.Cars.Remove(1002); a.Materials[112] = 20; });
+        int car = m_Garage.Account.SelectCar;
+        m_Game.Run("set popupList_ BUGGY", "wait 1", "click BtnInfo");
+        m_Game.Click("OnClick_NewCar");
+        m_Game.Click("OnClick_Yes");       // the mechanic's word
+        string showroom = m_Game.WaitForScreen("button Button_No: OnClick_No", 10);
+        Assert.Contains("MainUI MU_SHOWROOM", showroom);
+        Assert.Contains("label labName_: \"Mudkicker\"", showroom);
+        Assert.True(m_Garage.Account.Cars.ContainsKey(1002));
+        Assert.Equal(0, m_Garage.Account.Materials[112]);
+
+        m_Game.Click("Button_No");  // keep driving the car: back to the screen it was assembled on
+        Assert.True(m_Game.Commands.WaitFor(() => !m_Game.Commands.Screen().Contains("MainUI MU_SHOWROOM"), 10));
+        Assert.Equal(car, m_Garage.Account.SelectCar);
+    }
+
+    [Fact]
+    public void E9_AFullCollectionGivesItsRewardOnce()
+    {
+        m_Garage.Give(a =>
+        {
+            if (!a.Cars.ContainsKey(1002)) ApiState.AddCar(a, MyData.Data.DataManager.GetRV3_CarJointTable(1002));
+            a.Collections.Clear();
+        });
+        int gold = m_Garage.Account.Gold;
+        m_Game.Click("OnClick_RcBook");
+        Assert.Contains("label labRatio_: \"3/3\"", m_Game.WaitForScreen("labRatio_", 10));
+        m_Game.Click("OnClick_Accept");
+        Assert.True(m_Game.Commands.WaitFor(() => m_Garage.Account.Collections.Contains(1), 10));
+        Assert.True(m_Garage.Account.Gold > gold);
+        Assert.DoesNotContain("OnClick_Accept", m_Game.Run("wait 1", "screen"));
     }
 }

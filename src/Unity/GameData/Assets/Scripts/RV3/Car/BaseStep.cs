@@ -41,7 +41,13 @@ namespace Revolt3.Car
         public int Step { get; private set; }
         public int NextID { get; private set; }
         public int StepUpCost { get; private set; }
-        public int MaxStepCount { get { return parts_.Length; } }
+        /// <summary>
+        /// The parts a step-up needs: all but the jump part (the parts popup's fourth slot, PartsPosition 4), which the
+        /// popup, uAllInstall and uUpgrade leave out of the count.
+        /// </summary>
+        public int MaxStepCount { get { return System.Array.FindAll( parts_, p => ( int )p.PartsPosition != JumpPosition ).Length; } }
+
+        public const int JumpPosition = 4;
 
         private System.Func<int, BaseStep> load_;
 
