@@ -268,13 +268,16 @@ public class GarageTests : IClassFixture<GarageGame>
     }
 
     [Fact]
-    public void E9_TheRcBookShowsHowMuchOfACollectionIsHeld()
+    public void E9_TheRcBookShowsHowMuchOfACollectionIsHeldAndHoldsItsReward()
     {
         m_Game.Click("OnClick_RcBook");
         string book = m_Game.WaitForScreen("labRatio_", 10);
         Assert.Contains("SubUI SU_POPUP_RCBOOK", book);
         Assert.Contains("label labRatio_: \"1/3\"", book);
         Assert.Contains("\"Titan\"", book);
+        // its reward waits for the whole collection: the claim is off, nothing is sent
+        m_Game.Run("click OnClick_Accept", "wait 1");
+        Assert.Empty(m_Garage.Account.Collections);
     }
 }
 

@@ -38,6 +38,13 @@ public class InventoryTests : IClassFixture<ModeLobby>
         m_Game.Run("wait 1");
     }
 
+    // The top bar's inventory, its reward cubes tab.
+    void CubesTab()
+    {
+        m_Game.Click("OnClick_Inven");
+        m_Game.Run("click topMenu__1", "wait 0.5");
+    }
+
     // F1: the top bar's inventory, a material tab, an item: its info.
     [Fact]
     public void MaterialShowsItsInfo()
@@ -79,7 +86,7 @@ public class InventoryTests : IClassFixture<ModeLobby>
         m_Game.Click("items__0");
         m_Game.Click("OnClick_Sell");
         m_Game.WaitForScreen("SU_POPUP_INVENTORY_SELL", 10);
-        m_Game.Run("type Input 3", "click OnClick_Button");
+        m_Game.Run("wait 0.5", "type Input 3", "click OnClick_Button");     // once the popup is open
         Assert.True(m_Game.Commands.WaitFor(() => m_Lobby.Account.Materials[1] == 2, 10));
         Assert.Equal(gold + 3 * 10, m_Lobby.Account.Gold);      // RV3_ItemTable: rubber sells for 10
         Assert.DoesNotContain("SU_POPUP_INVENTORY_SELL", m_Game.Run("wait 1", "screen"));
@@ -91,9 +98,8 @@ public class InventoryTests : IClassFixture<ModeLobby>
     [Fact]
     public void CubeLiftedThenOpenedForGems()
     {
-        Give(a => { a.Containers[0] = 1; a.Gem = 100; });
-        m_Game.Click("OnClick_Inven");
-        m_Game.Run("click topMenu__1", "wait 0.5");
+        Give(a => { a.Containers[0] = 1; a.ContainerOpen[0] = DateTime.MinValue; a.Gem = 100; });
+        CubesTab();
         m_Game.Click("OnClick_LiftItem");
         Assert.True(m_Game.Commands.WaitFor(() => m_Lobby.Account.ContainerOpen[0] != DateTime.MinValue, 10));
         m_Game.Click("OnClick_Instantly");
@@ -111,8 +117,7 @@ public class InventoryTests : IClassFixture<ModeLobby>
     {
         Give(a => { a.Containers[1] = 1; a.ContainerOpen[1] = DateTime.Now.AddHours(-2); });
         int gem = m_Lobby.Account.Gem;
-        m_Game.Click("OnClick_Inven");
-        m_Game.Run("click topMenu__1", "wait 0.5");
+        CubesTab();
         m_Game.Click("OnClick_Open");
         Assert.Contains("SU_POPUP_CUBEBOX_RESULT", m_Game.WaitForScreen("SU_POPUP_CUBEBOX_RESULT", 10));
         Assert.Equal(0, m_Lobby.Account.Containers[1]);
@@ -120,13 +125,29 @@ public class InventoryTests : IClassFixture<ModeLobby>
         ToLobby();
     }
 
-    // F3: the reward cubes tab, one slot a container level (the server's list, the level's row and its item); a new
-    // account holds none, so each offers only the lift button, off.
+    // F3: a bronze cube lifted (ten minutes to go) without the gems to open it now: the code's own message, nothing opened.
+    [Fact]
+    public void CubeOpenedNowWithoutGemsIsRefused()
+    {
+        Give(a => { a.Containers[0] = 1; a.ContainerOpen[0] = DateTime.MinValue; a.Gem = 0; });
+        CubesTab();
+        m_Game.Click("OnClick_LiftItem");
+        m_Game.Click("OnClick_Instantly");
+        string screen = m_Game.WaitForScreen(Revolt3.Constants.STR.NeedMoreMsg_Gem, 10);
+        Assert.Contains("SU_MSGBOX_YESNO", screen);
+        Assert.DoesNotContain("SU_MSGBOX_BUYIT", screen);
+        Assert.Equal(1, m_Lobby.Account.Containers[0]);
+        m_Game.Run("click OnClick_No", "wait 0.5");
+        ToLobby();
+    }
+
+    // F3: the reward cubes tab, one slot a container level (the server's list, the level's row and its item); an
+    // account that holds none sees only the lift button, off.
     [Fact]
     public void CubesTabListsTheLevels()
     {
-        m_Game.Click("OnClick_Inven");
-        m_Game.Run("click topMenu__1", "wait 0.5");
+        Give(a => { Array.Clear(a.Containers, 0, a.Containers.Length); Array.Clear(a.ContainerOpen, 0, a.ContainerOpen.Length); });
+        CubesTab();
         string screen = m_Game.WaitForScreen("Gold container", 10);
         Assert.Contains("labTitle_: \"Bronze container\"", screen);
         Assert.Contains("labTitle_: \"Silver container\"", screen);
