@@ -71,23 +71,24 @@ public class GarageGame : IDisposable
 {
     internal readonly GameSession Game;
 
-    public GarageGame() : this(null)
+    public GarageGame() : this(Gifts)
     {
     }
 
-    /// <summary>The account is also given what `more` gives it at its login.</summary>
-    protected GarageGame(Action<Account> more)
+    /// <summary>What the garage's jobs spend: coins, the first car's kits (class-up), part materials.</summary>
+    protected static void Gifts(Account a)
+    {
+        a.Gold = 100000;
+        a.Materials[111] = 5;
+        for (int id = 1; id <= 4; id++) a.Materials[id] = 10;
+    }
+
+    /// <summary>The account is given what `login` gives it at its login (a new account's own if null).</summary>
+    protected GarageGame(Action<Account> login)
     {
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", GarageServer.Url + "patch/");
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", GarageServer.Url);
-        // what the garage's jobs spend: coins, the first car's kits (class-up), part materials
-        GarageServer.OnInfo = a =>
-        {
-            a.Gold = 100000;
-            a.Materials[111] = 5;
-            for (int id = 1; id <= 4; id++) a.Materials[id] = 10;
-            if (more != null) more(a);
-        };
+        GarageServer.OnInfo = login;
         // the server's DataManager is this process's: let it open the new install's tables, not an earlier test's
         MyData.Data.DataManager.CloseDB();
         Game = new GameSession();
@@ -125,7 +126,7 @@ public class GarageGame : IDisposable
     internal void Give(Action<Account> give)
     {
         Action<Account> login = GarageServer.OnInfo;
-        GarageServer.OnInfo = a => { login(a); give(a); };
+        GarageServer.OnInfo = a => { if (login != null) login(a); give(a); };
         bool done = false;
         Revolt3.NetworkManager.Instance.UserInfo(e => done = true);
         Game.Commands.WaitFor(() => done, 30);
@@ -287,6 +288,7 @@ public sealed class GarageShowroomGame : GarageGame
 {
     public GarageShowroomGame() : base(a =>
     {
+        Gifts(a);
         if (!a.Cars.ContainsKey(1003)) ApiState.AddCar(a, MyData.Data.DataManager.GetRV3_CarJointTable(1003));
         a.VipLevel = 3;
         a.Materials[3] = 20;

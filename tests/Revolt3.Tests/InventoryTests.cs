@@ -2,18 +2,26 @@ using System;
 using Revolt3.Server;
 using Xunit;
 
-// Inventory and rewards (F1-F7): one guest in the lobby against the in-process HTTP stand-in, whose account a test gives
-// what its job spends.
-[Collection("Player")]
-public class InventoryTests : IClassFixture<ModeLobby>
+/// <summary>A new guest account in the lobby against the garage's server (the stand-in answering on the game's frames),
+/// given nothing at its login.</summary>
+public sealed class InventoryGame : GarageGame
 {
-    readonly ModeLobby m_Lobby;
+    public InventoryGame() : base(null)
+    {
+    }
+}
+
+// Inventory and rewards (F1-F7): each test gives the server's account what its job spends.
+[Collection("Player")]
+public class InventoryTests : IClassFixture<InventoryGame>
+{
+    readonly InventoryGame m_Inventory;
     readonly GameSession m_Game;
 
-    public InventoryTests(ModeLobby lobby)
+    public InventoryTests(InventoryGame inventory)
     {
-        m_Lobby = lobby;
-        m_Game = lobby.Game;
+        m_Inventory = inventory;
+        m_Game = inventory.Game;
     }
 
     // Back to the lobby: the back key closes the popups one by one.
@@ -29,13 +37,11 @@ public class InventoryTests : IClassFixture<ModeLobby>
     // lobby's loading does), back in the lobby.
     void Give(Action<Account> give)
     {
-        lock (Accounts.Sync)
-        {
-            give(m_Lobby.Account);
-        }
-        m_Lobby.Reset(m_Lobby.Account.Level);
+        m_Inventory.Give(give);
         Revolt3.NetworkManager.Instance.Container_GetList();
         m_Game.Run("wait 1");
+        UISystem.UIManager.Instance.CloseSubUIAll();
+        m_Game.Run("wait 0.5");
     }
 
     // The top bar's inventory, its reward cubes tab.
@@ -80,15 +86,15 @@ public class InventoryTests : IClassFixture<ModeLobby>
     public void SellingAddsTheCoins()
     {
         Give(a => a.Materials[1] = 5);
-        int gold = m_Lobby.Account.Gold;
+        int gold = m_Inventory.Account.Gold;
         m_Game.Click("OnClick_Inven");
         m_Game.Click("Rubber");
         m_Game.Click("items__0");
         m_Game.Click("OnClick_Sell");
         m_Game.WaitForScreen("SU_POPUP_INVENTORY_SELL", 10);
         m_Game.Run("wait 0.5", "type Input 3", "click OnClick_Button");     // once the popup is open
-        Assert.True(m_Game.Commands.WaitFor(() => m_Lobby.Account.Materials[1] == 2, 10));
-        Assert.Equal(gold + 3 * 10, m_Lobby.Account.Gold);      // RV3_ItemTable: rubber sells for 10
+        Assert.True(m_Game.Commands.WaitFor(() => m_Inventory.Account.Materials[1] == 2, 10));
+        Assert.Equal(gold + 3 * 10, m_Inventory.Account.Gold);      // RV3_ItemTable: rubber sells for 10
         Assert.DoesNotContain("SU_POPUP_INVENTORY_SELL", m_Game.Run("wait 1", "screen"));
         Assert.Equal(gold + 30, Revolt3.GameManager.Instance.UserData.MyInfo.gold);
         ToLobby();
@@ -101,13 +107,13 @@ public class InventoryTests : IClassFixture<ModeLobby>
         Give(a => { a.Containers[0] = 1; a.ContainerOpen[0] = DateTime.MinValue; a.Gem = 100; });
         CubesTab();
         m_Game.Click("OnClick_LiftItem");
-        Assert.True(m_Game.Commands.WaitFor(() => m_Lobby.Account.ContainerOpen[0] != DateTime.MinValue, 10));
+        Assert.True(m_Game.Commands.WaitFor(() => m_Inventory.Account.ContainerOpen[0] != DateTime.MinValue, 10));
         m_Game.Click("OnClick_Instantly");
         m_Game.WaitForScreen("SU_MSGBOX_BUYIT", 10);
         m_Game.Click("OnClick_Yes");
         Assert.Contains("SU_POPUP_CUBEBOX_RESULT", m_Game.WaitForScreen("SU_POPUP_CUBEBOX_RESULT", 10));
-        Assert.Equal(0, m_Lobby.Account.Containers[0]);
-        Assert.True(m_Lobby.Account.Gem < 100);
+        Assert.Equal(0, m_Inventory.Account.Containers[0]);
+        Assert.True(m_Inventory.Account.Gem < 100);
         ToLobby();
     }
 
@@ -116,12 +122,12 @@ public class InventoryTests : IClassFixture<ModeLobby>
     public void CubeOpensOnceItsTimeIsUp()
     {
         Give(a => { a.Containers[1] = 1; a.ContainerOpen[1] = DateTime.Now.AddHours(-2); });
-        int gem = m_Lobby.Account.Gem;
+        int gem = m_Inventory.Account.Gem;
         CubesTab();
         m_Game.Click("OnClick_Open");
         Assert.Contains("SU_POPUP_CUBEBOX_RESULT", m_Game.WaitForScreen("SU_POPUP_CUBEBOX_RESULT", 10));
-        Assert.Equal(0, m_Lobby.Account.Containers[1]);
-        Assert.Equal(gem, m_Lobby.Account.Gem);
+        Assert.Equal(0, m_Inventory.Account.Containers[1]);
+        Assert.Equal(gem, m_Inventory.Account.Gem);
         ToLobby();
     }
 
@@ -136,7 +142,7 @@ public class InventoryTests : IClassFixture<ModeLobby>
         string screen = m_Game.WaitForScreen(Revolt3.Constants.STR.NeedMoreMsg_Gem, 10);
         Assert.Contains("SU_MSGBOX_YESNO", screen);
         Assert.DoesNotContain("SU_MSGBOX_BUYIT", screen);
-        Assert.Equal(1, m_Lobby.Account.Containers[0]);
+        Assert.Equal(1, m_Inventory.Account.Containers[0]);
         m_Game.Run("click OnClick_No", "wait 0.5");
         ToLobby();
     }
@@ -191,11 +197,11 @@ public class InventoryTests : IClassFixture<ModeLobby>
     {
         MyData.Data.RV3_DailyChallangeTable row = MyData.Data.DataManager.GetRV3_DailyChallangeTable(1);
         Give(a => { a.MissionDay = DateTime.Today; a.Missions[1] = row.DCCount; a.MissionsRewarded.Remove(1); });
-        int gold = m_Lobby.Account.Gold;
+        int gold = m_Inventory.Account.Gold;
         m_Game.Click("OnClick_Challenge");
         m_Game.Click("btnSuccess_");
-        Assert.True(m_Game.Commands.WaitFor(() => m_Lobby.Account.MissionsRewarded.Contains(1), 10));
-        Assert.True(m_Lobby.Account.Gold > gold);
+        Assert.True(m_Game.Commands.WaitFor(() => m_Inventory.Account.MissionsRewarded.Contains(1), 10));
+        Assert.True(m_Inventory.Account.Gold > gold);
         ToLobby();
     }
 
@@ -204,11 +210,11 @@ public class InventoryTests : IClassFixture<ModeLobby>
     public void MailAcceptGivesItsItem()
     {
         Give(a => a.Mails.Add(new Mail { Index = a.NextMail++, Title = "Gift", Msg = "Coins", ItemType = MyData.Data.eRewardType.Coin, Qty = 500, Date = DateTime.Now }));
-        int gold = m_Lobby.Account.Gold;
+        int gold = m_Inventory.Account.Gold;
         m_Game.Click("OnClick_Notice");
         m_Game.Click("OnClick_Accept");
-        Assert.True(m_Game.Commands.WaitFor(() => m_Lobby.Account.Mails.Count == 0, 10));
-        Assert.Equal(gold + 500, m_Lobby.Account.Gold);
+        Assert.True(m_Game.Commands.WaitFor(() => m_Inventory.Account.Mails.Count == 0, 10));
+        Assert.Equal(gold + 500, m_Inventory.Account.Gold);
         ToLobby();
     }
 
