@@ -10,7 +10,7 @@ namespace Revolt3.Tests
 {
     // A campaign race run by the game itself on the stand-in: loading (MU_LOBBY_TO_RACE), the intro (MU_CAMERA_SCENE),
     // the countdown and the race (MU_STAGE), driven through the player's commands from a guest's lobby through the campaign
-    // popup. StartRace opens it quicker (no server) the way that popup's OnClick_RaceStart does, for the in-race jobs.
+    // popup (LobbyRace also serves the in-race jobs).
     [Collection("Player")]
     public class RaceTests : System.IDisposable
     {
@@ -28,53 +28,12 @@ namespace Revolt3.Tests
             ProudNetClient.Listener.globalCallback = m_GlobalCallback;
         }
 
-        const int Stage = 1001;
-        static string s_Tables;
-
-        // The game's tables built once per run the way the patch server builds them.
-        static string Tables
-        {
-            get
-            {
-                if (s_Tables == null)
-                {
-                    string dir = Path.Combine(Path.GetTempPath(), "revolt3-race-tables-" + System.Guid.NewGuid().ToString("N"));
-                    Revolt3.Server.PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), dir);
-                    MyData.Data.DataManager.CloseDB();
-                    s_Tables = Path.Combine(dir, "SqliteData.db");
-                }
-                return s_Tables;
-            }
-        }
-
-        // A fresh install with the downloaded tables and the first car, in the campaign stage's race once the countdown is over.
-        internal static GameSession StartRace(bool countdownOver = true, MyData.Data.ePlayType mode = MyData.Data.ePlayType.Speed)
-        {
-            string tables = Tables;
-            GameSession game = new GameSession();
-            game.Commands.Wait(1);
-            MyData.Data.DataManager.CloseDB();
-            File.Copy(tables, MyData.Common.DbFilePath, true);
-            GameManager.Instance.InitDefaultData();
-            try { GameManager.Instance.UserData.FirstCarSetting(); }
-            catch (System.ArgumentException) { }    // its Save: the scene's EncryptedPlayerPrefs key is the lead's
-            GameManager.Instance.UserData.InitCargoList();
-
-            LobbyToRaceValue value = new LobbyToRaceValue { GameMode_ = eGameMode.CAMPAIGN, raceMode_ = mode, stageID_ = Stage };
-            value.trackID_ = mode == MyData.Data.ePlayType.Item ? MyData.Data.DataManager.GetRV3_CampaignModeTable(Stage).TrackIDItem : MyData.Data.DataManager.GetRV3_CampaignModeTable(Stage).TrackIDSpeed;
-            UISystem.UIManager.Instance.OpenMainUI(eMainUI.MU_LOBBY_TO_RACE, value);
-
-            Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
-            if (countdownOver) Assert.True(game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
-            return game;
-        }
-
         // The campaign's first stage from the lobby, as a user picks it: mode select, campaign tile, chapter 1's first stage, its popup's start.
-        static void StartCampaignStage(GameSession game)
+        static void StartCampaignStage(GameSession game, string raceType = "OnClick_SpeedRace")
         {
             game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1");
             Assert.Contains("SubUI SU_POPUP_MODE_CAMPAIGN", game.Run("click stageBtnArray__0", "wait 1", "screen"));
-            game.Run("click OnClick_SpeedRace", "click OnClick_RaceStart");
+            game.Run("click " + raceType, "click OnClick_RaceStart");
             Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
         }
 
@@ -134,13 +93,20 @@ namespace Revolt3.Tests
 
         static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
 
-        // The campaign's first stage from a new guest's lobby, once the talk is read and the countdown is over.
-        static void RaceFromTheLobby(ModeLobby lobby)
+        // The campaign's first stage (a speed or item race) from a new guest's lobby, once the talk is read (and the countdown is over).
+        static void RaceFromTheLobby(ModeLobby lobby, bool countdownOver = true, string raceType = "OnClick_SpeedRace")
         {
             lobby.Reset(1);
-            StartCampaignStage(lobby.Game);
+            StartCampaignStage(lobby.Game, raceType);
             ReadTheTalk(lobby.Game);
-            Assert.True(lobby.Game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
+            if (countdownOver) Assert.True(lobby.Game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
+        }
+
+        internal static ModeLobby LobbyRace(bool countdownOver = true, string raceType = "OnClick_SpeedRace")
+        {
+            ModeLobby lobby = new ModeLobby();
+            RaceFromTheLobby(lobby, countdownOver, raceType);
+            return lobby;
         }
 
         // D1: the default control scheme (ButtonA) accelerates by itself: the pad's buttons brake and steer.
@@ -208,6 +174,74 @@ namespace Revolt3.Tests
                 Assert.Contains("label labTalk_: \"Upgrade your parts to go faster.\"", game.WaitForScreen("SubUI SU_SCENARIO_GUIDE", 30));
                 game.Run("wait 0.5", "click OnClick_Yes");
                 Assert.Contains("MainUI MU_UPGRADE", game.WaitForScreen("MainUI MU_UPGRADE", 10));
+            }
+        }
+
+        // D12: a cleared limit race ends in the lottery: the first card is the race's, one more costs gems after a YesNo.
+        [Fact]
+        public void D12_AClearedLimitRacesLotteryGivesOneCardFreeAndOneMoreForGems()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                lobby.Reset(10);
+                game.Run("click OnClick_Race", "wait 1", "click limitRace_", "wait 2", "click OnClick_Select", "wait 2", "click items__0", "wait 2", "click OnClick_SpeedRace", "click OnClick_RaceStart");
+                Assert.Contains("SubUI SU_RACE_RESULT_POTENTIAL_REWARDS2", game.WaitForScreen("SubUI SU_RACE_RESULT_POTENTIAL_REWARDS2", 150));
+                int gems = lobby.Account.Gem, items = lobby.Account.Materials.Values.Sum();
+                game.Run("wait 6", "click OnClick_RewardCard1", "wait 1");
+                Assert.Contains("Try again for 10?", game.Run("click OnClick_RewardCard2", "wait 0.5", "screen"));
+                game.Run("click OnClick_Yes", "wait 1");
+                Assert.Equal(gems - 10, lobby.Account.Gem);
+                Assert.Equal(items + 1, lobby.Account.Materials.Values.Sum());
+                Assert.Contains("button ContinueBtn: OnClick_Continue", game.Run("wait 1", "screen"));
+            }
+        }
+
+        // D13: retrying a given-up race starts the stage again on the server (another play) and the race counts down anew.
+        [Fact]
+        public void D13_RetryFromTheFailureStartsTheStageAgain()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                RaceFromTheLobby(lobby);
+                game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "click OnClick_Yes");
+                game.WaitForScreen("OnClick_RetryRace", 30);
+                game.Run("wait 1", "click OnClick_RetryRace");
+                Assert.True(game.Commands.WaitFor(() => lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"] == 2, 30), "the second play");
+                Assert.True(game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 20), "the race runs again");
+                Assert.DoesNotContain("SubUI", game.Run("screen"));
+            }
+        }
+
+        // D15: sharing the success to Facebook as a guest ends at the game's own request to bind a Facebook account.
+        [Fact]
+        public void D15_SharingTheSuccessAsAGuestAsksToBindFacebook()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                RaceFromTheLobby(lobby);
+                game.WaitForScreen("SubUI SU_RACE_RESULT_SUCCESS_FAILED", 150);
+                Assert.Contains("Msg upload screen shot face book platform bind", game.Run("wait 0.5", "click OnClick_Share", "wait 0.5", "screen"));
+            }
+        }
+
+        // D16 WGP: a class D grand prix race runs to its result: the server keeps the points the finish shows; continue goes back
+        // to the WGP popup.
+        [Fact]
+        public void D16_AWgpRaceEndsInItsResult()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                lobby.Reset(10);
+                game.Run("click OnClick_Race", "wait 1", "click wgpRace_", "wait 1", "click OnClick_WgpRankD", "wait 2", "click OnClick_RaceStart");
+                string screen = game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 150);
+                Assert.Contains("label Label_NewWGPPoint: \"+10 WGP points\"", screen);
+                Assert.Equal(10, lobby.Account.WgpPoints);
+                game.Run("click OnClick_Continue");
+                Assert.Contains("SubUI SU_POPUP_MODE_WGP", game.WaitForScreen("SubUI SU_POPUP_MODE_WGP", 30));
             }
         }
     }
