@@ -32,6 +32,8 @@ sealed class GameSession : IDisposable
         UnityEngine.Player.ResourcesPath = Path.Combine(RepoRoot, "Resources");
         MyData.Common.DbFilePath = m_Data + "/files/SqliteData.db";
         Program.Start();
+        // the in-process game server, when a test uses it, answers on this game's frames (it shares the game's tables)
+        if (GarageServer.Started) UnityEngine.Object.DontDestroyOnLoad(new UnityEngine.GameObject("GarageServer", typeof(GarageServer)));
     }
 
     /// <summary>Quits the game and starts it again on the same install.</summary>

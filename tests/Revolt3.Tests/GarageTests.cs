@@ -19,6 +19,9 @@ public sealed class GarageServer : MonoBehaviour
     /// <summary>Runs on the account before the server answers its /user/info (the login's), so the client loads what it was given.</summary>
     public static Action<Account> OnInfo;
 
+    /// <summary>Whether the server listens: each new game then gets the object that answers on its frames (GameSession).</summary>
+    public static bool Started { get { return s_Url != null; } }
+
     /// <summary>Builds the patch files and listens on a free port of 127.0.0.1 (once a test run); the base URL.</summary>
     public static string Url
     {
@@ -92,7 +95,6 @@ public class GarageGame : IDisposable
         // the server's DataManager is this process's: let it open the new install's tables, not an earlier test's
         MyData.Data.DataManager.CloseDB();
         Game = new GameSession();
-        UnityEngine.Object.DontDestroyOnLoad(new GameObject("GarageServer", typeof(GarageServer)));
         // GameSession.LoggedIn's clicks, against this server
         Game.Click("OnClick_Ok", 20);
         Game.Click("OnClick_Guest", 20);
@@ -140,6 +142,7 @@ public class GarageGame : IDisposable
     public void Dispose()
     {
         Game.Dispose();
+        GarageServer.OnInfo = null;
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", null);
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", null);
     }

@@ -21,19 +21,9 @@ public static class ServerFixture
     static bool s_Ready;
     static string s_DbFile;
 
-    /// <summary>The HTTP stand-in in this process on a free port (its tables built once from the repo's Resources), for the
-    /// tests that reach into its accounts, whatever else runs on 20080; its port.</summary>
-    public static int InProcessPort { get { return s_InProcessPort.Value; } }
-    static readonly Lazy<int> s_InProcessPort = new Lazy<int>(() =>
-    {
-        TcpListener probe = new TcpListener(System.Net.IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        Revolt3.Server.PatchFiles.Prepare(Path.Combine(RepoRoot, "Resources"), Path.Combine(Path.GetTempPath(), "revolt3-server-" + port));
-        Revolt3.Server.HttpServer.Start(port);
-        return port;
-    });
+    /// <summary>The HTTP stand-in in this process on a free port (GarageServer: its tables built once from the repo's Resources;
+    /// it answers on the game's frames), for the tests that reach into its accounts, whatever else runs on 20080; its port.</summary>
+    public static int InProcessPort { get { return new Uri(GarageServer.Url).Port; } }
 
     /// <summary>The repository root: the folder up from the test assembly holding Revolt3.slnx.</summary>
     public static string RepoRoot
