@@ -33,7 +33,7 @@ sealed class GameSession : IDisposable
         MyData.Common.DbFilePath = m_Data + "/files/SqliteData.db";
         Program.Start();
         // the in-process game server, when a test uses it, answers on this game's frames (it shares the game's tables)
-        if (GarageServer.Started) UnityEngine.Object.DontDestroyOnLoad(new UnityEngine.GameObject("GarageServer", typeof(GarageServer)));
+        if (InProcessServer.Started) UnityEngine.Object.DontDestroyOnLoad(new UnityEngine.GameObject("InProcessServer", typeof(InProcessServer)));
     }
 
     /// <summary>Quits the game and starts it again on the same install.</summary>

@@ -9,67 +9,7 @@ using Revolt3.Server;
 using UnityEngine;
 using Xunit;
 
-// The stand-in servers answering on the game's frame thread, so a test can give the account what a job spends
-// (pieces, materials, coins) and read what the server keeps: its HTTP listener only queues the requests.
-public sealed class GarageServer : MonoBehaviour
-{
-    static readonly ConcurrentQueue<HttpListenerContext> s_Requests = new ConcurrentQueue<HttpListenerContext>();
-    static string s_Url;
-
-    /// <summary>Runs on the account before the server answers its /user/info (the login's), so the client loads what it was given.</summary>
-    public static Action<Account> OnInfo;
-
-    /// <summary>Whether the server listens: each new game then gets the object that answers on its frames (GameSession).</summary>
-    public static bool Started { get { return s_Url != null; } }
-
-    /// <summary>Builds the patch files and listens on a free port of 127.0.0.1 (once a test run); the base URL.</summary>
-    public static string Url
-    {
-        get
-        {
-            if (s_Url != null) return s_Url;
-            PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), Path.Combine(AppContext.BaseDirectory, "GarageServerData"));
-            ApiUser.Register();
-            ApiGarage.Register();
-            ApiRace.Register();
-            ApiSocial.Register();
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            HttpListener listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            new System.Threading.Thread(() =>
-            {
-                while (true)
-                {
-                    try { s_Requests.Enqueue(listener.GetContext()); }
-                    catch (Exception) { return; }
-                }
-            }) { IsBackground = true }.Start();
-            return s_Url = "http://127.0.0.1:" + port + "/";
-        }
-    }
-
-    void Update()
-    {
-        HttpListenerContext ctx;
-        while (s_Requests.TryDequeue(out ctx))
-        {
-            string path = ctx.Request.Url.AbsolutePath;
-            Account account = Accounts.FindByToken(ctx.Request.QueryString["accesstoken"] ?? "");
-            if (path == "/user/info" && account != null && OnInfo != null) OnInfo(account);
-            byte[] reply = path.StartsWith("/patch/") ? PatchFiles.Get(Uri.UnescapeDataString(path.Substring(7)))
-                : Encoding.UTF8.GetBytes(HttpServer.Answer(path, ctx.Request.QueryString, new StreamReader(ctx.Request.InputStream).ReadToEnd()).ToString());
-            if (reply == null) ctx.Response.StatusCode = 404;
-            else ctx.Response.OutputStream.Write(reply, 0, reply.Length);
-            ctx.Response.Close();
-        }
-    }
-}
-
-/// <summary>A fresh install played up to the lobby against the garage's server.</summary>
+/// <summary>A fresh install played up to the lobby against the in-process server.</summary>
 public class GarageGame : IDisposable
 {
     internal readonly GameSession Game;
@@ -89,9 +29,9 @@ public class GarageGame : IDisposable
     /// <summary>The account is given what `login` gives it at its login (a new account's own if null).</summary>
     protected GarageGame(Action<Account> login)
     {
-        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", GarageServer.Url + "patch/");
-        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", GarageServer.Url);
-        GarageServer.OnInfo = login;
+        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", InProcessServer.Url + "patch/");
+        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", InProcessServer.Url);
+        InProcessServer.OnInfo = login;
         // the server's DataManager is this process's: let it open the new install's tables, not an earlier test's
         MyData.Data.DataManager.CloseDB();
         Game = new GameSession();
@@ -127,12 +67,12 @@ public class GarageGame : IDisposable
     /// account again, on the screen it is on.</summary>
     internal void Give(Action<Account> give)
     {
-        Action<Account> login = GarageServer.OnInfo;
-        GarageServer.OnInfo = a => { if (login != null) login(a); give(a); };
+        Action<Account> login = InProcessServer.OnInfo;
+        InProcessServer.OnInfo = a => { if (login != null) login(a); give(a); };
         bool done = false;
         Revolt3.NetworkManager.Instance.UserInfo(e => done = true);
         Game.Commands.WaitFor(() => done, 30);
-        GarageServer.OnInfo = login;
+        InProcessServer.OnInfo = login;
         Game.Run("wait 1");
     }
 
@@ -142,7 +82,7 @@ public class GarageGame : IDisposable
     public void Dispose()
     {
         Game.Dispose();
-        GarageServer.OnInfo = null;
+        InProcessServer.OnInfo = null;
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", null);
         Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", null);
     }

@@ -1,11 +1,15 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using MyData;
+using Revolt3.Server;
+using UnityEngine;
 
 // The stand-in servers (stubs/Server) for the tests that talk to them: ServerFixture.Ensure() starts the built
 // Revolt3.Server.dll once per test run unless 127.0.0.1:20080 already answers; it ends with the test process
@@ -21,9 +25,9 @@ public static class ServerFixture
     static bool s_Ready;
     static string s_DbFile;
 
-    /// <summary>The HTTP stand-in in this process on a free port (GarageServer: its tables built once from the repo's Resources;
+    /// <summary>The HTTP stand-in in this process on a free port (InProcessServer: its tables built once from the repo's Resources;
     /// it answers on the game's frames), for the tests that reach into its accounts, whatever else runs on 20080; its port.</summary>
-    public static int InProcessPort { get { return new Uri(GarageServer.Url).Port; } }
+    public static int InProcessPort { get { return new Uri(InProcessServer.Url).Port; } }
 
     /// <summary>The repository root: the folder up from the test assembly holding Revolt3.slnx.</summary>
     public static string RepoRoot
@@ -123,5 +127,65 @@ public static class ServerFixture
         UnityEngine.Player.ResourcesPath = Path.Combine(RepoRoot, "Resources");
         MyData.Data.DataManager.CloseDB();
         Common.DbFilePath = s_DbFile;
+    }
+}
+
+// The stand-in servers answering on the game's frame thread, so a test can give the account what a job spends
+// (pieces, materials, coins) and read what the server keeps: its HTTP listener only queues the requests.
+public sealed class InProcessServer : MonoBehaviour
+{
+    static readonly ConcurrentQueue<HttpListenerContext> s_Requests = new ConcurrentQueue<HttpListenerContext>();
+    static string s_Url;
+
+    /// <summary>Runs on the account before the server answers its /user/info (the login's), so the client loads what it was given.</summary>
+    public static Action<Account> OnInfo;
+
+    /// <summary>Whether the server listens: each new game then gets the object that answers on its frames (GameSession).</summary>
+    public static bool Started { get { return s_Url != null; } }
+
+    /// <summary>Builds the patch files and listens on a free port of 127.0.0.1 (once a test run); the base URL.</summary>
+    public static string Url
+    {
+        get
+        {
+            if (s_Url != null) return s_Url;
+            PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), Path.Combine(AppContext.BaseDirectory, "InProcessServerData"));
+            ApiUser.Register();
+            ApiGarage.Register();
+            ApiRace.Register();
+            ApiSocial.Register();
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            new System.Threading.Thread(() =>
+            {
+                while (true)
+                {
+                    try { s_Requests.Enqueue(listener.GetContext()); }
+                    catch (Exception) { return; }
+                }
+            }) { IsBackground = true }.Start();
+            return s_Url = "http://127.0.0.1:" + port + "/";
+        }
+    }
+
+    void Update()
+    {
+        HttpListenerContext ctx;
+        while (s_Requests.TryDequeue(out ctx))
+        {
+            string path = ctx.Request.Url.AbsolutePath;
+            Account account = Accounts.FindByToken(ctx.Request.QueryString["accesstoken"] ?? "");
+            if (path == "/user/info" && account != null && OnInfo != null) OnInfo(account);
+            byte[] reply = path.StartsWith("/patch/") ? PatchFiles.Get(Uri.UnescapeDataString(path.Substring(7)))
+                : Encoding.UTF8.GetBytes(HttpServer.Answer(path, ctx.Request.QueryString, new StreamReader(ctx.Request.InputStream).ReadToEnd()).ToString());
+            if (reply == null) ctx.Response.StatusCode = 404;
+            else ctx.Response.OutputStream.Write(reply, 0, reply.Length);
+            ctx.Response.Close();
+        }
     }
 }
