@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Revolt3.Server;
 using Xunit;
 
@@ -215,6 +216,20 @@ public class InventoryTests : IClassFixture<InventoryGame>
         m_Game.Click("OnClick_Accept");
         Assert.True(m_Game.Commands.WaitFor(() => m_Inventory.Account.Mails.Count == 0, 10));
         Assert.Equal(gold + 500, m_Inventory.Account.Gold);
+        ToLobby();
+    }
+
+    // F6: a gifted VIP card: accepting the mail draws from the gacha on the server and shows the cards drawn.
+    [Fact]
+    public void MailWithAVipCardDrawsTheGacha()
+    {
+        Give(a => a.Mails.Add(new Mail { Index = a.NextMail++, Title = "Gift", Msg = "Card", ItemType = MyData.Data.eRewardType.VipCard1, Qty = 1, Date = DateTime.Now }));
+        int items = m_Inventory.Account.Materials.Values.Sum();
+        m_Game.Click("OnClick_Notice");
+        m_Game.Click("OnClick_Accept");
+        Assert.Contains("SubUI SU_POPUP_EXCLUSIVE_ITEMS_RESULT", m_Game.WaitForScreen("SU_POPUP_EXCLUSIVE_ITEMS_RESULT", 10));
+        Assert.Empty(m_Inventory.Account.Mails);
+        Assert.Equal(items + 1, m_Inventory.Account.Materials.Values.Sum());
         ToLobby();
     }
 
