@@ -1,4 +1,4 @@
-// Stand-in for ProudNet (Nettention.Proud): the client over plain TCP. Host REVOLT3_SERVER_HOST (default 127.0.0.1) replaces the address the game names.
+// Stand-in for ProudNet (Nettention.Proud): the client over plain TCP. Host REVOLT3_SERVER_HOST (default 127.0.0.1) replaces the address the game names; REVOLT3_PORT_<port>, when set, the port (servers on free ports).
 // Wire: each frame is int32 length + body; body = byte kind + fields (Message encoding).
 //   kind 1 RMI:  int32 n, n x HostID (client->server: receivers; server->client: the sender), then the RMI message (RmiID first).
 //   kind 2 join: HostID given to this client (server->client, once after connecting).
@@ -97,11 +97,14 @@ namespace Nettention.Proud
             string host = Environment.GetEnvironmentVariable(HostSetting);
             if (string.IsNullOrEmpty(host))
                 host = "127.0.0.1";
+            int port;
+            if (!int.TryParse(Environment.GetEnvironmentVariable("REVOLT3_PORT_" + param.serverPort), out port))
+                port = param.serverPort;
             Task.Run(async () =>
             {
                 try
                 {
-                    await tcp.ConnectAsync(host, param.serverPort);
+                    await tcp.ConnectAsync(host, port);
                 }
                 catch (Exception e)
                 {

@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using System.Linq;
+using Revolt3.Server;
+using UISystem;
+using Xunit;
+
+/// <summary>
+/// A guest in the lobby (ModeLobby: the HTTP stand-in in this process) with the ProudNet chat and game stand-ins in this
+/// process too, on free ports the client's fixed chat port is pointed at (REVOLT3_PORT_20360), so they share its accounts.
+/// </summary>
+public sealed class MultiLobby : IDisposable
+{
+    const string ChatPortSetting = "REVOLT3_PORT_20360";
+    public readonly ModeLobby Lobby;
+    public readonly GameServer GameServer;
+    public readonly ChatServer ChatServer;
+    readonly string m_ChatPort;
+
+    public MultiLobby()
+    {
+        int port = ServerFixture.InProcessPort;
+        // the game server's tables: the DB the in-process HTTP stand-in serves
+        MyData.Data.DataManager.CloseDB();
+        MyData.Common.DbFilePath = Path.Combine(Path.GetTempPath(), "revolt3-server-" + port, "SqliteData.db");
+        GameServer = new GameServer(GameTables.Load());
+        GameServer.Start(0);
+        ChatServer = new ChatServer(GameServer);
+        ChatServer.Start(0);
+        m_ChatPort = Environment.GetEnvironmentVariable(ChatPortSetting);
+        Environment.SetEnvironmentVariable(ChatPortSetting, ChatServer.Port.ToString());
+        Lobby = new ModeLobby();
+    }
+
+    public void Dispose()
+    {
+        Lobby.Dispose();
+        Environment.SetEnvironmentVariable(ChatPortSetting, m_ChatPort);
+        ChatServer.Dispose();
+        GameServer.Dispose();
+    }
+}
+
+// Multiplayer (issue 22 C10-C17, issue 27 H5): one guest in the lobby against the stand-in servers, each job from the
+// lobby's race button and the multiplay tile (level 3); the one that starts a race runs last.
+[Collection("Player")]
+[TestCaseOrderer("ByName", "Revolt3.Tests")]
+public class MultiTests : IClassFixture<MultiLobby>
+{
+    readonly MultiLobby m_Multi;
+    readonly GameSession m_Game;
+
+    public MultiTests(MultiLobby multi)
+    {
+        m_Multi = multi;
+        m_Game = multi.Lobby.Game;
+    }
+
+    /// <summary>The lobby at level 3, the multiplay tile's popup open (its first-time talk read).</summary>
+    string OpenMulti()
+    {
+        m_Multi.Lobby.Reset(3);
+        string screen = m_Game.Run("click OnClick_Race", "wait 1", "click multiplayRace_", "wait 1", "screen");
+        for (int i = 0; i < 5 && screen.Contains("UpdateTalk"); i++)
+        {
+            screen = m_Game.Run("click UpdateTalk", "wait 0.5", "screen");
+        }
+        return screen;
+    }
+
+    /// <summary>The ranked room: the game server's welcome answered, its race info shown.</summary>
+    string OpenRankedRoom()
+    {
+        Assert.Contains("SubUI SU_POPUP_MODE_MULTI", OpenMulti());
+        m_Game.Run("click OnClick_SelectedRankRace");
+        m_Game.WaitForScreen("TitleMsg: \"Ranked race\"", 10);
+        return m_Game.Run("wait 0.5", "screen");
+    }
+
+    [Fact]
+    public void C11_CancellingTheMatchingBringsBackTheRoom()
+    {
+        OpenRankedRoom();
+        m_Game.Run("click OnClick_OpenCarSelect", "wait 1", "click OnClick_RaceStart", "wait 0.5");
+        string screen = m_Game.Run("click OnClick_Cancel", "wait 0.5", "screen");
+        Assert.Contains("SubUI SU_MSGBOX_ENTERMULTIRACE", screen);
+        Assert.Contains("Title multi matching cancel", screen);
+        // the server's answer to the cancel: the code's own message, then the room again
+        screen = m_Game.Run("click OnClick_Yes", "wait 1", "screen");
+        Assert.Contains("Msg multi matching cancel desc", screen);
+        screen = m_Game.Run("click OnClick_Ok", "wait 1", "click OnBtnClose", "wait 1", "screen");
+        Assert.DoesNotContain("SU_POPUP_MULTI_MATCHING_MSG", screen);
+        Assert.EndsWith("SubUI SU_POPUP_MULTI_MAININFO (uPopupMulti_MainInfo)", Tops(screen));
+    }
+
+    [Fact]
+    public void C16_TheRoomShowsTheRankingsAndTheRewardTables()
+    {
+        OpenRankedRoom();
+        string screen = m_Game.Run("click OnClick_OpenRankingPage", "wait 1", "screen");
+        Assert.Contains("SubUI SU_POPUP_RANKING_MULTI", screen);
+        Assert.Contains("labTitle_: \"Today’s ranking\"", screen);
+        // the game server's page count
+        Assert.Contains("labPage_: \"1 / 1\"", screen);
+        Assert.Contains("labTitle_: \"Season ranking\"", m_Game.Run("click topMenu__1", "wait 1", "screen"));
+        screen = m_Game.Run("click OnBtnClose", "wait 1", "click OnClick_RewardList", "wait 1", "screen");
+        Assert.Contains("SubUI SU_POPUP_MODE_REWARDS", screen);
+        Assert.Contains("Qualify within the top 10", screen);
+        Assert.Contains("labLabel_: \"30,000\"", m_Game.Run("click OnClick_Weekly", "wait 1", "screen"));
+    }
+
+    [Fact]
+    public void C17_TheRoomClosesToTheModePopupOrTheLobby()
+    {
+        OpenRankedRoom();
+        Assert.EndsWith("SubUI SU_POPUP_MODE_MULTI (uPopupMode_Multi)", Tops(m_Game.Run("click OnBtnClose", "wait 1", "screen")));
+        m_Game.Run("click OnClick_SelectedRankRace");
+        m_Game.WaitForScreen("TitleMsg: \"Ranked race\"", 10);
+        m_Game.Run("wait 0.5");
+        Assert.DoesNotContain("SubUI ", m_Game.Run("click OnBtnCloseAll", "wait 1", "screen"));
+    }
+
+    [Fact]
+    public void Z_C10_ARankedMatchFilledWithAiStartsTheMultiplayRace()
+    {
+        double wait = GameServer.MatchWaitSeconds;
+        GameServer.MatchWaitSeconds = 1;
+        try
+        {
+            OpenRankedRoom();
+            Assert.Contains("SubUI SU_POPUP_CARGO_MODE", m_Game.Run("click OnClick_OpenCarSelect", "wait 1", "screen"));
+            Assert.Contains("SubUI SU_POPUP_MULTI_MATCHING_MSG", m_Game.Run("click OnClick_RaceStart", "wait 0.5", "screen"));
+            // alone, the server fills the race with AI after its wait
+            string screen = m_Game.WaitForScreen("SubUI SU_MSGBOX_ENTERMULTIRACE", 10);
+            Assert.Contains("SubUI SU_MSGBOX_ENTERMULTIRACE", screen);
+            Assert.Equal(4, Revolt3.Mode.MultiMgr.Instance.PlayerList.Count);
+            m_Game.Run("wait 0.5", "click OnClick_Yes");
+            Assert.Contains("MainUI MU_LOBBY_TO_RACE", m_Game.WaitForScreen("MU_LOBBY_TO_RACE", 10));
+            Assert.Equal(eGameMode.MULTIPLAY, Revolt3.GameManager.Instance.CurrentGameMode);
+        }
+        finally
+        {
+            GameServer.MatchWaitSeconds = wait;
+        }
+    }
+
+    /// <summary>The screen's MainUI and SubUI lines (the open screens, top last).</summary>
+    static string Tops(string screen)
+    {
+        return string.Join("\n", screen.Split('\n').Where(l => l.StartsWith("SubUI ") || l.StartsWith("MainUI ")).Select(l => l.TrimEnd()));
+    }
+}
