@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Revolt3;
 using Revolt3.Server;
 using UISystem;
 using Xunit;
@@ -136,7 +137,10 @@ public class MultiTests : IClassFixture<MultiLobby>
             Assert.Equal(4, Revolt3.Mode.MultiMgr.Instance.PlayerList.Count);
             m_Game.Run("wait 0.5", "click OnClick_Yes");
             Assert.Contains("MainUI MU_LOBBY_TO_RACE", m_Game.WaitForScreen("MU_LOBBY_TO_RACE", 10));
-            Assert.Equal(eGameMode.MULTIPLAY, Revolt3.GameManager.Instance.CurrentGameMode);
+            Assert.Equal(eGameMode.MULTIPLAY, GameManager.Instance.CurrentGameMode);
+            // the race, the three fill-ins on their lanes (named on the race UI)
+            screen = m_Game.WaitForScreen("MainUI MU_STAGE", 20);
+            Assert.Equal(3, screen.Split('\n').Count(l => l.Contains("label Label_Name: \"") && !l.Contains("Label_Name: \"\"")));
         }
         finally
         {
