@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Nettention.Proud;
 using Revolt3;
 using Revolt3.Server;
 using UISystem;
@@ -42,6 +43,87 @@ public sealed class MultiLobby : IDisposable
     }
 }
 
+/// <summary>A second player (the friend) as a bare game client of the game stand-in, its account made on the shared accounts;
+/// its answers kept as lines ("EnterFriendRaceRoom Result_Ok"), its client pumped on a timer.</summary>
+public sealed class FriendClient : IDisposable
+{
+    public readonly long Uid;
+    public readonly PacketC2S.Proxy Proxy = new PacketC2S.Proxy();
+    public readonly System.Collections.Concurrent.ConcurrentQueue<string> Heard = new System.Collections.Concurrent.ConcurrentQueue<string>();
+    readonly PacketS2C.Stub m_Stub = new PacketS2C.Stub();
+    readonly MultiC2C.Proxy m_C2C = new MultiC2C.Proxy();
+    readonly MultiC2C.Stub m_C2CStub = new MultiC2C.Stub();
+    readonly string m_Nick;
+    HostID m_Group;
+    readonly NetClient m_Client = new NetClient();
+    readonly System.Threading.Timer m_Pump;
+
+    public FriendClient(int port, string nick)
+    {
+        Account a = Accounts.Create();
+        lock (Accounts.Sync)
+        {
+            a.Nick = nick;
+        }
+        Uid = a.Uid;
+        m_Nick = nick;
+        m_Stub.ReservedFriendRace = (r, c, result, token) => Hear("ReservedFriendRace " + result);
+        m_Stub.EnterFriendRaceRoom = (r, c, result, map, lap, type, players) => Hear("EnterFriendRaceRoom " + result);
+        m_Stub.ChangePlayMode = (r, c, result, uuid, observer) => Hear("ChangePlayMode " + uuid + " " + observer);
+        m_Stub.ChangeRaceType = (r, c, result, type) => Hear("ChangeRaceType " + type);
+        m_Stub.SelectCarFriendRace = (r, c, result) => Hear("SelectCarFriendRace " + result);
+        m_Stub.StartLoading = (r, c) => Hear("StartLoading");
+        m_Stub.StartRace = (r, c, time) => Hear("StartRace");
+        m_Stub.RoomChat = (r, c, name, msg, level) => Hear("RoomChat " + name + ": " + msg);
+        m_Client.AttachProxy(Proxy);
+        m_Client.AttachStub(m_Stub);
+        m_Client.AttachProxy(m_C2C);
+        m_Client.AttachStub(m_C2CStub);
+        // the other racers' loading checks answered as a loading game does
+        m_C2CStub.CheckLoading = (r, c, uuid) => uuid == (ulong)Uid || m_C2C.CheckLoading(m_Group, RmiContext.ReliableSend, (ulong)Uid);
+        m_Client.P2PMemberJoinHandler = (member, group, count, custom) => m_Group = group;
+        m_Client.JoinServerCompleteHandler = (info, reply) => Hear("Joined " + info.errorType);
+        m_Client.Connect(new NetConnectionParam { serverIP = "127.0.0.1", serverPort = (ushort)port });
+        m_Pump = new System.Threading.Timer(_ => m_Client.FrameMove(), null, 10, 10);
+        WaitFor("Joined");
+        Proxy.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, Uid, 1);
+    }
+
+    /// <summary>What a racer's game sends once the loading starts: its info and its loaded race scene to the others
+    /// (MultiMgr.C2CSendMyInfo, SendPKLoadingRaceScene), the end of its loading to the server (SendPKLoadComleted).</summary>
+    public void Load()
+    {
+        Multi.UserInfo info = new Multi.UserInfo();
+        info.Desc.uuid = (ulong)Uid;
+        info.Desc.nickname = m_Nick;
+        m_C2C.SendMyInfo(m_Group, RmiContext.ReliableSend, info);
+        m_C2C.SendLoadingRaceScene(m_Group, RmiContext.ReliableSend, (ulong)Uid, 1f);
+        Proxy.EndLoading(HostID.HostID_Server, RmiContext.SecureReliableSend);
+    }
+
+    bool Hear(string line)
+    {
+        Heard.Enqueue(line);
+        return true;
+    }
+
+    /// <summary>Waits (real time) for an answer starting with the text.</summary>
+    public bool WaitFor(string start)
+    {
+        for (int i = 0; i < 500 && !Heard.Any(l => l.StartsWith(start)); i++)
+        {
+            System.Threading.Thread.Sleep(10);
+        }
+        return Heard.Any(l => l.StartsWith(start));
+    }
+
+    public void Dispose()
+    {
+        m_Pump.Dispose();
+        m_Client.Dispose();
+    }
+}
+
 // Multiplayer (issue 22 C10-C17, issue 27 H5): one guest in the lobby against the stand-in servers, each job from the
 // lobby's race button and the multiplay tile (level 3); the one that starts a race runs last.
 [Collection("Player")]
@@ -57,7 +139,8 @@ public class MultiTests : IClassFixture<MultiLobby>
         m_Game = multi.Lobby.Game;
     }
 
-    /// <summary>The lobby at level 3, the multiplay tile's popup open (its first-time talk read).</summary>
+    /// <summary>The lobby at level 3, the multiplay tile's popup open (its first-time talk read). A test that opens a room
+    /// leaves it at its end as a user does (off the game server).</summary>
     string OpenMulti()
     {
         m_Multi.Lobby.Reset(3);
@@ -92,6 +175,46 @@ public class MultiTests : IClassFixture<MultiLobby>
         screen = m_Game.Run("click OnClick_Ok", "wait 1", "click OnBtnClose", "wait 1", "screen");
         Assert.DoesNotContain("SU_POPUP_MULTI_MATCHING_MSG", screen);
         Assert.EndsWith("SubUI SU_POPUP_MULTI_MAININFO (uPopupMulti_MainInfo)", Tops(screen));
+        m_Game.Run("click OnBtnCloseAll", "wait 1");
+    }
+
+    [Fact]
+    public void C12_AHostedFriendRaceStartsForBothPlayers()
+    {
+        OpenMulti();
+        m_Game.Run("click OnClick_SelectedFriendRace");
+        Assert.Contains("TitleMsg: \"Friend race\"", m_Game.WaitForScreen("TitleMsg: \"Friend race\"", 10));
+        long host = m_Multi.Lobby.Account.Uid;
+        using (FriendClient friend = new FriendClient(m_Multi.GameServer.Port, "Rex"))
+        {
+            friend.Proxy.EnterFriendRaceRoom(HostID.HostID_Server, RmiContext.SecureReliableSend, host);
+            Heard(friend, "EnterFriendRaceRoom Result_Ok");
+            Assert.Contains("mLabelMsg: \"Rex joined.\"", m_Game.Run("wait 1", "screen"));
+            m_Game.Run("click OnClick_ItemRace");
+            Heard(friend, "ChangeRaceType FriendRace_Item");
+            // the host picks the car once two play; the friend readies, the host starts: the race loads for both
+            Assert.Contains("SubUI SU_POPUP_CARGO_MODE", m_Game.Run("wait 0.5", "click OnClick_OpenCarSelect", "wait 1", "screen"));
+            Heard(friend, "SelectCarFriendRace Result_Ok");
+            friend.Proxy.ReadyFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, host);
+            m_Game.Run("wait 1", "click OnClick_RaceStart");
+            Heard(friend, "StartLoading");
+            friend.Load();
+            Assert.Contains("MainUI MU_LOBBY_TO_RACE", m_Game.WaitForScreen("MU_LOBBY_TO_RACE", 20));
+            Assert.Equal(MyData.Data.ePlayType.Item, UISystem.Mode.Campaign.uRaceType.PlayType);
+            Heard(friend, "StartRace");
+            Assert.Contains("MainUI MU_STAGE", m_Game.WaitForScreen("MainUI MU_STAGE", 20));
+            // the host leaves the race for the lobby
+            Assert.Contains("SubUI SU_MSGBOX_YESNO", m_Game.Run("wait 2", "click OnClick_Pause", "wait 0.5", "click OnClick_Lobby", "wait 0.5", "screen"));
+            m_Game.Run("click OnClick_Yes");
+        }
+        Assert.Contains("MainUI MU_LOBBY ", m_Game.WaitForScreen("MainUI MU_LOBBY ", 30));
+    }
+
+    /// <summary>Runs the game until the friend's client heard the answer.</summary>
+    void Heard(FriendClient friend, string start)
+    {
+        m_Game.Commands.WaitFor(() => friend.Heard.Any(l => l.StartsWith(start)), 20);
+        Assert.True(friend.Heard.Any(l => l.StartsWith(start)), string.Join(" | ", friend.Heard));
     }
 
     [Fact]
@@ -108,6 +231,7 @@ public class MultiTests : IClassFixture<MultiLobby>
         Assert.Contains("SubUI SU_POPUP_MODE_REWARDS", screen);
         Assert.Contains("Qualify within the top 10", screen);
         Assert.Contains("labLabel_: \"30,000\"", m_Game.Run("click OnClick_Weekly", "wait 1", "screen"));
+        m_Game.Run("click OnBtnClose", "wait 1", "click OnBtnCloseAll", "wait 1");
     }
 
     [Fact]
