@@ -189,7 +189,7 @@ public class MultiTests : IClassFixture<MultiLobby>
         {
             friend.Proxy.EnterFriendRaceRoom(HostID.HostID_Server, RmiContext.SecureReliableSend, host);
             Heard(friend, "EnterFriendRaceRoom Result_Ok");
-            Assert.Contains("mLabelMsg: \"Rex joined.\"", m_Game.Run("wait 1", "screen"));
+            Assert.Contains("Label_Name: \"Rex\"", m_Game.Run("wait 1", "screen"));
             m_Game.Run("click OnClick_ItemRace");
             Heard(friend, "ChangeRaceType FriendRace_Item");
             // the host picks the car once two play; the friend readies, the host starts: the race loads for both
@@ -215,6 +215,57 @@ public class MultiTests : IClassFixture<MultiLobby>
     {
         m_Game.Commands.WaitFor(() => friend.Heard.Any(l => l.StartsWith(start)), 20);
         Assert.True(friend.Heard.Any(l => l.StartsWith(start)), string.Join(" | ", friend.Heard));
+    }
+
+    [Fact]
+    public void C15_AnInvitedPlayerJoinsTheRoomAndSwitchesToWatching()
+    {
+        OpenMulti();
+        m_Game.Run("click OnBtnClose", "wait 0.5");
+        long me = m_Multi.Lobby.Account.Uid;
+        using (FriendClient friend = new FriendClient(m_Multi.GameServer.Port, "Mia"))
+        {
+            friend.Proxy.ReservedFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, Multi.RaceType.FriendRace, 100, 3, 2);
+            Heard(friend, "ReservedFriendRace Result_Ok");
+            friend.Proxy.InviteFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, me.ToString());
+            // the lobby polls the chat server for an invitation: the invitation box, then the room as a guest
+            Assert.Contains("Invited multi friend race desc Mia", m_Game.WaitForScreen("SubUI SU_MSGBOX_ENTERMULTIRACE", 20));
+            m_Game.Run("wait 0.5", "click OnClick_Yes");
+            Assert.Contains("TitleMsg: \"Friend race\"", m_Game.WaitForScreen("OnClick_SelectedWatch", 10));
+            m_Game.Run("wait 0.5", "click OnClick_SelectedWatch");
+            Heard(friend, "ChangePlayMode " + me + " True");
+            m_Game.Run("wait 0.5");
+            Assert.True(Revolt3.Mode.MultiMgr.Instance.IsMyObserver);
+            m_Game.Run("wait 0.5", "click OnClick_SelectedPlay");
+            Heard(friend, "ChangePlayMode " + me + " False");
+            m_Game.Run("wait 0.5");
+            Assert.False(Revolt3.Mode.MultiMgr.Instance.IsMyObserver);
+            m_Game.Run("click OnBtnCloseAll", "wait 0.5", "click OnClick_Yes", "wait 1");
+        }
+    }
+
+    [Fact]
+    public void H5_ChatInAFriendRoomReachesTheOtherPlayer()
+    {
+        OpenMulti();
+        m_Game.Run("click OnClick_SelectedFriendRace");
+        m_Game.WaitForScreen("TitleMsg: \"Friend race\"", 10);
+        using (FriendClient friend = new FriendClient(m_Multi.GameServer.Port, "Kai"))
+        {
+            friend.Proxy.EnterFriendRaceRoom(HostID.HostID_Server, RmiContext.SecureReliableSend, m_Multi.Lobby.Account.Uid);
+            Heard(friend, "EnterFriendRaceRoom Result_Ok");
+            friend.Proxy.RoomChat(HostID.HostID_Server, RmiContext.SecureReliableSend, "ready when you are", 0);
+            // the friend's line in the room's ticker and in the chat popup; the popup's input sends to the room
+            string screen = m_Game.Run("wait 1", "screen");
+            Assert.Contains("mLabelName: \"[Kai]\"", screen);
+            Assert.Contains("mLabelMsg: \"ready when..\"", screen);
+            screen = m_Game.Run("click OnClick_PopupChat", "wait 1", "screen");
+            Assert.Contains("SubUI SU_POPUP_CHATTING", screen);
+            Assert.Contains("mLabelMsg: \"ready when you are\"", screen);
+            m_Game.Run("type mInput go go go");
+            Heard(friend, "RoomChat Guest: go go go");
+            m_Game.Run("click OnClick_Close", "wait 0.5", "click OnBtnCloseAll", "wait 0.5", "click OnClick_Yes", "wait 1");
+        }
     }
 
     [Fact]
