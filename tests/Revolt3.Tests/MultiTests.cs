@@ -31,7 +31,16 @@ public sealed class MultiLobby : IDisposable
         ChatServer.Start(0);
         m_ChatPort = Environment.GetEnvironmentVariable(ChatPortSetting);
         Environment.SetEnvironmentVariable(ChatPortSetting, ChatServer.Port.ToString());
+        // a new process to the game: its managers' singletons start over (an earlier session's race can leave one that an
+        // object's OnDestroy made while the world was emptied, alive but outside the world, so never updated)
+        ResetSingleton<Revolt3.Mode.MultiMgr>();
+        ResetSingleton<ChattingMgr>();
         Lobby = new ModeLobby();
+    }
+
+    static void ResetSingleton<T>() where T : UnityEngine.MonoBehaviour
+    {
+        typeof(Revolt3.Library.Singleton<T>).GetField("m_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
     }
 
     public void Dispose()
