@@ -171,6 +171,28 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
+    public void C10_ARankedStartWithoutATokenOffersTheRefill()
+    {
+        Energy token = ApiState.Charge(m_Multi.Lobby.Account, MyData.Data.eTicketType.Token);
+        int count = token.Count;
+        token.Count = 0;
+        token.Since = DateTime.Now;
+        try
+        {
+            OpenRankedRoom();
+            // the code's own check: no token, no matching, the refill offered instead
+            string screen = m_Game.Run("click OnClick_OpenCarSelect", "wait 1", "click OnClick_RaceStart", "wait 1", "screen");
+            Assert.Contains("SubUI SU_MSGBOX_TICKETS_REFRESH", screen);
+            Assert.DoesNotContain("SU_POPUP_MULTI_MATCHING_MSG", screen);
+            m_Game.Run("click Onclick_Cancel", "wait 0.5", "click OnBtnClose", "wait 0.5", "click OnBtnCloseAll", "wait 1");
+        }
+        finally
+        {
+            token.Count = count;
+        }
+    }
+
+    [Fact]
     public void C11_CancellingTheMatchingBringsBackTheRoom()
     {
         OpenRankedRoom();
