@@ -24,7 +24,7 @@ public sealed class MultiLobby : IDisposable
         int port = ServerFixture.InProcessPort;
         // the game server's tables: the DB the in-process HTTP stand-in serves
         MyData.Data.DataManager.CloseDB();
-        MyData.Common.DbFilePath = Path.Combine(Path.GetTempPath(), "revolt3-server-" + port, "SqliteData.db");
+        MyData.Common.DbFilePath = Path.Combine(InProcessServer.DataDir, "SqliteData.db");
         GameServer = new GameServer(GameTables.Load());
         GameServer.Start(0);
         ChatServer = new ChatServer(GameServer);

@@ -140,6 +140,9 @@ public sealed class InProcessServer : MonoBehaviour
     /// <summary>Runs on the account before the server answers its /user/info (the login's), so the client loads what it was given.</summary>
     public static Action<Account> OnInfo;
 
+    /// <summary>The folder of its patch files and tables (SqliteData.db).</summary>
+    public static readonly string DataDir = Path.Combine(AppContext.BaseDirectory, "InProcessServerData");
+
     /// <summary>Whether the server listens: each new game then gets the object that answers on its frames (GameSession).</summary>
     public static bool Started { get { return s_Url != null; } }
 
@@ -149,7 +152,7 @@ public sealed class InProcessServer : MonoBehaviour
         get
         {
             if (s_Url != null) return s_Url;
-            PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), Path.Combine(AppContext.BaseDirectory, "InProcessServerData"));
+            PatchFiles.Prepare(Path.Combine(GameSession.RepoRoot, "Resources"), DataDir);
             ApiUser.Register();
             ApiGarage.Register();
             ApiRace.Register();
