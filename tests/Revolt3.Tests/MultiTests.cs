@@ -299,6 +299,19 @@ public class MultiTests : IClassFixture<MultiLobby>
         }
     }
 
+    // H5 lobby: the lobby's chat ticker opens the chat popup; a line typed there goes to the chat server, which sends it to
+    // everyone in the lobby's channel: it comes back in the popup.
+    [Fact]
+    public void H5_ChatInTheLobbyGoesToTheChannel()
+    {
+        m_Multi.Lobby.Reset(3);
+        Assert.Contains("SubUI SU_POPUP_CHATTING", m_Game.Run("click OnClickChatPopup", "wait 1", "screen"));
+        string screen = m_Game.Run("type mInput hello lobby", "wait 1", "screen");
+        Assert.Contains("mLabelMsg: \"hello lobby\"", screen);
+        Assert.Contains("label mLabelChat: \"[Gues~] he...\"", screen);
+        m_Game.Run("click OnClick_Close", "wait 0.5");
+    }
+
     [Fact]
     public void C16_TheRoomShowsTheRankingsAndTheRewardTables()
     {
