@@ -29,8 +29,7 @@ public class GarageGame : IDisposable
     /// <summary>The account is given what `login` gives it at its login (a new account's own if null).</summary>
     protected GarageGame(Action<Account> login)
     {
-        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", InProcessServer.Url + "patch/");
-        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", InProcessServer.Url);
+        InProcessServer.Use(true);
         InProcessServer.OnInfo = login;
         // the server's DataManager is this process's: let it open the new install's tables, not an earlier test's
         MyData.Data.DataManager.CloseDB();
@@ -83,8 +82,7 @@ public class GarageGame : IDisposable
     {
         Game.Dispose();
         InProcessServer.OnInfo = null;
-        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", null);
-        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", null);
+        InProcessServer.Use(false);
     }
 }
 

@@ -20,9 +20,7 @@ public sealed class LobbyVisit : IDisposable
 
     public LobbyVisit()
     {
-        int port = ServerFixture.InProcessPort;
-        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:" + port + "/patch/");
-        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", "http://127.0.0.1:" + port + "/");
+        InProcessServer.Use(true);
         Game = GameSession.LoggedIn();
         Reach("SubUI SU_POPUP_DAILYREWARD");
     }
@@ -52,8 +50,7 @@ public sealed class LobbyVisit : IDisposable
     public void Dispose()
     {
         Game.Dispose();
-        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", null);
-        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", null);
+        InProcessServer.Use(false);
     }
 }
 

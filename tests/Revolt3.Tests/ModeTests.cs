@@ -16,15 +16,10 @@ public sealed class ModeLobby : IDisposable
 {
     internal readonly GameSession Game;
     public readonly Revolt3.Server.Account Account;
-    readonly string m_Patch, m_Http;
 
     public ModeLobby()
     {
-        int port = ServerFixture.InProcessPort;
-        m_Patch = Environment.GetEnvironmentVariable("REVOLT3_PATCH_URL");
-        m_Http = Environment.GetEnvironmentVariable("REVOLT3_HTTP_URL");
-        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:" + port + "/patch/");
-        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", "http://127.0.0.1:" + port + "/");
+        InProcessServer.Use(true);
         // the server's DataManager is this process's: let it open the new install's tables, not the last one's
         MyData.Data.DataManager.CloseDB();
         // a new process to the game: NetworkManager takes only the first scene's object (static init) and would keep
@@ -63,8 +58,7 @@ public sealed class ModeLobby : IDisposable
         Game.Dispose();
         // the destroyed NetworkManager's reply hook (a static of the game) would answer the next session's requests
         ProudNetClient.Listener.globalCallback = null;
-        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", m_Patch);
-        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", m_Http);
+        InProcessServer.Use(false);
     }
 }
 

@@ -21,8 +21,8 @@ public sealed class MultiLobby : IDisposable
 
     public MultiLobby()
     {
-        int port = ServerFixture.InProcessPort;
-        // the game server's tables: the DB the in-process HTTP stand-in serves
+        // the game server's tables: the DB the in-process HTTP stand-in serves (built when it starts)
+        _ = InProcessServer.Url;
         MyData.Data.DataManager.CloseDB();
         MyData.Common.DbFilePath = Path.Combine(InProcessServer.DataDir, "SqliteData.db");
         GameServer = new GameServer(GameTables.Load());

@@ -248,9 +248,7 @@ namespace Revolt3.Tests
         [Fact]
         public void C19_AFirstStartPlaysTheTutorialRaceThenLogsIn()
         {
-            int port = ServerFixture.InProcessPort;
-            System.Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:" + port + "/patch/");
-            System.Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", "http://127.0.0.1:" + port + "/");
+            InProcessServer.Use(true);
             try
             {
                 using (GameSession game = new GameSession(false))
@@ -275,8 +273,7 @@ namespace Revolt3.Tests
             }
             finally
             {
-                System.Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", null);
-                System.Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", null);
+                InProcessServer.Use(false);
             }
         }
     }

@@ -25,10 +25,6 @@ public static class ServerFixture
     static bool s_Ready;
     static string s_DbFile;
 
-    /// <summary>The HTTP stand-in in this process on a free port (InProcessServer: its tables built once from the repo's Resources;
-    /// it answers on the game's frames), for the tests that reach into its accounts, whatever else runs on 20080; its port.</summary>
-    public static int InProcessPort { get { return new Uri(InProcessServer.Url).Port; } }
-
     /// <summary>The repository root: the folder up from the test assembly holding Revolt3.slnx.</summary>
     public static string RepoRoot
     {
@@ -145,6 +141,14 @@ public sealed class InProcessServer : MonoBehaviour
 
     /// <summary>Whether the server listens: each new game then gets the object that answers on its frames (GameSession).</summary>
     public static bool Started { get { return s_Url != null; } }
+
+    /// <summary>Points the games started from now on at this server (its patch files and its game API), or, with false, back
+    /// at their default server.</summary>
+    public static void Use(bool use)
+    {
+        Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", use ? Url + "patch/" : null);
+        Environment.SetEnvironmentVariable("REVOLT3_HTTP_URL", use ? Url : null);
+    }
 
     /// <summary>Builds the patch files and listens on a free port of 127.0.0.1 (once a test run); the base URL.</summary>
     public static string Url
