@@ -241,6 +241,31 @@ public class MultiTests : IClassFixture<MultiLobby>
         Assert.Contains("MainUI MU_LOBBY ", m_Game.WaitForScreen("MainUI MU_LOBBY ", 30));
     }
 
+    [Fact]
+    public void C13_TheHostInvitesAFriendFromTheInvitePopup()
+    {
+        Account friend = Accounts.Create();
+        lock (Accounts.Sync)
+        {
+            friend.Nick = "Ivy";
+            m_Multi.Lobby.Account.Friends.Add(friend.Uid);
+        }
+        GameManager.Instance.ReSendFriendList();
+        OpenMulti();
+        m_Game.Run("click OnClick_SelectedFriendRace");
+        m_Game.WaitForScreen("TitleMsg: \"Friend race\"", 10);
+        string screen = m_Game.Run("wait 0.5", "click OnClick_InviteFriend", "wait 1", "screen");
+        Assert.Contains("SubUI SU_POPUP_MULTI_FRIEND_RACE_HOST_INVITE", screen);
+        Assert.Contains("Label_Name: \"Ivy\"", screen);
+        m_Game.Run("click OnClick_Invite", "wait 1");
+        long host;
+        string name;
+        int left;
+        Assert.True(m_Multi.GameServer.TakeInvitation(friend.Uid, out host, out name, out left));
+        Assert.Equal(m_Multi.Lobby.Account.Uid, host);
+        m_Game.Run("click OnBtnClose", "wait 0.5", "click OnBtnCloseAll", "wait 0.5", "click OnClick_Yes", "wait 1");
+    }
+
     /// <summary>Runs the game until the friend's client heard the answer.</summary>
     void Heard(FriendClient friend, string start)
     {
