@@ -84,6 +84,7 @@ public sealed class FriendClient : IDisposable
         m_Stub.StartLoading = (r, c) => Hear("StartLoading");
         m_Stub.StartRace = (r, c, time) => Hear("StartRace");
         m_Stub.RoomChat = (r, c, name, msg, level) => Hear("RoomChat " + name + ": " + msg);
+        m_C2CStub.SendRaceMove = (r, c, info) => Hear("SendRaceMove " + info.Slot);
         m_Client.AttachProxy(Proxy);
         m_Client.AttachStub(m_Stub);
         m_Client.AttachProxy(m_C2C);
@@ -100,11 +101,17 @@ public sealed class FriendClient : IDisposable
 
     /// <summary>What a racer's game sends once the loading starts: its info and its loaded race scene to the others
     /// (MultiMgr.C2CSendMyInfo, SendPKLoadingRaceScene), the end of its loading to the server (SendPKLoadComleted).</summary>
+    public void Flip(byte slot, UnityEngine.Vector3 position)
+    {
+        m_C2C.SendRaceFlip(m_Group, RmiContext.ReliableSend, new Multi.MoveInfo { Slot = slot, Position = position });
+    }
+
     public void Load()
     {
         Multi.UserInfo info = new Multi.UserInfo();
         info.Desc.uuid = (ulong)Uid;
         info.Desc.nickname = m_Nick;
+        info.carinfo.jointid = 1001;
         m_C2C.SendMyInfo(m_Group, RmiContext.ReliableSend, info);
         m_C2C.SendLoadingRaceScene(m_Group, RmiContext.ReliableSend, (ulong)Uid, 1f);
         Proxy.EndLoading(HostID.HostID_Server, RmiContext.SecureReliableSend);
@@ -210,7 +217,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void C12_AHostedFriendRaceStartsForBothPlayers()
+    public void C12_D10_AHostedFriendRaceStartsForBothPlayersAndMirrorsTheirCars()
     {
         OpenMulti();
         m_Game.Run("click OnClick_SelectedFriendRace");
@@ -234,6 +241,13 @@ public class MultiTests : IClassFixture<MultiLobby>
             Assert.Equal(MyData.Data.ePlayType.Item, UISystem.Mode.Campaign.uRaceType.PlayType);
             Heard(friend, "StartRace");
             Assert.Contains("MainUI MU_STAGE", m_Game.WaitForScreen("MainUI MU_STAGE", 20));
+            // D10: each game's car moves reach the other through the P2P group
+            var players = Revolt3.Mode.MultiMgr.Instance.PlayerList;
+            Heard(friend, "SendRaceMove " + players.FindIndex(p => p.uuid == GameManager.Instance.UserData.UUID));
+            Multi.PlayerInfo his = players.First(p => p.uuid == (ulong)friend.Uid);
+            UnityEngine.Vector3 to = his.Handler.Position + new UnityEngine.Vector3(0, 0, 5);
+            friend.Flip((byte)players.IndexOf(his), to);
+            Assert.True(m_Game.Commands.WaitFor(() => (his.Handler.Position - to).magnitude < 0.5f, 5), "the friend's car at " + his.Handler.Position);
             // the host leaves the race for the lobby
             Assert.Contains("SubUI SU_MSGBOX_YESNO", m_Game.Run("wait 2", "click OnClick_Pause", "wait 0.5", "click OnClick_Lobby", "wait 0.5", "screen"));
             m_Game.Run("click OnClick_Yes");
