@@ -380,7 +380,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void Z_C10_ARankedMatchFilledWithAiStartsTheMultiplayRace()
+    public void Z_C10_D16_ARankedMatchFilledWithAiRacesToTheServersResult()
     {
         double wait = GameServer.MatchWaitSeconds;
         GameServer.MatchWaitSeconds = 1;
@@ -399,6 +399,18 @@ public class MultiTests : IClassFixture<MultiLobby>
             // the race, the three fill-ins on their lanes (named on the race UI)
             screen = m_Game.WaitForScreen("MainUI MU_STAGE", 20);
             Assert.Equal(3, screen.Split('\n').Count(l => l.Contains("label Label_Name: \"") && !l.Contains("Label_Name: \"\"")));
+            // D16 multi: the server's record once the race is over, its ranks and LP on the result. The three fill-ins finish
+            // first; the guest, who does not steer, is retired when the end countdown runs out (no LP, no container)
+            m_Game.Commands.Pace = UnityEngine.Player.FrameStep / 8;
+            screen = m_Game.WaitForScreen("SubUI SU_RACE_RESULT_", 200);
+            Assert.Contains("SubUI SU_RACE_RESULT_FINISH", screen);
+            Assert.Equal(4, Revolt3.Mode.MultiMgr.Instance.Result.RankList.Count);
+            Assert.Contains("label Label_Pos: \"3\"", screen);
+            Assert.Contains("label Label_LapTime: \"Retire\"", screen);
+            Assert.Contains("label AddLP: \"0\"", screen);
+            // continue: the lobby with the ranked room again
+            m_Game.Run("click OnClick_Continue");
+            Assert.EndsWith("SubUI SU_POPUP_MULTI_MAININFO (uPopupMulti_MainInfo)", Tops(m_Game.WaitForScreen("SU_POPUP_MULTI_MAININFO", 20)));
         }
         finally
         {
