@@ -379,11 +379,10 @@ namespace Revolt3.Server
         {
             room.Started = true;
             room.Entries.Clear();
-            foreach (Player m in Playing(room))
-            {
+            foreach (Player m in room.Members)
                 m.Loaded = false;
+            foreach (Player m in Playing(room))
                 room.Entries.Add(new Entry { Uuid = m.Uuid });
-            }
             foreach (AiPlayer ai in room.Ais)
                 room.Entries.Add(new Entry { Uuid = ai.uuid, AiUuid = ai.aiuuid });
             m_proxy.StartLoading(Hosts(room), Ctx);
@@ -401,7 +400,8 @@ namespace Revolt3.Server
 
         void CheckAllLoaded(Room room)
         {
-            if (room.Racing || !Playing(room).All(m => m.Loaded))
+            // spectators load the race too: it starts once every member has
+            if (room.Racing || !room.Members.All(m => m.Loaded))
                 return;
             room.Racing = true;
             foreach (Player m in Playing(room))

@@ -288,7 +288,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void C15_AnInvitedPlayerJoinsTheRoomAndSwitchesToWatching()
+    public void C15_AnInvitedPlayerJoinsTheRoomAndWatchesTheRace()
     {
         OpenMulti();
         m_Game.Run("click OnBtnClose", "wait 0.5");
@@ -310,7 +310,33 @@ public class MultiTests : IClassFixture<MultiLobby>
             Heard(friend, "ChangePlayMode " + me + " False");
             m_Game.Run("wait 0.5");
             Assert.False(Revolt3.Mode.MultiMgr.Instance.IsMyObserver);
-            m_Game.Run("click OnBtnCloseAll", "wait 0.5", "click OnClick_Yes", "wait 1");
+            // watching the race: a third player races the host; the spectator picks the camera and whom it follows
+            m_Game.Run("click OnClick_SelectedWatch", "wait 0.5");
+            using (FriendClient rex = new FriendClient(m_Multi.GameServer.Port, "Rex"))
+            {
+                rex.Proxy.EnterFriendRaceRoom(HostID.HostID_Server, RmiContext.SecureReliableSend, friend.Uid);
+                Heard(rex, "EnterFriendRaceRoom Result_Ok");
+                friend.Proxy.SelectCarFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, friend.Uid);
+                Heard(friend, "SelectCarFriendRace Result_Ok");
+                rex.Proxy.ReadyFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, friend.Uid);
+                friend.Proxy.StartFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, friend.Uid);
+                Heard(rex, "StartLoading");
+                friend.Load();
+                rex.Load();
+                Assert.Contains("MainUI MU_STAGE", m_Game.WaitForScreen("MainUI MU_STAGE", 30));
+                m_Game.Run("wait 1", "click OnClick_Camera2", "wait 0.5");
+                Assert.Equal(eCameraType.CT_RACE_CLOSE, CameraManager.Instance.CurCameraType);
+                // following the 1st, then the 2nd: the race's view (its local player) is that racer's car
+                Revolt3.Race.RaceManager race = GameManager.Instance.RaceManager;
+                foreach (int rank in new[] { 1, 2 })
+                {
+                    m_Game.Run("wait 2", "click OnClick_Move" + rank, "wait 0.5");
+                    Revolt3.Race.RaceInfo followed = Enumerable.Range(0, race.MaxPlayer).Select(i => race.GetRaceInfo(i)).First(r => r != null && r.Ranking == rank);
+                    Assert.Same(followed.gameObject, PlayerManager.Instance.LocalPlayer.gameObject);
+                }
+                m_Game.Run("click OnClick_Pause", "wait 0.5", "click OnClick_Lobby", "wait 0.5", "click OnClick_Yes");
+                Assert.Contains("MainUI MU_LOBBY ", m_Game.WaitForScreen("MainUI MU_LOBBY ", 30));
+            }
         }
     }
 

@@ -2,7 +2,8 @@ namespace MyData.Data
 {
 	// The enum types of the game's tables (stored as INT columns).
 	public enum eRewardType { None, Coin, Gem, BP, LP, XP, Battery, Ticket, Token, Item, Monthly, VipCard1, VipCard2, VipCard3 }
-	public enum ePlayType { None, Normal, Speed, Item }
+	// Normal: the friend race's name for the speed race (MultiMgr sets it from the server's FriendRace, RaceManager reads Speed)
+	public enum ePlayType { None, Speed, Item, Normal = Speed }
 	public enum eCostType { None, Coin, Gem, BP, Cash }
 	public enum eMaterialType { None, Coin, Gum, Plastic, Iron, Carbon, Titanium, Gold, Piece, Container, Monthly, MAX }
 	public enum eTicketType { Battery, Ticket, Token, Thunder, Max }
