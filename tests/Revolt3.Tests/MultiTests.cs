@@ -425,9 +425,10 @@ public class MultiTests : IClassFixture<MultiLobby>
             // the race, the three fill-ins on their lanes (named on the race UI)
             screen = m_Game.WaitForScreen("MainUI MU_STAGE", 20);
             Assert.Equal(3, screen.Split('\n').Count(l => l.Contains("label Label_Name: \"") && !l.Contains("Label_Name: \"\"")));
-            // D16 multi: the server's record once the race is over, its ranks and LP on the result. The three fill-ins finish
-            // first; the guest, who does not steer, is retired when the end countdown runs out (no LP, no container)
+            // D16 multi: the server's record once the race is over, its ranks and LP on the result. The three fill-ins finish;
+            // the guest, holding the brake, is retired when the end countdown runs out (no LP, no container)
             m_Game.Commands.Pace = UnityEngine.Player.FrameStep / 8;
+            m_Game.Run("press BrakeBtnR");
             screen = m_Game.WaitForScreen("SubUI SU_RACE_RESULT_", 200);
             Assert.Contains("SubUI SU_RACE_RESULT_FINISH", screen);
             Assert.Equal(4, Revolt3.Mode.MultiMgr.Instance.Result.RankList.Count);
