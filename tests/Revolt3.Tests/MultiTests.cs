@@ -99,13 +99,8 @@ public sealed class FriendClient : IDisposable
         Proxy.LoginwithShard(HostID.HostID_Server, RmiContext.SecureReliableSend, Uid, 1);
     }
 
-    /// <summary>What a racer's game sends once the loading starts: its info and its loaded race scene to the others
+    /// <summary>What a racer's game sends once the loading starts: its info (its car: joint 1001) and its loaded race scene to the others
     /// (MultiMgr.C2CSendMyInfo, SendPKLoadingRaceScene), the end of its loading to the server (SendPKLoadComleted).</summary>
-    public void Flip(byte slot, UnityEngine.Vector3 position)
-    {
-        m_C2C.SendRaceFlip(m_Group, RmiContext.ReliableSend, new Multi.MoveInfo { Slot = slot, Position = position });
-    }
-
     public void Load()
     {
         Multi.UserInfo info = new Multi.UserInfo();
@@ -115,6 +110,12 @@ public sealed class FriendClient : IDisposable
         m_C2C.SendMyInfo(m_Group, RmiContext.ReliableSend, info);
         m_C2C.SendLoadingRaceScene(m_Group, RmiContext.ReliableSend, (ulong)Uid, 1f);
         Proxy.EndLoading(HostID.HostID_Server, RmiContext.SecureReliableSend);
+    }
+
+    /// <summary>What a racer's game sends when its car is put back on the road (MultiMgr.SendRaceFlip): the car's slot and place.</summary>
+    public void Flip(byte slot, UnityEngine.Vector3 position)
+    {
+        m_C2C.SendRaceFlip(m_Group, RmiContext.ReliableSend, new Multi.MoveInfo { Slot = slot, Position = position });
     }
 
     bool Hear(string line)
@@ -140,8 +141,8 @@ public sealed class FriendClient : IDisposable
     }
 }
 
-// Multiplayer (issue 22 C10-C17, issue 27 H5): one guest in the lobby against the stand-in servers, each job from the
-// lobby's race button and the multiplay tile (level 3); the one that starts a race runs last.
+// Multiplayer (issue 22 C10-C17, issue 23 D10 and D16, issue 27 H5): one guest in the lobby against the stand-in servers,
+// each job from the lobby's race button and the multiplay tile (level 3); the ranked race, which ends in its room, runs last.
 [Collection("Player")]
 [TestCaseOrderer("ByName", "Revolt3.Tests")]
 public class MultiTests : IClassFixture<MultiLobby>
