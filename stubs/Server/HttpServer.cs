@@ -60,7 +60,8 @@ namespace Revolt3.Server
             }
         }
 
-        static void Serve(HttpListenerContext ctx)
+        /// <summary>Answers one request: a patch file, or the game API's JSON reply.</summary>
+        public static void Serve(HttpListenerContext ctx)
         {
             string path = ctx.Request.Url.AbsolutePath;
             try

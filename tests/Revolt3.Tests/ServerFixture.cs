@@ -185,14 +185,9 @@ public sealed class InProcessServer : MonoBehaviour
         HttpListenerContext ctx;
         while (s_Requests.TryDequeue(out ctx))
         {
-            string path = ctx.Request.Url.AbsolutePath;
             Account account = Accounts.FindByToken(ctx.Request.QueryString["accesstoken"] ?? "");
-            if (path == "/user/info" && account != null && OnInfo != null) OnInfo(account);
-            byte[] reply = path.StartsWith("/patch/") ? PatchFiles.Get(Uri.UnescapeDataString(path.Substring(7)))
-                : Encoding.UTF8.GetBytes(HttpServer.Answer(path, ctx.Request.QueryString, new StreamReader(ctx.Request.InputStream).ReadToEnd()).ToString());
-            if (reply == null) ctx.Response.StatusCode = 404;
-            else ctx.Response.OutputStream.Write(reply, 0, reply.Length);
-            ctx.Response.Close();
+            if (ctx.Request.Url.AbsolutePath == "/user/info" && account != null && OnInfo != null) OnInfo(account);
+            HttpServer.Serve(ctx);
         }
     }
 }
