@@ -185,8 +185,9 @@ public sealed class InProcessServer : MonoBehaviour
         HttpListenerContext ctx;
         while (s_Requests.TryDequeue(out ctx))
         {
-            Account account = Accounts.FindByToken(ctx.Request.QueryString["accesstoken"] ?? "");
-            if (ctx.Request.Url.AbsolutePath == "/user/info" && account != null && OnInfo != null) OnInfo(account);
+            Account account = ctx.Request.Url.AbsolutePath == "/user/info" && OnInfo != null
+                ? Accounts.FindByToken(ctx.Request.QueryString["accesstoken"] ?? "") : null;
+            if (account != null) OnInfo(account);
             HttpServer.Serve(ctx);
         }
     }
