@@ -9,25 +9,10 @@ namespace Revolt3.Server
         /// <summary>Starts the chat and game servers (the game tables through DataManager, as PatchFiles.Prepare left them); returns at once.</summary>
         public static void Start(int chatPort, int gamePort)
         {
-            Start(chatPort, gamePort, GameTables.Load());
-        }
-
-        /// <summary>The same with the given tables; port 0 picks a free port (see Chat.Port, Game.Port).</summary>
-        public static void Start(int chatPort, int gamePort, GameTables tables)
-        {
-            Stop();
-            Game = new GameServer(tables);
+            Game = new GameServer(GameTables.Load());
             Game.Start(gamePort);
             Chat = new ChatServer(Game);
             Chat.Start(chatPort);
-        }
-
-        public static void Stop()
-        {
-            Chat?.Dispose();
-            Game?.Dispose();
-            Chat = null;
-            Game = null;
         }
     }
 }

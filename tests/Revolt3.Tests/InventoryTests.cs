@@ -239,6 +239,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
     {
         m_Game.Click("OnClick_Notice");
         string screen = m_Game.WaitForScreen("SU_POPUP_MAIL", 10);
+        Assert.Contains("SubUI SU_POPUP_MAIL", screen);
         Assert.DoesNotContain("OnClick_Accept\n", screen);
         ToLobby();
     }

@@ -82,7 +82,9 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         Assert.Contains("SU_POPUP_DAILYREWARD (", m_Visit.BoardClosedEarly);
         Assert.Contains("label msg_: \"Get daily reward desc Gem 5\"", m_Visit.Card);
         Assert.Contains("label labTalk_: \"You are playing as a guest. Link your account so your progress is kept.\"", m_Visit.Reminder);
-        Assert.DoesNotContain("SubUI", m_Game.Run("screen"));
+        string lobby = m_Game.Run("screen");
+        Assert.Contains("button BtnShop: OnClick_Shop", lobby);
+        Assert.DoesNotContain("SubUI", lobby);
     }
 
     // B2: the running 7-day event's board came first, its first day marked with its coins, the day counted on the
@@ -114,15 +116,18 @@ public class LobbyTests : IClassFixture<LobbyVisit>
     {
         string ask = m_Game.Run("click SetShowroom", "wait 0.5", "click OnClick_Share", "wait 1", "screen");
         Assert.Contains("label labMsg_: \"[A7A4A4FF]Msg upload screen shot face book platform bind\"", ask);
-        m_Game.Run("click OnClick_No", "wait 1", "click SetShowroom", "wait 0.5");
-        Assert.DoesNotContain("SubUI", m_Game.Run("screen"));
+        string lobby = m_Game.Run("click OnClick_No", "wait 1", "click SetShowroom", "wait 0.5", "screen");
+        Assert.Contains("button BtnShop: OnClick_Shop", lobby);
+        Assert.DoesNotContain("SubUI", lobby);
     }
 
     // B6: the community page is offered on Korean devices only: an English one has no cafe button.
     [Fact]
     public void CafeIsOfferedOnKoreanDevicesOnly()
     {
-        Assert.DoesNotContain("OnClick_Cafe", m_Game.Run("screen"));
+        string lobby = m_Game.Run("screen");
+        Assert.Contains("button BtnShowroom: SetShowroom", lobby);
+        Assert.DoesNotContain("OnClick_Cafe", lobby);
     }
 
     // B7: the free coin video that the ad network never plays gives nothing and leaves the count of videos.
@@ -176,7 +181,9 @@ public class LobbyTests : IClassFixture<LobbyVisit>
     [Fact]
     public void AchievementsWithoutPlayGamesLeaveTheLobby()
     {
-        Assert.DoesNotContain("SubUI", m_Game.Run("click OnClick_Achievement", "wait 2", "click OnClick_Leaderboard", "wait 2", "screen"));
+        string lobby = m_Game.Run("click OnClick_Achievement", "wait 2", "click OnClick_Leaderboard", "wait 2", "screen");
+        Assert.Contains("button BtnShop: OnClick_Shop", lobby);
+        Assert.DoesNotContain("SubUI", lobby);
     }
 
     // The trial mode waits for its level: a new guest gets the code's "not open" message.

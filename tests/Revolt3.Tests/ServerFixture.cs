@@ -3,11 +3,9 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using MyData;
 using Revolt3.Server;
 using UnityEngine;
 
@@ -23,7 +21,6 @@ public static class ServerFixture
     static Process s_Server;
     static readonly StringBuilder s_Output = new StringBuilder();
     static bool s_Ready;
-    static string s_DbFile;
 
     /// <summary>The repository root: the folder up from the test assembly holding Revolt3.slnx.</summary>
     public static string RepoRoot
@@ -103,26 +100,6 @@ public static class ServerFixture
                 throw new InvalidOperationException("the stand-in servers did not start:\n" + s_Output);
             }
         }
-    }
-
-    /// <summary>Points this process's DataManager at the tables the server serves (SqliteData.db downloaded as the client does) and the repo's Resources.</summary>
-    public static void UseServerTables()
-    {
-        Ensure();
-        lock (s_Lock)
-        {
-            if (s_DbFile == null)
-            {
-                s_DbFile = Path.Combine(AppContext.BaseDirectory, "ServerTables.db");
-                using (HttpClient http = new HttpClient())
-                {
-                    File.WriteAllBytes(s_DbFile, http.GetByteArrayAsync(Url + "patch/Android/1/SqliteData.db").Result);
-                }
-            }
-        }
-        UnityEngine.Player.ResourcesPath = Path.Combine(RepoRoot, "Resources");
-        MyData.Data.DataManager.CloseDB();
-        Common.DbFilePath = s_DbFile;
     }
 }
 
