@@ -28,12 +28,14 @@ namespace Revolt3.Tests
             ProudNetClient.Listener.globalCallback = m_GlobalCallback;
         }
 
-        // The campaign's first stage from the lobby, as a user picks it: mode select, campaign tile, chapter 1's first stage, its popup's start.
+        // The campaign's first stage from the lobby, as a user picks it: mode select, campaign tile, chapter 1's first stage, its
+        // popup's race type (none: the popup's own) and start.
         static void StartCampaignStage(GameSession game, string raceType = "OnClick_SpeedRace")
         {
             game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1");
             Assert.Contains("SubUI SU_POPUP_MODE_CAMPAIGN", game.Run("click stageBtnArray__0", "wait 1", "screen"));
-            game.Run("click " + raceType, "click OnClick_RaceStart");
+            if (raceType != null) game.Run("click " + raceType);
+            game.Run("click OnClick_RaceStart");
             Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
         }
 
@@ -53,6 +55,22 @@ namespace Revolt3.Tests
                 lobby.Reset(1);
                 StartCampaignStage(lobby.Game);
                 Assert.Equal(1, lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"]);
+            }
+        }
+
+        // C3: a start with no race type picked (a new run: none picked yet) runs the stage's own (RV3_CampaignModeTable
+        // DefaultRaceSelect, which the popup selects): the race counts down and runs.
+        [Fact]
+        public void C3_AStartWithNoRaceTypePickedRunsTheStagesDefaultRace()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                lobby.Reset(1);
+                UISystem.Mode.Campaign.uRaceType.PlayType = MyData.Data.ePlayType.None;
+                StartCampaignStage(lobby.Game, null);
+                ReadTheTalk(lobby.Game);
+                Assert.True(lobby.Game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
+                Assert.Equal(MyData.Data.ePlayType.Speed, GameManager.Instance.CurrentRaceMode);
             }
         }
 
