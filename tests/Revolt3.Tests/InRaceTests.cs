@@ -164,19 +164,38 @@ namespace Revolt3.Tests
             }
         }
 
-        // D4: in an item race the car drives through an item box, gets an item the HUD's item button shows, and the button fires it.
+        // D4: in an item race the car drives the race's line through the boxes: the reward box counts on the HUD, an item box
+        // gives an item the HUD's item button fires, the thrown ones (the water bomb, the oil) too, with no script exception.
         [Fact]
-        public void DrivingThroughAnItemBoxGivesAnItemTheItemButtonFires()
+        public void DrivingThroughTheBoxesCountsTheRewardAndGivesItemsTheItemButtonFires()
         {
             using (InRace race = new InRace(true, "OnClick_ItemRace"))
             {
                 GameSession game = race.Game;
-                ItemController items = InRace.Local.GetComponentInChildren<ItemController>();
-                Assert.False(items.IsHaveItem());
-                Assert.True(game.Commands.WaitFor(() => items.IsHaveItem(), 20), "an item from the box");
-                Assert.NotEqual(Revolt3.Race.Item.Base.TYPE.None, items.ItemType);
-                game.Run("click NGUI_OnClick_RaceItem", "wait 0.5");
-                Assert.False(items.IsHaveItem(), "the item is used");
+                string errors = "";
+                Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) errors += text + "\n"; };
+                Application.logMessageReceived += log;
+                try
+                {
+                    ItemController items = InRace.Local.GetComponentInChildren<ItemController>();
+                    Assert.False(items.IsHaveItem());
+                    Assert.True(game.Commands.WaitFor(() => items.IsHaveItem(), 20), "an item from the box");
+                    Assert.Contains("label labItemCount_: \"X 1\"", game.Run("screen"));
+                    game.Run("click NGUI_OnClick_RaceItem", "wait 0.5");
+                    Assert.False(items.IsHaveItem(), "the item is used");
+                    foreach (Revolt3.Race.Item.Base.TYPE thrown in new[] { Revolt3.Race.Item.Base.TYPE.WaterBomb, Revolt3.Race.Item.Base.TYPE.Butter })
+                    {
+                        items.SetItem(thrown);      // the next box's draw (as CarController.SetItem hands it on), as the prompt's user got them
+                        UISystem.uStage.UI.SetRaceItemButtonState(thrown);
+                        game.Run("click NGUI_OnClick_RaceItem", "wait 0.5");
+                        Assert.False(items.IsHaveItem(), thrown + " thrown");
+                    }
+                    Assert.True(errors.Length == 0, errors);
+                }
+                finally
+                {
+                    Application.logMessageReceived -= log;
+                }
             }
         }
 
