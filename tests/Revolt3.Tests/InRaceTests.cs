@@ -131,24 +131,36 @@ namespace Revolt3.Tests
             }
         }
 
-        // D8 give up, D14: the given-up race shows the failure result; its replay plays the recorded race back, then the finish screen.
+        // D8 give up, D14: the given-up item race shows the failure result; its replay plays the recorded race back (the cars'
+        // items too), then the finish screen, with no script exception.
         [Fact]
         public void GivingUpShowsTheFailureAndItsReplayPlaysTheRaceBack()
         {
-            using (InRace race = new InRace())
+            using (InRace race = new InRace(true, "OnClick_ItemRace"))
             {
                 GameSession game = race.Game;
-                string screen = game.Run("wait 3", "click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "screen");
-                Assert.Contains("label labMsg_: \"[A7A4A4FF]" + Constants.STR.GiveUp_GoToSelect + "\"", screen);
-                Assert.Contains("button BtnReplay: OnClick_Replay", game.Run("click OnClick_Yes", "wait 3", "screen"));
-                Vector3 end = InRace.Local.transform.position;
+                string errors = "";
+                Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) errors += text + "\n" + trace + "\n"; };
+                Application.logMessageReceived += log;
+                try
+                {
+                    string screen = game.Run("wait 10", "click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "screen");
+                    Assert.Contains("label labMsg_: \"[A7A4A4FF]" + Constants.STR.GiveUp_GoToSelect + "\"", screen);
+                    Assert.Contains("button BtnReplay: OnClick_Replay", game.Run("click OnClick_Yes", "wait 3", "screen"));
+                    Vector3 end = InRace.Local.transform.position;
 
-                game.Run("click OnClick_Replay", "wait 1");
-                Assert.Equal(ReplayMgr.STATE.Replay, ReplayMgr.Ins.State);
-                Vector3 start = InRace.Local.transform.position;
-                Assert.True((end - start).magnitude > 1f, "the replay starts on the grid: " + start + " " + end);
-                Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 30));
-                Assert.True((InRace.Local.transform.position - start).magnitude > 1f, "the recorded car drove: " + start + " -> " + InRace.Local.transform.position);
+                    game.Run("click OnClick_Replay", "wait 1");
+                    Assert.Equal(ReplayMgr.STATE.Replay, ReplayMgr.Ins.State);
+                    Vector3 start = InRace.Local.transform.position;
+                    Assert.True((end - start).magnitude > 1f, "the replay starts on the grid: " + start + " " + end);
+                    Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 30));
+                    Assert.True((InRace.Local.transform.position - start).magnitude > 1f, "the recorded car drove: " + start + " -> " + InRace.Local.transform.position);
+                    Assert.True(errors.Length == 0, errors);
+                }
+                finally
+                {
+                    Application.logMessageReceived -= log;
+                }
             }
         }
 

@@ -52,6 +52,11 @@ namespace Revolt3.Car
             {
                 item_.SetLevel( _level );
                 item_.Activate( this );
+                if( carController_ != null )
+                {
+                    // the replay hands each car its recorded items in order (CarController.SetItem, FixedUpdate)
+                    carController_.SetReplayItemGet( _type );
+                }
             }
         }
 
