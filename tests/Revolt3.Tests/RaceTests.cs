@@ -127,7 +127,8 @@ namespace Revolt3.Tests
             return lobby;
         }
 
-        // D1: the default control scheme (ButtonA) accelerates by itself: the pad's buttons brake and steer.
+        // D1: the default control scheme (ButtonA) accelerates by itself: the pad's buttons brake (held at the car's top speed, as
+        // a user holds it) and steer.
         [Fact]
         public void D1_TheCarDrivesAlongThePathTheBrakeSlowsItAndSteeringTurnsIt()
         {
@@ -138,14 +139,15 @@ namespace Revolt3.Tests
                 Vector3 start = Local.transform.position;
                 float progress = Local.SumRate;
                 game.Run("wait 1.5");
-                float speed = Local.CurrentSpeed;
-                Assert.True(speed > 1f, "speed " + speed);
+                Assert.True(Local.CurrentSpeed > 1f, "speed " + Local.CurrentSpeed);
                 Assert.True((Local.transform.position - start).magnitude > 1f, "moved " + (Local.transform.position - start));
                 Assert.True(Local.SumRate > progress, "progress along the path " + progress + " -> " + Local.SumRate);
 
-                game.Run("press BrakeBtnR", "wait 3");
-                Assert.True(Local.CurrentSpeed < speed - 1f, "braked from " + speed + " to " + Local.CurrentSpeed);
-                game.Run("release BrakeBtnR", "wait 0.5");
+                game.Run("wait 4");
+                float speed = Local.CurrentSpeed;
+                game.Run("press BrakeBtnR", "wait 1");
+                Assert.True(Local.CurrentSpeed < speed / 2f, "braked from " + speed + " to " + Local.CurrentSpeed);
+                game.Run("release BrakeBtnR", "wait 1");
 
                 float heading = Local.transform.eulerAngles.y;
                 game.Run("press leftBtn", "wait 0.5", "release leftBtn");

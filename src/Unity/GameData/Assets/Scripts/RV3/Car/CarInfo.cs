@@ -50,7 +50,10 @@ namespace Revolt3.Car
         }
 
         private const int StartBoosterTableID = 100;
-        private const float TorquePerAcceleration = 2500f;
+        // Full torque of the car body (mass 10, wheels of 0.2 m): an acceleration of 40 gives 20, about its tyres' grip (one g).
+        // CarController holds the torque it had while the car is over its top speed, easing it by 1 a step, and its brake
+        // turns the torque by 2 x reverseTorque a step: at this size the car keeps to its top speed and the brake bites at once.
+        private const float TorquePerAcceleration = 0.5f;
         private const float SteerPerHandling = 0.6f;
 
         #region table data
