@@ -430,6 +430,12 @@ public class MultiTests : IClassFixture<MultiLobby>
             // the guest, holding the brake, is retired when the end countdown runs out (no LP, no container)
             m_Game.Commands.Pace = UnityEngine.Player.FrameStep / 8;
             m_Game.Run("press BrakeBtnR");
+            // C10 fill-ins: flat out halfway round, each drives at its car's top speed (as campaign AI do), not past it
+            m_Game.Run("wait 14");
+            foreach (Revolt3.Car.CarController ai in UnityEngine.Object.FindObjectsOfType<Revolt3.Car.CarController>().Where(c => c.ControlType == Revolt3.Car.CarInfo.Control.AI))
+            {
+                Assert.True(ai.CurrentSpeed <= ai.MaxSpeed + 1f, "a fill-in at " + ai.CurrentSpeed + " km/h, its top speed " + ai.MaxSpeed);
+            }
             screen = m_Game.WaitForScreen("SubUI SU_RACE_RESULT_", 200);
             Assert.Contains("SubUI SU_RACE_RESULT_FINISH", screen);
             Assert.Equal(4, Revolt3.Mode.MultiMgr.Instance.Result.RankList.Count);
