@@ -131,24 +131,36 @@ namespace Revolt3.Tests
             }
         }
 
-        // D8 give up, D14: the given-up race shows the failure result; its replay plays the recorded race back, then the finish screen.
+        // D8 give up, D14: the given-up item race shows the failure result; its replay plays the recorded race back (the cars'
+        // items too), then the finish screen, with no script exception.
         [Fact]
         public void GivingUpShowsTheFailureAndItsReplayPlaysTheRaceBack()
         {
-            using (InRace race = new InRace())
+            using (InRace race = new InRace(true, "OnClick_ItemRace"))
             {
                 GameSession game = race.Game;
-                string screen = game.Run("wait 3", "click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "screen");
-                Assert.Contains("label labMsg_: \"[A7A4A4FF]" + Constants.STR.GiveUp_GoToSelect + "\"", screen);
-                Assert.Contains("button BtnReplay: OnClick_Replay", game.Run("click OnClick_Yes", "wait 3", "screen"));
-                Vector3 end = InRace.Local.transform.position;
+                string errors = "";
+                Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) errors += text + "\n" + trace + "\n"; };
+                Application.logMessageReceived += log;
+                try
+                {
+                    string screen = game.Run("wait 10", "click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "screen");
+                    Assert.Contains("label labMsg_: \"[A7A4A4FF]" + Constants.STR.GiveUp_GoToSelect + "\"", screen);
+                    Assert.Contains("button BtnReplay: OnClick_Replay", game.Run("click OnClick_Yes", "wait 3", "screen"));
+                    Vector3 end = InRace.Local.transform.position;
 
-                game.Run("click OnClick_Replay", "wait 1");
-                Assert.Equal(ReplayMgr.STATE.Replay, ReplayMgr.Ins.State);
-                Vector3 start = InRace.Local.transform.position;
-                Assert.True((end - start).magnitude > 1f, "the replay starts on the grid: " + start + " " + end);
-                Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 30));
-                Assert.True((InRace.Local.transform.position - start).magnitude > 1f, "the recorded car drove: " + start + " -> " + InRace.Local.transform.position);
+                    game.Run("click OnClick_Replay", "wait 1");
+                    Assert.Equal(ReplayMgr.STATE.Replay, ReplayMgr.Ins.State);
+                    Vector3 start = InRace.Local.transform.position;
+                    Assert.True((end - start).magnitude > 1f, "the replay starts on the grid: " + start + " " + end);
+                    Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 30));
+                    Assert.True((InRace.Local.transform.position - start).magnitude > 1f, "the recorded car drove: " + start + " -> " + InRace.Local.transform.position);
+                    Assert.True(errors.Length == 0, errors);
+                }
+                finally
+                {
+                    Application.logMessageReceived -= log;
+                }
             }
         }
 
@@ -164,19 +176,38 @@ namespace Revolt3.Tests
             }
         }
 
-        // D4: in an item race the car drives through an item box, gets an item the HUD's item button shows, and the button fires it.
+        // D4: in an item race the car drives the race's line through the boxes: the reward box counts on the HUD, an item box
+        // gives an item the HUD's item button fires, the thrown ones (the water bomb, the oil) too, with no script exception.
         [Fact]
-        public void DrivingThroughAnItemBoxGivesAnItemTheItemButtonFires()
+        public void DrivingThroughTheBoxesCountsTheRewardAndGivesItemsTheItemButtonFires()
         {
             using (InRace race = new InRace(true, "OnClick_ItemRace"))
             {
                 GameSession game = race.Game;
-                ItemController items = InRace.Local.GetComponentInChildren<ItemController>();
-                Assert.False(items.IsHaveItem());
-                Assert.True(game.Commands.WaitFor(() => items.IsHaveItem(), 20), "an item from the box");
-                Assert.NotEqual(Revolt3.Race.Item.Base.TYPE.None, items.ItemType);
-                game.Run("click NGUI_OnClick_RaceItem", "wait 0.5");
-                Assert.False(items.IsHaveItem(), "the item is used");
+                string errors = "";
+                Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) errors += text + "\n"; };
+                Application.logMessageReceived += log;
+                try
+                {
+                    ItemController items = InRace.Local.GetComponentInChildren<ItemController>();
+                    Assert.False(items.IsHaveItem());
+                    Assert.True(game.Commands.WaitFor(() => items.IsHaveItem(), 20), "an item from the box");
+                    Assert.Contains("label labItemCount_: \"X 1\"", game.Run("screen"));
+                    game.Run("click NGUI_OnClick_RaceItem", "wait 0.5");
+                    Assert.False(items.IsHaveItem(), "the item is used");
+                    foreach (Revolt3.Race.Item.Base.TYPE thrown in new[] { Revolt3.Race.Item.Base.TYPE.WaterBomb, Revolt3.Race.Item.Base.TYPE.Butter })
+                    {
+                        items.SetItem(thrown);      // the next box's draw (as CarController.SetItem hands it on), as the prompt's user got them
+                        UISystem.uStage.UI.SetRaceItemButtonState(thrown);
+                        game.Run("click NGUI_OnClick_RaceItem", "wait 0.5");
+                        Assert.False(items.IsHaveItem(), thrown + " thrown");
+                    }
+                    Assert.True(errors.Length == 0, errors);
+                }
+                finally
+                {
+                    Application.logMessageReceived -= log;
+                }
             }
         }
 

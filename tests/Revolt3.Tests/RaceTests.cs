@@ -28,12 +28,14 @@ namespace Revolt3.Tests
             ProudNetClient.Listener.globalCallback = m_GlobalCallback;
         }
 
-        // The campaign's first stage from the lobby, as a user picks it: mode select, campaign tile, chapter 1's first stage, its popup's start.
+        // The campaign's first stage from the lobby, as a user picks it: mode select, campaign tile, chapter 1's first stage, its
+        // popup's race type (none: the popup's own) and start.
         static void StartCampaignStage(GameSession game, string raceType = "OnClick_SpeedRace")
         {
             game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1");
             Assert.Contains("SubUI SU_POPUP_MODE_CAMPAIGN", game.Run("click stageBtnArray__0", "wait 1", "screen"));
-            game.Run("click " + raceType, "click OnClick_RaceStart");
+            if (raceType != null) game.Run("click " + raceType);
+            game.Run("click OnClick_RaceStart");
             Assert.Contains("MainUI MU_STAGE", game.WaitForScreen("MainUI MU_STAGE", 30));
         }
 
@@ -53,6 +55,22 @@ namespace Revolt3.Tests
                 lobby.Reset(1);
                 StartCampaignStage(lobby.Game);
                 Assert.Equal(1, lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"]);
+            }
+        }
+
+        // C3: a start with no race type picked (a new run: none picked yet) runs the stage's own (RV3_CampaignModeTable
+        // DefaultRaceSelect, which the popup selects): the race counts down and runs.
+        [Fact]
+        public void C3_AStartWithNoRaceTypePickedRunsTheStagesDefaultRace()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                lobby.Reset(1);
+                UISystem.Mode.Campaign.uRaceType.PlayType = MyData.Data.ePlayType.None;
+                StartCampaignStage(lobby.Game, null);
+                ReadTheTalk(lobby.Game);
+                Assert.True(lobby.Game.Commands.WaitFor(() => GameManager.Instance.RaceManager.GetRaceStep() >= eRuleStep.Race, 15), "the countdown ends");
+                Assert.Equal(MyData.Data.ePlayType.Speed, GameManager.Instance.CurrentRaceMode);
             }
         }
 
@@ -109,7 +127,8 @@ namespace Revolt3.Tests
             return lobby;
         }
 
-        // D1: the default control scheme (ButtonA) accelerates by itself: the pad's buttons brake and steer.
+        // D1: the default control scheme (ButtonA) accelerates by itself: the pad's buttons brake (held at the car's top speed, as
+        // a user holds it) and steer.
         [Fact]
         public void D1_TheCarDrivesAlongThePathTheBrakeSlowsItAndSteeringTurnsIt()
         {
@@ -120,14 +139,15 @@ namespace Revolt3.Tests
                 Vector3 start = Local.transform.position;
                 float progress = Local.SumRate;
                 game.Run("wait 1.5");
-                float speed = Local.CurrentSpeed;
-                Assert.True(speed > 1f, "speed " + speed);
+                Assert.True(Local.CurrentSpeed > 1f, "speed " + Local.CurrentSpeed);
                 Assert.True((Local.transform.position - start).magnitude > 1f, "moved " + (Local.transform.position - start));
                 Assert.True(Local.SumRate > progress, "progress along the path " + progress + " -> " + Local.SumRate);
 
-                game.Run("press BrakeBtnR", "wait 3");
-                Assert.True(Local.CurrentSpeed < speed - 1f, "braked from " + speed + " to " + Local.CurrentSpeed);
-                game.Run("release BrakeBtnR", "wait 0.5");
+                game.Run("wait 4");
+                float speed = Local.CurrentSpeed;
+                game.Run("press BrakeBtnR", "wait 1");
+                Assert.True(Local.CurrentSpeed < speed / 2f, "braked from " + speed + " to " + Local.CurrentSpeed);
+                game.Run("release BrakeBtnR", "wait 1");
 
                 float heading = Local.transform.eulerAngles.y;
                 game.Run("press leftBtn", "wait 0.5", "release leftBtn");
