@@ -130,14 +130,15 @@ namespace Revolt3.Server
         // {stageId, laptime, rank, mission, haveBox, distance, param[{id, count}]}: a cleared stage gives its first-clear items once, then its retry items.
         static HttpResult RaceEnd(Account a, JSONObject q, JSONObject r)
         {
-            int stageId = ApiState.Int(q, "stageId"), rank = ApiState.Int(q, "rank"), laptime = ApiState.Int(q, "laptime");
+            int stageId = ApiState.Int(q, "stageId"), laptime = ApiState.Int(q, "laptime");
             RV3_CampaignModeTable stage = DataManager.GetRV3_CampaignModeTable(stageId);
             if (stage == null)
             {
                 return HttpResult.ERR_RESOURCE_CampaignModeTable;
             }
             Dictionary<string, int> record = Stage(a, stageId);
-            bool cleared = rank > 0 && (stage.StageClearBaseType == eStageClearType.Boss ? rank == 1 : rank <= stage.StageClearBaseValue);
+            // the game decides the clear itself (CampaignMgr.SendCampaignRaceEnd: false on a retire) and sends it as mission
+            bool cleared = q.GetBoolean("mission");
             bool first = cleared && record["sucess"] == 0;
             JSONArray reward = new JSONArray();
             if (cleared)

@@ -197,7 +197,8 @@ namespace Revolt3.Tests
             }
         }
 
-        // D13: retrying a given-up race starts the stage again on the server (another play) and the race counts down anew.
+        // D13: retrying a given-up race starts the stage again on the server (another play) and the race counts down anew;
+        // C3/D8: the given-up race did not clear the stage.
         [Fact]
         public void D13_RetryFromTheFailureStartsTheStageAgain()
         {
@@ -207,6 +208,7 @@ namespace Revolt3.Tests
                 RaceFromTheLobby(lobby);
                 game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "click OnClick_Yes");
                 game.WaitForScreen("OnClick_RetryRace", 30);
+                Assert.Equal(0, lobby.Account.Stages[GameManager.Instance.CurrentStageID]["sucess"]);
                 game.Run("wait 1", "click OnClick_RetryRace");
                 Assert.True(game.Commands.WaitFor(() => lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"] == 2, 30), "the second play");
                 Assert.True(game.Commands.WaitFor(() => UISystem.UIManager.Instance.GetSubUICount() == 0 && GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 30), "the race runs again");
