@@ -127,7 +127,8 @@ namespace Revolt3.Server
             return HttpResult.OK;
         }
 
-        // {stageId, laptime, rank, mission, haveBox, distance, param[{id, count}]}: a cleared stage gives its first-clear items once, then its retry items.
+        // {stageId, laptime, rank, mission, haveBox, distance, param[{id, count}]}: a cleared stage gives its first-clear items once, then its retry items,
+        // and exp: the energy the stage took (EnterBattery), the game data's one measure of a race (levels up by RV3_UserLevelUpTable).
         static HttpResult RaceEnd(Account a, JSONObject q, JSONObject r)
         {
             int stageId = ApiState.Int(q, "stageId"), laptime = ApiState.Int(q, "laptime");
@@ -144,6 +145,7 @@ namespace Revolt3.Server
             if (cleared)
             {
                 record["sucess"]++;
+                ApiState.AddExp(a, stage.EnterBattery);
                 int[] items = first ? new[] { stage.ClearRewardFirstIcon1, stage.ClearRewardFirstIcon2, stage.ClearRewardFirstIcon3 }
                                     : new[] { stage.ClearRewardRetryIcon1, stage.ClearRewardRetryIcon2, stage.ClearRewardRetryIcon3 };
                 foreach (int item in items.Where(i => i != 0))

@@ -57,7 +57,8 @@ namespace Revolt3.Tests
         }
 
         // D11: the race runs to its finish (the default scheme accelerates by itself); /race/race_end clears the stage on the
-        // server, whose first-clear rewards the result reads from its answer; continue goes back to the lobby.
+        // server, whose first-clear rewards and exp the result reads from its answer: the level reward screen shows the exp;
+        // continue goes back to the lobby.
         [Fact]
         public void D11_AFinishedCampaignRaceShowsTheServersRewardsAndReturnsToTheLobby()
         {
@@ -85,9 +86,33 @@ namespace Revolt3.Tests
                 game.Run("wait 1");
                 var first = Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.MainReward[0];
                 Assert.Equal(first.Value.ToString("#,0"), UISystem.uRaceRsult_Success_Failed.Instance.goSuccess.GetComponent<Revolt3.UI.RaceResult.uCampaignSuccess>().MainReward.Label_Value.text);
+                Assert.Equal(table.EnterBattery, lobby.Account.Exp);
+                // the level reward screen counts the exp up, then shows its continue
+                string levels = game.WaitForScreen("button ContinueBtn: OnClick_Continue", 20);
+                Assert.Contains("SubUI SU_RACE_RESULT_LEVEL_REWARDS", levels);
+                Assert.Contains("label Label_Value: \"" + table.EnterBattery + "\"", levels);
+                game.Run("click OnClick_Continue");
                 Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20));
                 game.Run("click OnClick_Continue");
                 Assert.Contains("MainUI MU_LOBBY (", game.WaitForScreen("MainUI MU_LOBBY (", 30));
+            }
+        }
+
+        // D11 level-up: a cleared race that takes the account past its level's NextEXP shows the level-up effect with the new
+        // level, then the finish.
+        [Fact]
+        public void D11_ARaceThatLevelsTheAccountUpShowsTheLevelUpEffect()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                lobby.Account.Exp = MyData.Data.DataManager.GetRV3_UserLevelUpTable(1).NextEXP - 1;
+                RaceFromTheLobby(lobby);
+                Assert.Contains("SubUI SU_EFFECT_LEVELUP", game.WaitForScreen("SubUI SU_EFFECT_LEVELUP", 150));
+                Assert.Equal(2, lobby.Account.Level);
+                Assert.Contains("label labLevel_: \"02\"", game.WaitForScreen("button btn_: OnClick_Continue", 10));
+                game.Run("click OnClick_Continue");
+                Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20));
             }
         }
 
@@ -169,7 +194,9 @@ namespace Revolt3.Tests
             {
                 GameSession game = lobby.Game;
                 RaceFromTheLobby(lobby);
-                game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 150);
+                game.WaitForScreen("button ContinueBtn: OnClick_Continue", 150);
+                game.Run("click OnClick_Continue");
+                game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20);
                 game.Run("click OnClick_Continue");
                 Assert.Contains("label labTalk_: \"Upgrade your parts to go faster.\"", game.WaitForScreen("SubUI SU_SCENARIO_GUIDE", 30));
                 game.Run("wait 0.5", "click OnClick_Yes");
