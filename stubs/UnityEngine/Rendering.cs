@@ -210,6 +210,14 @@ namespace UnityEngine
         public string stringParameter = "";
     }
 
+    // A child that the controller's clip shows as it plays (Unity keys its m_IsActive): a path below the animator's object
+    // and the clip time it shows at.
+    public sealed class AnimatorReveal
+    {
+        public string path = "";
+        public float time;
+    }
+
     public sealed class Animator : Behaviour
     {
         readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
@@ -222,6 +230,10 @@ namespace UnityEngine
         // as the clock passes its time.
         [SerializeField] List<AnimationEvent> events = new List<AnimationEvent>();
         float m_EventClock = -1f;
+        // The children the clip shows in turn (reveals[0].path, reveals[0].time): when the clock starts, each one the code has
+        // showing is hidden, and shown again as the clock passes its time.
+        [SerializeField] List<AnimatorReveal> reveals = new List<AnimatorReveal>();
+        readonly Dictionary<AnimatorReveal, GameObject> m_Hidden = new Dictionary<AnimatorReveal, GameObject>();
         internal static readonly List<Animator> s_All = new List<Animator>();
         public Animator() { s_All.Add(this); }
 
@@ -230,10 +242,17 @@ namespace UnityEngine
             s_All.RemoveAll(a => a.m_Destroyed || a.m_GameObject == null || a.m_GameObject.m_Destroyed);
             foreach (Animator a in s_All.ToArray())
             {
-                if (a.events.Count == 0) continue;
+                if (a.events.Count == 0 && a.reveals.Count == 0) continue;
                 if (!a.m_Enabled || !a.m_GameObject.Live || !a.m_GameObject.activeInHierarchy) { a.m_EventClock = -1f; continue; }
                 float from = a.m_EventClock;
                 a.m_EventClock = from < 0f ? 0f : from + deltaTime * a.speed;
+                foreach (AnimatorReveal r in a.reveals)
+                {
+                    Transform t = a.m_GameObject.transform.Find(r.path);
+                    if (from < 0f && t != null && t.gameObject.activeSelf && !a.m_Hidden.ContainsKey(r)) { a.m_Hidden[r] = t.gameObject; t.gameObject.SetActive(false); }
+                    GameObject hidden;
+                    if (r.time <= a.m_EventClock && a.m_Hidden.TryGetValue(r, out hidden)) { a.m_Hidden.Remove(r); if (hidden) hidden.SetActive(true); }
+                }
                 foreach (AnimationEvent e in a.events.ToArray())
                     if (e.time > from && e.time <= a.m_EventClock && a.m_GameObject.activeInHierarchy)
                         Messages.Send(a.m_GameObject, e.functionName, string.IsNullOrEmpty(e.stringParameter) ? (object)e.intParameter : e.stringParameter);

@@ -164,6 +164,20 @@ namespace Revolt3.Tests
             }
         }
 
+        // D16: after a given-up race the finish screen's failure panel (uFail) opens the failure popup, whose upgrade link
+        // leaves for the upgrade screen.
+        [Fact]
+        public void TheFailurePanelsPopupLinksToTheUpgradeScreen()
+        {
+            using (InRace race = new InRace())
+            {
+                race.Game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "click OnClick_Yes");
+                Assert.Contains("SubUI SU_POPUP_RESULT_FAIL", race.Game.WaitForScreen("SubUI SU_POPUP_RESULT_FAIL", 20));
+                race.Game.Click("OnClick_Upgrade");
+                Assert.Contains("MainUI MU_UPGRADE", race.Game.WaitForScreen("MainUI MU_UPGRADE", 20));
+            }
+        }
+
         // D4: in an item race the car drives through an item box, gets an item the HUD's item button shows, and the button fires it.
         [Fact]
         public void DrivingThroughAnItemBoxGivesAnItemTheItemButtonFires()
