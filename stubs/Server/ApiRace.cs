@@ -183,7 +183,8 @@ namespace Revolt3.Server
             int best;
             record.TryGetValue("best_time", out best);
             JSONObject bestTime = new JSONObject();
-            bestTime.Add("rank", 1 + Accounts.All().Count(o => o != a && o.Stages.ContainsKey(stageId) && o.Stages[stageId].ContainsKey("best_time") && o.Stages[stageId]["best_time"] < best));
+            // the race's rank, which the result shows as the player's (CampaignMgr.Result.MyRank, as without a server)
+            bestTime.Add("rank", ApiState.Int(q, "rank"));
             bestTime.Add("best_time", best);
             bestTime.Add("old_best_time", oldBest);
 

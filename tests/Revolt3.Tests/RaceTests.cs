@@ -93,6 +93,8 @@ namespace Revolt3.Tests
                 Assert.Contains("label Label_Value: \"" + table.EnterBattery + "\"", levels);
                 game.Run("click OnClick_Continue");
                 Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20));
+                // the finish panel's big rank is the player's place in the race
+                Assert.Contains("label Rank1_3: \"" + Local.GetComponent<RaceInfo>().FinalRanking + "\"", game.WaitForScreen("label Rank1_3: \"", 5));
                 game.Run("click OnClick_Continue");
                 Assert.Contains("MainUI MU_LOBBY (", game.WaitForScreen("MainUI MU_LOBBY (", 30));
             }
@@ -225,7 +227,7 @@ namespace Revolt3.Tests
         }
 
         // D13: retrying a given-up race starts the stage again on the server (another play) and the race counts down anew;
-        // C3/D8: the given-up race did not clear the stage.
+        // C3/D8: the given-up race did not clear the stage, and its player is placed last.
         [Fact]
         public void D13_RetryFromTheFailureStartsTheStageAgain()
         {
@@ -236,6 +238,10 @@ namespace Revolt3.Tests
                 game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "click OnClick_Yes");
                 game.WaitForScreen("OnClick_RetryRace", 30);
                 Assert.Equal(0, lobby.Account.Stages[GameManager.Instance.CurrentStageID]["sucess"]);
+                // D9: the given-up player is the finish table's last row, in the last place
+                int last = GameManager.Instance.RaceManager.MaxPlayer - 1;
+                Revolt3.Mode.CampaignMgr.ResultInfo.PlayerInfo row = Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.RaceInfoList[last];
+                Assert.True(row.PlayerType == 1 && row.FinalRanking == last + 1, "last row: type " + row.PlayerType + " place " + row.FinalRanking);
                 game.Run("wait 1", "click OnClick_RetryRace");
                 Assert.True(game.Commands.WaitFor(() => lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"] == 2, 30), "the second play");
                 Assert.True(game.Commands.WaitFor(() => UISystem.UIManager.Instance.GetSubUICount() == 0 && GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 30), "the race runs again");

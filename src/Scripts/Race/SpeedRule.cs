@@ -142,9 +142,10 @@ namespace Revolt3.Race
                 return;
             }
 
+            // a retired car is placed after all the others
             if( mine.GetIsFinishRace() == false )
             {
-                mine.SetIsFinishRace( ++finalRanking, GetCurrentLapTime() );
+                mine.SetIsFinishRace( raceInfoList.Count, GetCurrentLapTime() );
             }
             FinishRace( mine );
         }
@@ -351,7 +352,8 @@ namespace Revolt3.Race
             Singleton<CampaignMgr>.Instance.SendCampaignRaceEnd( _mine, bossRanking );
         }
 
-        // Cars still racing get a finish time from their progress and the places after the finished ones.
+        // Cars still racing get a finish time from their progress and the places after the finished ones (a retired car
+        // keeps the last); the list then runs in the order of the places.
         private void SetFinishRaceAll()
         {
             float curTime = GetCurrentLapTime();
@@ -383,6 +385,7 @@ namespace Revolt3.Race
                     raceInfoList[i].SetFinishRanking( ++finalRanking );
                 }
             }
+            raceInfoList.Sort( ( _r1, _r2 ) => _r1.FinalRanking.CompareTo( _r2.FinalRanking ) );
         }
     }
 }
