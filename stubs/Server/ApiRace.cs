@@ -127,22 +127,25 @@ namespace Revolt3.Server
             return HttpResult.OK;
         }
 
-        // {stageId, laptime, rank, mission, haveBox, distance, param[{id, count}]}: a cleared stage gives its first-clear items once, then its retry items.
+        // {stageId, laptime, rank, mission, haveBox, distance, param[{id, count}]}: a cleared stage gives its first-clear items once, then its retry items,
+        // and exp: the energy the stage took (EnterBattery), the game data's one measure of a race (levels up by RV3_UserLevelUpTable).
         static HttpResult RaceEnd(Account a, JSONObject q, JSONObject r)
         {
-            int stageId = ApiState.Int(q, "stageId"), rank = ApiState.Int(q, "rank"), laptime = ApiState.Int(q, "laptime");
+            int stageId = ApiState.Int(q, "stageId"), laptime = ApiState.Int(q, "laptime");
             RV3_CampaignModeTable stage = DataManager.GetRV3_CampaignModeTable(stageId);
             if (stage == null)
             {
                 return HttpResult.ERR_RESOURCE_CampaignModeTable;
             }
             Dictionary<string, int> record = Stage(a, stageId);
-            bool cleared = rank > 0 && (stage.StageClearBaseType == eStageClearType.Boss ? rank == 1 : rank <= stage.StageClearBaseValue);
+            // the game decides the clear itself (CampaignMgr.SendCampaignRaceEnd: false on a retire) and sends it as mission
+            bool cleared = q.GetBoolean("mission");
             bool first = cleared && record["sucess"] == 0;
             JSONArray reward = new JSONArray();
             if (cleared)
             {
                 record["sucess"]++;
+                ApiState.AddExp(a, stage.EnterBattery);
                 int[] items = first ? new[] { stage.ClearRewardFirstIcon1, stage.ClearRewardFirstIcon2, stage.ClearRewardFirstIcon3 }
                                     : new[] { stage.ClearRewardRetryIcon1, stage.ClearRewardRetryIcon2, stage.ClearRewardRetryIcon3 };
                 foreach (int item in items.Where(i => i != 0))
@@ -180,7 +183,8 @@ namespace Revolt3.Server
             int best;
             record.TryGetValue("best_time", out best);
             JSONObject bestTime = new JSONObject();
-            bestTime.Add("rank", 1 + Accounts.All().Count(o => o != a && o.Stages.ContainsKey(stageId) && o.Stages[stageId].ContainsKey("best_time") && o.Stages[stageId]["best_time"] < best));
+            // the race's rank, which the result shows as the player's (CampaignMgr.Result.MyRank, as without a server)
+            bestTime.Add("rank", ApiState.Int(q, "rank"));
             bestTime.Add("best_time", best);
             bestTime.Add("old_best_time", oldBest);
 

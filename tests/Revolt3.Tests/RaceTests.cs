@@ -75,7 +75,8 @@ namespace Revolt3.Tests
         }
 
         // D11: the race runs to its finish (the default scheme accelerates by itself); /race/race_end clears the stage on the
-        // server, whose first-clear rewards the result reads from its answer; continue goes back to the lobby.
+        // server, whose first-clear rewards and exp the result reads from its answer: the level reward screen shows the exp;
+        // continue goes back to the lobby.
         [Fact]
         public void D11_AFinishedCampaignRaceShowsTheServersRewardsAndReturnsToTheLobby()
         {
@@ -103,9 +104,35 @@ namespace Revolt3.Tests
                 game.Run("wait 1");
                 var first = Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.MainReward[0];
                 Assert.Equal(first.Value.ToString("#,0"), UISystem.uRaceRsult_Success_Failed.Instance.goSuccess.GetComponent<Revolt3.UI.RaceResult.uCampaignSuccess>().MainReward.Label_Value.text);
+                Assert.Equal(table.EnterBattery, lobby.Account.Exp);
+                // the level reward screen counts the exp up, then shows its continue
+                string levels = game.WaitForScreen("button ContinueBtn: OnClick_Continue", 20);
+                Assert.Contains("SubUI SU_RACE_RESULT_LEVEL_REWARDS", levels);
+                Assert.Contains("label Label_Value: \"" + table.EnterBattery + "\"", levels);
+                game.Run("click OnClick_Continue");
                 Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20));
+                // the finish panel's big rank is the player's place in the race
+                Assert.Contains("label Rank1_3: \"" + Local.GetComponent<RaceInfo>().FinalRanking + "\"", game.WaitForScreen("label Rank1_3: \"", 5));
                 game.Run("click OnClick_Continue");
                 Assert.Contains("MainUI MU_LOBBY (", game.WaitForScreen("MainUI MU_LOBBY (", 30));
+            }
+        }
+
+        // D11 level-up: a cleared race that takes the account past its level's NextEXP shows the level-up effect with the new
+        // level, then the finish.
+        [Fact]
+        public void D11_ARaceThatLevelsTheAccountUpShowsTheLevelUpEffect()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                lobby.Account.Exp = MyData.Data.DataManager.GetRV3_UserLevelUpTable(1).NextEXP - 1;
+                RaceFromTheLobby(lobby);
+                Assert.Contains("SubUI SU_EFFECT_LEVELUP", game.WaitForScreen("SubUI SU_EFFECT_LEVELUP", 150));
+                Assert.Equal(2, lobby.Account.Level);
+                Assert.Contains("label labLevel_: \"02\"", game.WaitForScreen("button btn_: OnClick_Continue", 10));
+                game.Run("click OnClick_Continue");
+                Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20));
             }
         }
 
@@ -189,7 +216,9 @@ namespace Revolt3.Tests
             {
                 GameSession game = lobby.Game;
                 RaceFromTheLobby(lobby);
-                game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 150);
+                game.WaitForScreen("button ContinueBtn: OnClick_Continue", 150);
+                game.Run("click OnClick_Continue");
+                game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 20);
                 game.Run("click OnClick_Continue");
                 Assert.Contains("label labTalk_: \"Upgrade your parts to go faster.\"", game.WaitForScreen("SubUI SU_SCENARIO_GUIDE", 30));
                 game.Run("wait 0.5", "click OnClick_Yes");
@@ -217,7 +246,8 @@ namespace Revolt3.Tests
             }
         }
 
-        // D13: retrying a given-up race starts the stage again on the server (another play) and the race counts down anew.
+        // D13: retrying a given-up race starts the stage again on the server (another play) and the race counts down anew;
+        // C3/D8: the given-up race did not clear the stage, and its player is placed last.
         [Fact]
         public void D13_RetryFromTheFailureStartsTheStageAgain()
         {
@@ -227,6 +257,11 @@ namespace Revolt3.Tests
                 RaceFromTheLobby(lobby);
                 game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "click OnClick_Yes");
                 game.WaitForScreen("OnClick_RetryRace", 30);
+                Assert.Equal(0, lobby.Account.Stages[GameManager.Instance.CurrentStageID]["sucess"]);
+                // D9: the given-up player is the finish table's last row, in the last place
+                int last = GameManager.Instance.RaceManager.MaxPlayer - 1;
+                Revolt3.Mode.CampaignMgr.ResultInfo.PlayerInfo row = Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.RaceInfoList[last];
+                Assert.True(row.PlayerType == 1 && row.FinalRanking == last + 1, "last row: type " + row.PlayerType + " place " + row.FinalRanking);
                 game.Run("wait 1", "click OnClick_RetryRace");
                 Assert.True(game.Commands.WaitFor(() => lobby.Account.Stages[GameManager.Instance.CurrentStageID]["play_count"] == 2, 30), "the second play");
                 Assert.True(game.Commands.WaitFor(() => UISystem.UIManager.Instance.GetSubUICount() == 0 && GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 30), "the race runs again");
