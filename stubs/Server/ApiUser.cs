@@ -181,12 +181,12 @@ namespace Revolt3.Server
             r.Add("event_attendance", list);
         }
 
-        // Free ad rewards left today: FreeCoinAD_Max / FreeGemAD_Max.
+        // Free ad rewards taken (UserData.FromJsonObjectFreeAds; the client shows FreeCoinAD_Max / FreeGemAD_Max less these).
         static JSONObject Ads(Account a)
         {
             JSONObject o = new JSONObject();
-            o.Add("ad_coin_reward_count", Math.Max(0, Weight(7) - a.AdsCoin));
-            o.Add("ad_gem_reward_count", Math.Max(0, Weight(9) - a.AdsGem));
+            o.Add("ad_coin_reward_count", a.AdsCoin);
+            o.Add("ad_gem_reward_count", a.AdsGem);
             o.Add("ad_coin_reward_date", DateTime.Today.AddDays(1).ToString(ApiState.DateFormat));
             o.Add("ad_gem_reward_date", DateTime.Today.AddDays(1).ToString(ApiState.DateFormat));
             return o;

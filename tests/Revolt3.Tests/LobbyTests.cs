@@ -125,11 +125,14 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         Assert.DoesNotContain("OnClick_Cafe", m_Game.Run("screen"));
     }
 
-    // B7: the free coin video that the ad network never plays gives nothing and leaves the count of videos.
+    // B7: a new account's menu offers the day's videos (FreeCoinAD_Max, FreeGemAD_Max); the free coin video that the ad
+    // network never plays gives nothing and leaves the count of videos.
     [Fact]
     public void FreeCoinVideoThatNeverPlaysGivesNothing()
     {
         string before = m_Game.Run("click OnClick_MenuButton", "wait 1", "screen");
+        Assert.Equal("5 left", Label(before, "labFreeCoinReward_"));
+        Assert.Equal("3 left", Label(before, "labFreeGemReward_"));
         string after = m_Game.Run("click OnClick_FreeCoinVideo", "wait 2", "screen");
         Assert.Equal(Label(before, "labCoin_"), Label(after, "labCoin_"));
         Assert.Equal(Label(before, "labFreeCoinReward_"), Label(after, "labFreeCoinReward_"));
