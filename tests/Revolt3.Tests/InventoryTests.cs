@@ -162,7 +162,8 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F4: the day's free standard draw, its card turned over, then again: too few coins, the code's own message.
+    // F4: the day's free standard draw, its card turned over, then again: too few coins, the code's own message; the
+    // draw's panel then offers it for coins, its free count hidden.
     [Fact]
     public void FreeGachaThenAgainWithoutCoins()
     {
@@ -176,7 +177,9 @@ public class InventoryTests : IClassFixture<InventoryGame>
         m_Game.Run("click OnClick_No", "wait 0.5");
         ToLobby();
         m_Game.Click("OnClick_Gacha");
-        Assert.Contains("5,000", m_Game.WaitForScreen("SU_POPUP_EXCLUSIVE_ITEMS", 10));
+        string gacha = m_Game.WaitForScreen("SU_POPUP_EXCLUSIVE_ITEMS", 10);
+        Assert.Contains("5,000", gacha);
+        Assert.DoesNotContain("labRemainCount_", gacha);
         ToLobby();
     }
 
