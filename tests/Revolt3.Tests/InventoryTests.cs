@@ -183,13 +183,15 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F5: the missions from the server, the daily tab; nothing finished yet, so accept-all sends nothing.
+    // F5: the missions from the server, the daily tab, each with its target; nothing finished yet, so accept-all sends
+    // nothing.
     [Fact]
     public void MissionsListTheDay()
     {
         m_Game.Click("OnClick_Challenge");
         string screen = m_Game.WaitForScreen("btnSuccess_: OnClick_Success", 10);
         Assert.Contains("btnSuccess_: OnClick_Success", screen);
+        Assert.Contains("label labMsg_: \"Finish 3 races.\"", screen);
         m_Game.Run("click OnClick_AcceptAll", "wait 1");
         Assert.DoesNotContain("SU_MSGBOX", m_Game.Run("screen"));
         ToLobby();

@@ -19,7 +19,8 @@ namespace MyData.Data
 	public enum ePartsPostion { JumpParts }
 	public enum eRaceDayType { None, Daily, Weekly }
 	public enum eTrackType { Onroad, Offroad }
-	public enum eChallangeType { Monthly, EVENT }
+	// Daily: a plain daily mission, neither the monthly pass's (its reward in the text, uChallengeItem) nor an event's (left off the daily list, uDailyMenu)
+	public enum eChallangeType { Monthly, EVENT, Daily }
 	public enum eStageClearType { Rank, Boss }
 	public enum eStageType { Normal, Boss }
 	public enum eTrackLengthType { Short, Middle, Long, RANDOM }
