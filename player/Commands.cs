@@ -184,12 +184,21 @@ namespace Revolt3.Player
 
         // ---- finding what the user means ----
 
-        /// <summary>The active object named by a handler method, an object name or a label's text: the top SubUI first, then those under it, the MainUI, the rest of the UI.</summary>
+        /// <summary>The active object named by a handler method, an object name or a label's text, or a path below such an object
+        /// or the nearest object above it that has the path (items__1/BtnInvite, Ivy/BtnInvite: a row's own button, the row
+        /// named or holding that label): the top SubUI first, then those under it, the MainUI, the rest of the UI.</summary>
         public GameObject Target(string target)
         {
+            int slash = target.IndexOf('/');
             foreach (Transform root in SearchRoots())
             {
                 GameObject go = Find(root, target);
+                GameObject above = go == null && slash > 0 ? Find(root, target.Substring(0, slash)) : null;
+                for (Transform t = above != null ? above.transform : null; t != null && go == null && t != root.parent; t = t.parent)
+                {
+                    Transform below = t.Find(target.Substring(slash + 1));
+                    if (below != null && below.gameObject.activeInHierarchy) go = below.gameObject;
+                }
                 if (go != null) return go;
             }
             throw new ArgumentException("nothing on screen matches '" + target + "'");
