@@ -185,7 +185,6 @@ public class ModeTests : IClassFixture<ModeLobby>
         screen = m_Game.Run("click OnClick_RaceStart", "wait 1", "screen");
         Assert.Contains("Recharges tomorrow", screen);
         string popup = screen.Substring(screen.IndexOf("SU_MSGBOX_TICKETS_REFRESH"));
-        popup = popup.Substring(0, popup.IndexOf("UI uExitMenu"));
         Assert.Contains("button BtnConfirm: Onclick_Cancel", popup);
         Assert.DoesNotContain("OnClick_Continue", popup);
         m_Lobby.Account.Stages[1001]["play_count"] = 0;
