@@ -35,7 +35,8 @@ public sealed class LobbyVisit : IDisposable
     /// <summary>The start popups as they came: the board, the board after a close before its card, the card, the reminder.</summary>
     public string Board, BoardClosedEarly, Card, Reminder;
 
-    /// <summary>Answers the start popups (daily reward and its card, the guest's reminder) once, keeping what they showed.</summary>
+    /// <summary>Answers the start popups (daily reward and its card, the guest's reminder) and the first lobby's story once,
+    /// keeping what the popups showed.</summary>
     public void PassStartPopups()
     {
         if (Board != null) return;
@@ -44,6 +45,8 @@ public sealed class LobbyVisit : IDisposable
         Card = Game.WaitForScreen("SU_POPUP_DAILYREWARD_RESULT", 5);
         Game.Run("wait 0.5", "click OnBtnClose", "wait 1", "click OnClick_Close", "wait 1");
         Reminder = Game.WaitForScreen("SU_SCENARIO_GUIDE", 5);
+        Game.Run("wait 0.5", "click OnClick_Yes", "wait 1");
+        Game.WaitForScreen("SU_SCENARIO_LOBBY", 5);
         Game.Run("wait 0.5", "click OnClick_Yes", "wait 1");
     }
 

@@ -269,6 +269,13 @@ namespace Revolt3.Tests
                     game.Click("OnClick_Guest", 20);
                     game.Click("OnClick_Yes", 10);
                     Assert.Contains("MainUI MU_LOBBY", game.WaitForScreen("MainUI MU_LOBBY", 30));
+                    // the start popups answered (7-day board, daily reward card and board, guest reminder): the guided
+                    // lobby's first step, the first lobby's story
+                    game.CloseEventBoard();
+                    game.Click("OnBtnClose");
+                    game.Click("OnClick_Close");
+                    game.Click("OnClick_Yes");
+                    Assert.Contains("labTalk_: \"Try the trial race in the showroom.\"", game.WaitForScreen("SubUI SU_SCENARIO_LOBBY", 10));
                 }
             }
             finally
