@@ -26,6 +26,9 @@ sealed class GameSession : IDisposable
         UnityEngine.Player.Reset();
         // A new process: the game's once-a-run statics start over.
         NetworkManagerInit(false);
+        // CoroutineMgr keeps a coroutine player per screen in statics: an earlier session's are destroyed
+        foreach (string players in new[] { "playerMainSet", "playerSubSet" })
+            ((System.Collections.IDictionary)typeof(CoroutineMgr).GetField(players, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         ProudNetClient.HttpController.SetAccesstoken(string.Empty);
         UnityEngine.Player.PersistentDataPath = m_Data;
         if (m_TutorialDone) UnityEngine.PlayerPrefs.SetInt("tutorial_clear", 1);

@@ -29,6 +29,11 @@ public class OptionTests : IClassFixture<OptionVisit>
     internal static GameSession Open()
     {
         GameSession game = GameSession.LoggedIn();
+        // the lobby's start popups: the daily reward and its result, the guide's word, the first lobby's story
+        game.Click("OnBtnClose");
+        game.Click("OnClick_Close");
+        game.Click("OnClick_Yes");
+        game.Click("OnClick_Yes");
         game.Click("OnClick_Option");
         game.WaitForScreen("SubUI SU_POPUP_OPTION", 10);
         game.Run("wait 0.5");
