@@ -162,7 +162,8 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F4: the day's free standard draw, its card turned over, then again: too few coins, the code's own message.
+    // F4: the day's free standard draw, its card turned over, then again: too few coins, the code's own message; the
+    // draw's panel then offers it for coins, its free count hidden.
     [Fact]
     public void FreeGachaThenAgainWithoutCoins()
     {
@@ -176,17 +177,21 @@ public class InventoryTests : IClassFixture<InventoryGame>
         m_Game.Run("click OnClick_No", "wait 0.5");
         ToLobby();
         m_Game.Click("OnClick_Gacha");
-        Assert.Contains("5,000", m_Game.WaitForScreen("SU_POPUP_EXCLUSIVE_ITEMS", 10));
+        string gacha = m_Game.WaitForScreen("SU_POPUP_EXCLUSIVE_ITEMS", 10);
+        Assert.Contains("5,000", gacha);
+        Assert.DoesNotContain("labRemainCount_", gacha);
         ToLobby();
     }
 
-    // F5: the missions from the server, the daily tab; nothing finished yet, so accept-all sends nothing.
+    // F5: the missions from the server, the daily tab, each with its target; nothing finished yet, so accept-all sends
+    // nothing.
     [Fact]
     public void MissionsListTheDay()
     {
         m_Game.Click("OnClick_Challenge");
         string screen = m_Game.WaitForScreen("btnSuccess_: OnClick_Success", 10);
         Assert.Contains("btnSuccess_: OnClick_Success", screen);
+        Assert.Contains("label labMsg_: \"Finish 3 races.\"", screen);
         m_Game.Run("click OnClick_AcceptAll", "wait 1");
         Assert.DoesNotContain("SU_MSGBOX", m_Game.Run("screen"));
         ToLobby();
