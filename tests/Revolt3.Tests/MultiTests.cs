@@ -426,6 +426,8 @@ public class MultiTests : IClassFixture<MultiLobby>
             // the race, the three fill-ins on their lanes (named on the race UI)
             screen = m_Game.WaitForScreen("MainUI MU_STAGE", 20);
             Assert.Equal(3, screen.Split('\n').Count(l => l.Contains("label Label_Name: \"") && !l.Contains("Label_Name: \"\"")));
+            // the preloaded finish screen's campaign failure panel stays off: no failure popup over the race
+            Assert.DoesNotContain("SubUI SU_POPUP_RESULT_FAIL", screen);
             // D16 multi: the server's record once the race is over, its ranks and LP on the result. The three fill-ins finish;
             // the guest, holding the brake, is retired when the end countdown runs out (no LP, no container)
             m_Game.Commands.Pace = UnityEngine.Player.FrameStep / 8;
