@@ -13,6 +13,8 @@ namespace Revolt3.Tests
         readonly RaceTests m_Before = new RaceTests();     // the once-per-process state RaceTests puts back
         readonly ModeLobby m_Lobby;
         internal readonly GameSession Game;
+        /// <summary>The script exceptions logged since the race was ready, with their traces.</summary>
+        internal string Exceptions = "";
 
         public InRace() : this(true)
         {
@@ -22,12 +24,19 @@ namespace Revolt3.Tests
         {
             m_Lobby = RaceTests.LobbyRace(countdownOver, raceType);
             Game = m_Lobby.Game;
+            Application.logMessageReceived += OnLog;
+        }
+
+        void OnLog(string text, string trace, LogType type)
+        {
+            if (type == LogType.Exception) Exceptions += text + "\n" + trace + "\n";
         }
 
         public static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
 
         public void Dispose()
         {
+            Application.logMessageReceived -= OnLog;
             m_Lobby.Dispose();
             m_Before.Dispose();
         }
@@ -139,28 +148,18 @@ namespace Revolt3.Tests
             using (InRace race = new InRace(true, "OnClick_ItemRace"))
             {
                 GameSession game = race.Game;
-                string errors = "";
-                Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) errors += text + "\n" + trace + "\n"; };
-                Application.logMessageReceived += log;
-                try
-                {
-                    string screen = game.Run("wait 10", "click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "screen");
-                    Assert.Contains("label labMsg_: \"[A7A4A4FF]" + Constants.STR.GiveUp_GoToSelect + "\"", screen);
-                    Assert.Contains("button BtnReplay: OnClick_Replay", game.Run("click OnClick_Yes", "wait 3", "screen"));
-                    Vector3 end = InRace.Local.transform.position;
+                string screen = game.Run("wait 10", "click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "screen");
+                Assert.Contains("label labMsg_: \"[A7A4A4FF]" + Constants.STR.GiveUp_GoToSelect + "\"", screen);
+                Assert.Contains("button BtnReplay: OnClick_Replay", game.Run("click OnClick_Yes", "wait 3", "screen"));
+                Vector3 end = InRace.Local.transform.position;
 
-                    game.Run("click OnClick_Replay", "wait 1");
-                    Assert.Equal(ReplayMgr.STATE.Replay, ReplayMgr.Ins.State);
-                    Vector3 start = InRace.Local.transform.position;
-                    Assert.True((end - start).magnitude > 1f, "the replay starts on the grid: " + start + " " + end);
-                    Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 30));
-                    Assert.True((InRace.Local.transform.position - start).magnitude > 1f, "the recorded car drove: " + start + " -> " + InRace.Local.transform.position);
-                    Assert.True(errors.Length == 0, errors);
-                }
-                finally
-                {
-                    Application.logMessageReceived -= log;
-                }
+                game.Run("click OnClick_Replay", "wait 1");
+                Assert.Equal(ReplayMgr.STATE.Replay, ReplayMgr.Ins.State);
+                Vector3 start = InRace.Local.transform.position;
+                Assert.True((end - start).magnitude > 1f, "the replay starts on the grid: " + start + " " + end);
+                Assert.Contains("SubUI SU_RACE_RESULT_FINISH", game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 30));
+                Assert.True((InRace.Local.transform.position - start).magnitude > 1f, "the recorded car drove: " + start + " -> " + InRace.Local.transform.position);
+                Assert.True(race.Exceptions.Length == 0, race.Exceptions);
             }
         }
 
@@ -198,30 +197,20 @@ namespace Revolt3.Tests
             using (InRace race = new InRace(true, "OnClick_ItemRace"))
             {
                 GameSession game = race.Game;
-                string errors = "";
-                Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) errors += text + "\n"; };
-                Application.logMessageReceived += log;
-                try
+                ItemController items = InRace.Local.GetComponentInChildren<ItemController>();
+                Assert.False(items.IsHaveItem());
+                Assert.True(game.Commands.WaitFor(() => items.IsHaveItem(), 20), "an item from the box");
+                Assert.Contains("label labItemCount_: \"X 1\"", game.Run("screen"));
+                game.Run("click NGUI_OnClick_RaceItem", "wait 0.5");
+                Assert.False(items.IsHaveItem(), "the item is used");
+                foreach (Revolt3.Race.Item.Base.TYPE thrown in new[] { Revolt3.Race.Item.Base.TYPE.WaterBomb, Revolt3.Race.Item.Base.TYPE.Butter })
                 {
-                    ItemController items = InRace.Local.GetComponentInChildren<ItemController>();
-                    Assert.False(items.IsHaveItem());
-                    Assert.True(game.Commands.WaitFor(() => items.IsHaveItem(), 20), "an item from the box");
-                    Assert.Contains("label labItemCount_: \"X 1\"", game.Run("screen"));
+                    items.SetItem(thrown);      // the next box's draw (as CarController.SetItem hands it on), as the prompt's user got them
+                    UISystem.uStage.UI.SetRaceItemButtonState(thrown);
                     game.Run("click NGUI_OnClick_RaceItem", "wait 0.5");
-                    Assert.False(items.IsHaveItem(), "the item is used");
-                    foreach (Revolt3.Race.Item.Base.TYPE thrown in new[] { Revolt3.Race.Item.Base.TYPE.WaterBomb, Revolt3.Race.Item.Base.TYPE.Butter })
-                    {
-                        items.SetItem(thrown);      // the next box's draw (as CarController.SetItem hands it on), as the prompt's user got them
-                        UISystem.uStage.UI.SetRaceItemButtonState(thrown);
-                        game.Run("click NGUI_OnClick_RaceItem", "wait 0.5");
-                        Assert.False(items.IsHaveItem(), thrown + " thrown");
-                    }
-                    Assert.True(errors.Length == 0, errors);
+                    Assert.False(items.IsHaveItem(), thrown + " thrown");
                 }
-                finally
-                {
-                    Application.logMessageReceived -= log;
-                }
+                Assert.True(race.Exceptions.Length == 0, race.Exceptions);
             }
         }
 
