@@ -248,8 +248,8 @@ namespace UnityEngine
                 a.m_EventClock = from < 0f ? 0f : from + deltaTime * a.speed;
                 foreach (AnimatorReveal r in a.reveals)
                 {
-                    Transform t = a.m_GameObject.transform.Find(r.path);
-                    if (from < 0f && t != null && t.gameObject.activeSelf && !a.m_Hidden.ContainsKey(r)) { a.m_Hidden[r] = t.gameObject; t.gameObject.SetActive(false); }
+                    Transform t = from < 0f ? a.m_GameObject.transform.Find(r.path) : null;
+                    if (t != null && t.gameObject.activeSelf && !a.m_Hidden.ContainsKey(r)) { a.m_Hidden[r] = t.gameObject; t.gameObject.SetActive(false); }
                     GameObject hidden;
                     if (r.time <= a.m_EventClock && a.m_Hidden.TryGetValue(r, out hidden)) { a.m_Hidden.Remove(r); if (hidden) hidden.SetActive(true); }
                 }
