@@ -259,20 +259,25 @@ public class MultiTests : IClassFixture<MultiLobby>
     [Fact]
     public void C13_TheHostInvitesAFriendFromTheInvitePopup()
     {
-        Account friend = Accounts.Create();
-        lock (Accounts.Sync)
+        Account friend = Accounts.Create(), first = Accounts.Create();
+        // two friendships made while the game runs, each refreshing the list as the chat server's notice does
+        foreach (Account f in new[] { first, friend })
         {
-            friend.Nick = "Ivy";
-            m_Multi.Lobby.Account.Friends.Add(friend.Uid);
+            lock (Accounts.Sync)
+            {
+                f.Nick = f == friend ? "Ivy" : "Ada";
+                m_Multi.Lobby.Account.Friends.Add(f.Uid);
+            }
+            GameManager.Instance.ReSendFriendList();
+            m_Game.Run("wait 1");
         }
-        GameManager.Instance.ReSendFriendList();
         OpenMulti();
         m_Game.Run("click OnClick_SelectedFriendRace");
         m_Game.WaitForScreen("TitleMsg: \"Friend race\"", 10);
         string screen = m_Game.Run("wait 0.5", "click OnClick_InviteFriend", "wait 1", "screen");
         Assert.Contains("SubUI SU_POPUP_MULTI_FRIEND_RACE_HOST_INVITE", screen);
-        Assert.Contains("Label_Name: \"Ivy\"", screen);
-        m_Game.Run("click OnClick_Invite", "wait 1");
+        Assert.Contains("Label_Name: \"Ada\"", screen);
+        m_Game.Run("click Ivy/BtnInvite", "wait 1");
         long host;
         string name;
         int left;

@@ -1019,9 +1019,9 @@ namespace Revolt3.User
                     {
                         string token = friendAray[i].Obj.GetString("id");
                         bool isFaceBook = false;
-                        for ( int j = 0; j < oldList.Count; ++j )
+                        for ( int j = 0; j < FriendList.Count; ++j )
                         {
-                            if( oldList[j].token == token )
+                            if( FriendList[j].token == token )
                             {
                                 FriendList[j].FromJsonObject( friendAray[i].Obj, false );
                                 isFaceBook = true;
