@@ -54,6 +54,8 @@ namespace Revolt3.Server
         public int TotalRange, WgpPoints;
         // Best WGP lap time and plays by WGP row id.
         public readonly Dictionary<int, int> WgpBest = new Dictionary<int, int>(), WgpPlays = new Dictionary<int, int>();
+        // WGP places by car class (eCarRankType): the races ranked 1st and 2nd on the day's ranking, and the best ranking.
+        public readonly int[,] WgpPlaces = new int[4, 3];
         public readonly List<ShopSlot> BpShop = new List<ShopSlot>(), AfterShop = new List<ShopSlot>();
         public DateTime AttendanceDay;
     }

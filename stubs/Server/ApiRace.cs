@@ -375,6 +375,15 @@ namespace Revolt3.Server
             int plays;
             a.WgpPlays.TryGetValue(id, out plays);
             a.WgpPlays[id] = plays + 1;
+            int place = WgpRank(a, id), c = (int)row.RankType;
+            if (place == 1 || place == 2)
+            {
+                a.WgpPlaces[c, place - 1]++;
+            }
+            if (place > 0 && (a.WgpPlaces[c, 2] == 0 || place < a.WgpPlaces[c, 2]))
+            {
+                a.WgpPlaces[c, 2] = place;
+            }
             a.WgpPoints += ApiUser.Weight(15);
             a.TotalRaceDp++;
             a.TotalRange += (int)q.GetNumber("distance");

@@ -95,6 +95,14 @@ namespace Revolt3.Server
             u.Add("total_race_cp", a.TotalRaceCp);
             u.Add("total_race_dp", a.TotalRaceDp);
             u.Add("total_coin", a.TotalCoin);
+            for (eCarRankType c = eCarRankType.D; c <= eCarRankType.B; ++c)
+            {
+                for (int i = 0; i < 3; ++i)
+                {
+                    u.Add(c.ToString().ToLower() + "rank_" + (i + 1), a.WgpPlaces[(int)c, i]);
+                }
+            }
+            ProudServers.Game?.AddRecord(a.Uid, u);
             return u;
         }
 

@@ -1,9 +1,11 @@
 // Stand-in for the game's ProudNet game server: login, ranked matchmaking with AI fill-ins, friend rooms, the race (loading, start, finish, record), rankings, tokens and room chat (PacketC2S in, PacketS2C out).
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
+using Boomlagoon.JSON;
 using Multi;
 using Nettention.Proud;
 
@@ -59,6 +61,8 @@ namespace Revolt3.Server
             public int TodayLP, SeasonLP, Tokens;
             public DateTime TokenSince;
             public readonly Dictionary<int, long> Best = new Dictionary<int, long>();
+            // the ranked races by place
+            public readonly int[] Places = new int[MaxRacePlayer];
         }
 
         sealed class Invitation
@@ -74,7 +78,8 @@ namespace Revolt3.Server
         readonly GameTables m_tables;
         readonly Random m_random = new Random();
         readonly Dictionary<HostID, Player> m_players = new Dictionary<HostID, Player>();
-        readonly Dictionary<long, Record> m_records = new Dictionary<long, Record>();
+        // read by the HTTP server too (AddRecord)
+        readonly ConcurrentDictionary<long, Record> m_records = new ConcurrentDictionary<long, Record>();
         readonly Dictionary<long, Invitation> m_invitations = new Dictionary<long, Invitation>();
         readonly List<Player> m_waiting = new List<Player>();
         readonly List<Room> m_rooms = new List<Room>();
@@ -148,6 +153,21 @@ namespace Revolt3.Server
                 hostName = inv.HostName;
                 return true;
             }
+        }
+
+        /// <summary>The account's multiplay record as the HTTP server's userdata carries it: its LP (no season ends here, so the total
+        /// is the season's) and its ranked races by place. Called under Accounts.Sync, which the game server's handlers take inside
+        /// SyncRoot: it reads without SyncRoot.</summary>
+        public void AddRecord(long uuid, JSONObject u)
+        {
+            Record r;
+            if (!m_records.TryGetValue(uuid, out r))
+                r = new Record();
+            u.Add("total_lp", r.SeasonLP);
+            u.Add("today_lp", r.TodayLP);
+            u.Add("season_lp", r.SeasonLP);
+            for (int i = 0; i < r.Places.Length; i++)
+                u.Add("multi_rank_" + (i + 1), r.Places[i]);
         }
 
         static RmiContext Ctx => RmiContext.ReliableSend;
@@ -454,6 +474,8 @@ namespace Revolt3.Server
                 if (e.AiUuid == 0)
                 {
                     Record r = Rec(e.Uuid);
+                    if (room.Ranked)
+                        r.Places[rr.ranking - 1]++;
                     long best;
                     r.Best.TryGetValue(room.Map, out best);
                     rr.bestlaptime = best;

@@ -25,10 +25,10 @@ public sealed class MultiLobby : IDisposable
         _ = InProcessServer.Url;
         MyData.Data.DataManager.CloseDB();
         MyData.Common.DbFilePath = Path.Combine(InProcessServer.DataDir, "SqliteData.db");
-        GameServer = new GameServer(GameTables.Load());
-        GameServer.Start(0);
-        ChatServer = new ChatServer(GameServer);
-        ChatServer.Start(0);
+        // started as the program starts them (the HTTP stand-in's userdata reads the game server's records), on free ports
+        ProudServers.Start(0, 0);
+        GameServer = ProudServers.Game;
+        ChatServer = ProudServers.Chat;
         m_ChatPort = Environment.GetEnvironmentVariable(ChatPortSetting);
         Environment.SetEnvironmentVariable(ChatPortSetting, ChatServer.Port.ToString());
         // a new process to the game: its managers' singletons start over (an earlier session's race can leave one that an
@@ -447,6 +447,37 @@ public class MultiTests : IClassFixture<MultiLobby>
             // continue: the lobby with the ranked room again
             m_Game.Run("click OnClick_Continue");
             Assert.EndsWith("SubUI SU_POPUP_MULTI_MAININFO (uPopupMulti_MainInfo)", Tops(m_Game.WaitForScreen("SU_POPUP_MULTI_MAININFO", 20)));
+        }
+        finally
+        {
+            GameServer.MatchWaitSeconds = wait;
+        }
+    }
+
+    // B9 C10: a ranked race finished (steered by the tilt) is the game server's record: a new start of the game logs in, and
+    // the login's userdata gives the profile's multiplay page the LP held and the place won.
+    [Fact]
+    public void Z_Z_B9_C10_ARankedRaceFinishedShowsInTheProfileAfterANewStart()
+    {
+        double wait = GameServer.MatchWaitSeconds;
+        GameServer.MatchWaitSeconds = 1;
+        try
+        {
+            m_Multi.Lobby.Reset(3);
+            m_Game.Run("click OnClick_Option", "wait 1", "click topMenu__1", "wait 0.5", "click Handling tilt", "click OnBtnClose", "wait 0.5", "tilt -0.09 -1 0");
+            OpenRankedRoom();
+            m_Game.Run("click OnClick_OpenCarSelect", "wait 1", "click OnClick_RaceStart");
+            m_Game.WaitForScreen("SubUI SU_MSGBOX_ENTERMULTIRACE", 10);
+            m_Game.Run("wait 0.5", "click OnClick_Yes");
+            m_Game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 300);
+            Revolt3.Mode.MultiMgr.ResultInfo result = Revolt3.Mode.MultiMgr.Instance.Result;
+            Assert.True(result.NewrewardPoint > 0, "LP " + result.NewrewardPoint);
+            m_Game.Restart();
+            m_Game.WaitForScreen("MainUI MU_LOBBY", 60);
+            UIManager.Instance.CloseSubUIAll();
+            string screen = m_Game.Run("wait 1", "click OnClick_Profile", "wait 1", "screen");
+            Assert.Contains("labTodayLP_: \"" + result.NewrewardPoint + "\"", screen);
+            Assert.Contains("labRankCount__" + (result.MyRank - 1) + ": \"1\"", screen);
         }
         finally
         {
