@@ -413,13 +413,17 @@ namespace Revolt3.Server
             return HttpResult.OK;
         }
 
-        // {type: today/season/top, kind: car tab, top100}: the users by WGP points.
+        // {type: 1 today / 2 season (eRANK_TYPE), kind: the class tab's index (Top: 0 D, 1 C, 2 B), top100}: today the users by the
+        // class's best WGP time of the day (ms), the season by WGP points.
         static HttpResult RankList(Account a, JSONObject q, JSONObject r)
         {
-            IEnumerable<Account> users = Accounts.All();
+            RV3_WGPTable row = WgpRow(((eCarRankType)(ApiState.Int(q, "kind") + 1)).ToString());
+            bool today = ApiState.Int(q, "type") == 1;
+            IEnumerable<Account> users = today ? Accounts.All().Where(x => row != null && x.WgpBest.ContainsKey(row.ID)).OrderBy(x => x.WgpBest[row.ID])
+                                               : Accounts.All().OrderByDescending(x => x.WgpPoints);
             JSONArray list = new JSONArray();
             int rank = 0;
-            foreach (Account o in users.OrderByDescending(x => x.WgpPoints).Take(100))
+            foreach (Account o in users.Take(100))
             {
                 JSONObject p = new JSONObject();
                 p.Add("uuid", o.Uid);
@@ -428,7 +432,7 @@ namespace Revolt3.Server
                 p.Add("nickname", o.Nick);
                 p.Add("country", o.Country);
                 p.Add("level", o.Level);
-                p.Add("score", o.WgpPoints);
+                p.Add("score", today ? o.WgpBest[row.ID] : o.WgpPoints);
                 p.Add("carId", o.SelectCar);
                 p.Add("race_count", o.TotalRaceDp);
                 list.Add(p);
