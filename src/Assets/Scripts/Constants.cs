@@ -433,7 +433,7 @@ namespace Revolt3
 			public const string ReplayMgr = "race/replaymgr";
 			public const string String = "data/string";
 			public const string UI3DMainCar = "ui/ui3dmaincar";
-			public const string UI3DShowroomCar = "UI/UI3DShowroomCar";
+			public const string UI3DShowroomCar = "UI/UI 3D Showroom Car";
 		}
 
 		// Path prefixes completed with an asset name.
