@@ -320,6 +320,9 @@ namespace Revolt3.Tests
                     }
                     Assert.Contains("Press the accelerator to drive.", talks);
                     Assert.Contains("Use the nitro to boost.", talks);
+                    // the car, handed to the AI past the start, takes the road through the gates: the last guide comes before
+                    // the finish, with no lost race's result under it
+                    Assert.DoesNotContain("SU_POPUP_RESULT_FAIL", talks);
                     Assert.Equal(1, PlayerPrefs.GetInt("tutorial_clear", 0));
                     game.Click("OnClick_Guest", 20);
                     game.Click("OnClick_Yes", 10);
