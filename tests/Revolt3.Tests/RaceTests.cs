@@ -136,6 +136,34 @@ namespace Revolt3.Tests
             }
         }
 
+        // C3: continuing after a won stage opens the next stage's popup: after 1-9, the boss stage 1-10's; after 1-10 and the
+        // boss's story, chapter 2's first (an account past 1-8 at level 7, no level-up on the way).
+        [Fact]
+        public void C3_ContinuingAfterAWonStageOpensTheNextStagesPopupAndAfterTheBossChapter2s()
+        {
+            using (ModeLobby lobby = new ModeLobby())
+            {
+                GameSession game = lobby.Game;
+                for (int id = 10101; id <= 10108; id++) lobby.Account.Stages[id] = new System.Collections.Generic.Dictionary<string, int> { { "stageid", id }, { "sucess", 1 }, { "play_count", 1 }, { "buy_count", 0 } };
+                lobby.Reset(7);
+                string errors = "";
+                Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) errors += text + "\n" + trace; };
+                Application.logMessageReceived += log;
+                // steered by tilt (README), to win against the stage's five AI cars
+                game.Run("click OnClick_Option", "wait 1", "click topMenu__1", "wait 1", "click Handling tilt", "click OnBtnClose", "tilt -0.09 -1 0");
+                game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1", "click stageBtnArray__8", "wait 1");
+                foreach (string next in new[] { "labChapter_: \"1\"\n    label labStage_: \"-10\"", "labChapter_: \"2\"\n    label labStage_: \"-1\"" })
+                {
+                    game.Run("click OnClick_RaceStart");
+                    game.WaitForScreen("MainUI MU_STAGE", 30);
+                    for (int i = 0; i < 200 && !game.Run("wait 1", "screen").Contains("MainUI MU_LOBBY ("); i++) game.Run("click OnClick_Continue", "click UpdateTalk");
+                    Assert.Contains(next, game.WaitForScreen("labStage_", 10));
+                }
+                Application.logMessageReceived -= log;
+                Assert.True(errors.Length == 0, errors);
+            }
+        }
+
         static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
 
         // The campaign's first stage (a speed or item race) from a new guest's lobby, once the talk is read (and the countdown is over).
