@@ -118,3 +118,24 @@ sealed class GameSession : IDisposable
         try { Directory.Delete(m_Data, true); } catch (IOException) { }
     }
 }
+
+/// <summary>The script exceptions logged while it is open, with their traces.</summary>
+sealed class ExceptionLog : IDisposable
+{
+    public string Text = "";
+
+    public ExceptionLog()
+    {
+        UnityEngine.Application.logMessageReceived += OnLog;
+    }
+
+    void OnLog(string text, string trace, UnityEngine.LogType type)
+    {
+        if (type == UnityEngine.LogType.Exception) Text += text + "\n" + trace + "\n";
+    }
+
+    public void Dispose()
+    {
+        UnityEngine.Application.logMessageReceived -= OnLog;
+    }
+}

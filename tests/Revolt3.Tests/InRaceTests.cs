@@ -13,8 +13,9 @@ namespace Revolt3.Tests
         readonly RaceTests m_Before = new RaceTests();     // the once-per-process state RaceTests puts back
         readonly ModeLobby m_Lobby;
         internal readonly GameSession Game;
+        readonly ExceptionLog m_Log;
         /// <summary>The script exceptions logged since the race was ready, with their traces.</summary>
-        internal string Exceptions = "";
+        internal string Exceptions { get { return m_Log.Text; } }
 
         public InRace() : this(true)
         {
@@ -24,19 +25,14 @@ namespace Revolt3.Tests
         {
             m_Lobby = RaceTests.LobbyRace(countdownOver, raceType);
             Game = m_Lobby.Game;
-            Application.logMessageReceived += OnLog;
-        }
-
-        void OnLog(string text, string trace, LogType type)
-        {
-            if (type == LogType.Exception) Exceptions += text + "\n" + trace + "\n";
+            m_Log = new ExceptionLog();
         }
 
         public static CarController Local { get { return Singleton<PlayerManager>.Instance.LocalPlayer; } }
 
         public void Dispose()
         {
-            Application.logMessageReceived -= OnLog;
+            m_Log.Dispose();
             m_Lobby.Dispose();
             m_Before.Dispose();
         }

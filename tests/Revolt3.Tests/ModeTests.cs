@@ -236,16 +236,14 @@ public class ModeTests : IClassFixture<ModeLobby>
         Assert.Contains("label labName_: \"Titan\"", screen);
         Assert.Contains("label mLabelMapName: \"Town Alley\"", screen);
         // the race's cars start at the origin, where a showroom car left standing would meet them (AICollision threw)
-        string exceptions = "";
-        UnityEngine.Application.LogCallback log = (text, trace, type) => { if (type == UnityEngine.LogType.Exception) exceptions += text + "\n"; };
-        UnityEngine.Application.logMessageReceived += log;
+        ExceptionLog log = new ExceptionLog();
         m_Game.Run("click OnClickRaceStart");
         Assert.Contains("MainUI MU_STAGE", m_Game.WaitForScreen("MainUI MU_STAGE", 30));
         Assert.Equal(eGameMode.TRIAL, GameManager.Instance.CurrentGameMode);
         Assert.Equal(1003, CarManager.Instance.iTrialCarJointID);
         screen = m_Game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 150);
-        UnityEngine.Application.logMessageReceived -= log;
-        Assert.Equal("", exceptions);
+        log.Dispose();
+        Assert.Equal("", log.Text);
         Assert.Contains("label Label_TrialCarTitle: \"Titan\"", screen);
         m_Game.Run("wait 2", "click OnClickBuyTrialCar", "wait 1");
         Assert.Contains("Unable to purchase.", m_Game.Run("click OnClick_Yes", "wait 3", "screen"));

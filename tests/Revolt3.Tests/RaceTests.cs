@@ -146,9 +146,7 @@ namespace Revolt3.Tests
                 GameSession game = lobby.Game;
                 for (int id = 10101; id <= 10108; id++) lobby.Account.Stages[id] = new System.Collections.Generic.Dictionary<string, int> { { "stageid", id }, { "sucess", 1 }, { "play_count", 1 }, { "buy_count", 0 } };
                 lobby.Reset(7);
-                string errors = "";
-                Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) errors += text + "\n" + trace; };
-                Application.logMessageReceived += log;
+                ExceptionLog log = new ExceptionLog();
                 // steered by tilt (README), to win against the stage's five AI cars
                 game.Run("click OnClick_Option", "wait 1", "click topMenu__1", "wait 1", "click Handling tilt", "click OnBtnClose", "tilt -0.09 -1 0");
                 game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1", "click stageBtnArray__8", "wait 1");
@@ -159,8 +157,8 @@ namespace Revolt3.Tests
                     for (int i = 0; i < 200 && !game.Run("wait 1", "screen").Contains("MainUI MU_LOBBY ("); i++) game.Run("click OnClick_Continue", "click UpdateTalk");
                     Assert.Contains(next, game.WaitForScreen("labStage_", 10));
                 }
-                Application.logMessageReceived -= log;
-                Assert.True(errors.Length == 0, errors);
+                log.Dispose();
+                Assert.True(log.Text.Length == 0, log.Text);
             }
         }
 
