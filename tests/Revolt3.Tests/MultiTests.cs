@@ -474,14 +474,28 @@ public class MultiTests : IClassFixture<MultiLobby>
             m_Game.Run("click OnClick_OpenCarSelect", "wait 1", "click OnClick_RaceStart");
             m_Game.WaitForScreen("SubUI SU_MSGBOX_ENTERMULTIRACE", 10);
             m_Game.Run("wait 0.5", "click OnClick_Yes");
+            m_Game.WaitForScreen("MainUI MU_STAGE", 30);
+            // the LP the game holds after an earlier ranked race of the day (the login gives the total as the season's)
+            Revolt3.User.Data.Info info = GameManager.Instance.UserData.MyInfo;
+            info.multi_todayLP = info.multi_seasonLP = info.multi_totalLP = 10;
             m_Game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 300);
             Revolt3.Mode.MultiMgr.ResultInfo result = Revolt3.Mode.MultiMgr.Instance.Result;
-            Assert.True(result.NewrewardPoint > 0, "LP " + result.NewrewardPoint);
+            Assert.True(result.NewrewardPoint > result.OldrewardPoint, "LP " + result.NewrewardPoint);
+            // the container's panel, if any, then the finish: each continued to the room, where the profile's total has grown
+            // by the LP won, as the season's
+            for (int i = 0; i < 5 && !m_Game.Run("wait 2", "screen").Contains("OnBtnCloseAll"); i++)
+            {
+                m_Game.Run("click OnClick_Continue");
+            }
+            string screen = m_Game.Run("click OnBtnCloseAll", "wait 1", "click OnClick_Profile", "wait 1", "screen");
+            Assert.Contains("labSeasonLP_: \"" + result.NewrewardPoint + "\"", screen);
+            Assert.Contains("labLabel_: \"" + result.NewrewardPoint + "\"", screen);
             m_Game.Restart();
             m_Game.WaitForScreen("MainUI MU_LOBBY", 60);
             UIManager.Instance.CloseSubUIAll();
-            string screen = m_Game.Run("wait 1", "click OnClick_Profile", "wait 1", "screen");
-            Assert.Contains("labTodayLP_: \"" + result.NewrewardPoint + "\"", screen);
+            screen = m_Game.Run("wait 1", "click OnClick_Profile", "wait 1", "screen");
+            // the server's record: the LP won
+            Assert.Contains("labTodayLP_: \"" + (result.NewrewardPoint - result.OldrewardPoint) + "\"", screen);
             Assert.Contains("labRankCount__" + (result.MyRank - 1) + ": \"1\"", screen);
         }
         finally

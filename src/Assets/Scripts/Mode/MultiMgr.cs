@@ -1637,7 +1637,7 @@ namespace Revolt3.Mode
                             Result.NewrewardPoint = GameManager.Instance.UserData.MyInfo.multi_todayLP+recordReward2.rewardPoint;
                             GameManager.Instance.UserData.MyInfo.multi_todayLP += recordReward2.rewardPoint;
                             GameManager.Instance.UserData.MyInfo.multi_seasonLP += recordReward2.rewardPoint;
-                            GameManager.Instance.UserData.MyInfo.multi_totalLP += Result.NewrewardPoint;
+                            GameManager.Instance.UserData.MyInfo.multi_totalLP += recordReward2.rewardPoint;
 
                         
                             if (!recordReward2.rewardContainerID.Equals(0))
