@@ -59,7 +59,7 @@ namespace Revolt3.Player
                         Frames(1);
                         return;
                     }
-                    case "set": SetValue(Last(rest, 1)); Frames(1); return;
+                    case "set": SetValue(rest); Frames(1); return;
                     case "key":
                         Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
                         Frames(2);
@@ -252,17 +252,26 @@ namespace Revolt3.Player
             for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), all);
         }
 
-        void SetValue(string[] a)
+        // A popup item's text may hold spaces too: the target is the longest head of the words that is on screen.
+        void SetValue(string rest)
         {
-            GameObject go = Target(a[0]);
-            string v = a[1];
+            string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length < 2) throw new ArgumentException("expected <target> and 1 value(s)");
+            int k = words.Length - 1;
+            GameObject go = null;
+            while (go == null)
+            {
+                try { go = Target(string.Join(" ", words.Take(k))); }
+                catch (ArgumentException) when (k > 1) { k--; }
+            }
+            string v = string.Join(" ", words.Skip(k));
             UISlider slider = go.GetComponentInChildren<UISlider>();
             UIToggle toggle = go.GetComponentInChildren<UIToggle>();
             UIPopupList popup = go.GetComponentInChildren<UIPopupList>();
             if (slider != null) slider.value = Number(v);
             else if (toggle != null) toggle.value = bool.Parse(v);
             else if (popup != null) popup.value = v;
-            else throw new ArgumentException("no slider, toggle or popup list at " + a[0]);
+            else throw new ArgumentException("no slider, toggle or popup list at " + go.name);
         }
 
         // The target may hold spaces (a label's text): the last n words are the arguments.

@@ -413,7 +413,7 @@ namespace Revolt3.Server
             return HttpResult.OK;
         }
 
-        // {type: 1 today / 2 season (eRANK_TYPE), kind: the class tab's index (Top: 0 D, 1 C, 2 B), top100}: today the users by the
+        // {type: 1 today / 2 season (eRANK_TYPE), kind: the class, eTAB_TYPE (the tab index: 0 D, 1 C, 2 B), top100}: today the users by the
         // class's best WGP time of the day (ms), the season by WGP points.
         static HttpResult RankList(Account a, JSONObject q, JSONObject r)
         {

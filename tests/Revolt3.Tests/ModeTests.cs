@@ -124,15 +124,28 @@ public class ModeTests : IClassFixture<ModeLobby>
         Assert.Equal(1, m_Lobby.Account.Stages[1001]["play_count"]);
     }
 
+    // C8 C9: the leaderboard opens on the WGP popup's class with today's rows: a class D race's best time (the server's
+    // record of it) and 1st place's reward points; the class list asks another class, the tabs the season's points.
     [Fact]
     public void C8_C9_AWgpClassShowsItsInfoAndLeaderboard()
     {
+        foreach (MyData.Data.RV3_WGPTable row in MyData.Data.DataManager.GetRV3_WGPTables().Where(r => r.RankType == MyData.Data.eCarRankType.D))
+        {
+            m_Lobby.Account.WgpBest[row.ID] = 19660;
+        }
+        int points = MyData.Data.DataManager.GetRV3_WGPRewardTables().First(r => r.RankType == MyData.Data.eCarRankType.D && r.RankStart == 1).WGPPoint;
         m_Lobby.Reset(10);
         m_Game.Run("click OnClick_Race", "wait 1", "click wgpRace_", "wait 1");
         string screen = m_Game.Run("click OnClick_WgpRankD", "wait 2", "screen");
         Assert.Contains("SubUI SU_POPUP_MODE_WGP", screen);
         Assert.Contains("Class D", screen);
-        screen = m_Game.Run("click OnClick_Leaderboard", "wait 1", "click OnClick_SeasonRakingTab", "wait 2", "screen");
+        screen = m_Game.Run("click OnClick_Leaderboard", "wait 2", "screen");
+        Assert.Contains("popup popupList_: \"Class D\"", screen);
+        Assert.Contains("Label_LearderboardTitle: \"Today’s ranking\"", screen);
+        Assert.Contains("Label_LapTime: \"00:19.66\"", screen);
+        Assert.Contains("Label_PosPoint: \"" + points + "\"", screen);
+        Assert.DoesNotContain("00:19.66", m_Game.Run("set popupList_ Class C", "wait 2", "screen"));
+        screen = m_Game.Run("click OnClick_SeasonRakingTab", "wait 2", "screen");
         Assert.Contains("Season ranking", screen);
         Assert.Contains("label Label_Level: \"10\"", screen);
     }

@@ -1,11 +1,11 @@
 namespace Revolt3.UI.Ranking
 {
     /// <summary>
-    /// Ranking tab: car class (tab index + 1) or the multi ranking.
+    /// Ranking tab: car class (the class tab's index, Top.OnClick_D_ClassTab 0, C 1, B 2) or the multi ranking; None before any list.
     /// </summary>
     public enum eTAB_TYPE
     {
-        None,
+        None = -1,
         D_CLASS,
         C_CLASS,
         B_CLASS,
