@@ -217,14 +217,17 @@ public class ModeTests : IClassFixture<ModeLobby>
         battery.Count = 30;
     }
 
-    // C18: the lobby's trial button (from TrialOpenLevel) shows the trial cars and their tracks; the race runs locally and
-    // its result offers the car, a store purchase that the store stand-in leaves unpaid; back to the lobby.
+    // C18: the lobby's trial button (from TrialOpenLevel) shows the trial cars and their tracks; the race runs locally (on
+    // auto-race, its stage cleared) and its result offers the car, a store purchase that the store stand-in leaves unpaid;
+    // back to the trial screen, a second trial (auto-race still on), back to the lobby.
     [Fact]
     public void Y_C18_ATrialRaceEndsInTheOfferOfItsCar()
     {
         m_Lobby.Account.Gem = 10;
         m_Lobby.Reset(1);
         Assert.Contains("Msg not open trial", m_Game.Run("click OnClickTrialMode", "wait 1", "screen"));
+        // auto-race in a trial needs the trial map's stage (1-10) cleared
+        m_Lobby.Account.Stages[10110] = new System.Collections.Generic.Dictionary<string, int> { { "stageid", 10110 }, { "sucess", 1 }, { "play_count", 1 }, { "buy_count", 0 } };
         m_Lobby.Reset(Revolt3.Constants.GlobalWeight_INT.TrialOpenLevel);
         m_Game.Run("click OnClickTrialMode", "wait 3");
         // the first visit's talk
@@ -241,8 +244,9 @@ public class ModeTests : IClassFixture<ModeLobby>
         Assert.Contains("MainUI MU_STAGE", m_Game.WaitForScreen("MainUI MU_STAGE", 30));
         Assert.Equal(eGameMode.TRIAL, GameManager.Instance.CurrentGameMode);
         Assert.Equal(1003, CarManager.Instance.iTrialCarJointID);
+        m_Game.Run("wait 1", "click OnClick_AutoRace", "wait 0.5");
+        Assert.True(GameManager.Instance.IsAutoRace);
         screen = m_Game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 150);
-        log.Dispose();
         Assert.Equal("", log.Text);
         Assert.Contains("label Label_TrialCarTitle: \"Titan\"", screen);
         m_Game.Run("wait 2", "click OnClickBuyTrialCar", "wait 1");
@@ -250,7 +254,20 @@ public class ModeTests : IClassFixture<ModeLobby>
         Assert.False(m_Lobby.Account.Cars.ContainsKey(1003));
         m_Game.Run("click OnClick_Ok", "wait 1", "click OnClick_Continue");
         Assert.Contains("MainUI MU_SHOWROOM_TRIAL", m_Game.WaitForScreen("MainUI MU_SHOWROOM_TRIAL", 30));
-        m_Game.Run("wait 3", "click OnClickBack");
+        // leaving the auto-race (which stays on for the next trial, the game's rule) and a second trial log no exception
+        m_Game.Run("wait 3");
+        Assert.Equal("", log.Text);
+        m_Game.Run("click MapItem_2", "wait 1", "click OnClickRaceStart");
+        Assert.Contains("MainUI MU_STAGE", m_Game.WaitForScreen("MainUI MU_STAGE", 30));
+        m_Game.Run("wait 2");
+        Assert.True(GameManager.Instance.IsAutoRace);
+        m_Game.WaitForScreen("SubUI SU_RACE_RESULT_FINISH", 150);
+        m_Game.Run("wait 2", "click OnClick_Continue");
+        Assert.Contains("MainUI MU_SHOWROOM_TRIAL", m_Game.WaitForScreen("MainUI MU_SHOWROOM_TRIAL", 30));
+        m_Game.Run("wait 3");
+        log.Dispose();
+        Assert.Equal("", log.Text);
+        m_Game.Run("click OnClickBack");
         Assert.Contains("MainUI MU_LOBBY (", m_Game.WaitForScreen("MainUI MU_LOBBY (", 30));
     }
 }

@@ -63,13 +63,13 @@ namespace Revolt3.UI
 		if ( l_Aerial != null ) l_Aerial.enabled = false;
 
         MyCar.SetScript( carTable_, eModelType.UI, CarInfo.Control.LocalPlayer, false, 0, -1 );
+        MyCar.InitLobby(true);
         yield return new WaitForEndOfFrame();
         MyCar.m_Tr.parent = CarPos;
         MyCar.m_Tr.localPosition = Values.vector3Zero_;
         MyCar.m_Tr.localScale = Values.vector3One_;
         MyCar.m_Tr.localRotation = Quaternion.AngleAxis(90.0f, Vector3.up);
         CarPos.localPosition = Values.vector3Zero_;
-        MyCar.InitLobby(true);
         MyCar.ModelFrame.SetActive_Animator( true );
 
         Transform trCaptureCam = CaptureCam.transform;
