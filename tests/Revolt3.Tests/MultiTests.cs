@@ -81,6 +81,7 @@ public sealed class FriendClient : IDisposable
         m_Stub.ChangePlayMode = (r, c, result, uuid, observer) => Hear("ChangePlayMode " + uuid + " " + observer);
         m_Stub.ChangeRaceType = (r, c, result, type) => Hear("ChangeRaceType " + type);
         m_Stub.SelectCarFriendRace = (r, c, result) => Hear("SelectCarFriendRace " + result);
+        m_Stub.ReadyFriendRace = (r, c, result, uuid) => Hear("ReadyFriendRace " + uuid + " " + result);
         m_Stub.StartLoading = (r, c) => Hear("StartLoading");
         m_Stub.StartRace = (r, c, time) => Hear("StartRace");
         m_Stub.RoomChat = (r, c, name, msg, level) => Hear("RoomChat " + name + ": " + msg);
@@ -235,6 +236,8 @@ public class MultiTests : IClassFixture<MultiLobby>
             Assert.Contains("SubUI SU_POPUP_CARGO_MODE", m_Game.Run("wait 0.5", "click OnClick_OpenCarSelect", "wait 1", "screen"));
             Heard(friend, "SelectCarFriendRace Result_Ok");
             friend.Proxy.ReadyFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, host);
+            // the host starts once its room shows the friend ready (the server refuses a start before the ready is in)
+            Assert.True(m_Game.Commands.WaitFor(() => Revolt3.Mode.MultiMgr.Instance.UserList.Any(u => (long)u.Desc.uuid == friend.Uid && u.IsAccept == Multi.UserInfo.eAcceptState.Accept), 10), "the friend's ready");
             m_Game.Run("wait 1", "click OnClick_RaceStart");
             Heard(friend, "StartLoading");
             friend.Load();
@@ -325,6 +328,8 @@ public class MultiTests : IClassFixture<MultiLobby>
                 friend.Proxy.SelectCarFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, friend.Uid);
                 Heard(friend, "SelectCarFriendRace Result_Ok");
                 rex.Proxy.ReadyFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, friend.Uid);
+                // the host starts once it has heard the guest's ready (a start before it is refused)
+                Heard(friend, "ReadyFriendRace " + rex.Uid + " Result_Ok");
                 friend.Proxy.StartFriendRace(HostID.HostID_Server, RmiContext.SecureReliableSend, friend.Uid);
                 Heard(rex, "StartLoading");
                 friend.Load();
