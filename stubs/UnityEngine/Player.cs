@@ -36,7 +36,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
         static string s_PendingScene;
         internal static int s_FixedStep;
-        internal static bool s_InFixed, s_AfterEndOfFrame;
+        internal static bool s_InFixed, s_AfterEndOfFrame, s_BetweenFrames;
 
         /// <summary>Input.acceleration (the device's tilt; default zero).</summary>
         public static Vector3 Acceleration;
@@ -49,7 +49,7 @@ namespace UnityEngine
         {
             Time.BeginFrame(FrameStep);
             Input.BeginFrame();
-            s_AfterEndOfFrame = false;
+            s_AfterEndOfFrame = s_BetweenFrames = false;
             RunStarts();
             while (Time.NextFixedStep())
             {
@@ -75,6 +75,7 @@ namespace UnityEngine
                 s_PendingScene = null;
                 LoadScene(scene);
             }
+            s_BetweenFrames = true;
         }
         /// <summary>Sends OnApplicationPause(paused) to every active script.</summary>
         public static void Pause(bool paused) { Broadcast("OnApplicationPause", paused); }
@@ -101,7 +102,7 @@ namespace UnityEngine
             foreach (GameObject go in s_Objects.ToArray()) if (!go.m_Destroyed && go.transform.parent == null) DestroyNow(go);
             s_Objects.Clear(); s_Behaviours.Clear(); s_PendingStart.Clear(); s_Destroys.Clear();
             Coroutines.s_All.Clear(); Invokes.s_All.Clear();
-            s_PendingScene = null; QuitRequested = false; s_FixedStep = 0;
+            s_PendingScene = null; QuitRequested = s_BetweenFrames = false; s_FixedStep = 0;
             Time.Reset();
             Input.Reset();
             Acceleration = Vector3.zero;

@@ -114,10 +114,11 @@ namespace UnityEngine
             else if (y is CustomYieldInstruction) { c.m_Wait = Wait.Custom; c.m_Custom = (CustomYieldInstruction)y; }
             else
             {
-                // A yielded coroutine or nested routine is waited for; a finished one, null or anything else (an AsyncOperation: always done) waits a frame.
+                // A yielded coroutine or nested routine is waited for; a finished one, null or anything else (an AsyncOperation: always done) waits a frame
+                // (from the host's calls between frames, which Unity runs in the next frame's Update, the frame after that).
                 Coroutine child = y as Coroutine ?? (y is IEnumerator ? Start(c.m_Owner, (IEnumerator)y, null) : null);
                 if (child != null && !child.m_Done) { c.m_Wait = Wait.Child; c.m_Child = child; child.m_Waiter = c; }
-                else { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + 1; }
+                else { c.m_Wait = Wait.NextFrame; c.m_Frame = Time.frameCount + (Player.s_BetweenFrames ? 2 : 1); }
             }
         }
 

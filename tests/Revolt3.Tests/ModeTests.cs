@@ -124,8 +124,8 @@ public class ModeTests : IClassFixture<ModeLobby>
         Assert.Equal(1, m_Lobby.Account.Stages[1001]["play_count"]);
     }
 
-    // C8 C9: the leaderboard opens on the WGP popup's class with today's rows (a class D race's best time, the server's
-    // record of it); the class list asks another class, the D tab 1st place's reward points, the season tab the points.
+    // C8 C9: the leaderboard opens on the WGP popup's class with today's rows: a class D race's best time (the server's
+    // record of it) and 1st place's reward points; the class list asks another class, the D tab its own, the season tab the points.
     [Fact]
     public void C8_C9_AWgpClassShowsItsInfoAndLeaderboard()
     {
@@ -143,6 +143,7 @@ public class ModeTests : IClassFixture<ModeLobby>
         Assert.Contains("popup popupList_: \"Class D\"", screen);
         Assert.Contains("Label_LearderboardTitle: \"Today’s ranking\"", screen);
         Assert.Contains("Label_LapTime: \"00:19.66\"", screen);
+        Assert.Contains("Label_PosPoint: \"" + points + "\"", screen);
         Assert.DoesNotContain("00:19.66", m_Game.Run("set popupList_ Class C", "wait 2", "screen"));
         // the D tab's rows: 1st place's reward points (the tab read as class D)
         Assert.Contains("Label_PosPoint: \"" + points + "\"", m_Game.Run("click OnClick_D_ClassTab", "wait 2", "screen"));

@@ -148,7 +148,7 @@ namespace Revolt3.Tests
                 lobby.Reset(7);
                 ExceptionLog log = new ExceptionLog();
                 // steered by tilt (README), to win against the stage's five AI cars
-                game.Run("click OnClick_Option", "wait 1", "click topMenu__1", "wait 1", "click Handling tilt", "click OnBtnClose", "tilt -0.09 -1 0");
+                game.Run("click OnClick_Option", "wait 1", "click topMenu__1", "wait 1", "click Handling tilt", "click OnBtnClose", "wait 0.5", "tilt -0.09 -1 0");
                 game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1", "click stageBtnArray__8", "wait 1");
                 foreach (string next in new[] { "labChapter_: \"1\"\n    label labStage_: \"-10\"", "labChapter_: \"2\"\n    label labStage_: \"-1\"" })
                 {
