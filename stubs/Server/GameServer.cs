@@ -774,7 +774,8 @@ namespace Revolt3.Server
         bool RoomChat(HostID remote, RmiContext ctx, string chatMsg, int msgLevel)
         {
             Player p = Get(remote);
-            HostID[] to = p.Room != null ? Hosts(p.Room) : new[] { remote };
+            // a system line is a member's own notice of the room's change (each member sends one): back to its sender only
+            HostID[] to = p.Room != null && msgLevel != (int)ChattingMgr.eMSG_LEVEL.SYSTEM ? Hosts(p.Room) : new[] { remote };
             m_proxy.RoomChat(to, Ctx, Nick(p.Uuid), chatMsg, msgLevel);
             return true;
         }
