@@ -170,6 +170,14 @@ public class MultiTests : IClassFixture<MultiLobby>
         return screen;
     }
 
+    /// <summary>A friend room the player hosts, open.</summary>
+    void OpenFriendRoom()
+    {
+        OpenMulti();
+        m_Game.Run("click OnClick_SelectedFriendRace");
+        m_Game.WaitForScreen("TitleMsg: \"Friend race\"", 10);
+    }
+
     /// <summary>The ranked room: the game server's welcome answered, its race info shown.</summary>
     string OpenRankedRoom()
     {
@@ -274,9 +282,7 @@ public class MultiTests : IClassFixture<MultiLobby>
             GameManager.Instance.ReSendFriendList();
             m_Game.Run("wait 1");
         }
-        OpenMulti();
-        m_Game.Run("click OnClick_SelectedFriendRace");
-        m_Game.WaitForScreen("TitleMsg: \"Friend race\"", 10);
+        OpenFriendRoom();
         string screen = m_Game.Run("wait 0.5", "click OnClick_InviteFriend", "wait 1", "screen");
         Assert.Contains("SubUI SU_POPUP_MULTI_FRIEND_RACE_HOST_INVITE", screen);
         Assert.Contains("Label_Name: \"Ada\"", screen);
@@ -354,9 +360,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     [Fact]
     public void H5_ChatInAFriendRoomReachesTheOtherPlayer()
     {
-        OpenMulti();
-        m_Game.Run("click OnClick_SelectedFriendRace");
-        m_Game.WaitForScreen("TitleMsg: \"Friend race\"", 10);
+        OpenFriendRoom();
         using (FriendClient friend = new FriendClient(m_Multi.GameServer.Port, "Kai"))
         {
             friend.Proxy.EnterFriendRaceRoom(HostID.HostID_Server, RmiContext.SecureReliableSend, m_Multi.Lobby.Account.Uid);
@@ -373,6 +377,29 @@ public class MultiTests : IClassFixture<MultiLobby>
             Heard(friend, "RoomChat Guest: go go go");
             m_Game.Run("click OnClick_Close", "wait 0.5", "click OnBtnCloseAll", "wait 0.5", "click OnClick_Yes", "wait 1");
         }
+    }
+
+    [Fact]
+    public void C12_AGuestWhoLeavesTheRoomIsAnnouncedAndHisSlotEmpties()
+    {
+        OpenFriendRoom();
+        using (FriendClient friend = new FriendClient(m_Multi.GameServer.Port, "Zed"))
+        using (FriendClient stays = new FriendClient(m_Multi.GameServer.Port, "Yan"))
+        {
+            foreach (FriendClient guest in new[] { friend, stays })
+            {
+                guest.Proxy.EnterFriendRaceRoom(HostID.HostID_Server, RmiContext.SecureReliableSend, m_Multi.Lobby.Account.Uid);
+                Heard(guest, "EnterFriendRaceRoom Result_Ok");
+            }
+            Assert.Contains("Label_Name: \"Zed\"", m_Game.Run("wait 1", "screen"));
+            friend.Proxy.LeaveFriendRaceRoom(HostID.HostID_Server, RmiContext.SecureReliableSend, m_Multi.Lobby.Account.Uid);
+            string screen = m_Game.Run("wait 1", "screen");
+            Assert.DoesNotContain("Label_Name: \"Zed\"", screen);
+            Assert.Contains("Zed left.", screen);
+            // each member's game sends its own notice: the host's comes back to it only
+            Assert.DoesNotContain(stays.Heard, l => l.Contains("left."));
+        }
+        m_Game.Run("click OnBtnCloseAll", "wait 0.5", "click OnClick_Yes", "wait 1");
     }
 
     // H5 lobby: the lobby's chat ticker opens the chat popup; a line typed there goes to the chat server, which sends it to
