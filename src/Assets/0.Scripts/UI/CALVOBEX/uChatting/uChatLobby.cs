@@ -59,7 +59,7 @@ namespace UISystem {
 				}
 
 				//	현재 채팅이 보이지 않고 있었고, 대기 중인 채팅이 없는가?
-				if (queueChat.Count == 1) forceStart = true;
+				if (queueChat.Count == 1 && queuePreemptive.Count == 0) forceStart = true;
 
 				queueChat.Add(chatInfo);
 			}
