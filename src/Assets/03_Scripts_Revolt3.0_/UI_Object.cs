@@ -192,7 +192,7 @@ namespace Revolt3.UI
                 Photo.Set(_PicUrl);
             }
 
-            EndTime_ = _RemainTime;
+            EndTime_ = _RemainTime + Time.realtimeSinceStartup;
             SetTime();
         }
 
