@@ -9,17 +9,17 @@ namespace MyData
 		private string 
 			tableExcelDirectoryPath_ = "Assets/2_Etc/MyData/MyResources/Excel/Table/"; 
 		private string 
-			tableExcelDirectoryFullPath_ = Application.dataPath + "/2_Etc/MyData/MyResources/Excel/Table/"; 
+			tableExcelDirectoryFullPath_ = "/2_Etc/MyData/MyResources/Excel/Table/"; 
 
 		// EnumType excel directory path.
 		private string 
 			enumTypeExcelDirectoryPath_ = "Assets/2_Etc/MyData/MyResources/Excel/EnumType/"; 
 		private string 
-			enumTypeExcelDirectoryFullPath_ = Application.dataPath + "/2_Etc/MyData/MyResources/Excel/EnumType/"; 
+			enumTypeExcelDirectoryFullPath_ = "/2_Etc/MyData/MyResources/Excel/EnumType/"; 
 
 		// Query directory path.
 		private static string 
-			queryDirectoryRootPath_ = Application.dataPath + "/2_Etc/MyData/Generated/Resources/SqliteQuery/";
+			queryDirectoryRootPath_ = "/2_Etc/MyData/Generated/Resources/SqliteQuery/";
 		private string 
 			createTableQueryDirectoryPath_ = queryDirectoryRootPath_ + "CreateTable/"; 
 		private string 
@@ -53,11 +53,11 @@ namespace MyData
 
 		// Data directory path.
 		private string 
-			dataDirectoryPath_ = Application.dataPath + "/2_Etc/MyData/Generated/Resources/Data/";
+			dataDirectoryPath_ = "/2_Etc/MyData/Generated/Resources/Data/";
 
 		// String data directory path.
 		private string 
-			stringdataDirectoryPath_ = Application.dataPath + "/Resources_Bundle/String/";
+			stringdataDirectoryPath_ = "/Resources_Bundle/String/";
 
 		// Data file extension.
 		private string 
@@ -168,7 +168,7 @@ namespace MyData
 		}
 		public string TableExcelDirectoryFullPath
 		{
-			get{return tableExcelDirectoryFullPath_;}
+			get{return Application.dataPath + tableExcelDirectoryFullPath_;}
 		}
 		public string EnumTypeExcelDirectoryPath
 		{
@@ -176,7 +176,7 @@ namespace MyData
 		}
 		public string EnumTypeExcelDirectoryFullPath
 		{
-			get{return enumTypeExcelDirectoryFullPath_;}
+			get{return Application.dataPath + enumTypeExcelDirectoryFullPath_;}
 		}
 		public string DataClassDirectoryPath
 		{
@@ -294,76 +294,76 @@ namespace MyData
 		#region for Query
 		public string QueryDirectoryRootPath
 		{
-			get{return queryDirectoryRootPath_;}
+			get{return Application.dataPath + queryDirectoryRootPath_;}
 		}
 		public string CreateTableQueryDirectoryPath
 		{
-			get{return createTableQueryDirectoryPath_;}
+			get{return Application.dataPath + createTableQueryDirectoryPath_;}
 		}
 		public string DropTableQueryDirectoryPath
 		{
-			get{return dropTableQueryDirectoryPath_;}
+			get{return Application.dataPath + dropTableQueryDirectoryPath_;}
 		}
 		public string InsertQueryDirectoryPath
 		{
-			get{return insertQueryDirectoryPath_;}
+			get{return Application.dataPath + insertQueryDirectoryPath_;}
 		}
 		public string SelectQueryDirectoryPath
 		{
-			get{return selectQueryDirectoryPath_;}
+			get{return Application.dataPath + selectQueryDirectoryPath_;}
 		}
 		public string SelectSingleKeyQueryDirectoryPath
 		{
-			get{return selectSingleKeyQueryDirectoryPath_;}
+			get{return Application.dataPath + selectSingleKeyQueryDirectoryPath_;}
 		}
 		public string SelectDoubleKeyQueryDirectoryPath
 		{
-			get{return selectDoubleKeyQueryDirectoryPath_;}
+			get{return Application.dataPath + selectDoubleKeyQueryDirectoryPath_;}
 		}
 		public string SelectTripleKeyQueryDirectoryPath
 		{
-			get{return selectTripleKeyQueryDirectoryPath_;}
+			get{return Application.dataPath + selectTripleKeyQueryDirectoryPath_;}
 		}
 		public string SelectSingleKey_1_of_2_QueryDirectoryPath
 		{
-			get{return selectSingleKey_1_of_2_QueryDirectoryPath_;}
+			get{return Application.dataPath + selectSingleKey_1_of_2_QueryDirectoryPath_;}
 		}
 		public string SelectSingleKey_2_of_2_QueryDirectoryPath
 		{
-			get{return selectSingleKey_2_of_2_QueryDirectoryPath_;}
+			get{return Application.dataPath + selectSingleKey_2_of_2_QueryDirectoryPath_;}
 		}
 		public string SelectSingleKey_1_of_3_QueryDirectoryPath
 		{
-			get{return selectSingleKey_1_of_3_QueryDirectoryPath_;}
+			get{return Application.dataPath + selectSingleKey_1_of_3_QueryDirectoryPath_;}
 		}
 		public string SelectSingleKey_2_of_3_QueryDirectoryPath
 		{
-			get{return selectSingleKey_2_of_3_QueryDirectoryPath_;}
+			get{return Application.dataPath + selectSingleKey_2_of_3_QueryDirectoryPath_;}
 		}
 		public string SelectSingleKey_3_of_3_QueryDirectoryPath
 		{
-			get{return selectSingleKey_3_of_3_QueryDirectoryPath_;}
+			get{return Application.dataPath + selectSingleKey_3_of_3_QueryDirectoryPath_;}
 		}
 		public string SelectDoubleKey_1_2_of_3_QueryDirectoryPath
 		{
-			get{return selectDoubleKey_1_2_of_3_QueryDirectoryPath_;}
+			get{return Application.dataPath + selectDoubleKey_1_2_of_3_QueryDirectoryPath_;}
 		}
 		public string SelectDoubleKey_1_3_of_3_QueryDirectoryPath
 		{
-			get{return selectDoubleKey_1_3_of_3_QueryDirectoryPath_;}
+			get{return Application.dataPath + selectDoubleKey_1_3_of_3_QueryDirectoryPath_;}
 		}
 		public string SelectDoubleKey_2_3_of_3_QueryDirectoryPath
 		{
-			get{return selectDoubleKey_2_3_of_3_QueryDirectoryPath_;}
+			get{return Application.dataPath + selectDoubleKey_2_3_of_3_QueryDirectoryPath_;}
 		}
 		#endregion
 		public string DataDirectoryPath
 		{
-			get{return dataDirectoryPath_;}
+			get{return Application.dataPath + dataDirectoryPath_;}
 		}
 		public string StringdataDirectoryPath
 		{
-			get{return stringdataDirectoryPath_;}
+			get{return Application.dataPath + stringdataDirectoryPath_;}
 		}
 		public string QueryFileExtension
 		{
