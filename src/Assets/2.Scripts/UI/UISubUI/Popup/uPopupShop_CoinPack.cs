@@ -29,6 +29,7 @@ namespace UISystem
         private MyData.Data.RV3_ItemSET itemSet_;
 
         private Transform lastItem_ = null;
+        private bool emptyHandled_ = false;
 
         private Value myValue_ = null;
 
@@ -46,6 +47,7 @@ namespace UISystem
             labTitle_.text = GameManager.GetString(itemSet_.String1);
             labMsg_.text = GameManager.GetString(itemSet_.String3);
             lastItem_ = null;
+            emptyHandled_ = false;
 
             CheckItem(item_[0], 0, itemSet_.ItemID1, itemSet_.ItemCount1);
             CheckItem(item_[1], 1, itemSet_.ItemID2, itemSet_.ItemCount2);
@@ -66,6 +68,12 @@ namespace UISystem
         {
             if (!SetItem(_item, _itemID, _itemCount))
             {
+                if (emptyHandled_)
+                {
+                    return;
+                }
+                emptyHandled_ = true;
+
                 int next = 0;
 
                 if (itemSet_.Coin > 0)
