@@ -167,6 +167,7 @@ public class CarManager : MonoBehaviour
         if (cCarGroupTable == null)
         {
             Debug.LogError("RV3_AICarGroupTable is null");
+            yield break;
         }
 
         byte iLocalPlayerLine = (byte)(cCarGroupTable.AICarCount >= Constants.MaxPlayer ? Constants.MaxPlayer - 1 : cCarGroupTable.AICarCount);
@@ -244,6 +245,7 @@ public class CarManager : MonoBehaviour
         if (cCarGroupTable == null)
         {
             Debug.LogError("RV3_AICarGroupTable is null");
+            yield break;
         }
 
         int iLocalPlayerLine = cCarGroupTable.AICarCount - 1;
@@ -295,6 +297,7 @@ public class CarManager : MonoBehaviour
 
         int iCarGroupID = GPMgr.Instance.WGPInfo_.AICarGroupID;
         MyData.Data.RV3_AICarGroupTable cCarGroupTable = MyData.Data.DataManager.GetRV3_AICarGroupTable(iCarGroupID);
+        if (cCarGroupTable == null) { yield break; }
 
         Debug.Log("iCarGroupID: " + iCarGroupID + ", AICarCount: " + cCarGroupTable.AICarCount);
 
@@ -380,6 +383,7 @@ public class CarManager : MonoBehaviour
         {
             strCarBodyName = GameManager.Instance.UserData.SelectedCarBodyPrefabName;
             eCarBodyType = GameManager.Instance.UserData.SelectedCarTableData.BodyTable.BodyType;
+            cCarTableData = GameManager.Instance.UserData.SelectedCarTableData;
         }
         else
         {
@@ -449,7 +453,7 @@ public class CarManager : MonoBehaviour
         if (ReplayMgr.Ins.State != ReplayMgr.STATE.Replay)
         {
             ReplaySet _replaySet = null;
-            _replaySet = new ReplaySet(cCarTableData, true, cCarPart.jointid, cCarSettingTable.ID);
+            _replaySet = new ReplaySet(cCarTableData, true, cCarPart != null ? cCarPart.jointid : cCarTableData.jointid, cCarSettingTable.ID);
             cCarController.replaySet_ = _replaySet;
             ReplayMgr.Ins.SetCarInfo(_replaySet, iLine);
         }
@@ -587,7 +591,7 @@ public class CarManager : MonoBehaviour
 
         RV3_CarDecalGroupTable cCarDecalGroupTable = DataManager.GetRV3_CarDecalGroupTable(cCarBodyTable.DecalGroup);
         GameObject goCar = ResourceManager.Instance.GetCarBody(cCarDecalGroupTable.Prefab);
-        while (goCar == null) { yield return new WaitForFixedUpdate(); }
+        if (goCar == null) { yield break; }
 
         CarController cCarController = goCar.GetComponent<CarController>();
         if (cCarController == null) { yield break; }
@@ -670,7 +674,7 @@ public class CarManager : MonoBehaviour
 
         RV3_CarDecalGroupTable cCarDecalGroupTable = DataManager.GetRV3_CarDecalGroupTable(cCarBodyTable.DecalGroup);
         GameObject goCar = ResourceManager.Instance.GetCarBody(cCarDecalGroupTable.Prefab);
-        while (goCar == null) { yield return new WaitForFixedUpdate(); }
+        if (goCar == null) { yield break; }
 
         CarController cCarController = goCar.GetComponent<CarController>();
         if (cCarController == null) { yield break; }
