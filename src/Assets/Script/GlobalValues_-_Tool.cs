@@ -204,7 +204,7 @@ public static class Values
         crossVector3_ = Vector3Cross(tmpVector3_.normalized, _transForward.normalized);
         angle_ = Mathf.Acos(Mathf.Clamp(Vector3.Dot(tmpVector3_.normalized, _transForward.normalized),
                                                       -1f, 1f)) * Mathf.Rad2Deg;
-        angle_ *= (crossVector3_.y) * -1f;
+        angle_ *= Mathf.Sign(crossVector3_.y) * -1f;
 
         return angle_;
     }
