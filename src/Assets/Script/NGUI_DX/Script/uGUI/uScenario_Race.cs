@@ -36,6 +36,7 @@ namespace UISystem
 
             scenarioDatas = DataManager.GetRV3_ScenarioTable_ScenarioID(value_.scenarioID_);
             playNextAction = false;
+            curTalkID_ = 0;
             UpdateTalk();
             return base.OnOpen(_value);
         }
