@@ -81,12 +81,12 @@ public class uObjectLabel : MonoBehaviour {
             return;
         }
 
-        int nLineBreakIndex = str.Substring(0, objIndex_).IndexOf('\n');
+        int nLineBreakIndex = str.Substring(0, objIndex_).LastIndexOf('\n');
 
         str = oriLab_.processedText.Substring(nLineBreakIndex + 1);
 
         if (nLineBreakIndex > -1)
-            pos.y -= copyLab_.localSize.y;
+            pos.y -= copyLab_.localSize.y * (oriLab_.processedText.Substring(0, nLineBreakIndex + 1).Split('\n').Length - 1);
 
         copyLab_.text = str;
 
