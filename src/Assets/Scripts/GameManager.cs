@@ -335,7 +335,8 @@ namespace Revolt3
 
                     string nation = sj.Call<string>("getISO3Country");
                     Debug.Log("Select Nation : " + nation);
-                    myNation = (MyData.Data.eNationType)System.Enum.Parse(typeof(MyData.Data.eNationType), nation);
+                    if (System.Enum.IsDefined(typeof(MyData.Data.eNationType), nation))
+                        myNation = (MyData.Data.eNationType)System.Enum.Parse(typeof(MyData.Data.eNationType), nation);
                 }
             }
 
