@@ -27,7 +27,7 @@ namespace UISystem.ChapterSelect
             base.SetBtn(_chapterNum, _stageNum);
 
             RV3_ItemTable rTable;
-            if (sprClear_.cachedGameObject.activeSelf)
+            if (myState_ == eState.Clear)
                 rTable = DataManager.GetRV3_ItemTable(modeTable_.ClearRewardRetryIcon1);
             else
                 rTable = DataManager.GetRV3_ItemTable(modeTable_.ClearRewardFirstIcon1);
