@@ -225,7 +225,7 @@ namespace Revolt3
             }
 
             httpController.ShowLoading = uWaiting.Show_Network;
-            httpController.Initialize(Environment.GetEnvironmentVariable("REVOLT3_HTTP_URL") ?? "http://127.0.0.1:20080/", urlKey, timeout);
+            httpController.Initialize(Environment.GetEnvironmentVariable("REVOLT3_HTTP_URL") ?? url[(int)serverType], urlKey, timeout);
             scriptLoader.AssemblyScript = assembly;
             scriptLoader.GainedKey = gainedKey;
             scriptLoader.GainedIv = gainedIv;
