@@ -592,7 +592,7 @@ public class SplinePointByCursor : AITarget
 	 */
 	private void CheckBackMove()
 	{
-		if ( ( Time.time - m_BackMoveInfo.CheckTime ) <= MAX_CHECKTIME_BACKMOVE )
+		if ( ( Time.time - m_BackMoveInfo.CheckTime ) >= MAX_CHECKTIME_BACKMOVE )
 		{
 			float subLength			= m_BackMoveInfo.CheckRate - m_ChaserCursorRate;
 			bool  isPassFinishLine	= IsPassFinishLine( m_BackMoveInfo.CheckRate, m_ChaserCursorRate );
