@@ -556,7 +556,10 @@ namespace Revolt3.Mode
                 }
                 else
                 {
+                    this.OldModeType = ModeType;
+                    this.ModeType = _Type;
                     this.ConnectMoveUI();
+                    return;
                 }
             }
             this.OldModeType = ModeType;
