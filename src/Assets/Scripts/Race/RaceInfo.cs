@@ -86,6 +86,7 @@ namespace Revolt3.Race
 		#region private
 		private CarController carController_;
 		private bool isPlayer;
+		private float prevLapTotalTime_;
 		#endregion
 
 		#region impliment variable
@@ -98,7 +99,6 @@ namespace Revolt3.Race
 		///</summary>
 		public RaceInfo()
 		{
-			Restart();
 		}
 
 		/// <summary>
@@ -129,12 +129,13 @@ namespace Revolt3.Race
 			}
 			else
 			{
-				float delta = _CurrentLapTime - BestLapTime;
+				float delta = _CurrentLapTime - prevLapTotalTime_;
 				if (delta < BestLapTime)
 				{
 					BestLapTime = delta;
 				}
 			}
+			prevLapTotalTime_ = _CurrentLapTime;
 		}
 		public void CalculateFinishLapTime(int _MaxLap, float _CurrentLapTime)
 		{
@@ -161,6 +162,8 @@ namespace Revolt3.Race
 			carController_.Nitro.ChangeStateNearMiss += UpdateStateNearMiss;
 			carController_.Nitro.ChangeStatePerfectRace += UpdateStatePerfectRace;
 			carController_.Nitro.UseNitro += UpdateUseNitro;
+
+			Restart();
 
 		}
 
@@ -265,6 +268,7 @@ namespace Revolt3.Race
 			Ranking = 0;
 			FinalRanking = 0;
 			BestLapTime = 0.0f;
+			prevLapTotalTime_ = 0.0f;
 			OldLap = 0;
 			for (int num = 0; num < SubRecord.Length; ++num)
 				SubRecord[num] = 0;
