@@ -137,10 +137,10 @@ namespace UISystem {
 		private void ChangeGuestBtn(bool _IsEnable) {
 			if (_IsEnable) {
 				if (MultiMgr.Instance.IsMyObserver == false) {
-					FriendUserBtn.SetType(0);
+					FriendUserBtn.Set(0);
 				}
 				else {
-					FriendUserBtn.SetType(1);
+					FriendUserBtn.Set(1);
 				}
 			}
 			else {
