@@ -39,7 +39,7 @@ namespace UISystem {
 				if (i < InviteList.Count)
 					InviteList[i].Set(i + 1, MultiMgr.Instance.FriendRoomList[i]);
 				else {
-					UnityEngine.Transform child = UnityEngine.Object.Instantiate(InviteList[0]).transform;
+					UnityEngine.Transform child = UnityEngine.Object.Instantiate(InviteList[0], InviteList[0].transform.parent).transform;
 					child.localPosition = new UnityEngine.Vector3(0, -58 * i, 0);
 					child.localScale = Values.vector3One_;
 					uFriendRoomInviteItem item = child.GetComponent<uFriendRoomInviteItem>();
