@@ -80,6 +80,7 @@ public class FaceBookMgr : MonoBehaviour
         FriendCountOffset = 0;
         IsFriendListFinish = false;
         NextFriendList = string.Empty;
+        SendFriendInfoCount = 0;
 
         InviteFriendCountOffset = 0;
         IsInviteFriendListFinish = false;
@@ -325,6 +326,10 @@ public class FaceBookMgr : MonoBehaviour
                         if (CallBack != null)
                         { CallBack(_err, _ErrorMsg); }
                     });
+                }
+                else if (LoginType == 1)
+                {
+                    GetInviteFriendList();
                 }
                 else
                 {
