@@ -123,7 +123,7 @@ namespace Revolt3.Projectile
             {   
                 var  pMoveDir = Target_.transform.position + Target_.Velocity * Time.deltaTime - transform.position  ;
                 ForwardDir    = pMoveDir.normalized;
-                Forward       = ForwardDir * Target_.RigidbodyVelocityMagnitude * 0.05f;
+                Forward       = ForwardDir * Mathf.Max(Target_.RigidbodyVelocityMagnitude * 0.05f, ShootSpeed_);
                 transform.rotation = Quaternion.LookRotation(ForwardDir);
             }
 
