@@ -788,11 +788,11 @@ namespace Revolt3.User
         // 6. 종합 점수 올림차순
         private int CargoListSort_Garage(CarTableData _table1, CarTableData _table2)
         {
-            if ( _table1.NewCar_ )
+            if ( _table1.NewCar_ && !_table2.NewCar_ )
             {
                 return -1;
             }
-            else if ( _table2.NewCar_ )
+            else if ( _table2.NewCar_ && !_table1.NewCar_ )
             {
                 return 1;
             }
@@ -2139,6 +2139,8 @@ namespace Revolt3.User
                     JSONArray arr = _json.GetArray( "inventory_cars_parts" );
                     Debug.Log( "inventory_cars_parts : " + arr.ToString() );
                     CarTableDataList.Clear( );
+                    maxQty = 0;
+                    maxIndex = 0;
                     for ( int i = 0; i < arr.Length; ++i )
                     {
                         CarTableData table = new CarTableData( arr[ i ].Obj );
@@ -2155,6 +2157,7 @@ namespace Revolt3.User
 
                 // 전체 제한전 클리어 수 
                 MyData.Data.RV3_LimitGroupTable[] limitTables = MyData.Data.DataManager.GetRV3_LimitGroupTables();
+                _nowLimitCount = 0;
                 for ( int i = 0; i < limitTables.Length; ++i )
                 {
                     _nowLimitCount += GetLimitOpenState( limitTables[i] );
