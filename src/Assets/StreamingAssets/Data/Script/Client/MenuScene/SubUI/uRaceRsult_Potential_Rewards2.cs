@@ -321,6 +321,9 @@ namespace UISystem
             }
             else
             {
+                if (StepCount == 1)
+                    SecondSelectedSlot_ = -1;
+
                 UIManager.OpenErrorPopup(_err);
             }
         }
