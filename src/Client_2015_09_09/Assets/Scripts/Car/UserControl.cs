@@ -72,7 +72,10 @@ namespace Revolt3.Car
                     UISystem.uStage.UI.EnableTweenAlphaAccel(true);
                 }
             }
-            UISystem.uStage.UI.AutoAccelHandling(isAutoAccel);
+            if (UISystem.uStage.UI != null)
+            {
+                UISystem.uStage.UI.AutoAccelHandling(isAutoAccel);
+            }
 
             CrossPlatformInputManager.SetClickEvent(Constants.Input.Camera,		CameraManager.Instance.ChangeRaceCamera);
 			CrossPlatformInputManager.SetClickEvent(Constants.Input.Flip,		FlipEvent);
