@@ -129,6 +129,7 @@ namespace Revolt3.Car
 				return;
 			}
             
+			GameObject prevEffect = GroundEffect_;
 			if( GroundEffectList_.TryGetValue( _Name, out GroundEffect_ ) == false && _Prefab != null )
 			{
 				GroundEffect_ = GameObject.Instantiate( _Prefab ) as GameObject;
@@ -138,6 +139,9 @@ namespace Revolt3.Car
 
 				GroundEffectList_.Add( _Name, GroundEffect_ );
 			}
+
+			if( prevEffect != null && prevEffect != GroundEffect_ )
+				prevEffect.SetActive(false);
         }
 
         void Update()
