@@ -35,6 +35,7 @@ public class uTimerAni : MonoBehaviour
         labCount.text = _Sec.ToString("00");
         CallBack = _CallBack;
 
+        StopAllCoroutines();
         StartCoroutine(UpdateTime());
     }
 
