@@ -14,6 +14,8 @@ public class CoroutineMgr : MonoBehaviour {
 
     void OnDestroy() {
         myObj = null;
+        playerMainSet.Clear();
+        playerSubSet.Clear();
     }
 
     static CoroutinePlayer GetPlayer(bool _IsMainUIType) {
@@ -63,6 +65,14 @@ public class CoroutineMgr : MonoBehaviour {
     }
 
     static public void StopCoroutine(Coroutine _cor, bool _IsMainUIType = false) {
-        GetPlayer(_IsMainUIType).StopCoroutine(_cor);
+        if(_IsMainUIType) {
+            foreach(CoroutinePlayer _player in playerMainSet.Values) {
+                _player.StopCoroutine(_cor);
+            }
+        } else {
+            foreach(CoroutinePlayer _player in playerSubSet.Values) {
+                _player.StopCoroutine(_cor);
+            }
+        }
     }
 }
