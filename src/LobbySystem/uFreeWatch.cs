@@ -131,7 +131,7 @@ namespace UISystem.Lobby {
 			if (menuOpen_) {
 				arrow_.localEulerAngles = arrowUp;
 			} else {
-				objMenu_.SetActive(true);
+				objMenu_.SetActive(false);
 				arrow_.localEulerAngles = arrowDown;
 			}
 		}
