@@ -32,6 +32,7 @@ namespace UISystem.Friend
 
         void CallBackLoadPicture()
         {
+            if (data == null) return;
             Photo.Set(data.tex_pic);
         }
 
