@@ -59,7 +59,7 @@ namespace Revolt3.Race.Item {
 			if (type < TYPE.Booster || type > TYPE.NitroFuel) {
 				return -1;
 			}
-			return (int)type - 1;
+			return (int)type - (int)FirstItem + ItemStartIndex;
 		}
 
 		public abstract void Use();
