@@ -165,7 +165,8 @@ namespace Revolt3.Race {
 				}
 			}
 
-			raceInfoList[slot].SetIsFinishRace(++finalRanking, GetCurrentLapTime());
+			RaceInfo localCar = raceInfoList[slot];
+			localCar.SetIsFinishRace(++finalRanking, GetCurrentLapTime());
 			isSendGoalIn_ = true;
 
 			currentStep = eRuleStep.Result;
@@ -182,8 +183,8 @@ namespace Revolt3.Race {
 			}
 			else {
 				
-				NativeServiceMgr.Instance.SetLeaderboard(raceInfoList[slot]);
-				Singleton<GPMgr>.Instance.SendWGPRaceEnd(MapManager.Instance.GetTrackLength() * MaxLap, raceInfoList[slot]);
+				NativeServiceMgr.Instance.SetLeaderboard(localCar);
+				Singleton<GPMgr>.Instance.SendWGPRaceEnd(MapManager.Instance.GetTrackLength() * MaxLap, localCar);
 			}
 		}
 
