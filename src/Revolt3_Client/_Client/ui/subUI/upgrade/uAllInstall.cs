@@ -107,7 +107,7 @@ namespace UISystem.Upgrade
 			}
 
 			upgradeSlot_++;
-			if(parts_[upgradeSlot_] > 0)
+			while(upgradeSlot_ < step_.MaxStepCount && parts_[upgradeSlot_] > 0)
 				upgradeSlot_++;
 
 			if(upgradeSlot_ < step_.MaxStepCount)
