@@ -33,6 +33,7 @@ namespace UISystem.Upgrade
 		{
 			labStep_Start_.text = _start.ToString();
 			labStep_Jump_.gameObject.SetActive(false);
+			labStep_End_.gameObject.SetActive(true);
 
 			if(_end > Revolt3.Constants.GlobalWeight_INT.PartsMaxLevel || _end == 0)
 			{
