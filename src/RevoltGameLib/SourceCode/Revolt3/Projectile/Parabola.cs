@@ -16,14 +16,14 @@ namespace Revolt3.Projectile
         private RaycastHit raycastHit;
 
         private float MoveTime;
+        private Vector3? targetPos;
 
         public Parabola(Vector3 _TargetPos ,float angle, float speed, float bound = 0.0f)
         {
             Type = TYPE.Parabola;
             maxBound = (int)bound;
 
-            _TargetPos -= projectile.transform.position;
-            projectile.transform.rotation =  Quaternion.FromToRotation(projectile.transform.forward, _TargetPos);
+            targetPos = _TargetPos;
 
             shootAngle = -angle;
             shootSpeed = speed;
@@ -41,6 +41,12 @@ namespace Revolt3.Projectile
         public override void Initialize(Projectile projectile,Transform target,float _duration)
         {
             base.Initialize(projectile,target, _duration);
+
+            if (targetPos.HasValue)
+            {
+                Vector3 _TargetPos = targetPos.Value - projectile.transform.position;
+                projectile.transform.rotation =  Quaternion.FromToRotation(projectile.transform.forward, _TargetPos);
+            }
 
             projectile.transform.Rotate(Vector3.right, shootAngle);
 
