@@ -213,9 +213,10 @@ namespace Revolt3.NativeService
 				{
 					if( data.Valid )
 					{
-						Log( "Leaderboard ID : " + data.Title + ", " + data.PlayerScore.value + " -> " + id );
+						long prevScore = data.PlayerScore != null ? data.PlayerScore.value : 0;
+						Log( "Leaderboard ID : " + data.Title + ", " + prevScore + " -> " + id );
 
-						NativeServiceMgr.Instance.SetLeaderboardScore( _type, data.PlayerScore.value );
+						NativeServiceMgr.Instance.SetLeaderboardScore( _type, prevScore );
 						_callback();
 					}
 					
