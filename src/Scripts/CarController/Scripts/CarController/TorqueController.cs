@@ -37,7 +37,7 @@ namespace Revolt3.Car
                 }
                 else if (decreaseEndTime > Time.time)
                 {
-                    Current = State.Duration;
+                    Current = State.Decreasing;
                 }
                 else
                 {
@@ -160,7 +160,7 @@ namespace Revolt3.Car
                     {
                         case ControlData.State.Increasing:
                             {
-                                float r = Mathf.InverseLerp(d.startTime, d.increaseEndTime, Time.deltaTime);
+                                float r = Mathf.InverseLerp(d.startTime, d.increaseEndTime, Time.time);
                                 torque += Mathf.Lerp(0f, d.value, r);
                             }
                             break;
@@ -169,7 +169,7 @@ namespace Revolt3.Car
                             break;
                         case ControlData.State.Decreasing:
                             {
-                                float r = Mathf.InverseLerp(d.durationEndTime, d.decreaseEndTime, Time.deltaTime);
+                                float r = Mathf.InverseLerp(d.durationEndTime, d.decreaseEndTime, Time.time);
                                 torque += Mathf.Lerp(d.value, 0f, r);
                             }
                             break;
@@ -204,8 +204,8 @@ namespace Revolt3.Car
                     {
                         case ControlData.State.Increasing:
                             {
-                                float r = Mathf.InverseLerp(d.startTime, d.increaseEndTime, Time.deltaTime);
-                                factor *= Mathf.Lerp(0f, d.value, r);
+                                float r = Mathf.InverseLerp(d.startTime, d.increaseEndTime, Time.time);
+                                factor *= Mathf.Lerp(1f, d.value, r);
                             }
                             break;
                         case ControlData.State.Duration:
@@ -213,13 +213,11 @@ namespace Revolt3.Car
                             break;
                         case ControlData.State.Decreasing:
                             {
-                                float r = Mathf.InverseLerp(d.durationEndTime, d.decreaseEndTime, Time.deltaTime);
-                                factor *= Mathf.Lerp(d.value, 0f, r);
+                                float r = Mathf.InverseLerp(d.durationEndTime, d.decreaseEndTime, Time.time);
+                                factor *= Mathf.Lerp(d.value, 1f, r);
                             }
                             break;
                     }
-
-                    factor *= FactorData[i].value;
                 }
 
                 return factor;
