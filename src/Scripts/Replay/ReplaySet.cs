@@ -53,6 +53,7 @@ namespace Revolt3.Replay
         //! データのクリア
         public void Clear(){ 
             moveRec_.Clear();
+            flipRec_.Clear();
             itemGetRec_.Clear();
             itemEventRec_.Clear();
             nitroRec_.Clear();
