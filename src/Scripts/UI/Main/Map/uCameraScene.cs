@@ -106,6 +106,11 @@ namespace UISystem
 
             if (iCount.Equals(0))
             {
+                while (UIManager.Instance.IsMainUILock)
+                {
+                    yield return null;
+                }
+                EndCameraScene();
                 yield break;
             }
 
