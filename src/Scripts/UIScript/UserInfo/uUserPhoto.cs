@@ -102,6 +102,10 @@ namespace UISystem.UserInfo
             {
                 WWW l_www = new WWW(_PicUrl);
                 yield return l_www;
+                if (picUrl != _PicUrl)
+                {
+                    yield break;
+                }
                 if (l_www.error != null)
                 {
                     tex_pic = null;
