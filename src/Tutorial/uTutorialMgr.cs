@@ -94,7 +94,7 @@ public class uTutorialMgr : Singleton<uTutorialMgr>
         EventDelegate.Add(btn.onClick, delegate () {
             CurStep = (eTutorialStep)((int)CurStep + 1);
             blockHandler.SetActive(false);
-        });
+        }, true);
     }
 
     public void SetGuide(Btn_NGUIEvent btn, uTutorialBlockTouch.eAnchor eArrowAnchor,
@@ -113,7 +113,7 @@ public class uTutorialMgr : Singleton<uTutorialMgr>
         EventDelegate.Add(btn.OnClickEvents, delegate () {
             CurStep = (eTutorialStep)((int)CurStep + 1);
             blockHandler.SetActive(false);
-        });
+        }, true);
     }
 
 
@@ -133,7 +133,7 @@ public class uTutorialMgr : Singleton<uTutorialMgr>
         EventDelegate.Add(btn.OnClickEvents, delegate () {
             CurStep = (eTutorialStep)((int)CurStep + 1);
             blockHandler.SetActive(false);
-        });
+        }, true);
     }
 
     public void SetGuide(Transform trBtn, uTutorialBlockTouch.eAnchor eArrowAnchor,
