@@ -178,6 +178,7 @@ namespace UISystem.ExclusiveItems
 			}
 			else
 			{
+				scrollView_.enabled = true;
 				scrollBar_.value = 0;
 			}
 			
@@ -185,9 +186,9 @@ namespace UISystem.ExclusiveItems
 			
 			objGrid_.SetActive(true);
 			// 현재 카드의 수만큼 CardFX를 실행한다.
-			if (cardBundle_.Count > 1)
+			if (result_.Length > 1)
 			{
-				for (int i = 0; i < cardBundle_.Count; ++i)
+				for (int i = 0; i < result_.Length; ++i)
 				{
 					if (i == 3)
 						StartCoroutine(CorItemScroll());
@@ -345,7 +346,7 @@ namespace UISystem.ExclusiveItems
 		{
 			++tweenCount_;
 			
-			if (tweenCount_ >= cardBundle_.Count)
+			if (tweenCount_ >= result_.Length)
 			{
 				TweenEnd();
 			}
