@@ -76,6 +76,7 @@ namespace UISystem.Lobby
 				}
 				else
 				{
+					SetFull(false);
 					timer_.Set(typeInfo_.RemainTime - Time.realtimeSinceStartup);
 				}
 			}
