@@ -46,6 +46,7 @@ namespace UISystem.Showroom
 
 			if(_value.mode_ == uShowroom.eMode.NEW)
 			{
+				isSelectedCar_ = false;
 				labTitleMsg_.text  = Constants.STR.Showroom_NewCar_Title;
 				labBottomMsg_.text = Constants.STR.Showroom_NewCar_Msg;
 			}
