@@ -282,6 +282,14 @@ namespace UISystem
 			if (cNextMainUI == null)
 			{
 				Debug.LogError("Failed loading MainUI = " + eUI);
+
+				if (IsFade)
+				{
+					uBlind.Instance.Hide();
+				}
+
+				IsMainUILockWithSubUI = false;
+				m_IsMainUILock = false;
 				yield break;
 			}
 
@@ -626,6 +634,13 @@ namespace UISystem
 			if (cNextSubUI == null)
 			{
 				cNextSubUI = ResourceManager.Instance.LoadSubUI(eUI);
+			}
+
+			if (cNextSubUI == null)
+			{
+				Debug.LogError("Failed loading SubUI = " + eUI);
+				m_IsSubUILock = false;
+				yield break;
 			}
 
 			cNextSubUI.DisableUI();
