@@ -62,6 +62,7 @@ namespace UISystem.Shop.Package
 
 			
 			// 세트 내용물 담기
+			packageItem_.Clear();
 			List<MyData.Data.RV3_ItemSET> itemSetTables = GetItemSetList();
 			for (int i = 0; i < itemSetTables.Count; ++i)
 				SetPackageItemList(itemSetTables[i]);
