@@ -17,8 +17,15 @@ namespace UISystem.Inventory
             SetItemInfo(_itemTable);
             
 
-            int _haveNum = GameManager.Instance.UserData.GetInvenCount(_itemTable.ID);
-            labValue_AvailableCount_.text = _haveNum.ToString("#,0");
+            if (_itemTable != null)
+            {
+                int _haveNum = GameManager.Instance.UserData.GetInvenCount(_itemTable.ID);
+                labValue_AvailableCount_.text = _haveNum.ToString("#,0");
+            }
+            else
+            {
+                labValue_AvailableCount_.text = string.Empty;
+            }
         }
 
         public void Set(RV3_ItemTable _itemTable, int _upgradeCount)
