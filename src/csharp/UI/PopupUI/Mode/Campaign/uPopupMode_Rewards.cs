@@ -49,6 +49,7 @@ namespace UISystem
 		IEnumerator Set(MyData.Data.eRaceDayType _type, eGameMode _mode)
 		{
 			this.panelScroll_.depth = GetComponentInParent<UIPanel>().depth + 1;
+			foreach (var _item in items_) _item.gameObject.SetActive(false);
 			if(_mode == eGameMode.WGP)
 			{
 				var _wgpReward = MyData.Data.DataManager.GetRV3_WGPRewardTables();
@@ -61,6 +62,7 @@ namespace UISystem
 					
 						if (_itemIndex < items_.Count)
 						{
+							items_[_itemIndex].gameObject.SetActive(true);
 							items_[_itemIndex++].Set(_wgpReward[i]);
 						}
 						else
@@ -97,6 +99,7 @@ namespace UISystem
 						
 						if (_itemIndex < items_.Count)
 						{
+							items_[_itemIndex].gameObject.SetActive(true);
 							items_[_itemIndex++].Set(_multiplayReward[i]);
 						}
 						else
