@@ -35,6 +35,8 @@ namespace UISystem
             msg_.widget_.cachedGameObject.SetActive( false );
 
             msg_.text_ = Revolt3.GameManager.GetEnumString( _Type.ToString() );
+
+            gameObject.SetActive(true);
         }
 
         public void Play()
