@@ -127,13 +127,14 @@ namespace UISystem
 			}
 			else
 			{
+				scrollView_.enabled = true;
 				scrollBar_.value = 0f;
 			}
 
 			yield return new WaitForEndOfFrame();
 			objGrid_.SetActive(true);
 
-			for (int i = 0; i < cardBundle_.Count; ++i)
+			for (int i = 0; i < result_.Length; ++i)
 			{
 				if (i == 3)
 					CoroutineMgr.StartCoroutine(CorItemScroll());
