@@ -81,6 +81,24 @@ public class AccountTests
         }
     }
 
+    // A device whose country the nation list lacks (a US locale) starts like any other.
+    [Fact]
+    public void A1_ADeviceFromACountryOutsideTheNationListStarts()
+    {
+        Environment.SetEnvironmentVariable("REVOLT3_LOCALE", "en_US");
+        try
+        {
+            using (GameSession game = new GameSession())
+            {
+                Assert.Contains("Download 0.0 MB of game data?", game.WaitForScreen("OnClick_Ok", 20));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("REVOLT3_LOCALE", null);
+        }
+    }
+
     [Fact]
     public void A2_AKoreanDeviceAgreesToTheTermsBeforeItsFirstLogin()
     {
