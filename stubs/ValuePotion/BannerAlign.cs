@@ -1,4 +1,4 @@
-// Stand-in for the ValuePotion Unity SDK's banner types that src/ValuePotionAds and src/Developer/DemoCode refer to (BannerAlign, RequestBannerAdCallback); no banner is ever requested.
+// Stand-in for the ValuePotion Unity SDK's banner types that src/ValuePotion and src/DemoScene.cs refer to (BannerAlign, RequestBannerAdCallback); no banner is ever requested.
 namespace ValuePotion
 {
     public enum BannerAlign
