@@ -5,7 +5,7 @@ using UISystem;
 using UnityEngine;
 using Xunit;
 
-// Boot and account jobs (issue 20): the patch, the terms, the logins, the profile, the exit menu.
+// Boot and account jobs: the patch, the terms, the logins, the profile, the exit menu.
 [Collection("Player")]
 public class AccountTests
 {
@@ -35,7 +35,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A1_NewInstallDownloadsThePatchAndReachesTheLogin()
+    public void NewInstallDownloadsThePatchAndReachesTheLogin()
     {
         using (GameSession game = new GameSession())
         {
@@ -51,7 +51,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A1_AnUpToDateInstallGoesToTheLoginWithoutDownloading()
+    public void AnUpToDateInstallGoesToTheLoginWithoutDownloading()
     {
         using (GameSession game = AtLogin())
         {
@@ -63,7 +63,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A1_WithoutThePatchServerTheGameSaysSoAndTriesAgain()
+    public void WithoutThePatchServerTheGameSaysSoAndTriesAgain()
     {
         Environment.SetEnvironmentVariable("REVOLT3_PATCH_URL", "http://127.0.0.1:9/patch/");
         try
@@ -83,7 +83,7 @@ public class AccountTests
 
     // A device whose country the nation list lacks (a US locale) starts like any other.
     [Fact]
-    public void A1_ADeviceFromACountryOutsideTheNationListStarts()
+    public void ADeviceFromACountryOutsideTheNationListStarts()
     {
         Environment.SetEnvironmentVariable("REVOLT3_LOCALE", "en_US");
         try
@@ -100,7 +100,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A2_AKoreanDeviceAgreesToTheTermsBeforeItsFirstLogin()
+    public void AKoreanDeviceAgreesToTheTermsBeforeItsFirstLogin()
     {
         Environment.SetEnvironmentVariable("REVOLT3_LOCALE", "ko_KR");
         try
@@ -126,9 +126,9 @@ public class AccountTests
         }
     }
 
-    // B6: a Korean device's lobby offers the community page (the cafe), which opens in the in-app web view.
+    // a Korean device's lobby offers the community page (the cafe), which opens in the in-app web view.
     [Fact]
-    public void B6_AKoreanLobbyOpensTheCafeInTheWebView()
+    public void AKoreanLobbyOpensTheCafeInTheWebView()
     {
         Environment.SetEnvironmentVariable("REVOLT3_LOCALE", "ko_KR");
         try
@@ -150,7 +150,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A3_AGuestLogsIn()
+    public void AGuestLogsIn()
     {
         using (GameSession game = AtLogin())
         {
@@ -163,7 +163,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A4_AFacebookLoginEndsAtTheCancelledLogin()
+    public void AFacebookLoginEndsAtTheCancelledLogin()
     {
         using (GameSession game = AtLogin())
         {
@@ -176,7 +176,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A5_ADorsarenLoginChecksTheEmailAndSendsANewAccountToTheProfile()
+    public void ADorsarenLoginChecksTheEmailAndSendsANewAccountToTheProfile()
     {
         using (GameSession game = AtLogin())
         {
@@ -194,7 +194,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A6_ASecondStartLogsTheSavedAccountInAgain()
+    public void ASecondStartLogsTheSavedAccountInAgain()
     {
         using (GameSession game = AtLogin())
         {
@@ -210,7 +210,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A7_ANewDorsarenAccountRegistersItsProfile()
+    public void ANewDorsarenAccountRegistersItsProfile()
     {
         using (GameSession game = AtLogin())
         {
@@ -231,7 +231,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A8_AGuestLinksADorsarenAccountAndFacebookEndsCancelled()
+    public void AGuestLinksADorsarenAccountAndFacebookEndsCancelled()
     {
         using (GameSession game = AtLogin())
         {
@@ -258,7 +258,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A9_LoggingOutGoesBackToTheLogin()
+    public void LoggingOutGoesBackToTheLogin()
     {
         using (GameSession game = AtLogin())
         {
@@ -274,7 +274,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void A11_TheBackKeyOpensTheExitMenu()
+    public void TheBackKeyOpensTheExitMenu()
     {
         using (GameSession game = GameSession.LoggedIn())
         {

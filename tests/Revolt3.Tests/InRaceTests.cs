@@ -48,7 +48,7 @@ namespace Revolt3.Tests
             m_Game = race.Game;
         }
 
-        // D6: the camera button steps far -> close -> first person -> far and keeps the choice for the next race.
+        // the camera button steps far -> close -> first person -> far and keeps the choice for the next race.
         [Fact]
         public void TheCameraButtonSwitchesTheViewAndKeepsIt()
         {
@@ -59,7 +59,7 @@ namespace Revolt3.Tests
             Assert.Equal((int)after, PlayerPrefs.GetInt(Constants.PlayerPrefs.InGameCamera, -1));
         }
 
-        // D3: with the gauge full the nitro button spends it and the car goes faster than its top speed.
+        // with the gauge full the nitro button spends it and the car goes faster than its top speed.
         [Fact]
         public void NitroSpendsAFullGaugeForSpeed()
         {
@@ -73,7 +73,7 @@ namespace Revolt3.Tests
             Assert.True(car.Nitro.CurrentCapacity < car.Nitro.MaxCapacity, "the gauge drains");
         }
 
-        // D5: a car on its roof shows the flip button; clicking it puts the car back on its wheels on the path.
+        // a car on its roof shows the flip button; clicking it puts the car back on its wheels on the path.
         [Fact]
         public void TheFlipButtonPutsACarOnItsRoofBackOnItsWheels()
         {
@@ -86,7 +86,7 @@ namespace Revolt3.Tests
             Assert.DoesNotContain("NGUI_FlipButton", m_Game.Run("screen"));
         }
 
-        // D7: auto-race needs a VIP level that allows it (a new account is VIP 1) and the stage cleared: a new account is told
+        // auto-race needs a VIP level that allows it (a new account is VIP 1) and the stage cleared: a new account is told
         // to clear it first; once cleared, the AI drives.
         [Fact]
         public void AutoRaceIsForVipsOnClearedStages()
@@ -103,7 +103,7 @@ namespace Revolt3.Tests
             Assert.False(GameManager.Instance.IsAutoRace);
         }
 
-        // D8: pause stops the race under its popup; resume counts down and lets it run again.
+        // pause stops the race under its popup; resume counts down and lets it run again.
         [Fact]
         public void PauseStopsTheRaceAndResumeCountsBackIn()
         {
@@ -120,7 +120,7 @@ namespace Revolt3.Tests
     [Collection("Player")]
     public class InRaceEndTests
     {
-        // D2: a tap on the countdown as the lights go green gives the start boost once the race starts.
+        // a tap on the countdown as the lights go green gives the start boost once the race starts.
         [Fact]
         public void TappingAsTheLightsGoGreenGivesTheStartBoost()
         {
@@ -136,7 +136,7 @@ namespace Revolt3.Tests
             }
         }
 
-        // D8 give up, D14: the given-up item race shows the failure result; its replay plays the recorded race back (the cars'
+        // give up: the given-up item race shows the failure result; its replay plays the recorded race back (the cars'
         // items too), then the finish screen, with no script exception.
         [Fact]
         public void GivingUpShowsTheFailureAndItsReplayPlaysTheRaceBack()
@@ -159,7 +159,7 @@ namespace Revolt3.Tests
             }
         }
 
-        // D16: after a loss the failure result's exclusive items link leaves for the lobby's exclusive items popup.
+        // after a loss the failure result's exclusive items link leaves for the lobby's exclusive items popup.
         [Fact]
         public void TheFailureResultLinksToTheExclusiveItems()
         {
@@ -171,7 +171,7 @@ namespace Revolt3.Tests
             }
         }
 
-        // D16: after a given-up race the finish screen's failure panel (uFail) opens the failure popup, whose upgrade link
+        // after a given-up race the finish screen's failure panel (uFail) opens the failure popup, whose upgrade link
         // leaves for the upgrade screen.
         [Fact]
         public void TheFailurePanelsPopupLinksToTheUpgradeScreen()
@@ -185,7 +185,7 @@ namespace Revolt3.Tests
             }
         }
 
-        // D4: in an item race the car drives the race's line through the boxes: the reward box counts on the HUD, an item box
+        // in an item race the car drives the race's line through the boxes: the reward box counts on the HUD, an item box
         // gives an item the HUD's item button fires, the thrown ones (the water bomb, the oil) too, with no script exception.
         [Fact]
         public void DrivingThroughTheBoxesCountsTheRewardAndGivesItemsTheItemButtonFires()
@@ -210,7 +210,7 @@ namespace Revolt3.Tests
             }
         }
 
-        // D8 lobby: quitting from the pause popup (after its YesNo) leaves for the lobby through MU_RACE_TO_LOBBY.
+        // lobby: quitting from the pause popup (after its YesNo) leaves for the lobby through MU_RACE_TO_LOBBY.
         [Fact]
         public void QuittingFromPauseGoesBackTowardTheLobby()
         {

@@ -12,7 +12,7 @@ public sealed class InventoryGame : GarageGame
     }
 }
 
-// Inventory and rewards (F1-F7): each test gives the server's account what its job spends.
+// Inventory and rewards: each test gives the server's account what its job spends.
 [Collection("Player")]
 public class InventoryTests : IClassFixture<InventoryGame>
 {
@@ -52,7 +52,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         m_Game.Run("click topMenu__1", "wait 0.5");
     }
 
-    // F1: the top bar's inventory, a material tab, an item: its info.
+    // the top bar's inventory, a material tab, an item: its info.
     [Fact]
     public void MaterialShowsItsInfo()
     {
@@ -65,7 +65,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F2: selling more than held: the total is priced, the sell button stays off and nothing is sent.
+    // selling more than held: the total is priced, the sell button stays off and nothing is sent.
     [Fact]
     public void SellingMoreThanHeldIsRefusedByTheButton()
     {
@@ -82,7 +82,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F2: rubber held, three sold: the server takes them and adds their price, the popup closes.
+    // rubber held, three sold: the server takes them and adds their price, the popup closes.
     [Fact]
     public void SellingAddsTheCoins()
     {
@@ -101,7 +101,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F3: a bronze cube held: lifted (its timer starts on the server), then opened now for gems: the drops' result popup.
+    // a bronze cube held: lifted (its timer starts on the server), then opened now for gems: the drops' result popup.
     [Fact]
     public void CubeLiftedThenOpenedForGems()
     {
@@ -118,7 +118,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F3: a cube lifted longer ago than its time opens for nothing.
+    // a cube lifted longer ago than its time opens for nothing.
     [Fact]
     public void CubeOpensOnceItsTimeIsUp()
     {
@@ -132,7 +132,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F3: a bronze cube lifted (ten minutes to go) without the gems to open it now: the code's own message, nothing opened.
+    // a bronze cube lifted (ten minutes to go) without the gems to open it now: the code's own message, nothing opened.
     [Fact]
     public void CubeOpenedNowWithoutGemsIsRefused()
     {
@@ -148,7 +148,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F3: the reward cubes tab, one slot a container level (the server's list, the level's row and its item); an
+    // the reward cubes tab, one slot a container level (the server's list, the level's row and its item); an
     // account that holds none sees only the lift button, off.
     [Fact]
     public void CubesTabListsTheLevels()
@@ -162,7 +162,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F4: the day's free standard draw, its card turned over, then again: too few coins, the code's own message; the
+    // the day's free standard draw, its card turned over, then again: too few coins, the code's own message; the
     // draw's panel then offers it for coins, its free count hidden.
     [Fact]
     public void FreeGachaThenAgainWithoutCoins()
@@ -183,7 +183,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F5: the missions from the server, the daily tab, each with its target; nothing finished yet, so accept-all sends
+    // the missions from the server, the daily tab, each with its target; nothing finished yet, so accept-all sends
     // nothing.
     [Fact]
     public void MissionsListTheDay()
@@ -197,7 +197,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F5: the first daily mission done on the server: its claim gives its reward and marks it claimed.
+    // the first daily mission done on the server: its claim gives its reward and marks it claimed.
     [Fact]
     public void MissionClaimGivesItsReward()
     {
@@ -211,7 +211,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F6: a mail with coins: accepting it gives them and takes it off the list.
+    // a mail with coins: accepting it gives them and takes it off the list.
     [Fact]
     public void MailAcceptGivesItsItem()
     {
@@ -224,7 +224,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F6: a gifted VIP card: accepting the mail draws from the gacha on the server and shows the cards drawn.
+    // a gifted VIP card: accepting the mail draws from the gacha on the server and shows the cards drawn.
     [Fact]
     public void MailWithAVipCardDrawsTheGacha()
     {
@@ -238,7 +238,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F6: the mailbox from the server: a new account's is empty.
+    // the mailbox from the server: a new account's is empty.
     [Fact]
     public void MailboxOpensEmpty()
     {
@@ -249,7 +249,7 @@ public class InventoryTests : IClassFixture<InventoryGame>
         ToLobby();
     }
 
-    // F7: options, about, coupon: the typed code goes to the server, which knows no coupon: the game's own message.
+    // options, about, coupon: the typed code goes to the server, which knows no coupon: the game's own message.
     [Fact]
     public void UnknownCouponShowsTheServersRefusal()
     {

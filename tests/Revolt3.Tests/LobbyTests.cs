@@ -76,7 +76,7 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         return line.Substring(line.IndexOf('"') + 1).TrimEnd('"');
     }
 
-    // B1, B3: the day's first visit showed the attendance board, today's card (the gems already on the account), the
+    // the day's first visit showed the attendance board, today's card (the gems already on the account), the
     // board closing only after its card, then the guest's reminder; all answered, the lobby is free.
     [Fact]
     public void FirstVisitShowsTheDailyRewardThenTheGuestReminder()
@@ -90,7 +90,7 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         Assert.DoesNotContain("SubUI", lobby);
     }
 
-    // B2: the running 7-day event's board came first, its first day marked with its coins, the day counted on the
+    // the running 7-day event's board came first, its first day marked with its coins, the day counted on the
     // account.
     [Fact]
     public void FirstVisitShowsTheSevenDayEventsFirstDay()
@@ -100,7 +100,7 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         Assert.Equal(1, Accounts.Find((long)GameManager.Instance.UserData.UUID).EventAttendance[1]);
     }
 
-    // B4: the showroom view hides the lobby's UI and shows its own; dragging spins the camera pivot around the car.
+    // the showroom view hides the lobby's UI and shows its own; dragging spins the camera pivot around the car.
     [Fact]
     public void ShowroomHidesTheLobbyAndTheDragSpinsTheCamera()
     {
@@ -113,7 +113,7 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         Assert.Contains("OnClick_Shop", m_Game.Run("click SetShowroom", "wait 0.5", "screen"));
     }
 
-    // B5: a guest's share asks first to bind the account to Facebook (no screenshot without it).
+    // a guest's share asks first to bind the account to Facebook (no screenshot without it).
     [Fact]
     public void ShareAsAGuestAsksToBindFacebook()
     {
@@ -124,7 +124,7 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         Assert.DoesNotContain("SubUI", lobby);
     }
 
-    // B6: the community page is offered on Korean devices only: an English one has no cafe button.
+    // the community page is offered on Korean devices only: an English one has no cafe button.
     [Fact]
     public void CafeIsOfferedOnKoreanDevicesOnly()
     {
@@ -133,7 +133,7 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         Assert.DoesNotContain("OnClick_Cafe", lobby);
     }
 
-    // B7: a new account's menu offers the day's videos (FreeCoinAD_Max, FreeGemAD_Max); the free coin video that the ad
+    // a new account's menu offers the day's videos (FreeCoinAD_Max, FreeGemAD_Max); the free coin video that the ad
     // network never plays gives nothing and leaves the count of videos.
     [Fact]
     public void FreeCoinVideoThatNeverPlaysGivesNothing()
@@ -147,7 +147,7 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         m_Game.Run("click OnClick_MenuButton", "wait 1");
     }
 
-    // B8: a cross-promoted game's card opens its store page and, the first time, gives its gems; a second visit only
+    // a cross-promoted game's card opens its store page and, the first time, gives its gems; a second visit only
     // opens the page.
     [Fact]
     public void MoreGamesCardOpensTheStoreAndRewardsTheFirstVisit()
@@ -163,7 +163,7 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         m_Game.Run("click OnBtnClose", "wait 1");
     }
 
-    // B9, B10: the profile shows the guest's id, level, race records and total races / distance; its VIP button pages
+    // the profile shows the guest's id, level, race records and total races / distance; its VIP button pages
     // through the VIP levels (no page before the first).
     [Fact]
     public void ProfileShowsTheGuestAndItsVipPagesTurn()
@@ -183,7 +183,7 @@ public class LobbyTests : IClassFixture<LobbyVisit>
         m_Game.Run("click OnBtnClose", "wait 1", "click OnBtnClose", "wait 1");
     }
 
-    // B11: without Play Games the achievements button tries the sign-in, which fails: the lobby stays as it was.
+    // without Play Games the achievements button tries the sign-in, which fails: the lobby stays as it was.
     [Fact]
     public void AchievementsWithoutPlayGamesLeaveTheLobby()
     {

@@ -71,7 +71,7 @@ public sealed class ByName : Xunit.Sdk.ITestCaseOrderer
     }
 }
 
-// Game modes (issue 22): one guest in the lobby for the class (a second install in the process doesn't load its user data
+// Game modes: one guest in the lobby for the class (a second install in the process doesn't load its user data
 // yet), each job from the lobby's race button; a race start leaves the lobby, so the one that starts a race runs last.
 [Collection("Player")]
 [TestCaseOrderer("ByName", "Revolt3.Tests")]
@@ -87,7 +87,7 @@ public class ModeTests : IClassFixture<ModeLobby>
     }
 
     [Fact]
-    public void C1_TheLobbyOpensTheModeSelectWithItsTilesLockedByLevel()
+    public void TheLobbyOpensTheModeSelectWithItsTilesLockedByLevel()
     {
         m_Lobby.Reset(3);
         string screen = m_Game.Run("click OnClick_Race", "wait 1", "screen");
@@ -99,7 +99,7 @@ public class ModeTests : IClassFixture<ModeLobby>
     }
 
     [Fact]
-    public void C2_TheCampaignTileShowsTheChaptersAndAChaptersReward()
+    public void TheCampaignTileShowsTheChaptersAndAChaptersReward()
     {
         m_Lobby.Reset(1);
         string screen = m_Game.Run("click OnClick_Race", "wait 1", "click campaignRace_", "wait 1", "screen");
@@ -112,7 +112,7 @@ public class ModeTests : IClassFixture<ModeLobby>
     }
 
     [Fact]
-    public void Z_C5_ALimitStageStartsItsRace()
+    public void Z_ALimitStageStartsItsRace()
     {
         m_Lobby.Reset(10);
         m_Game.Run("click OnClick_Race", "wait 1", "click limitRace_", "wait 2");
@@ -124,10 +124,10 @@ public class ModeTests : IClassFixture<ModeLobby>
         Assert.Equal(1, m_Lobby.Account.Stages[1001]["play_count"]);
     }
 
-    // C8 C9: the leaderboard opens on the WGP popup's class with today's rows: a class D race's best time (the server's
+    // the leaderboard opens on the WGP popup's class with today's rows: a class D race's best time (the server's
     // record of it) and 1st place's reward points; the class list asks another class, the D tab its own, the season tab the points.
     [Fact]
-    public void C8_C9_AWgpClassShowsItsInfoAndLeaderboard()
+    public void AWgpClassShowsItsInfoAndLeaderboard()
     {
         foreach (MyData.Data.RV3_WGPTable row in MyData.Data.DataManager.GetRV3_WGPTables().Where(r => r.RankType == MyData.Data.eCarRankType.D))
         {
@@ -152,9 +152,9 @@ public class ModeTests : IClassFixture<ModeLobby>
         Assert.Contains("label Label_Level: \"10\"", screen);
     }
 
-    // C4: a stage's car button lists the cars the account has (a second car given on the server); a card switches the car.
+    // a stage's car button lists the cars the account has (a second car given on the server); a card switches the car.
     [Fact]
-    public void C4_TheCarPickShowsTheCarsAndSwitchesTheCarToRaceWith()
+    public void TheCarPickShowsTheCarsAndSwitchesTheCarToRaceWith()
     {
         Revolt3.Server.ApiState.AddCar(m_Lobby.Account, MyData.Data.DataManager.GetRV3_CarJointTable(1002));
         m_Lobby.Reset(1);
@@ -172,9 +172,9 @@ public class ModeTests : IClassFixture<ModeLobby>
         Assert.Equal(1001, m_Lobby.Account.SelectCar);
     }
 
-    // C6: a limit stage with no tries left offers more for gems; bought, the stage's tries start over.
+    // a limit stage with no tries left offers more for gems; bought, the stage's tries start over.
     [Fact]
-    public void C6_ALimitStageOutOfTriesSellsMoreAndThenWaitsForTomorrow()
+    public void ALimitStageOutOfTriesSellsMoreAndThenWaitsForTomorrow()
     {
         // the game's VIP level starts at 1
         MyData.Data.RV3_VIPTable vip = MyData.Data.DataManager.GetRV3_VIPTable(1);
@@ -206,10 +206,10 @@ public class ModeTests : IClassFixture<ModeLobby>
         m_Lobby.Account.Stages[1001]["buy_count"] = 0;
     }
 
-    // C7: a race start with the battery short offers a refill for gems (from the car pick's start button); without the
+    // a race start with the battery short offers a refill for gems (from the car pick's start button); without the
     // gems the game says so.
     [Fact]
-    public void C7_AStartShortOfBatteryRefillsItForGems()
+    public void AStartShortOfBatteryRefillsItForGems()
     {
         Revolt3.Server.Energy battery = m_Lobby.Account.Energies[MyData.Data.eTicketType.Battery];
         battery.Count = 0;
@@ -232,7 +232,7 @@ public class ModeTests : IClassFixture<ModeLobby>
         battery.Count = 30;
     }
 
-    // C18: the lobby's trial button (from TrialOpenLevel) shows the trial cars and their tracks; the race runs locally (on
+    // the lobby's trial button (from TrialOpenLevel) shows the trial cars and their tracks; the race runs locally (on
     // auto-race, its stage cleared) and its result offers the car, a store purchase that the store stand-in leaves unpaid;
     // back to the trial screen, a second trial (auto-race still on), back to the lobby.
     [Fact]

@@ -142,7 +142,7 @@ public sealed class FriendClient : IDisposable
     }
 }
 
-// Multiplayer (issue 22 C10-C17, issue 23 D10 and D16, issue 27 H5): one guest in the lobby against the stand-in servers,
+// Multiplayer: one guest in the lobby against the stand-in servers,
 // each job from the lobby's race button and the multiplay tile (level 3); the ranked race, which ends in its room, runs last.
 [Collection("Player")]
 [TestCaseOrderer("ByName", "Revolt3.Tests")]
@@ -188,7 +188,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void C10_ARankedStartWithoutATokenOffersTheRefill()
+    public void ARankedStartWithoutATokenOffersTheRefill()
     {
         Energy token = ApiState.Charge(m_Multi.Lobby.Account, MyData.Data.eTicketType.Token);
         int count = token.Count;
@@ -210,7 +210,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void C11_CancellingTheMatchingBringsBackTheRoom()
+    public void CancellingTheMatchingBringsBackTheRoom()
     {
         OpenRankedRoom();
         m_Game.Run("click OnClick_OpenCarSelect", "wait 1", "click OnClick_RaceStart", "wait 0.5");
@@ -227,7 +227,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void C12_D10_AHostedFriendRaceStartsForBothPlayersAndMirrorsTheirCars()
+    public void AHostedFriendRaceStartsForBothPlayersAndMirrorsTheirCars()
     {
         OpenMulti();
         m_Game.Run("click OnClick_SelectedFriendRace");
@@ -253,7 +253,7 @@ public class MultiTests : IClassFixture<MultiLobby>
             Assert.Equal(MyData.Data.ePlayType.Item, UISystem.Mode.Campaign.uRaceType.PlayType);
             Heard(friend, "StartRace");
             Assert.Contains("MainUI MU_STAGE", m_Game.WaitForScreen("MainUI MU_STAGE", 20));
-            // D10: each game's car moves reach the other through the P2P group
+            // each game's car moves reach the other through the P2P group
             var players = Revolt3.Mode.MultiMgr.Instance.PlayerList;
             Heard(friend, "SendRaceMove " + players.FindIndex(p => p.uuid == GameManager.Instance.UserData.UUID));
             Multi.PlayerInfo his = players.First(p => p.uuid == (ulong)friend.Uid);
@@ -268,7 +268,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void C13_TheHostInvitesAFriendFromTheInvitePopup()
+    public void TheHostInvitesAFriendFromTheInvitePopup()
     {
         Account friend = Accounts.Create(), first = Accounts.Create();
         // two friendships made while the game runs, each refreshing the list as the chat server's notice does
@@ -303,7 +303,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void C15_AnInvitedPlayerJoinsTheRoomAndWatchesTheRace()
+    public void AnInvitedPlayerJoinsTheRoomAndWatchesTheRace()
     {
         OpenMulti();
         m_Game.Run("click OnBtnClose", "wait 0.5");
@@ -358,7 +358,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void H5_ChatInAFriendRoomReachesTheOtherPlayer()
+    public void ChatInAFriendRoomReachesTheOtherPlayer()
     {
         OpenFriendRoom();
         using (FriendClient friend = new FriendClient(m_Multi.GameServer.Port, "Kai"))
@@ -380,7 +380,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void C12_AGuestWhoLeavesTheRoomIsAnnouncedAndHisSlotEmpties()
+    public void AGuestWhoLeavesTheRoomIsAnnouncedAndHisSlotEmpties()
     {
         OpenFriendRoom();
         using (FriendClient friend = new FriendClient(m_Multi.GameServer.Port, "Zed"))
@@ -402,10 +402,10 @@ public class MultiTests : IClassFixture<MultiLobby>
         m_Game.Run("click OnBtnCloseAll", "wait 0.5", "click OnClick_Yes", "wait 1");
     }
 
-    // H5 lobby: the lobby's chat ticker opens the chat popup; a line typed there goes to the chat server, which sends it to
+    // lobby: the lobby's chat ticker opens the chat popup; a line typed there goes to the chat server, which sends it to
     // everyone in the lobby's channel: it comes back in the popup.
     [Fact]
-    public void H5_ChatInTheLobbyGoesToTheChannel()
+    public void ChatInTheLobbyGoesToTheChannel()
     {
         m_Multi.Lobby.Reset(3);
         Assert.Contains("SubUI SU_POPUP_CHATTING", m_Game.Run("click OnClickChatPopup", "wait 1", "screen"));
@@ -416,7 +416,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void C16_TheRoomShowsTheRankingsAndTheRewardTables()
+    public void TheRoomShowsTheRankingsAndTheRewardTables()
     {
         OpenRankedRoom();
         string screen = m_Game.Run("click OnClick_OpenRankingPage", "wait 1", "screen");
@@ -433,7 +433,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void C17_TheRoomClosesToTheModePopupOrTheLobby()
+    public void TheRoomClosesToTheModePopupOrTheLobby()
     {
         OpenRankedRoom();
         Assert.EndsWith("SubUI SU_POPUP_MODE_MULTI (uPopupMode_Multi)", Tops(m_Game.Run("click OnBtnClose", "wait 1", "screen")));
@@ -444,7 +444,7 @@ public class MultiTests : IClassFixture<MultiLobby>
     }
 
     [Fact]
-    public void Z_C10_D16_ARankedMatchFilledWithAiRacesToTheServersResult()
+    public void Z_ARankedMatchFilledWithAiRacesToTheServersResult()
     {
         double wait = GameServer.MatchWaitSeconds;
         GameServer.MatchWaitSeconds = 1;
@@ -465,11 +465,11 @@ public class MultiTests : IClassFixture<MultiLobby>
             Assert.Equal(3, screen.Split('\n').Count(l => l.Contains("label Label_Name: \"") && !l.Contains("Label_Name: \"\"")));
             // the preloaded finish screen's campaign failure panel stays off: no failure popup over the race
             Assert.DoesNotContain("SubUI SU_POPUP_RESULT_FAIL", screen);
-            // D16 multi: the server's record once the race is over, its ranks and LP on the result. The three fill-ins finish;
+            // multi: the server's record once the race is over, its ranks and LP on the result. The three fill-ins finish;
             // the guest, holding the brake, is retired when the end countdown runs out (no LP, no container)
             m_Game.Commands.Pace = UnityEngine.Player.FrameStep / 8;
             m_Game.Run("press BrakeBtnR");
-            // C10 fill-ins: flat out halfway round, each drives at its car's top speed (as campaign AI do), not past it
+            // fill-ins: flat out halfway round, each drives at its car's top speed (as campaign AI do), not past it
             m_Game.Run("wait 14");
             foreach (Revolt3.Car.CarController ai in UnityEngine.Object.FindObjectsOfType<Revolt3.Car.CarController>().Where(c => c.ControlType == Revolt3.Car.CarInfo.Control.AI))
             {
@@ -491,10 +491,10 @@ public class MultiTests : IClassFixture<MultiLobby>
         }
     }
 
-    // B9 C10: a ranked race finished (steered by the tilt) is the game server's record: a new start of the game logs in, and
+    // a ranked race finished (steered by the tilt) is the game server's record: a new start of the game logs in, and
     // the login's userdata gives the profile's multiplay page the LP held and the place won.
     [Fact]
-    public void Z_Z_B9_C10_ARankedRaceFinishedShowsInTheProfileAfterANewStart()
+    public void Z_Z_ARankedRaceFinishedShowsInTheProfileAfterANewStart()
     {
         double wait = GameServer.MatchWaitSeconds;
         GameServer.MatchWaitSeconds = 1;

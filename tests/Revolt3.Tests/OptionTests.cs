@@ -12,7 +12,7 @@ public sealed class OptionVisit : IDisposable
     public void Dispose() { Game.Dispose(); }
 }
 
-/// <summary>Issue 28: the options (I1-I7), opened from the lobby's top bar.</summary>
+/// <summary>The options, opened from the lobby's top bar.</summary>
 [Collection("Player")]
 public class OptionTests : IClassFixture<OptionVisit>
 {
@@ -91,7 +91,7 @@ public class OptionTests : IClassFixture<OptionVisit>
     }
 }
 
-/// <summary>Issue 28: the options' jobs that leave the popup for another screen, each on its own game.</summary>
+/// <summary>The options' jobs that leave the popup for another screen, each on its own game.</summary>
 [Collection("Player")]
 public class OptionScreenTests
 {

@@ -46,9 +46,9 @@ namespace Revolt3.Tests
             for (int i = 0; i < 40 && game.Run("wait 0.5", "screen").Contains("SubUI SU_SCENARIO_RACE"); i++) game.Run("click UpdateTalk");
         }
 
-        // C3: the start reaches the server (it counts the play) and the race opens.
+        // the start reaches the server (it counts the play) and the race opens.
         [Fact]
-        public void C3_TheCampaignStageStartsItsRaceOnTheServer()
+        public void TheCampaignStageStartsItsRaceOnTheServer()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -58,10 +58,10 @@ namespace Revolt3.Tests
             }
         }
 
-        // C3: a start with no race type picked (a new run: none picked yet) runs the stage's own (RV3_CampaignModeTable
+        // a start with no race type picked (a new run: none picked yet) runs the stage's own (RV3_CampaignModeTable
         // DefaultRaceSelect, which the popup selects): the race counts down and runs.
         [Fact]
-        public void C3_AStartWithNoRaceTypePickedRunsTheStagesDefaultRace()
+        public void AStartWithNoRaceTypePickedRunsTheStagesDefaultRace()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -74,11 +74,11 @@ namespace Revolt3.Tests
             }
         }
 
-        // D11: the race runs to its finish (the default scheme accelerates by itself); /race/race_end clears the stage on the
+        // the race runs to its finish (the default scheme accelerates by itself); /race/race_end clears the stage on the
         // server, whose first-clear rewards and exp the result reads from its answer: the level reward screen shows the exp;
         // continue goes back to the lobby.
         [Fact]
-        public void D11_AFinishedCampaignRaceShowsTheServersRewardsAndReturnsToTheLobby()
+        public void AFinishedCampaignRaceShowsTheServersRewardsAndReturnsToTheLobby()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -118,10 +118,10 @@ namespace Revolt3.Tests
             }
         }
 
-        // D11 level-up: a cleared race that takes the account past its level's NextEXP shows the level-up effect with the new
+        // level-up: a cleared race that takes the account past its level's NextEXP shows the level-up effect with the new
         // level, then the finish.
         [Fact]
-        public void D11_ARaceThatLevelsTheAccountUpShowsTheLevelUpEffect()
+        public void ARaceThatLevelsTheAccountUpShowsTheLevelUpEffect()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -136,10 +136,10 @@ namespace Revolt3.Tests
             }
         }
 
-        // C3: continuing after a won stage opens the next stage's popup: after 1-9, the boss stage 1-10's; after 1-10 and the
+        // continuing after a won stage opens the next stage's popup: after 1-9, the boss stage 1-10's; after 1-10 and the
         // boss's story, chapter 2's first (an account past 1-8 at level 7, no level-up on the way).
         [Fact]
-        public void C3_ContinuingAfterAWonStageOpensTheNextStagesPopupAndAfterTheBossChapter2s()
+        public void ContinuingAfterAWonStageOpensTheNextStagesPopupAndAfterTheBossChapter2s()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -180,10 +180,10 @@ namespace Revolt3.Tests
             return lobby;
         }
 
-        // D1: the default control scheme (ButtonA) accelerates by itself: the pad's buttons brake (held at the car's top speed, as
+        // the default control scheme (ButtonA) accelerates by itself: the pad's buttons brake (held at the car's top speed, as
         // a user holds it) and steer.
         [Fact]
-        public void D1_TheCarDrivesAlongThePathTheBrakeSlowsItAndSteeringTurnsIt()
+        public void TheCarDrivesAlongThePathTheBrakeSlowsItAndSteeringTurnsIt()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -208,9 +208,9 @@ namespace Revolt3.Tests
             }
         }
 
-        // D9: the AI cars drive, the ranking orders the cars by their progress, and the race UI shows the local car's rank.
+        // the AI cars drive, the ranking orders the cars by their progress, and the race UI shows the local car's rank.
         [Fact]
-        public void D9_AiCarsDriveAndTheRankingFollowsProgress()
+        public void AiCarsDriveAndTheRankingFollowsProgress()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -234,9 +234,9 @@ namespace Revolt3.Tests
             }
         }
 
-        // B3: back in the lobby after the first clear, the upgrade guide's yes jumps to the upgrade screen.
+        // back in the lobby after the first clear, the upgrade guide's yes jumps to the upgrade screen.
         [Fact]
-        public void B3_AfterTheFirstClearTheUpgradeGuideOpensTheUpgradeScreen()
+        public void AfterTheFirstClearTheUpgradeGuideOpensTheUpgradeScreen()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -252,9 +252,9 @@ namespace Revolt3.Tests
             }
         }
 
-        // D12: a cleared limit race ends in the lottery: the first card is the race's, one more costs gems after a YesNo.
+        // a cleared limit race ends in the lottery: the first card is the race's, one more costs gems after a YesNo.
         [Fact]
-        public void D12_AClearedLimitRacesLotteryGivesOneCardFreeAndOneMoreForGems()
+        public void AClearedLimitRacesLotteryGivesOneCardFreeAndOneMoreForGems()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -272,10 +272,10 @@ namespace Revolt3.Tests
             }
         }
 
-        // D13: retrying a given-up race starts the stage again on the server (another play) and the race counts down anew;
-        // C3/D8: the given-up race did not clear the stage, and its player is placed last.
+        // retrying a given-up race starts the stage again on the server (another play) and the race counts down anew;
+        // the given-up race did not clear the stage, and its player is placed last.
         [Fact]
-        public void D13_RetryFromTheFailureStartsTheStageAgain()
+        public void RetryFromTheFailureStartsTheStageAgain()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -284,7 +284,7 @@ namespace Revolt3.Tests
                 game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_GiveUp", "wait 0.3", "click OnClick_Yes");
                 game.WaitForScreen("OnClick_RetryRace", 30);
                 Assert.Equal(0, lobby.Account.Stages[GameManager.Instance.CurrentStageID]["sucess"]);
-                // D9: the given-up player is the finish table's last row, in the last place
+                // the given-up player is the finish table's last row, in the last place
                 int last = GameManager.Instance.RaceManager.MaxPlayer - 1;
                 Revolt3.Mode.CampaignMgr.ResultInfo.PlayerInfo row = Singleton<Revolt3.Mode.CampaignMgr>.Instance.Result.RaceInfoList[last];
                 Assert.True(row.PlayerType == 1 && row.FinalRanking == last + 1, "last row: type " + row.PlayerType + " place " + row.FinalRanking);
@@ -294,9 +294,9 @@ namespace Revolt3.Tests
             }
         }
 
-        // D15: sharing the success to Facebook as a guest ends at the game's own request to bind a Facebook account.
+        // sharing the success to Facebook as a guest ends at the game's own request to bind a Facebook account.
         [Fact]
-        public void D15_SharingTheSuccessAsAGuestAsksToBindFacebook()
+        public void SharingTheSuccessAsAGuestAsksToBindFacebook()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -307,10 +307,10 @@ namespace Revolt3.Tests
             }
         }
 
-        // D16 WGP: a class D grand prix race runs to its result: the server keeps the points the finish shows; continue goes back
+        // WGP: a class D grand prix race runs to its result: the server keeps the points the finish shows; continue goes back
         // to the WGP popup.
         [Fact]
-        public void D16_AWgpRaceEndsInItsResult()
+        public void AWgpRaceEndsInItsResult()
         {
             using (ModeLobby lobby = new ModeLobby())
             {
@@ -325,9 +325,9 @@ namespace Revolt3.Tests
             }
         }
 
-        // C19: a new player's first start plays the tutorial race: its guides, the race, then the login and the lobby.
+        // a new player's first start plays the tutorial race: its guides, the race, then the login and the lobby.
         [Fact]
-        public void C19_AFirstStartPlaysTheTutorialRaceThenLogsIn()
+        public void AFirstStartPlaysTheTutorialRaceThenLogsIn()
         {
             InProcessServer.Use(true);
             try

@@ -55,7 +55,7 @@ public class ShopTests : ShopLobbyTests
 {
     public ShopTests(ShopLobby lobby) : base(lobby) { }
 
-    // G1: the top bar's shop button opens the shop on its special tab; each tab shows its page.
+    // the top bar's shop button opens the shop on its special tab; each tab shows its page.
     [Fact]
     public void TheShopsTabsShowTheirGoods()
     {
@@ -67,7 +67,7 @@ public class ShopTests : ShopLobbyTests
         m_Lobby.Click("OnBtnClose");
     }
 
-    // G2: gems for money go to the store, which answers unpaid: the game says it can't buy.
+    // gems for money go to the store, which answers unpaid: the game says it can't buy.
     [Fact]
     public void GemsForMoneyEndUnpaid()
     {
@@ -79,7 +79,7 @@ public class ShopTests : ShopLobbyTests
         m_Lobby.Click("OnBtnClose");
     }
 
-    // G4: a package (from its card and from its contents) and the monthly pass are cash goods: unpaid; a coin pack is
+    // a package (from its card and from its contents) and the monthly pass are cash goods: unpaid; a coin pack is
     // the server's, which refuses it to an account without coins.
     [Fact]
     public void PackagesForMoneyEndUnpaidAndACoinPackWantsCoins()
@@ -110,7 +110,7 @@ public class ShopTests : ShopLobbyTests
         m_Lobby.Click("OnBtnClose");
     }
 
-    // G5: the BP shop sells its item (for no BP) and refreshes its stock; the after market wants coins the account lacks.
+    // the BP shop sells its item (for no BP) and refreshes its stock; the after market wants coins the account lacks.
     [Fact]
     public void TheBpShopSellsAndRefreshesAndTheAfterMarketWantsCoins()
     {
@@ -138,7 +138,7 @@ public class ShopCoinTests : ShopLobbyTests
 {
     public ShopCoinTests(ShopLobby lobby) : base(lobby) { }
 
-    // G3 (and G4's coin pack): the membership card and the coins the server answers; too few gems lead to the gem tab.
+    // the membership card, and the coin pack: the membership card and the coins the server answers; too few gems lead to the gem tab.
     [Fact]
     public void GemsBuyCoinsAndCoinsBuyACoinPack()
     {
@@ -169,7 +169,7 @@ public class ShopEnergyTests : ShopLobbyTests
 {
     public ShopEnergyTests(ShopLobby lobby) : base(lobby) { }
 
-    // G6: the tickets' shop button: a battery charge adds its 30; the next charge finds too few gems.
+    // the tickets' shop button: a battery charge adds its 30; the next charge finds too few gems.
     [Fact]
     public void GemsChargeTheBatteryUntilTheyRunShort()
     {

@@ -69,7 +69,7 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby = lobby;
     }
 
-    // H1: another player's request shows under the requests tab; accepting it (chat server) makes both friends; deleting
+    // another player's request shows under the requests tab; accepting it (chat server) makes both friends; deleting
     // (after the yes) ends it on both sides.
     [Fact]
     public void AFriendRequestIsAcceptedThenDeleted()
@@ -92,7 +92,7 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.Click("OnBtnClose");
     }
 
-    // H1: of three requests one is rejected, the others accepted at once.
+    // of three requests one is rejected, the others accepted at once.
     [Fact]
     public void RequestsAreRejectedOrAllAccepted()
     {
@@ -113,7 +113,7 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.Click("OnBtnClose");
     }
 
-    // H2: the search finds a player by Dorsaren ID; the add button sends the request (chat server) it waits on.
+    // the search finds a player by Dorsaren ID; the add button sends the request (chat server) it waits on.
     [Fact]
     public void APlayerIsFoundAndAsked()
     {
@@ -128,7 +128,7 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.Click("OnBtnClose");
     }
 
-    // H2: a friend found again can't be asked again: the game says they are friends already.
+    // a friend found again can't be asked again: the game says they are friends already.
     [Fact]
     public void AFriendIsNotAskedAgain()
     {
@@ -146,7 +146,7 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.Click("OnBtnClose");
     }
 
-    // H2: a search for what is no e-mail is refused with the game's message.
+    // a search for what is no e-mail is refused with the game's message.
     [Fact]
     public void ASearchForNoEmailIsRefused()
     {
@@ -159,7 +159,7 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.Click("OnBtnClose");
     }
 
-    // H4: the friends popup's close opens the lobby leaderboard; a friend's row opens the friend card (/friend/info).
+    // the friends popup's close opens the lobby leaderboard; a friend's row opens the friend card (/friend/info).
     [Fact]
     public void AFriendsCardOpensFromTheLeaderboard()
     {
@@ -174,7 +174,7 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.Click("OnClick_Open");
     }
 
-    // H5: a line typed in the lobby's chat popup (Enter sends it) goes through the chat server to the popup and the
+    // a line typed in the lobby's chat popup (Enter sends it) goes through the chat server to the popup and the
     // lobby's ticker.
     [Fact]
     public void AChatLineShowsInThePopupAndTicker()
@@ -187,7 +187,7 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.Click("OnClick_Close");
     }
 
-    // H3: a guest's Facebook invite list asks to bind Facebook first; the Facebook stand-in's login answers cancelled,
+    // a guest's Facebook invite list asks to bind Facebook first; the Facebook stand-in's login answers cancelled,
     // which the game says.
     [Fact]
     public void FacebookInvitesEndAtTheCancelledLogin()
@@ -204,7 +204,7 @@ public class SocialTests : IClassFixture<ShopLobby>
         m_Lobby.Click("OnBtnClose");
     }
 
-    // H5: another player's line (its own chat client) shows in the chat popup and the lobby's ticker.
+    // another player's line (its own chat client) shows in the chat popup and the lobby's ticker.
     [Fact]
     public void AnotherPlayersChatLineShows()
     {
