@@ -112,7 +112,7 @@ namespace UISystem.Cargo
                 if(uPopupCargo_Mode.Instance != null && uPopupCargo_Mode.Instance.IsBtnLock_)
                     return;
                 eGameMode gMode = uPopupCargo_Mode.Instance != null ? uPopupCargo_Mode.Instance.myValue_.gameMode_ : default(eGameMode);
-                if (uPopupCargo_Mode.Instance != null && (gMode == eGameMode.LIMIT || gMode == eGameMode.WGP) && uPopupCargo_Mode.Instance.LimitSelect_ == false)
+                if ((gMode == eGameMode.LIMIT || gMode == eGameMode.WGP) && uPopupCargo_Mode.Instance.LimitSelect_ == false)
                 {
                     uPopupCargo_Mode.Instance.LimitSelect_ = true;
                     // 보유 차고에서 선택한 차량
