@@ -31,7 +31,8 @@ public class MyUIDragRotationView : MonoBehaviour
 
     private void OnPress(bool v_pressed)
     {
-        if (enabled == false || NGUITools.GetActive(gameObject) == false || pressed == v_pressed)
+        if (enabled == false || NGUITools.GetActive(gameObject) == false || pressed == v_pressed
+            || (v_pressed == false && currentTouchID != UICamera.currentTouchID))
         {
             return;
         }

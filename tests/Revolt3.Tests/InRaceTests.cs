@@ -114,6 +114,31 @@ namespace Revolt3.Tests
             Assert.DoesNotContain("SU_POPUP_PAUSE", screen);
             Assert.True(m_Game.Commands.WaitFor(() => Time.timeScale == 1f, 10), "the race runs again");
         }
+
+        // the wheel and the sliding schemes, picked in the pause popup's options: one finger turns the wheel or slides the pad; a
+        // second finger that touches it and lifts off leaves it turned and held.
+        [Fact]
+        public void ASecondFingerLiftingOffTheWheelOrSlidePadLeavesItTurned()
+        {
+            foreach (string scheme in new[] { "Handling wheel sliding", "Handling car sliding" })
+            {
+                bool wheel = scheme == "Handling wheel sliding";
+                m_Game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_Option", "wait 1", "click topMenu__1", "wait 0.5", "click " + scheme, "click OnBtnClose", "wait 0.5", "click OnClick_Resume");
+                Assert.True(m_Game.Commands.WaitFor(() => Time.timeScale == 1f, 10), "the race runs again");
+                GameObject pad = m_Game.Commands.Target(wheel ? "HandlingWheel" : "HandlingSlide");
+                UICamera.Press(pad, true, 0);
+                UICamera.Drag(new Vector2(-30f, 0f), 0, pad);
+                UICamera.Press(pad, true, 1);
+                UICamera.Press(pad, false, 1);
+                m_Game.Run("wait 0.3");
+                Assert.True(wheel ? UISystem.uStage.UI.PressedHandlingWheel : UISystem.uStage.UI.PressedHandlingSlide, scheme + ": the steering finger still holds it");
+                float turn = wheel ? UISystem.uStage.UI.HandlingWheelAngle : UISystem.uStage.UI.HandlingSlideDistance;
+                Assert.True(turn != 0f, scheme + ": turned");
+                UICamera.Press(pad, false, 0);
+            }
+            m_Game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_Option", "wait 1", "click topMenu__1", "wait 0.5", "click Handling both", "click OnBtnClose", "wait 0.5", "click OnClick_Resume");
+            Assert.True(m_Game.Commands.WaitFor(() => Time.timeScale == 1f, 10), "the race runs again");
+        }
     }
 
     // The jobs that end a race, each on its own race.

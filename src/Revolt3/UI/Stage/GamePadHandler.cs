@@ -839,7 +839,7 @@ namespace Revolt3.UI.Stage
                 return;
             }
 
-            if(pressed == v_pressed)
+            if(pressed == v_pressed || (v_pressed == false && currentTouchID != UICamera.currentTouchID))
             {
                 return;
             }
