@@ -120,11 +120,15 @@ namespace Revolt3.Tests
         [Fact]
         public void ASecondFingerLiftingOffTheWheelOrSlidePadLeavesItTurned()
         {
+            void PickScheme(string scheme)
+            {
+                m_Game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_Option", "wait 1", "click topMenu__1", "wait 0.5", "click " + scheme, "click OnBtnClose", "wait 0.5", "click OnClick_Resume");
+                Assert.True(m_Game.Commands.WaitFor(() => Time.timeScale == 1f, 10), "the race runs again");
+            }
             foreach (string scheme in new[] { "Handling wheel sliding", "Handling car sliding" })
             {
                 bool wheel = scheme == "Handling wheel sliding";
-                m_Game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_Option", "wait 1", "click topMenu__1", "wait 0.5", "click " + scheme, "click OnBtnClose", "wait 0.5", "click OnClick_Resume");
-                Assert.True(m_Game.Commands.WaitFor(() => Time.timeScale == 1f, 10), "the race runs again");
+                PickScheme(scheme);
                 GameObject pad = m_Game.Commands.Target(wheel ? "HandlingWheel" : "HandlingSlide");
                 UICamera.Press(pad, true, 0);
                 UICamera.Drag(new Vector2(-30f, 0f), 0, pad);
@@ -136,8 +140,7 @@ namespace Revolt3.Tests
                 Assert.True(turn != 0f, scheme + ": turned");
                 UICamera.Press(pad, false, 0);
             }
-            m_Game.Run("click OnClick_Pause", "wait 0.3", "click OnClick_Option", "wait 1", "click topMenu__1", "wait 0.5", "click Handling both", "click OnBtnClose", "wait 0.5", "click OnClick_Resume");
-            Assert.True(m_Game.Commands.WaitFor(() => Time.timeScale == 1f, 10), "the race runs again");
+            PickScheme("Handling both");
         }
     }
 
